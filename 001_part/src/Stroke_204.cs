@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[System.Serializable]
+public class Stroke_204 {
+    public bool enabled;
+    public float width = 1;
+}
