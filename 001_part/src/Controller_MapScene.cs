@@ -464,10 +464,6 @@ public class Controller_MapScene : MonoBehaviour
                 if (effectTouchWait != null)
                 {
 
-                    effectTouchWait.transform.position = objEndingItem.transform.position;
-                    Vector3 waitPosition = effectTouchWait.transform.position;
-                    waitPosition.z = effectTouchWait.transform.position.z - 1;
-                    effectTouchWait.transform.position = waitPosition;
                     effectTouchWait.SetActive(true);
                 }
             }

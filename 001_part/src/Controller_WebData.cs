@@ -1118,6 +1118,7 @@ public class Controller_WebData : MonoBehaviour
 		{
 			info = new World.DoraXmlData();
 			info.id = PlayerPrefs.GetInt(i.ToString(), i);
+			info.name = PlayerPrefs.GetString(info.id.ToString() + "_name", string.Empty);
 			info.enable = PlayerPrefs.GetInt(info.id.ToString() + "_enable", 0);
 			info.version = PlayerPrefs.GetInt(info.id.ToString() + "_version", 1);
 			info.name_English = PlayerPrefs.GetString(info.id.ToString() + "_name_English", string.Empty);

@@ -19,18 +19,15 @@ public class Input_TestData : UnityEngine.MonoBehaviour
 			if( chapter1 > 0 )
 			{
 				// Counts are packed into digits, so 2, 1 and 3 give 2000 + 100 + 30 = 2130.
-				chapter1 = chapter1*1000;
-				tempInt = tempInt+chapter1;
+				tempInt = tempInt+chapter1*1000;
 			}
 			if( chapter2 > 0 )
 			{
-				chapter2 = chapter2*100;
-				tempInt = tempInt+chapter2;
+				tempInt = tempInt+chapter2*100;
 			}
 			if( chapter3 > 0 )
 			{
-				chapter3 = chapter3*10;
-				tempInt = tempInt+chapter3;
+				tempInt = tempInt+chapter3*10;
 			}
 			PlayerPrefs.SetInt( episodeName , tempInt);
 		}

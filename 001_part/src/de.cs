@@ -67,7 +67,7 @@ public class de : MonoBehaviour {
 		string assetbundlename = null;
 		assetbundlename = episodename+"_Android.unity3d";
 		
-		int version = PlayerPrefs.GetInt(episodename,1);
+		int version = PlayerPrefs.GetInt(episodename+"_version",1);
 		path = Application.temporaryCachePath+"/"+assetbundlename;
 		
 		if(File.Exists(path)== true)
@@ -162,8 +162,19 @@ public class de : MonoBehaviour {
 	            SocketType.Stream,
 	            ProtocolType.IP);
 			   
-	    client.Connect (host, 80); 
+		// The bundle host is the one World.url_BundleBase names.
+		Uri bundleBase = new Uri(World.url_BundleBase);
+	    client.Connect (bundleBase.Host, bundleBase.Port); 
 	    networkStream = new NetworkStream (client); 
+		// Ask for the file, read the reply's header for its length, and open the file it goes to.
+		byte[] request = System.Text.Encoding.ASCII.GetBytes("GET " + bundleBase.AbsolutePath + "Android/" + filename + " HTTP/1.1\r\nHost: " + bundleBase.Authority + "\r\nConnection: close\r\n\r\n");
+		networkStream.Write(request, 0, request.Length);
+		string header = "";
+		int b;
+		while (!header.EndsWith("\r\n\r\n") && (b = networkStream.ReadByte()) >= 0) header += (char)b;
+		foreach (string line in header.Split('\n'))
+			if (line.StartsWith("Content-Length:")) contentLength = uint.Parse(line.Substring(15).Trim());
+		fileStream = new FileStream(path, FileMode.Create);
 	 
 		bDownloading = true;
 		yield return StartCoroutine("WaitForRequest",filename);      	

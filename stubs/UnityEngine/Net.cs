@@ -54,7 +54,8 @@ namespace UnityEngine
 			work = Task.Run(() => Fetch(post, headers, cacheFile));
 		}
 
-		// LoadFromCacheOrDownload keeps each download under persistentDataPath/UnityCache/Shared/<escaped url>_<version>:
+		// LoadFromCacheOrDownload keeps each download in a folder of its own, as Unity's cache does:
+		// persistentDataPath/UnityCache/Shared/<escaped url>_<version>/__data;
 		// the first call downloads and writes the file, later calls with the same version read it.
 		public static WWW LoadFromCacheOrDownload(string url, int version)
 		{
@@ -180,7 +181,7 @@ namespace UnityEngine
 		{
 			string escaped = Uri.EscapeDataString(url ?? "");
 			if (escaped.Length > 180) escaped = escaped.Substring(0, 100) + "-" + Convert.ToHexString(System.Security.Cryptography.SHA256.HashData(Encoding.UTF8.GetBytes(url))).Substring(0, 32);
-			return Path.Combine(Folder, escaped + "_" + version);
+			return Path.Combine(Folder, escaped + "_" + version, "__data");
 		}
 		public static bool IsVersionCached(string url, int version) { return File.Exists(FileFor(url, version)); }
 		public static bool CleanCache()

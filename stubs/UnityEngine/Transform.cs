@@ -29,7 +29,7 @@ namespace UnityEngine
 
 		internal void SetParentSilently(Transform p)
 		{
-			if (parentT != null) parentT.children.Remove(this);
+			if (parentT != null) parentT.children.RemoveAll(c => ReferenceEquals(c, this));   // by reference: a destroyed object equals nothing
 			parentT = p;
 			if (p != null) p.children.Add(this);
 		}
