@@ -236,7 +236,10 @@ public class AppFlowTests
 		Engine.Step(2);
 		Assert.Equal(expected, File.ReadAllBytes(file));
 
-		// The file kept at the listed version is loaded from disk and opens the episode's intro.
+		// The file kept at the listed version (saved under "<name>_version", as the select screen saves it) is
+		// loaded from disk and opens the episode's intro.
+		World.DoraXmlInfos[0].version = 2;
+		PlayerPrefs.SetInt("episode001_version", 2);
 		loader.StartCoroutine(loader.CheckOrDown_AssetBundle("episode001"));
 		RunUntilLevel("episode001_intro");
 		Assert.Equal("episode001_intro", PlayerPrefs.GetString("World.loadedLevelName"));
