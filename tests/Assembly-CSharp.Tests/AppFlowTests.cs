@@ -209,6 +209,19 @@ public class AppFlowTests
 		RunUntilLevel("episode002_intro");
 		Assert.Equal(1, server.RequestCount("episode002_Android.unity3d"));
 
+		// Cached on disk by an earlier run, not loaded in this one: read from the cache, with no request.
+		Application.LoadLevel("SelectEpisode");
+		Engine.Step();
+		World.DoraXmlInfos.Add(new World.DoraXmlData { id = 1, name = "episode001", version = 1 });
+		string cached = Path.Combine(SharedCache, Uri.EscapeDataString(server.BundleBase + "Android/episode001_Android.unity3d") + "_1");
+		Directory.CreateDirectory(cached);
+		File.WriteAllText(Path.Combine(cached, "__data"), "bundle of an earlier run");
+		select = SelectScene(true);
+		Engine.Step();
+		select.Button001();
+		RunUntilLevel("episode001_intro");
+		Assert.Equal(0, server.RequestCount("episode001_Android.unity3d"));
+
 		// No AppMgr and no download mode: the shared Intro scene opens at once.
 		Scene.Fresh();
 		select = SelectScene(false);
@@ -387,6 +400,10 @@ public class AppFlowTests
 		Assert.Contains("fail", Engine.SoundsPlayed);
 		Assert.False(map.cutscenes_SelectChapter[2].activeSelf);
 		map.cutscenes_ReturnChapter[1].SetActive(false);
+		Time.timeScale = 0f;
+		Scene.Tap(map.chapterItems[2]);
+		Assert.False(map.cutscenes_SelectChapter[2].activeSelf);
+		Time.timeScale = 1f;
 		Scene.Tap(map.chapterItems[2]);
 		Assert.Equal(2, mgr.index_CurrentChapter);
 		Assert.True(map.cutscenes_SelectChapter[2].activeSelf);
