@@ -3,6 +3,7 @@ using System.Collections;
 using Boo.Lang;
 using UnityEngine;
 using UnityScript.Lang;
+using Array = System.Array;
 
 /// <summary>
 /// Baby penguin: walks to movePoint[0], then makes three jumps to jumpPoint[0..2] and stops.

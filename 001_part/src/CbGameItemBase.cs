@@ -213,6 +213,7 @@ public class CbGameItemBase : MonoBehaviour {
 			}
 		}
 	}
+	public virtual void ResetDataToy() { ResetData(); }
 	#endregion
 	
 	#region 시작 액션	
@@ -519,7 +520,7 @@ public class CbGameItemBase : MonoBehaviour {
 		{
 			CurrentCount++;
 			
-			if(success_InteractionItems != null && success_InteractionItems.Count != 0 && CurrentCount <= success_InteractionItems.Count)
+			if(success_InteractionItems != null && success_InteractionItems.Count != 0 && index_checkitem < success_InteractionItems.Count)
 			{
 				Debug.Log("success_InteractionItems ActionStart " + this.gameObject);
 				success_InteractionItems[index_checkitem].BroadcastMessage("ActionStart", SendMessageOptions.DontRequireReceiver);

@@ -47,7 +47,7 @@ public class CbGameItem_ToySub02 : CbGameItemBase {
 			if (success_InteractionItems!=null&&success_InteractionItems.Count!=0){
 				if (index_checkitem<success_InteractionItems.Count){
 					Debug.Log ("GameItem success_InteractionItems "+index_checkitem);
-					if (GameInfoManager.GetInstance().GetGuideActionCount()>=totalCount_Guide_Action&&success_InteractionItems1!=null){
+					if (GameInfoManager.GetInstance().GetGuideActionCount()>=totalCount_Guide_Action&&index_checkitem<success_InteractionItems1.Count){
 						// Choosing the alternate reactions also switches successStepDelayTime to
 						// successStepDelayTime2. This class never sets it back.
 						successStepDelayTime = successStepDelayTime2;
@@ -65,7 +65,7 @@ public class CbGameItem_ToySub02 : CbGameItemBase {
 		}else{
 			if (bSelectMode){
 				if (success_InteractionItems!=null&&success_InteractionItems.Count!=0){
-					if (GameInfoManager.GetInstance().GetGuideActionCount()>=totalCount_Guide_Action&&success_InteractionItems1!=null){
+					if (GameInfoManager.GetInstance().GetGuideActionCount()>=totalCount_Guide_Action&&index_checkitem<success_InteractionItems1.Count){
 						successStepDelayTime = successStepDelayTime2;
 						success_InteractionItems1[index_checkitem].BroadcastMessage ("ActionStart", SendMessageOptions.DontRequireReceiver);
 					}else{
@@ -88,7 +88,7 @@ public class CbGameItem_ToySub02 : CbGameItemBase {
 				}else{
 					// The alternate reactions are used here only when success_InteractionItems is
 					// empty.
-					if (GameInfoManager.GetInstance().GetGuideActionCount()>=totalCount_Guide_Action&&success_InteractionItems1!=null){
+					if (GameInfoManager.GetInstance().GetGuideActionCount()>=totalCount_Guide_Action&&index_checkitem<success_InteractionItems1.Count){
 						success_InteractionItems1[index_checkitem].BroadcastMessage ("ActionStart", SendMessageOptions.DontRequireReceiver);
 					}
 				}

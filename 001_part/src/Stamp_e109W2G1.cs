@@ -10,7 +10,7 @@ public class Stamp_e109W2G1 : ItemBase_e109W2G1
 	public override void Update()
 	{}
 
-	public override void GotoTargetPositionRotation(Transform t)
+	public virtual void GotoTargetPositionRotation(Transform t)
 	{
 		// The move tween's completion calls GotoReturn, so the item travels to t and then back to
 		// its base without any further call.
@@ -18,7 +18,7 @@ public class Stamp_e109W2G1 : ItemBase_e109W2G1
 		iTween.RotateTo (gameObject, iTween.Hash("rotation", t.transform.rotation.eulerAngles, "time", moveSpeed));
 	}
 
-	public override void GotoReturn()
+	public virtual void GotoReturn()
 	{
 		// The 0.25 second delay holds the item at the target briefly before the return move
 		// starts.
