@@ -189,4 +189,56 @@ public class StepEngineTests
 		Assert.True(prompt.activeSelf);
 		Scene.NoErrors();
 	}
+
+	[Fact]
+	public void cb_gameitem_multi_answer_idle_hint_and_index_mode()
+	{
+		Scene.Fresh();
+		Scene.MainCamera();
+		var parent = new GameObject("parent").AddComponent<ParentRecorder>();
+		GameObject a = Answer("a", -2f), b = Answer("b", 2f);
+		var subObj = new GameObject("sub");
+		subObj.SetActive(false);
+		var sub = subObj.AddComponent<CbGameItem_Sub>();
+		sub.checkItems = new List<GameObject> { a, b };
+		sub.bMultiAnswerMode = true;
+		sub.parentActionItem = parent.gameObject;
+		sub.success_InteractionItems = new List<GameObject> { Reaction("ra", out GameObject ra), Reaction("rb", out GameObject rb) };
+		sub.waitingActionItem = Reaction("hint", out GameObject hint);
+		subObj.SetActive(true);
+		subObj.SendMessage("StartAction");
+		Engine.Run(5.2f);                          // idle past nextStepWaitingTime: the hint plays
+		Assert.True(hint.activeSelf);
+		Scene.Tap(a);                              // one of two answers: not finished yet
+		Assert.True(ra.activeSelf && b.activeSelf);
+		Engine.Run(1.2f);
+		Assert.Equal(0, parent.success);
+		Scene.Tap(b);                              // every answer given: the parent hears it
+		Assert.True(rb.activeSelf);
+		Engine.Run(1.2f);
+		Assert.Equal(1, parent.success);
+
+		// Index mode plays success_InteractionItems[index]; an index past the list plays nothing.
+		GameObject x = Scene.Box("x", new Vector3(-2f, 3f, 0f)), y = Scene.Box("y", new Vector3(2f, 3f, 0f));
+		foreach (GameObject go in new[] { x, y })
+		{
+			var check = go.AddComponent<CbCheckItem02_304>();
+			check.eff_touch = new GameObject("spark");
+			check.checkCollisionItems = new GameObject[0];   // as the inspector leaves it
+		}
+		var idxObj = new GameObject("indexed");
+		idxObj.SetActive(false);
+		var idx = idxObj.AddComponent<CbGameItem_Sub>();
+		idx.checkItems = new List<GameObject> { x, y };
+		idx.bIndexMode = true;
+		idx.parentActionItem = parent.gameObject;
+		idx.success_InteractionItems = new List<GameObject> { Reaction("r0", out GameObject r0) };
+		idxObj.SetActive(true);
+		idxObj.SendMessage("StartAction");
+		Scene.Tap(y);
+		Assert.False(r0.activeSelf);
+		Engine.Run(1.2f);
+		Assert.Equal(2, parent.success);
+		Scene.NoErrors();
+	}
 }
