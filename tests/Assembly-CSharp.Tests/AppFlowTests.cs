@@ -628,6 +628,18 @@ public class AppFlowTests
 		Assert.False(wipe.gameObject.activeSelf);
 		Assert.Equal("지울 에피소드 데이터 못찾음..", missing.removeEpisodeName);
 
+		// The letter flag of the scene's episode is set back to 0; a missing one is reported.
+		new GameObject("_letterConfig").AddComponent<letterConfig>().episodeName = "ep101";
+		PlayerPrefs.SetInt("ep101letter", 1);
+		var letter = new GameObject("RemoveLetter").AddComponent<removeLetterData>();
+		Engine.Step();
+		Assert.Equal(0, PlayerPrefs.GetInt("ep101letter", -1));
+		Assert.False(letter.gameObject.activeSelf);
+		PlayerPrefs.DeleteKey("ep101letter");
+		letter.gameObject.SetActive(true);
+		Engine.Step();
+		Assert.Equal("지울 에피소드 데이터 못찾음..", letter.resultOfComment);
+
 		// The IMGUI panels: "Input" seeds ep200..299 and eps200..299, "Delete" removes the episode keys and counts them.
 		var seed = new GameObject("Seed").AddComponent<d>();
 		seed.result_GuiText = new GameObject("SeedText").AddComponent<GUIText>();
