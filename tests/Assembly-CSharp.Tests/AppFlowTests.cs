@@ -245,7 +245,9 @@ public class AppFlowTests
 		Engine.Step();
 		loader.StartCoroutine(loader.CheckOrDown_AssetBundle("episode001"));
 		byte[] expected = GameServer.BundleBytes("episode001", 1);
-		for (int i = 0; i < 2000 && !Scene.Logged("Downloaded: " + expected.Length + " of "); i++) Engine.Step();
+		// The socket is read once a frame, as the data comes in.
+		var clock = System.Diagnostics.Stopwatch.StartNew();
+		while (clock.Elapsed.TotalSeconds < 10 && !Scene.Logged("Downloaded: " + expected.Length + " of ")) { Engine.Step(); System.Threading.Thread.Sleep(1); }
 		Engine.Step(2);
 		Assert.Equal(expected, File.ReadAllBytes(file));
 
