@@ -96,7 +96,8 @@ public class Effect_SelectLeading : MonoBehaviour
             else
             {
                 yield return new WaitForSeconds(delayTime);
-                StartCoroutine(SetRandomValue());
+                // Waits for the pick, so that a pick still looking cannot change selectedID mid-shake.
+                yield return StartCoroutine(SetRandomValue());
             }
 
             yield return null;
@@ -128,13 +129,13 @@ public class Effect_SelectLeading : MonoBehaviour
 
     public bool CheckEnableItem(int index)
     {
-        // Each failed check counts toward the end condition, even when the same index is drawn
-        // again.
+        // A failed check ends the hint once every item is disabled.
         bool bEnable = obj_Collision[index].active;
         
         if (!bEnable)
         {
-            disable_Item_Count++;
+            disable_Item_Count = 0;
+            for (int i = 0; i < obj_Target.Length; i++) if (!obj_Collision[i].active) disable_Item_Count++;
             if (disable_Item_Count >= obj_Target.Length)
                 bGameEnd = true;
         }

@@ -53,6 +53,7 @@ public class OnClickCheck : MonoBehaviour
 			if(Input.touchCount > 0)
 				if(Input.touches[0].phase == TouchPhase.Ended || Input.touches[0].phase == TouchPhase.Canceled) 
 				{
+					oldTime = Time.time;
 					ray = cam.ScreenPointToRay(Input.touches[0].position);
 					if(Physics.Raycast(ray, out hit, 100)) {
 						// A paused game ignores hits.
@@ -62,7 +63,7 @@ public class OnClickCheck : MonoBehaviour
 				}
 		}
 		else if(Input.GetMouseButtonUp(0)){
-			// Only mouse release resets the idle clock; touches do not.
+			// A release, of the mouse or of a touch, resets the idle clock.
 			oldTime = Time.time;
 			ray = cam.ScreenPointToRay(Input.mousePosition);
 			if(Physics.Raycast(ray, out hit, 100)){

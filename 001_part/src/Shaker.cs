@@ -116,6 +116,7 @@ public class Shaker : MonoBehaviour
 	{
        bStartAction = false;
        bEndAction = true;
+       bShaking = false;
     
        StopCoroutine("TimeCheck");
       
