@@ -92,9 +92,18 @@ public class Helpers1Tests
 		ufoScale.orignalScale = Vector3.one; ufoScale.targetScale = Vector3.one * 1.5f;
 		var touch = new GameObject("Touch").AddComponent<Touch_Controller>();
 		touch.game_Controller = ctl; touch.targetCamera = cam; touch.dragFeedback = true;
+		touch.gameObject.AddComponent<AudioSource>();
+		touch.downSound = AudioClip.Create("down", 4410, 1, 44100, false);
+		touch.upSound = AudioClip.Create("up", 4410, 1, 44100, false);
+		touch.dragSound = Obj("DragSound", false);
 
-		// Press on the box, drag it one unit to the right, release.
-		Engine.Drag(Engine.ScreenPointOf(ufo), ScreenOf(cam, new Vector3(-1f, 0f, 0f)));
+		// Press on the box, drag it one unit to the right (the drag sound on meanwhile), release.
+		Engine.MouseDown(Engine.ScreenPointOf(ufo)); Engine.Step();
+		Engine.MouseMove(ScreenOf(cam, new Vector3(-1f, 0f, 0f))); Engine.Step();
+		Assert.True(touch.dragSound.activeSelf);
+		Engine.MouseUp(); Engine.Step();
+		Assert.False(touch.dragSound.activeSelf);
+		Assert.Equal(new[] { "down", "up" }, Engine.SoundsPlayed);
 		Assert.Equal(-1f, ufo.transform.position.x, 2);
 		Assert.Equal("Hit cymbals_01", log.got.First());
 		Assert.Contains("Drag cymbals_01", log.got);
