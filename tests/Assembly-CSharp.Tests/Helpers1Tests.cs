@@ -156,6 +156,31 @@ public class Helpers1Tests
 	}
 
 	[Fact]
+	public void touch_controller_drag_clamps_freezes_and_slows()
+	{
+		Scene.Fresh();
+		Camera cam = Scene.MainCamera();
+		var log = new GameObject("GameController").AddComponent<TouchMessages>();
+		GameObject a = Scene.Box("A", new Vector3(1f, 1f, 0f));
+		var touch = new GameObject("Touch").AddComponent<Touch_Controller>();
+		touch.game_Controller = log.gameObject; touch.targetCamera = cam;
+		// Grabbed off-centre, the box keeps its offset; x stops at scopeMaxX, y is frozen.
+		touch.scopeMaxX = 3f; touch.freezeDragYaxis = true;
+		Engine.Drag(ScreenOf(cam, new Vector3(1.2f, 1.2f, 0f)), ScreenOf(cam, new Vector3(5f, -2f, 0f)));
+		Near(new Vector3(3f, 1f, 0f), a.transform.position);
+		// dragSlowSpeed 0.5: each frame the box covers half of what is left to the pointer (its depth drifts).
+		touch.scopeMaxX = 0f; touch.freezeDragYaxis = false; touch.dragSlowSpeed = 0.5f;
+		Engine.MouseDown(Engine.ScreenPointOf(a)); Engine.Step();
+		Engine.MouseMove(ScreenOf(cam, new Vector3(5f, 1f, 0f))); Engine.Step();
+		Assert.Equal(4f, a.transform.position.x, 2);
+		Engine.Step();
+		Assert.Equal(4.5f, a.transform.position.x, 2);
+		Assert.Equal(1f, a.transform.position.y, 2);
+		Engine.MouseUp(); Engine.Step();
+		Scene.NoErrors();
+	}
+
+	[Fact]
 	public void touch_controller_multi_on_a_phone()
 	{
 		Scene.Fresh();
@@ -608,6 +633,35 @@ public class Helpers1Tests
 		// After ActionStop a new ActionStart shakes again.
 		shaker.gameObject.SendMessage("ActionStart");
 		Assert.Contains(-10f, Swings(1f, Roll, bell)[0]);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void shake_smooth_stop_restores_and_hint_toggles_off_and_on()
+	{
+		Scene.Fresh();
+		GameObject flag = Obj("Flag");
+		flag.transform.eulerAngles = new Vector3(0f, 0f, 30f);
+		var smooth = flag.AddComponent<Effect_ShakeSmooth>();
+		Engine.Step();
+		smooth.ActionStart();
+		Engine.Run(0.3f);
+		Assert.NotEqual(30f, Roll(flag));
+		smooth.ActionStop();
+		Assert.Equal(new[] { 30f }, Swings(1f, Roll, flag)[0]);
+		// ObjectsShaker: SetActionEnable turns it off (nothing happens), then on again from the start wait.
+		var hint = Obj("Hint").AddComponent<ObjectsShaker>();
+		hint.obj_Target = new[] { Obj("A") }; hint.obj_Collider = new Collider[] { Scene.Box("SlotA", Vector3.zero).collider };
+		hint.obj_Dialog_Action = Obj("Dialog", false); hint.startDelayTime = 1f;
+		Engine.Step();
+		hint.SetActionEnable();
+		Engine.Run(3f);
+		Assert.False(hint.obj_Dialog_Action.activeSelf);
+		hint.SetActionEnable();
+		Engine.Run(0.9f);
+		Assert.False(hint.obj_Dialog_Action.activeSelf);
+		Engine.Run(0.2f);
+		Assert.True(hint.obj_Dialog_Action.activeSelf);
 		Scene.NoErrors();
 	}
 
