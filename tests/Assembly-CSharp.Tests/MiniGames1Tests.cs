@@ -104,4 +104,123 @@ public class MiniGames1Tests
 		Assert.Equal(4, PlayerPrefs.GetInt("ep107DATA_MadeCakeStep"));
 		Scene.NoErrors();
 	}
+
+	// ---- paint-troll ----
+	static GameObject Dressed(string name, int materials)
+	{
+		var go = new GameObject(name);
+		go.AddComponent<MeshRenderer>().sharedMaterials = Enumerable.Range(0, materials).Select(i => new Material(Shader.Find("Diffuse"))).ToArray();
+		return go;
+	}
+	static GameObject Receiver(string name, GameObject shown)
+	{
+		var go = new GameObject(name);
+		go.AddComponent<TurnOnRandom>().obj = new[] { shown, shown };
+		return go;
+	}
+
+	static Controller_TrollDrawGame Troll(int materials)
+	{
+		Scene.MainCamera();
+		var troll = new GameObject("TrollGame").AddComponent<Controller_TrollDrawGame>();
+		troll.cam = Camera.main;
+		troll.cols = new Collider[] { Scene.Box("arm", new Vector3(-1, 1, 0)).collider, Scene.Box("leg", new Vector3(1, 1, 0)).collider };
+		troll.penColors = Enumerable.Range(0, 4).Select(i => Scene.Box("pen" + i, new Vector3(-3 + 2 * i, -3, 0))).ToArray();
+		troll.obj_Troll = Dressed("troll", materials);
+		troll.startDelayTime = 0.1f; troll.endDelayTime = 0.5f;
+		Engine.Run(0.3f);
+		return troll;
+	}
+
+	[Fact]
+	public void job_paint_troll()
+	{
+		Scene.Fresh();
+		var troll = Troll(3);
+		Material[] m = troll.obj_Troll.renderer.materials;
+		Assert.Equal(new Vector3(1.2f, 1, 2.4f), troll.penColors[0].transform.localScale);
+		Scene.Tap(troll.penColors[2]);                                  // red pen: paints nothing
+		Assert.Equal(new Vector3(1, 1, 2), troll.penColors[0].transform.localScale);
+		Assert.Equal(new Vector3(1.2f, 1, 2.4f), troll.penColors[2].transform.localScale);
+		Assert.All(m, x => Assert.Equal(Color.white, x.color));
+		Scene.Tap(troll.cols[0].gameObject);
+		Assert.Equal(Color.red, m[1].color);
+		Assert.False(troll.cols[0].gameObject.activeSelf);
+		Scene.Tap(troll.penColors[3]);
+		Scene.Tap(troll.cols[1].gameObject);
+		Assert.Equal(Color.yellow, m[2].color);
+		Assert.Equal(Color.white, m[0].color);
+		Engine.Run(0.6f);
+		Assert.False(troll.gameObject.activeSelf);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void paint_troll_part_without_material_never_counts_and_timescale_zero_is_ignored()
+	{
+		Scene.Fresh();
+		var troll = Troll(2);                                           // leg would paint material 2
+		Time.timeScale = 0f;
+		Scene.Tap(troll.cols[0].gameObject);
+		Time.timeScale = 1f;
+		Assert.True(troll.cols[0].gameObject.activeSelf);
+		Scene.Tap(troll.cols[0].gameObject);
+		Scene.Tap(troll.cols[1].gameObject);
+		Assert.Equal(Color.blue, troll.obj_Troll.renderer.materials[1].color);
+		Assert.False(troll.cols[1].gameObject.activeSelf);
+		Engine.Run(1f);
+		Assert.True(troll.gameObject.activeSelf);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void paint_troll_dress_takes_the_pen_colour_and_every_third_success_changes_it()
+	{
+		Scene.Fresh();
+		var dress = Dressed("trolls_dress_002", 2);
+		var effect = Hidden("effect"); var penFx = Hidden("penFx");
+		var mgr = new GameObject("dressMgr").AddComponent<ChangeMaterialColorMgr>();
+		mgr.successActionItem = Receiver("success", effect); mgr.penChangeItem = Receiver("penChange", penFx);
+		mgr.index_ChangeMaterial = 1; mgr.delayTime = 0.2f;
+		Color pen = PenColorSingleton.GetInstance().GetColor();
+		mgr.SendMessage("ActionStart", 2);
+		Assert.True(effect.activeSelf);
+		Assert.False(penFx.activeSelf);
+		Assert.Equal(pen, dress.renderer.materials[1].color);
+		mgr.SendMessage("ActionStart", 3);
+		Assert.True(penFx.activeSelf);
+		Engine.Run(0.3f);
+		Color next = PenColorSingleton.GetInstance().GetColor();
+		Assert.NotEqual(pen, next);
+		mgr.SendMessage("ActionStart", 4);
+		Assert.Equal(next, dress.renderer.materials[1].color);
+		Assert.Equal(Color.white, dress.renderer.materials[0].color);
+		mgr.index_ChangeMaterial = 5;                                   // out of range: colour stays
+		mgr.SendMessage("ActionStart", 5);
+		Assert.Equal(next, dress.renderer.materials[1].color);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void paint_troll_painter_manager_sets_colours_then_clears()
+	{
+		Scene.Fresh();
+		var painter = new GameObject("painter").AddComponent<Ep103C3_Painter>();
+		painter.drawColors = new Color[3];
+		painter.clearTex = new Texture2D(4, 4);
+		painter.obj_ClearPlane = Dressed("clear", 1);
+		painter.obj_ClearPlanes = new GameObject[0];
+		var pm = new GameObject("pm").AddComponent<PainterManager>();
+		pm.obj_Painter = painter; pm.value_Colors = new[] { Color.red, Color.green };
+		pm.delayTime = 0.2f; pm.refreshDelayTime = 0.3f;
+		Engine.Step();
+		pm.SendMessage("ActionStart");
+		Engine.Run(0.3f);
+		Assert.Equal(new[] { Color.red, Color.green, new Color() }, painter.drawColors);
+		Assert.Null(painter.obj_ClearPlane.renderer.material.mainTexture);
+		Engine.Run(0.3f);
+		Assert.NotNull(painter.obj_ClearPlane.renderer.material.mainTexture);
+		Assert.NotSame(painter.clearTex, painter.obj_ClearPlane.renderer.material.mainTexture);
+		Scene.NoErrors();
+	}
 }
