@@ -223,4 +223,123 @@ public class MiniGames1Tests
 		Assert.NotSame(painter.clearTex, painter.obj_ClearPlane.renderer.material.mainTexture);
 		Scene.NoErrors();
 	}
+
+	// ---- bee-flower ----
+	static GameObject Trigger(string name, Vector3 pos, Vector3 scale)
+	{
+		var go = Scene.Box(name, pos);
+		go.transform.localScale = scale;
+		go.collider.isTrigger = true;
+		var rb = go.AddComponent<Rigidbody>(); rb.isKinematic = true; rb.useGravity = false;
+		return go;
+	}
+	static GameObject Mover(string name, float speed, Vector3 pos)
+	{
+		var go = new GameObject(name);
+		go.transform.position = pos;
+		go.AddComponent<MoveFlower>().speed = speed;
+		return go;
+	}
+
+	static GameController BeeGame(float beeY, int cells)
+	{
+		var gc = new GameObject("GameController").AddComponent<GameController>();
+		gc.bee = Trigger("bee", new Vector3(0, beeY, 0), new Vector3(0.5f, 4, 1));
+		gc.bee.AddComponent<TriggerListener>().GameController = gc;
+		gc.getEffect = new[] { new GameObject("getEffect"), Hidden("star") };
+		gc.getEffect[0].transform.position = new Vector3(100, 0, 0);
+		gc.hiveCell = Hiddens("cell", cells); gc.hiveEffect = Hiddens("hiveFx", cells); gc.successDialog = Hiddens("good", cells);
+		gc.failDialog = Hiddens("fail", 2);
+		gc.waitMessage = new GameObject("wait").AddComponent<WaitingMessage>();
+		gc.waitMessage.waitingDialog = new GameObject[0];
+		gc.stopMap = Hidden("stopMap"); gc.endScene = Hidden("endScene"); gc.gotoEndPosition = Hidden("gotoEnd");
+		gc.plySound = Hidden("ply"); gc.effect01Sound = Hidden("fx1"); gc.effect02Sound = Hidden("fx2");
+		gc.jumpSound = Hidden("jump"); gc.successSound = Hidden("success");
+		Engine.Run(0.3f);
+		gc.bee.transform.position = new Vector3(0, beeY, 0);
+		gc.SendMessage("EnablePlyMode");
+		gc.SendMessage("EnableTouchListener");
+		return gc;
+	}
+
+	[Fact]
+	public void job_bee_flower()
+	{
+		Scene.Fresh();
+		var gc = BeeGame(0.5f, 2);
+		var flower = Mover("flower", 3f, new Vector3(100, 5, 0));
+		flower.AddComponent<SphereCollider>();
+		flower.AddComponent<ZoomInOut>();
+		var creator = new GameObject("creator").AddComponent<CreateFlowerBehaviour>();
+		creator.startPoint = new GameObject("start").transform; creator.startPoint.position = new Vector3(1.5f, 0.5f, 0);
+		creator.flower = new[] { flower };
+		creator.bigGrass = Mover("bigGrass", 3f, new Vector3(100, 9, 0));
+		creator.normalGrass = new[] { Mover("grass", 3f, new Vector3(100, 9, 0)) };
+		creator.smallGrass = Mover("smallGrass", 3f, new Vector3(100, 9, 0));
+		creator.SendMessage("StartCreateFlower");
+		Engine.Click(new Vector2(500, 300));
+		Engine.Run(0.3f);
+		Assert.InRange(gc.bee.transform.position.y, 0.83f, 0.86f);
+		Assert.True(gc.jumpSound.activeSelf);
+		Engine.Run(0.4f);
+		Assert.InRange(gc.bee.transform.position.y, 0.72f, 0.76f);
+		for (int i = 0; i < 300 && !gc.endScene.activeSelf; i++) Engine.Step();
+		Assert.True(GameObject.FindGameObjectsWithTag("UFO").Length > 0);
+		Assert.True(gc.successDialog.All(d => d.activeSelf) && gc.hiveCell.All(c => c.activeSelf) && gc.hiveEffect.All(c => c.activeSelf));
+		Assert.True(gc.successSound.activeSelf && gc.stopMap.activeSelf && gc.gotoEndPosition.activeSelf && gc.endScene.activeSelf);
+		Assert.False(gc.isTouchListener);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void bee_flower_taps_rest_and_triggers()
+	{
+		Scene.Fresh();
+		var gc = BeeGame(0.3f, 1);
+		Engine.Click(new Vector2(500, 300));
+		Engine.Click(new Vector2(500, 300));                           // 0.07 s later: ignored
+		Engine.Run(0.4f);
+		Assert.InRange(gc.bee.transform.position.y, 0.6f, 0.66f);
+		Engine.Run(2f);                                                 // falls to minY and rests
+		Assert.Equal(0.2f, gc.bee.transform.position.y, 3);
+		Assert.Equal(1, gc.failDialog.Count(d => d.activeSelf));        // one dialog per flight
+		foreach (var d in gc.failDialog) d.SetActive(false);
+		Engine.Run(0.5f);
+		Assert.Equal(0, gc.failDialog.Count(d => d.activeSelf));
+		gc.bee.transform.position = new Vector3(0, 1.3f, 0);            // at maxY: a tap is ignored
+		Engine.Click(new Vector2(500, 300));
+		Assert.True(gc.bee.transform.position.y < 1.3f);
+		var fail = Trigger("failZone", new Vector3(-3, 0, 0), Vector3.one).AddComponent<SuccessAndFailTrigger>();
+		var missed = Mover("flower(Clone)", 0f, new Vector3(-3, 0, 0)); missed.AddComponent<SphereCollider>();
+		var grass = Mover("grass(Clone)", 0f, new Vector3(-3, 0.2f, 0)); grass.AddComponent<BoxCollider>();
+		Engine.Step(2);
+		Assert.True(missed == null);
+		Assert.False(grass == null);
+		gc.TriggerListener(grass.transform);                            // not a flower
+		Assert.False(gc.successDialog[0].activeSelf);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void bee_flower_maps_leapfrog_at_swap_points()
+	{
+		Scene.Fresh();
+		var scroll = Trigger("scroller", Vector3.zero, Vector3.one).AddComponent<ScrollMapBehaviour>();
+		scroll.speed = 3f;
+		scroll.map1 = new GameObject("map1"); scroll.map1.transform.position = new Vector3(2, 0, 0);
+		scroll.map2 = new GameObject("map2"); scroll.map2.transform.position = new Vector3(-8, 0, 0);
+		Scene.Box("c_SwapPoint01", new Vector3(2, 0, 0), scroll.map1.transform);
+		scroll.map1EndPoint = new GameObject("end1").transform; scroll.map1EndPoint.parent = scroll.map1.transform;
+		scroll.map1EndPoint.localPosition = new Vector3(10, 0, 0);
+		scroll.SendMessage("StartScrollMap");
+		Engine.Run(0.2f);
+		Assert.Equal(-8.6f, scroll.map2.transform.position.x, 1);
+		Engine.Run(0.3f);
+		Assert.Equal(scroll.map1.transform.position.x + 10f, scroll.map2.transform.position.x, 1);
+		scroll.StopScrollMap();
+		float x = scroll.map1.transform.position.x;
+		Engine.Run(0.3f);
+		Assert.Equal(x, scroll.map1.transform.position.x);
+		Scene.NoErrors();
+	}
 }
