@@ -101,9 +101,8 @@ public class DrawLineProcess : MonoBehaviour {
 			
 			var getStartObjectName = lineStartObject.name.ToString();
 			
-			// Matching is by name only, so any object with the start point's name counts,
-			// including the start point itself.
-			if(System.String.Equals(getStartObjectName , other.gameObject.name.ToString() ))
+			// Any other object with the start point's name counts; the start point itself does not.
+			if(other.gameObject != lineStartObject && System.String.Equals(getStartObjectName , other.gameObject.name.ToString() ))
 			{
 				
 				// type must be the same an item

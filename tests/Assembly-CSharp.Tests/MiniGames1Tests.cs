@@ -342,4 +342,79 @@ public class MiniGames1Tests
 		Assert.Equal(x, scroll.map1.transform.position.x);
 		Scene.NoErrors();
 	}
+
+	// ---- dot-line-link ----
+	static GameController2 DotGame(out DrawLineProcess line)
+	{
+		Camera cam = Scene.MainCamera();
+		cam.transform.position = new Vector3(0, 0, -100);
+		var gc = new GameObject("GameController2").AddComponent<GameController2>();
+		var follow = Trigger("follower", Vector3.zero, Vector3.one * 0.3f);
+		line = follow.AddComponent<DrawLineProcess>();
+		GameObject[] Pair(string name, float x, float y) =>
+			new[] { x, x + 2 }.Select(px => { var p = Scene.Box(name, new Vector3(px, y, -58.98f)); p.transform.localScale = Vector3.one * 0.5f; return p; }).ToArray();
+		line.bluePoint = Pair("BluePoint", -3, 2); line.pinkPoint = Pair("PinkPoint", 1, 2);
+		line.redPoint = Pair("RedPoint", -3, -2); line.yellowPoint = Pair("YellowPoint", 1, -2);
+		line.gameController = gc; line.dragSound = Hidden("dragSound");
+		gc.waitingMessageObject = new GameObject("wait").AddComponent<WaitingMessage>();
+		gc.waitingMessageObject.waitingDialog = new GameObject[0];
+		gc.targetCamera = cam; gc.followObject = follow.transform;
+		gc.dialogSuccess = Hiddens("good", 2); gc.dialogFail = Hiddens("fail", 2); gc.dialogEnd = Hidden("end");
+		gc.successItem = Hiddens("done", 4); gc.dotLineItem = Enumerable.Range(0, 4).Select(i => new GameObject("dots" + i)).ToArray();
+		gc.successSound = Hidden("ok"); gc.failSound = Hidden("no"); gc.completeSound = Hidden("complete");
+		gc.guideHand = new[] { "Blue", "Pink", "Red", "Yellow" }.Select(c => Hidden("GuideHand_Ver3_" + c)).ToArray();
+		Engine.Step();
+		gc.SendMessage("OnTouchEnable");
+		return gc;
+	}
+	static void DragThrough(params GameObject[] points)
+	{
+		Engine.MouseDown(Engine.ScreenPointOf(points[0])); Engine.Step(2);
+		for (int k = 1; k < points.Length; k++)
+		{
+			Vector2 a = Engine.ScreenPointOf(points[k - 1]), b = Engine.ScreenPointOf(points[k]);
+			for (int i = 1; i <= 20; i++) { Engine.MouseMove(Vector2.Lerp(a, b, i / 20f)); Engine.Step(); }
+		}
+		Engine.MouseUp(); Engine.Step();
+	}
+
+	[Fact]
+	public void job_dot_line_link()
+	{
+		Scene.Fresh();
+		var gc = DotGame(out DrawLineProcess line);
+		DragThrough(line.bluePoint);
+		Assert.False(line.bluePoint[0].activeSelf || line.bluePoint[1].activeSelf);
+		Assert.DoesNotContain(gc.dialogFail, d => d.activeSelf);
+		Engine.Run(0.6f);
+		Assert.True(gc.successItem[0].activeSelf);
+		Assert.False(gc.dotLineItem[0].activeSelf);
+		Assert.Equal("Completed", gc.guideHand[0].name);
+		Assert.True(gc.successSound.activeSelf && gc.dialogSuccess.Any(d => d.activeSelf));
+		foreach (var pts in new[] { line.pinkPoint, line.redPoint, line.yellowPoint }) { DragThrough(pts); Engine.Run(0.6f); }
+		Assert.True(gc.successItem.All(i => i.activeSelf));
+		Assert.True(gc.completeSound.activeSelf && gc.dialogEnd.activeSelf);
+		Assert.True(line == null);                                      // DeleteLine
+		Assert.DoesNotContain(gc.dialogFail, d => d.activeSelf);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void dot_line_link_needs_the_other_point_of_the_same_colour()
+	{
+		Scene.Fresh();
+		var gc = DotGame(out DrawLineProcess line);
+		var away = new GameObject("away"); away.transform.position = new Vector3(-2, 0, -58.98f);
+		DragThrough(line.bluePoint[0], line.redPoint[0]);               // other colour: ignored
+		Assert.True(line.redPoint[0].activeSelf && line.bluePoint[0].activeSelf);
+		Assert.True(gc.failSound.activeSelf);
+		Assert.Equal(1, gc.dialogFail.Count(d => d.activeSelf));
+		gc.failSound.SetActive(false);
+		DragThrough(line.bluePoint[0], away, line.bluePoint[0]);        // back to the start point
+		Engine.Run(0.6f);
+		Assert.True(line.bluePoint[0].activeSelf && line.bluePoint[1].activeSelf);
+		Assert.False(gc.successItem[0].activeSelf);
+		Assert.True(gc.failSound.activeSelf);
+		Scene.NoErrors();
+	}
 }
