@@ -417,4 +417,111 @@ public class MiniGames1Tests
 		Assert.True(gc.failSound.activeSelf);
 		Scene.NoErrors();
 	}
+
+	// ---- sticker-place ----
+	static Controller_StickerGame Stickers(int n, out Camera ui)
+	{
+		Camera cam = Scene.MainCamera();
+		ui = new GameObject("UICam").AddComponent<Camera>();
+		ui.orthographic = true; ui.transform.position = new Vector3(100, 0, -10);
+		var game = new GameObject("StickerGame");
+		game.SetActive(false);
+		var sg = game.AddComponent<Controller_StickerGame>();
+		sg.obj_StickerButton = Enumerable.Range(0, n).Select(i => { var b = Scene.Box("icon" + i, new Vector3(96 + 2 * i, -3, 0)); b.AddComponent<MeshRenderer>(); return b; }).ToArray();
+		sg.obj_StickerItem = Enumerable.Range(0, n).Select(i => new GameObject("sticker" + i)).ToArray();
+		foreach (var it in sg.obj_StickerItem) it.transform.position = new Vector3(-50, 0, 0);
+		sg.obj_StickerPlane = Hiddens("plane", n);
+		sg.totalcount_SpawnItem = Enumerable.Repeat(1, n).ToArray();
+		sg.obj_Exit = Scene.Box("exit", new Vector3(103, 3, 0));
+		sg.obj_UI_Background = new GameObject("uiPanel");
+		sg.obj_UI_Background.AddComponent<CbActionItem_MoveObject>();
+		sg.move_down_Position = new GameObject("down").transform; sg.move_down_Position.position = new Vector3(100, -4, 0);
+		sg.move_up_Position = new GameObject("up").transform; sg.move_up_Position.position = new Vector3(100, 4, 0);
+		sg.cam = cam; sg.ui_cam = ui;
+		sg.effect_Spawn = new GameObject("sparkle").transform;
+		sg.sound_EffectPosition = Source(game, "hold"); sg.sound_Select = Source(game, "select");
+		sg.sound_Position = Source(game, "stick"); sg.sound_Complete = Source(game, "complete");
+		sg.endActionItem = Receiver("endAction", Hidden("ended"));
+		sg.selectActionItem = Receiver("selectAction", Hidden("selected"));
+		sg.selectOverActionItem = Receiver("overAction", Hidden("over"));
+		sg.waitingActionItem = Receiver("waitAction", Hidden("prompt"));
+		sg.waitingTime = 100f; sg.delayTime_StartEndAction = 0.2f;
+		game.SetActive(true);
+		Engine.Step();
+		return sg;
+	}
+	static GameObject Spot(string name, Vector3 pos) { var s = Scene.Box(name, pos); s.tag = "CollisionBox"; return s; }
+	static GameObject Shown(GameObject receiver) { return receiver.GetComponent<TurnOnRandom>().obj[0]; }
+
+	[Fact]
+	public void job_sticker_place()
+	{
+		Scene.Fresh();
+		var sg = Stickers(5, out Camera ui);
+		sg.exit_enable_Count = 2;
+		GameObject spot1 = Spot("spot1", new Vector3(-2, 0, 0)), spot2 = Spot("spot2", new Vector3(2, 0, 0));
+		Assert.False(sg.obj_UI_Background.activeSelf || sg.obj_Exit.activeSelf);
+		Engine.Click(Engine.ScreenPointOf(sg.obj_StickerButton[0], ui));
+		Assert.Equal(Vector3.one * 1.5f, sg.obj_StickerButton[0].transform.localScale);
+		Assert.Equal(Vector3.one * 0.8f, sg.obj_StickerButton[1].transform.localScale);
+		Assert.Equal(0.5f, sg.obj_StickerButton[1].renderer.material.color.a);
+		Assert.True(sg.obj_StickerPlane[0].activeSelf && sg.obj_UI_Background.activeSelf);
+		Engine.Run(0.6f);
+		Assert.Equal(-4f, sg.obj_UI_Background.transform.position.y, 2);   // panel slid down
+		Engine.Click(Engine.ScreenPointOf(spot1));
+		var placed = GameObject.Find("sticker0(Clone)");
+		Assert.Equal(-2f, placed.transform.position.x, 2);
+		Assert.NotNull(GameObject.Find("sparkle(Clone)"));
+		Assert.False(sg.obj_StickerPlane[0].activeSelf);
+		Assert.False(sg.obj_StickerButton[0].activeSelf);                 // used up
+		Assert.Equal(Vector3.one, sg.obj_StickerButton[1].transform.localScale);
+		Assert.Equal(1f, sg.obj_StickerButton[1].renderer.material.color.a);
+		Assert.True(Shown(sg.selectActionItem).activeSelf);
+		Assert.Contains("stick", Engine.SoundsPlayed);
+		Engine.Run(0.6f);
+		Engine.Click(Engine.ScreenPointOf(sg.obj_StickerButton[4], ui));
+		Engine.Click(Engine.ScreenPointOf(spot2));
+		Assert.Equal(new Vector3(2, 0, 0), GameObject.Find("sticker4(Clone)").transform.position);
+		Assert.False(spot2.activeSelf);                                   // the special sticker takes the spot
+		Assert.True(sg.obj_Exit.activeSelf && Shown(sg.selectOverActionItem).activeSelf);
+		Engine.Click(Engine.ScreenPointOf(sg.obj_Exit, ui));
+		Engine.Run(0.1f);
+		Assert.False(Shown(sg.endActionItem).activeSelf);
+		Engine.Run(0.3f);
+		Assert.True(Shown(sg.endActionItem).activeSelf);
+		Assert.False(sg.gameObject.activeSelf);
+		Engine.Run(0.3f);
+		Assert.Equal(-4f, sg.obj_UI_Background.transform.position.y, 2);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void sticker_place_needs_a_collision_box_a_sticker_left_and_time_running()
+	{
+		Scene.Fresh();
+		var sg = Stickers(2, out Camera ui);
+		sg.waitingTime = 1f;
+		var wall = Scene.Box("wall", new Vector3(0, 0, 0));
+		var spot = Spot("spot", new Vector3(3, 0, 0));
+		Time.timeScale = 0f;
+		Engine.Click(Engine.ScreenPointOf(sg.obj_StickerButton[0], ui));
+		Time.timeScale = 1f;
+		Assert.False(sg.obj_StickerPlane[0].activeSelf);
+		Engine.Click(Engine.ScreenPointOf(sg.obj_StickerButton[0], ui));
+		Engine.Click(Engine.ScreenPointOf(wall));                          // not a CollisionBox
+		Assert.Null(GameObject.Find("sticker0(Clone)"));
+		Assert.True(sg.obj_StickerPlane[0].activeSelf);
+		Engine.Click(Engine.ScreenPointOf(spot));
+		Assert.NotNull(GameObject.Find("sticker0(Clone)"));
+		Assert.False(sg.obj_StickerButton[0].activeSelf);
+		Engine.Click(Engine.ScreenPointOf(sg.obj_StickerButton[0], ui));   // used up: nothing there
+		Assert.False(sg.obj_StickerPlane[0].activeSelf);
+		sg.obj_StickerButton[1].collider.enabled = false;
+		Engine.Click(Engine.ScreenPointOf(sg.obj_StickerButton[1], ui));
+		Assert.False(sg.obj_StickerPlane[1].activeSelf);
+		Assert.False(Shown(sg.waitingActionItem).activeSelf);
+		Engine.Run(1.2f);
+		Assert.True(Shown(sg.waitingActionItem).activeSelf);              // idle prompt
+		Scene.NoErrors();
+	}
 }
