@@ -524,4 +524,75 @@ public class MiniGames1Tests
 		Assert.True(Shown(sg.waitingActionItem).activeSelf);              // idle prompt
 		Scene.NoErrors();
 	}
+
+	// ---- ispy-clickmove ----
+	static Controller_ClickMove ISpy()
+	{
+		Scene.MainCamera();
+		var cm = new GameObject("ClickMove").AddComponent<Controller_ClickMove>();
+		GameObject Item(string name, float x) { var b = Scene.Box(name, new Vector3(x, 0, 0)); b.tag = "CollisionBox"; return b; }
+		cm.interactionItems = new[] { Item("door", -4), Item("box", -2), Item("lamp", 0) };
+		cm.answerItems = new[] { Item("ball", 2), Item("cup", 4) };
+		cm.obj_NPC = Item("npc", 0); cm.obj_NPC.transform.position = new Vector3(0, 3, 0);
+		Scene.Box("floor", new Vector3(0, -3, 0));
+		cm.actionItem_FindInteractionItem = Enumerable.Range(0, 3).Select(i => Receiver("interact" + i, Hidden("interactFx" + i))).ToArray();
+		cm.actionItem_MoveCam = Receiver("moveCam", Hidden("camMoving"));
+		cm.actionItem_FindItem = Receiver("findItem", Hidden("found"));
+		cm.actionItem_FindItemEnding = Receiver("findEnding", Hidden("allFound")); cm.actionItem_FindItemEnding.SetActive(false);
+		cm.actionItem_Ending = Receiver("ending", Hidden("endFx")); cm.actionItem_Ending.SetActive(false);
+		cm.actionItem_NPC = Receiver("npcAction", Hidden("npcFx")); cm.actionItem_NPC.SetActive(false);
+		cm.temp_CamPos = new GameObject("camPos");
+		Engine.Step();
+		return cm;
+	}
+	static void TapAndMove(Controller_ClickMove cm, string name)
+	{
+		Shown(cm.actionItem_MoveCam).SetActive(false);
+		Scene.Tap(GameObject.Find(name));
+		cm.SendMessage("SetTargetCamera");
+	}
+
+	[Fact]
+	public void job_ispy_clickmove()
+	{
+		Scene.Fresh();
+		var cm = ISpy();
+		TapAndMove(cm, "door");
+		Assert.True(Shown(cm.actionItem_FindInteractionItem[0]).activeSelf);
+		Assert.Equal(new Vector3(-4, 0, -1), cm.temp_CamPos.transform.position);
+		Assert.True(Shown(cm.actionItem_MoveCam).activeSelf);
+		TapAndMove(cm, "npc");
+		Assert.True(cm.actionItem_NPC.activeSelf && Shown(cm.actionItem_NPC).activeSelf);
+		Assert.False(cm.actionItem_Ending.activeSelf);
+		TapAndMove(cm, "ball");
+		Assert.Equal(new Vector3(2, 0, -1), cm.temp_CamPos.transform.position);
+		Assert.True(Shown(cm.actionItem_FindItem).activeSelf);
+		Assert.False(cm.actionItem_FindItemEnding.activeSelf);
+		TapAndMove(cm, "cup");
+		Assert.True(cm.actionItem_FindItemEnding.activeSelf && Shown(cm.actionItem_FindItemEnding).activeSelf);
+		Assert.True(Shown(cm.actionItem_MoveCam).activeSelf);
+		TapAndMove(cm, "npc");
+		Assert.True(cm.actionItem_Ending.activeSelf && Shown(cm.actionItem_Ending).activeSelf);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void ispy_other_hits_clear_the_target_and_pause_keeps_it()
+	{
+		Scene.Fresh();
+		var cm = ISpy();
+		Scene.Tap(GameObject.Find("lamp"));
+		Scene.Tap(GameObject.Find("floor"));                            // not a CollisionBox
+		cm.SendMessage("SetTargetCamera");
+		Assert.False(Shown(cm.actionItem_MoveCam).activeSelf);
+		Assert.False(Shown(cm.actionItem_FindInteractionItem[2]).activeSelf);
+		Scene.Tap(GameObject.Find("lamp"));
+		Time.timeScale = 0f;
+		Scene.Tap(GameObject.Find("floor"));                            // paused: ignored
+		Time.timeScale = 1f;
+		cm.SendMessage("SetTargetCamera");
+		Assert.True(Shown(cm.actionItem_FindInteractionItem[2]).activeSelf);
+		Assert.Equal(Vector3.zero, cm.temp_CamPos.transform.position);  // items past 1 keep the sent target
+		Scene.NoErrors();
+	}
 }
