@@ -595,4 +595,116 @@ public class MiniGames1Tests
 		Assert.Equal(Vector3.zero, cm.temp_CamPos.transform.position);  // items past 1 keep the sent target
 		Scene.NoErrors();
 	}
+
+	// ---- 235c3 ----
+	static WaitingMessage Waiting()
+	{
+		var w = new GameObject("waiting").AddComponent<WaitingMessage>();
+		w.waitingDialog = new GameObject[0];
+		return w;
+	}
+	static Transform Point(string name, Vector3 pos) { var t = new GameObject(name).transform; t.position = pos; return t; }
+	static Object_235C3_01 Piece(string name, Vector3 pos, ObjectType_235C301 type)
+	{
+		var root = new GameObject(name);
+		root.transform.position = pos;
+		var piece = root.AddComponent<Object_235C3_01>();
+		piece.core = Scene.Box("core", pos, root.transform).transform;
+		piece.baseTransform = Point(name + "Base", pos);
+		piece.type = type;
+		return piece;
+	}
+	static GuidePlan_235C3_01 Guide(int id)
+	{
+		var g = new GameObject("guide" + id);
+		g.AddComponent<MeshRenderer>();
+		var plan = g.AddComponent<GuidePlan_235C3_01>();
+		plan.id = id;
+		return plan;
+	}
+
+	static GameController_235C3_01 Stacking()
+	{
+		Camera cam = Scene.MainCamera();
+		var gc = new GameObject("GameController").AddComponent<GameController_235C3_01>();
+		var touch = new GameObject("touch").AddComponent<Touch_Controller_235C3_01>();
+		touch.game_Controller = gc.gameObject; touch.targetCamera = cam; touch.dragFeedback = true;
+		touch.minZaxis = Point("minZ", new Vector3(0, -3, 0)); touch.maxZaxis = Point("maxZ", new Vector3(0, 3, 0));
+		gc.touchController = touch;
+		gc.waitingMessageObject = Waiting();
+		gc.stagePoint = Enumerable.Range(0, 3).Select(i => Point("stage" + i, new Vector3(3, -2 + i, 0))).ToArray();
+		gc.isSuccessDistancePoint = Point("target", new Vector3(3, -2, 0));
+		gc._successDistance = 1f;
+		gc.dialogSuccess = Hidden("good"); gc.soundSuccess = Hidden("goodSound"); gc.dialogFail = Hiddens("fail", 2);
+		gc.dropCircle = Hiddens("dropCircle", 3); gc.dropFallenCylinder = Hiddens("dropFallen", 3);
+		gc.dropCube = Hidden("dropCube"); gc.dropCylinder = Hidden("dropCylinder");
+		gc.babyPenguin = Hidden("babyPenguin");
+		gc.guidePlan = Enumerable.Range(0, 3).Select(i => Guide(i).gameObject).ToArray();
+		Engine.Step();
+		return gc;
+	}
+	static void DragTo(Object_235C3_01 piece, Vector3 world, float settle = 0.6f)
+	{
+		Engine.Drag(Engine.ScreenPointOf(piece.core.gameObject), Camera.main.WorldToScreenPoint(world), 12);
+		Engine.Run(settle);
+	}
+	static bool Lit(GameObject guide) { return guide.renderer.enabled; }
+
+	[Fact]
+	public void job_235c3()
+	{
+		Scene.Fresh();
+		var gc = Stacking();
+		var cube = Piece("cube", new Vector3(-4, -2, 0), ObjectType_235C301.cube);
+		var cylinder = Piece("cylinder", new Vector3(-2, -2, 0), ObjectType_235C301.cylinder);
+		var cube2 = Piece("cube", new Vector3(0, -2, 0), ObjectType_235C301.cube);
+		Engine.MouseDown(Engine.ScreenPointOf(cube.core.gameObject)); Engine.Run(0.35f);
+		Assert.Equal(-2f + 0.35f, cube.core.position.y, 2);              // CoreUp
+		for (int i = 1; i <= 12; i++) { Engine.MouseMove(Vector2.Lerp(Engine.ScreenPointOf(cube.core.gameObject), Camera.main.WorldToScreenPoint(new Vector3(3, -2, 0)), i / 12f)); Engine.Step(); }
+		Assert.True(Lit(gc.guidePlan[0]));                              // near the target: guide on
+		Engine.MouseUp(); Engine.Run(0.6f);
+		Assert.Equal(gc.stagePoint[0].position, cube.transform.position);
+		Assert.True(gc.dialogSuccess.activeSelf && gc.soundSuccess.activeSelf);
+		Assert.False(Lit(gc.guidePlan[0]));
+		Assert.True(Lit(gc.guidePlan[1]));                              // next slot flickers
+		DragTo(cylinder, new Vector3(3, -2, 0));
+		Assert.Equal(gc.stagePoint[1].position, cylinder.transform.position);
+		Assert.False(gc.babyPenguin.activeSelf);
+		DragTo(cube2, new Vector3(3, -2, 0));
+		Assert.Equal(gc.stagePoint[2].position, cube2.transform.position);
+		Assert.True(gc.babyPenguin.activeSelf);
+		Assert.True(gc.guidePlan.All(g => !Lit(g)));
+		Assert.DoesNotContain(gc.dialogFail, d => d.activeSelf);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void stack_235c3_far_drop_round_piece_below_and_ignored_taps()
+	{
+		Scene.Fresh();
+		var gc = Stacking();
+		var circle = Piece("circle", new Vector3(-4, -2, 0), ObjectType_235C301.circle);
+		var cube = Piece("cube", new Vector3(-2, -2, 0), ObjectType_235C301.cube);
+		var pole = Piece("cube", new Vector3(0, 3, 0), ObjectType_235C301.cube);
+		pole.core.name = "southpole_collider";
+		DragTo(circle, new Vector3(0, -2, 0));                          // too far
+		Assert.True(gc.dialogFail[1].activeSelf);
+		Assert.Equal(new Vector3(-4, -2, 0), circle.transform.position);
+		Assert.True(circle.core.collider.enabled);
+		DragTo(circle, new Vector3(3, -2, 0));
+		Assert.True(gc.dialogSuccess.activeSelf);
+		DragTo(cube, new Vector3(3, -2, 0));                            // on a round piece: both fall
+		Assert.True(gc.dialogFail[0].activeSelf);
+		Assert.NotNull(GameObject.Find("dropCircle0(Clone)"));
+		Assert.NotNull(GameObject.Find("dropCube(Clone)"));
+		Assert.Equal(new Vector3(-4, -2, 0), circle.transform.position);
+		Assert.Equal(new Vector3(-2, -2, 0), cube.transform.position);
+		Assert.True(Lit(gc.guidePlan[0]) && !Lit(gc.guidePlan[1]));     // back to slot 0
+		float y = pole.core.position.y;
+		Scene.Tap(pole.core.gameObject);                                // ignored
+		Engine.Run(0.4f);
+		Assert.Equal(y, pole.core.position.y);
+		Engine.Click(new Vector2(10, 10));                              // empty: NULLHitObject
+		Scene.NoErrors();
+	}
 }
