@@ -707,4 +707,38 @@ public class MiniGames1Tests
 		Engine.Click(new Vector2(10, 10));                              // empty: NULLHitObject
 		Scene.NoErrors();
 	}
+
+	// ---- 235c3-penguin-find ----
+	[Fact]
+	public void job_235c3_penguin_find()
+	{
+		Scene.Fresh();
+		Camera cam = Scene.MainCamera();
+		var gc = new GameObject("GameController").AddComponent<GameController_235C3_02>();
+		var touch = new GameObject("touch").AddComponent<Touch_Controller>();
+		touch.game_Controller = gc.gameObject; touch.targetCamera = cam;
+		gc.touchController = touch; gc.waitingMessageObject = Waiting();
+		string[] names = { "npc_father_penguin", "npc_mother_penguin", "npc_basic_penguin", "npc_basic_penguin" };
+		gc.penguin = names.Select(n => { var p = Scene.Box(n, new Vector3(0, 10, 0)); p.AddComponent<Animator>(); p.AddComponent<Penguin_235C3_02>(); return p; }).ToArray();
+		gc.penguinPoint = Enumerable.Range(0, 4).Select(i => { var t = Point("point" + i, new Vector3(-3 + 2 * i, 0, 0)); t.gameObject.AddComponent<Point_235C3_02>().outPathPoint = new Transform[0]; return t; }).ToArray();
+		gc.successAction = Hiddens("found", 2); gc.soundSuccess = Hidden("yes"); gc.soundFail = Hidden("no"); gc.dialogEnd = Hidden("end");
+		Engine.Step();
+		Assert.Equal(gc.penguinPoint.Select(p => p.position.x).OrderBy(x => x), gc.penguin.Select(p => p.transform.position.x).OrderBy(x => x));
+		Assert.All(gc.penguinPoint, t => Assert.Equal(t.position, t.GetComponent<Point_235C3_02>().myPenguin.transform.position));
+		Scene.Tap(gc.penguin[2]);                                       // a basic penguin
+		Assert.True(gc.soundFail.activeSelf);
+		Assert.True(gc.penguin[2].GetComponent<Animator>().GetBool("Action"));
+		Engine.Run(0.7f);
+		Assert.False(gc.penguin[2].GetComponent<Animator>().GetBool("Action"));
+		Scene.Tap(gc.penguin[0]);
+		Assert.True(gc.soundSuccess.activeSelf && gc.successAction[0].activeSelf);
+		Assert.False(gc.penguin[0].collider.enabled);                   // cannot be found twice
+		Scene.Tap(gc.penguin[1]);
+		Assert.True(gc.successAction[1].activeSelf);
+		Assert.False(gc.dialogEnd.activeSelf);
+		Engine.Run(1.1f);
+		Assert.True(gc.dialogEnd.activeSelf);
+		Assert.False(touch.Get_TouchEnable());
+		Scene.NoErrors();
+	}
 }
