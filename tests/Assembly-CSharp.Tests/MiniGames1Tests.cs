@@ -741,4 +741,34 @@ public class MiniGames1Tests
 		Assert.False(touch.Get_TouchEnable());
 		Scene.NoErrors();
 	}
+
+	// ---- 235c3-baby-penguin ----
+	[Fact]
+	public void job_235c3_baby_penguin()
+	{
+		Scene.Fresh();
+		var outer = new GameObject("outer");
+		var inner = new GameObject("inner"); inner.transform.parent = outer.transform;
+		var baby = new GameObject("baby");
+		baby.SetActive(false);
+		var p = baby.AddComponent<Penguin_235C3_01>();
+		p.outer = outer; p.inner = inner; p.aniWalkStart = Hidden("walk"); p.aniJumpStart = Hidden("jump");
+		p.movePoint = new[] { Point("move", new Vector3(3, 0, 0)) };
+		p.jumpPoint = Enumerable.Range(0, 3).Select(i => Point("jump" + i, new Vector3(4 + i, 0, 0))).ToArray();
+		p.lobHeight = 1f; p.lobTime = 0.5f;
+		baby.SetActive(true);
+		Engine.Step();
+		Assert.True(p.aniWalkStart.activeSelf);
+		Engine.Run(1.5f);
+		Assert.InRange(outer.transform.position.x, 1.3f, 1.7f);         // linear walk, 3 s
+		Engine.Run(1.6f);
+		Assert.Equal(new Vector3(3, 0, 0), outer.transform.position);
+		Engine.Run(0.7f);                                               // in the first lob
+		Assert.True(p.aniJumpStart.activeSelf);
+		Assert.True(inner.transform.localPosition.y > 0.5f);
+		Engine.Run(4f);
+		Assert.Equal(new Vector3(6, 0, 0), outer.transform.position);
+		Assert.Equal(0f, inner.transform.localPosition.y, 3);
+		Scene.NoErrors();
+	}
 }
