@@ -771,4 +771,48 @@ public class MiniGames1Tests
 		Assert.Equal(0f, inner.transform.localPosition.y, 3);
 		Scene.NoErrors();
 	}
+
+	// ---- 235c3-shape-pieces ----
+	[Fact]
+	public void job_235c3_shape_pieces()
+	{
+		Scene.Fresh();
+		var guide = Guide(0);
+		Engine.Step();
+		guide.FlickerOn();
+		Assert.True(Lit(guide.gameObject));
+		Engine.Run(0.35f);
+		Assert.False(Lit(guide.gameObject));
+		Engine.Run(0.3f);
+		Assert.True(Lit(guide.gameObject));
+		guide.Off();
+		Engine.Run(0.7f);
+		Assert.False(Lit(guide.gameObject));
+		guide.On();
+		Engine.Run(0.7f);
+		Assert.True(Lit(guide.gameObject));
+		var cyl = Piece("cylinder", new Vector3(-2, 0, 0), ObjectType_235C301.cylinder);
+		cyl.core.localRotation = Quaternion.Euler(270, 0, 0);
+		cyl.CoreUp();
+		Engine.Run(0.35f);
+		Assert.Equal(0.35f, cyl.core.position.y, 2);                   // local z points up
+		cyl.GotoTargetPosition(new Vector3(2, 1, 0));
+		Assert.Equal(0f, cyl.core.position.y, 2);
+		Assert.False(cyl.core.collider.enabled);
+		Engine.Step(2);
+		Assert.Equal(new Vector3(2, 1, 0), cyl.transform.position);
+		Assert.Equal(13f, cyl.transform.eulerAngles.y, 1);
+		cyl.GotoBasePosition();
+		Engine.Run(0.15f);
+		Assert.False(cyl.core.collider.enabled);                        // cannot be grabbed mid-flight
+		Engine.Run(0.25f);
+		Assert.Equal(new Vector3(-2, 0, 0), cyl.transform.position);
+		Assert.True(cyl.core.collider.enabled);
+		cyl.GotoTargetPosition(new Vector3(2, 1, 0));
+		Engine.Step(2);
+		cyl.DropObject();
+		Assert.Equal(new Vector3(-2, 0, 0), cyl.transform.position);
+		Assert.True(cyl.core.collider.enabled);
+		Scene.NoErrors();
+	}
 }
