@@ -815,4 +815,24 @@ public class MiniGames1Tests
 		Assert.True(cyl.core.collider.enabled);
 		Scene.NoErrors();
 	}
+
+	// ---- 236c1-star-line ----
+	[Fact]
+	public void job_236c1_star_line()
+	{
+		Scene.Fresh();
+		var go = new GameObject("line");
+		var lr = go.AddComponent<LineRenderer>();
+		var star = go.AddComponent<ep236_C1_Game02LineRenderer>();
+		star.pointStar = Enumerable.Range(0, 3).Select(i => Point("star" + i, new Vector3(i, i * 2, 0))).ToArray();
+		Engine.Step();
+		Assert.Equal(1, lr.positionCount);
+		Assert.Equal(new Vector3(0, 0, 0), lr.GetPosition(0));
+		go.SendMessage("AddVertex");
+		go.SendMessage("AddVertex");
+		Assert.Equal(3, lr.positionCount);
+		Assert.Equal(new Vector3(1, 2, 0), lr.GetPosition(1));
+		Assert.Equal(new Vector3(2, 4, 0), lr.GetPosition(2));
+		Scene.NoErrors();
+	}
 }
