@@ -835,4 +835,24 @@ public class MiniGames1Tests
 		Assert.Equal(new Vector3(2, 4, 0), lr.GetPosition(2));
 		Scene.NoErrors();
 	}
+
+	// ---- 239c1-button-alpha ----
+	[Fact]
+	public void job_239c1_button_alpha()
+	{
+		Scene.Fresh();
+		var button = new GameObject("button");
+		button.AddComponent<MeshRenderer>();
+		button.AddComponent<ep239_C1_ButtonAlpha>();
+		Engine.Step();
+		button.SendMessage("Alpha100");
+		Assert.Equal(1f, button.renderer.material.color.a);
+		Engine.Run(0.2f);
+		button.SendMessage("Alpha100");                                 // restarts the timer
+		Engine.Run(0.2f);
+		Assert.Equal(1f, button.renderer.material.color.a);
+		Engine.Run(0.15f);
+		Assert.Equal(0.25f, button.renderer.material.color.a);
+		Scene.NoErrors();
+	}
 }
