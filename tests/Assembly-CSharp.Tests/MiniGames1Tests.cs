@@ -855,4 +855,71 @@ public class MiniGames1Tests
 		Assert.Equal(0.25f, button.renderer.material.color.a);
 		Scene.NoErrors();
 	}
+
+	// ---- s201c1-gift-lob ----
+	static selfBehavior Gift(out s201C1GameManager mgr)
+	{
+		mgr = new GameObject("gameManager").AddComponent<s201C1GameManager>();
+		mgr.endDialog = Hidden("end");
+		var item = new GameObject("gift");
+		Source(item);
+		var core = new GameObject("core"); core.transform.parent = item.transform;
+		var gift = item.AddComponent<selfBehavior>();
+		gift.core = core; gift.endEffect = Hidden("effect"); gift.gameManager = mgr.gameObject;
+		gift.giftSack = new GameObject("sack"); gift.giftSack.transform.position = new Vector3(3, -1, 0);
+		gift.O_feedBack = Clip("right"); gift.X_feedBack = Clip("wrong");
+		Engine.Step();
+		return gift;
+	}
+
+	[Fact]
+	public void job_s201c1_gift_lob()
+	{
+		Scene.Fresh();
+		var gift = Gift(out s201C1GameManager mgr);
+		gift.playJump();
+		Assert.Contains("right", Engine.SoundsPlayed);
+		Engine.Run(0.75f);
+		Assert.InRange(gift.core.transform.position.y - gift.transform.position.y, 2.3f, 2.5f);
+		Engine.Run(0.8f);
+		Assert.Equal(new Vector3(3, -0.8f, 0), gift.transform.position);
+		Assert.Equal(0f, gift.core.transform.localPosition.y, 2);
+		Assert.True(gift.endEffect.activeSelf);
+		Assert.Equal(1.1f, gift.giftSack.transform.localScale.x, 3);
+		Engine.Run(0.35f);
+		Assert.Equal(Vector3.one * 2, gift.giftSack.transform.localScale);
+		Engine.Run(0.5f);
+		Assert.False(gift.gameObject.activeSelf);
+		for (int i = 0; i < 3; i++) mgr.AddSuccessGiftCounter();
+		Engine.Step();
+		Assert.True(mgr.endDialog.activeSelf);                          // the fourth gift ends the game
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void s201c1_wrong_gift_shakes_and_vanishes()
+	{
+		Scene.Fresh();
+		var gift = Gift(out s201C1GameManager mgr);
+		gift.StartCoroutine(gift.pang());
+		Assert.Contains("wrong", Engine.SoundsPlayed);
+		Engine.Run(0.15f);
+		Assert.NotEqual(0f, gift.transform.position.x);
+		Engine.Run(0.4f);
+		Assert.False(gift.core.activeSelf);
+		Assert.True(gift.endEffect.activeSelf);
+		Engine.Run(0.55f);
+		Assert.Equal(0f, gift.transform.position.x, 3);
+		Assert.False(gift.gameObject.activeSelf);
+		Assert.Equal(Vector3.one, gift.giftSack.transform.localScale);
+		Assert.False(mgr.endDialog.activeSelf);
+		gift.gameObject.SetActive(true);
+		gift.core.SetActive(true);
+		gift.StartCoroutine(gift.UpDownMove());
+		Engine.Step();
+		Assert.Equal(0.13f, gift.core.transform.position.y, 3);
+		Engine.Run(0.35f);
+		Assert.Equal(0f, gift.core.transform.position.y, 3);
+		Scene.NoErrors();
+	}
 }
