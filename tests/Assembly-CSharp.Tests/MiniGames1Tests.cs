@@ -922,4 +922,59 @@ public class MiniGames1Tests
 		Assert.Equal(0f, gift.core.transform.position.y, 3);
 		Scene.NoErrors();
 	}
+
+	// ---- scroll-bg-stops ----
+	[Fact]
+	public void job_scroll_bg_stops()
+	{
+		Scene.Fresh();
+		var parent = new GameObject("bgParent");
+		parent.transform.localPosition = new Vector3(-4.88f, 0, 0);
+		var children = Enumerable.Range(0, 2).Select(i => { var c = new GameObject("bg" + i); c.transform.parent = parent.transform; c.transform.localPosition = new Vector3(30 * i, 0, 0); return c; }).ToArray();
+		var host = new GameObject("MoveGame");
+		host.SetActive(false);
+		var mg = host.AddComponent<MoveGameController>();
+		mg.backgroundParent = parent; mg.backgroundChild = children;
+		mg.cutsceneActionItem = new[] { Receiver("cut0", Hidden("cutFx0")), Receiver("cut1", Hidden("cutFx1")) };
+		mg.objectActiveItem = new[] { Receiver("obj0", Hidden("objFx0")), Receiver("obj1", Hidden("objFx1")) };
+		host.SetActive(true);
+		Engine.Step(2);
+		Assert.Equal(-4.98f, parent.transform.localPosition.x, 3);
+		Assert.Equal(30f, children[1].transform.localPosition.x, 3);
+		Engine.Step();
+		Assert.Equal(90.7f, children[1].transform.localPosition.x, 3);   // past -5: the other tile jumps
+		Assert.Equal(0f, children[0].transform.localPosition.x, 3);
+		host.SendMessage("ActionStop");
+		float x = parent.transform.localPosition.x;
+		Engine.Step(5);
+		Assert.Equal(x, parent.transform.localPosition.x);
+		Assert.True(Shown(mg.cutsceneActionItem[0]).activeSelf);
+		host.SendMessage("ActionPlay");
+		Assert.True(Shown(mg.objectActiveItem[1]).activeSelf);
+		host.SendMessage("AnimationStart");
+		Engine.Step();
+		Assert.Equal(x - 0.05f, parent.transform.localPosition.x, 3);
+		host.SendMessage("ActionStop");
+		Assert.True(Shown(mg.cutsceneActionItem[1]).activeSelf);
+		host.SetActive(false); host.SetActive(true);                    // OnEnable scrolls again
+		Engine.Step();
+		Assert.Equal(x - 0.1f, parent.transform.localPosition.x, 3);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void scroll_bg_action_play_ignores_a_count_outside_the_items()
+	{
+		Scene.Fresh();
+		var parent = new GameObject("bgParent");
+		var mg = new GameObject("MoveGame").AddComponent<MoveGameController>();
+		mg.backgroundParent = parent; mg.backgroundChild = new[] { new GameObject("a"), new GameObject("b") };
+		var only = Receiver("obj0", Hidden("objFx0"));
+		mg.objectActiveItem = new[] { only };
+		parent.transform.localPosition = new Vector3(-4.98f, 0, 0);
+		Engine.Step();                                                  // changeCount 1
+		mg.ActionPlay();
+		Assert.False(Shown(only).activeSelf);
+		Scene.NoErrors();
+	}
 }
