@@ -321,14 +321,13 @@ public class AutoPainter : MonoBehaviour
 					int tex2d_x = x - texture.width / 2 + _u;
                     int tex2d_y = y + _v - texture.height / 2;
 	
-	                // Only pixels inside the texture are written, and j only advances on a write.
-	                // Near an edge, brushUV_Col is therefore read from the start while the skipped
-	                // entries are left unused.
+	                // Only pixels inside the texture are written; j advances for every brush pixel, so
+	                // each write takes the colour blended for that pixel.
 	                if(tex2d_x >= 0 && tex2d_x < baseTexture_Tex_Used.width && tex2d_y >= 0 && tex2d_y < baseTexture_Tex_Used.height)
 					{
 	                    baseTexture_Tex_Used.SetPixel(tex2d_x, tex2d_y, brushUV_Col[j]);
-	                    j++;
 	                }
+	                j++;
 				}
 			}
 		}

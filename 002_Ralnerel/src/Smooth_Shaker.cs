@@ -68,14 +68,14 @@ public class Smooth_Shaker : MonoBehaviour {
 			
 			if( Axis == "a")
 			{
-				// A full swing is twice the amplitude because it starts from the opposite extreme.
-				// For example, with a start of 10 and rotateValue 5, the first swing reaches 15
-				// and the full swings go between 15 and 5.
-				iTween.RotateTo(shaker, iTween.Hash("name", ITWEEN_NAME, "rotation",shakeAngleVector+rotateValueVector*2,"time",cycleTime,"oncomplete","OnCompleteRight","oncompletetarget",gameObject, "easetype", iTween.EaseType.linear));	
+				// A full swing goes from one extreme to the other, twice the amplitude, in the whole
+				// cycleTime. For example, with a start of 10 and rotateValue 5, the first swing
+				// reaches 15 and the full swings go between 15 and 5.
+				iTween.RotateTo(shaker, iTween.Hash("name", ITWEEN_NAME, "rotation",shakeAngleVector+rotateValueVector,"time",cycleTime,"oncomplete","OnCompleteRight","oncompletetarget",gameObject, "easetype", iTween.EaseType.linear));	
 			}
 			else
 			{
-				iTween.RotateTo(shaker, iTween.Hash("name", ITWEEN_NAME, Axis,shakeAngle+rotateValue*2,"time",cycleTime,"oncomplete","OnCompleteRight","oncompletetarget",gameObject, "easetype", iTween.EaseType.linear));	
+				iTween.RotateTo(shaker, iTween.Hash("name", ITWEEN_NAME, Axis,shakeAngle+rotateValue,"time",cycleTime,"oncomplete","OnCompleteRight","oncompletetarget",gameObject, "easetype", iTween.EaseType.linear));	
 			}
 		}
 		
@@ -85,11 +85,11 @@ public class Smooth_Shaker : MonoBehaviour {
 			
 			if( Axis == "a")
 			{
-				iTween.RotateTo(shaker, iTween.Hash("name", ITWEEN_NAME, "rotation",shakeAngleVector-rotateValueVector*2,"time",cycleTime,"oncomplete","OnCompleteLeft","oncompletetarget",gameObject, "easetype", iTween.EaseType.linear));	
+				iTween.RotateTo(shaker, iTween.Hash("name", ITWEEN_NAME, "rotation",shakeAngleVector-rotateValueVector,"time",cycleTime,"oncomplete","OnCompleteLeft","oncompletetarget",gameObject, "easetype", iTween.EaseType.linear));	
 			}
 			else
 			{
-				iTween.RotateTo(shaker, iTween.Hash("name", ITWEEN_NAME, Axis,shakeAngle-rotateValue*2,"time",cycleTime,"oncomplete","OnCompleteLeft","oncompletetarget",gameObject, "easetype", iTween.EaseType.linear));							
+				iTween.RotateTo(shaker, iTween.Hash("name", ITWEEN_NAME, Axis,shakeAngle-rotateValue,"time",cycleTime,"oncomplete","OnCompleteLeft","oncompletetarget",gameObject, "easetype", iTween.EaseType.linear));							
 			}
 		}
 		
@@ -252,8 +252,8 @@ public class Smooth_Shaker : MonoBehaviour {
 	{
 		bActionStart = false;
 	
-		// This also stops any tween running on this object, which the normal ending does not do.
-		iTween.Stop(gameObject);
+		// This also stops the swing still running on the shaker, which the normal ending does not do.
+		iTween.Stop(shaker);
 		
 		shaker.transform.eulerAngles = originRotate;
 		
