@@ -409,4 +409,440 @@ public class Helpers2Tests
 		Assert.False(Scene.Logged("Start  TimeOver"));
 		Scene.NoErrors();
 	}
+
+	// ---- wait-dialog ----
+
+	[Fact]
+	public void job_wait_dialog()
+	{
+		Scene.Fresh();
+		var dialog = new GameObject("Dialog_Wait");
+		var player = new GameObject("WaitDialogPlayer");
+		Wired<WaitDialogPlayer>(player, w => { w.Dialog_Wait = dialog; w.waitTime = 1f; });
+		Engine.Run(0.5f);
+		Assert.False(dialog.activeSelf);
+		Engine.Run(0.6f);
+		Assert.True(dialog.activeSelf);
+		// timerStop pauses the count; timerStart counts again from zero.
+		dialog.SetActive(false);
+		player.SendMessage("timerStop");
+		Engine.Run(2f);
+		Assert.False(dialog.activeSelf);
+		player.SendMessage("timerStart");
+		Engine.Run(0.9f);
+		Assert.False(dialog.activeSelf);
+		Engine.Run(0.2f);
+		Assert.True(dialog.activeSelf);
+		Scene.NoErrors();
+	}
+
+	// ---- space-warp ----
+
+	[Fact]
+	public void job_space_warp()
+	{
+		Scene.Fresh();
+		var wall = new GameObject("wallSpace");
+		var warp = new GameObject("effWarp");
+		var smog = new GameObject("effSmog");
+		var show = new GameObject("ShowSpaceWarp");
+		Wired<ShowSpaceWarp>(show, w => { w.GameContoller = new GameObject("GameController"); w.wallSpace = wall; w.effWarp = warp; w.effSmog = smog; });
+		Engine.Step();
+		Assert.False(wall.activeSelf || warp.activeSelf || smog.activeSelf);
+		show.SendMessage("ShowStartWarp");
+		Assert.True(smog.activeSelf);
+		Engine.Run(1.1f);
+		Assert.True(wall.activeSelf && warp.activeSelf);
+		Engine.Run(3.0f);
+		Assert.True(wall.activeSelf);
+		Engine.Run(1.0f);
+		Assert.False(wall.activeSelf || warp.activeSelf);
+
+		// The camera flight: zoom out, warp with motion blur, remind scene, then back in to the quiz.
+		var cam = new GameObject("WarpCamera");
+		cam.AddComponent<Camera>();
+		MotionBlur blur = cam.AddComponent<MotionBlur>();
+		blur.enabled = false;
+		cam.transform.position = new Vector3(0f, 1f, -5f);
+		var zoomIn = new GameObject("zoomInPoint"); zoomIn.transform.position = new Vector3(0f, 1f, -5f);
+		var zoomOut = new GameObject("zoomOutPoint"); zoomOut.transform.position = new Vector3(0f, 3f, -15f);
+		zoomOut.transform.rotation = Quaternion.Euler(10f, 0f, 0f);
+		var stars = new GameObject("effMotionBlurStart"); stars.SetActive(false);
+		var starEnd = new GameObject("effMotionBlurEnd"); starEnd.SetActive(false);
+		var remind = new GameObject("remindScene"); remind.SetActive(false);
+		var remindEnd = new GameObject("remindScene_endCheck"); remindEnd.SetActive(false);
+		var ufo = new GameObject("Ufo");
+		var ufoQuiz = new GameObject("ufoQuizPoint"); ufoQuiz.transform.position = new Vector3(0f, -1f, 0f);
+		var ufoBlur = new GameObject("ufoBlurPoint"); ufoBlur.transform.position = new Vector3(0f, 2f, 0f);
+		var flight = new GameObject("CameraBlur");
+		var cb = Wired<ShowSpaceWarp_CameraBlur>(flight, b => { b.moveCamera = cam; b.zoomInPoint = zoomIn.transform; b.zoomOutPoint = zoomOut.transform; b.motionBlur = cam; b.effMotionBlurStart = new[] { stars }; b.effMotionBlurEnd = starEnd; b.remindScene = remind; b.remindScene_endCheck = remindEnd; b.Ufo = ufo; b.ufoQuizPoint = ufoQuiz.transform; b.ufoBlurPoint = ufoBlur.transform; b.moveTime = 1f; b.Blur_MoveTime = 1f; b.warpMaxCount = 2; });
+		Engine.Step();
+		flight.SendMessage("SetZoomOut");
+		flight.SendMessage("ShowStartWarp");
+		Assert.True(blur.enabled);
+		Engine.Run(1.05f);
+		Assert.True(Vector3.Distance(new Vector3(0f, 3f, -15f), cam.transform.position) < 0.5f);
+		Assert.Equal(1, cb.warpCount);
+		Assert.Equal(0.92f, blur.blurAmount, 3);
+		Assert.True(stars.activeSelf);
+		Engine.Run(1.1f);
+		Assert.Equal(-5f, cam.transform.position.z, 2);
+		Assert.True(remind.activeSelf);
+		Assert.False(stars.activeSelf);
+		Assert.True(GameObject.Find("effMotionBlurEnd(Clone)").activeSelf);
+		remindEnd.SetActive(true);
+		Engine.Step(2);
+		Assert.False(remind.activeSelf || remindEnd.activeSelf);
+		Assert.Equal(new Vector3(0f, 3f, -10f), cam.transform.position);
+		flight.SendMessage("SetZoomIn");
+		flight.SendMessage("ShowStartWarp");
+		Engine.Run(1.6f);
+		Assert.False(blur.enabled);
+		Assert.Equal(0f, blur.blurAmount);
+		Assert.True(Vector3.Distance(zoomIn.transform.position, cam.transform.position) < 0.01f);
+		Assert.True(Vector3.Distance(ufoQuiz.transform.position, ufo.transform.position) < 0.01f);
+		// The last zoom-out reaches warpMaxCount: no more warp, the UFO waits at its warp point.
+		flight.SendMessage("SetZoomOut");
+		flight.SendMessage("ShowStartWarp");
+		Engine.Run(1.1f);
+		Assert.Equal(2, cb.warpCount);
+		Assert.Equal(ufoBlur.transform.position, ufo.transform.position);
+		Assert.False(remind.activeSelf);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void space_warp_without_controller_or_wall_runs_clean()
+	{
+		Scene.Fresh();
+		var show = new GameObject("ShowSpaceWarp");
+		show.AddComponent<ShowSpaceWarp>();
+		Engine.Step();
+		show.SendMessage("ShowStartWarp");
+		Engine.Run(6f);
+		Scene.NoErrors();
+	}
+
+	// ---- auto-paint ----
+
+	static Texture2D Filled(int w, int h, Func<int, int, Color> colour)
+	{
+		var t = new Texture2D(w, h, TextureFormat.RGBA32, false);
+		for (int y = 0; y < h; y++) for (int x = 0; x < w; x++) t.SetPixel(x, y, colour(x, y));
+		t.Apply();
+		return t;
+	}
+
+	static AutoPainter Painter(out GameObject panel, out GameObject pen, out GameObject sound, Texture2D brush)
+	{
+		var camObj = new GameObject("PaintCamera");
+		camObj.transform.position = new Vector3(0f, 0f, -10f);
+		Camera cam = camObj.AddComponent<Camera>();
+		cam.orthographic = true;
+		cam.orthographicSize = 5f;
+		GameObject p = Shown("Panel");
+		p.transform.localScale = new Vector3(4f, 4f, 1f);
+		p.AddComponent<MeshCollider>();
+		panel = p;
+		pen = new GameObject("GuidePen");
+		pen.transform.position = new Vector3(0f, 0f, -1f);
+		GameObject pn = pen;
+		sound = new GameObject("paintingSound");
+		sound.SetActive(false);
+		GameObject snd = sound;
+		Texture2D picture = Filled(16, 16, (x, y) => Color.clear);
+		return Wired<AutoPainter>(camObj, a => { a.objectToBePainted = new[] { p }; a.baseTexture_Tex = new[] { picture }; a.brushTexture = new[] { brush }; a.GuidePen = new[] { pn }; a.colour = new[] { Color.red, Color.blue }; a.paintingSound = snd; });
+	}
+
+	[Fact]
+	public void job_auto_paint()
+	{
+		Scene.Fresh();
+		GameObject panel, pen, sound;
+		AutoPainter painter = Painter(out panel, out pen, out sound, Filled(4, 4, (x, y) => Color.white));
+		Engine.Step();
+		painter.SetGuideStart(0, 0, 0);
+		painter.AcitveGuidePen(true, true);
+		Assert.True(sound.activeSelf);
+		Engine.Step();
+		var painted = (Texture2D)panel.renderer.sharedMaterial.mainTexture;
+		Assert.NotSame(painter.baseTexture_Tex[0], painted);
+		Color c = painted.GetPixel(8, 8);
+		Assert.Equal(0.9f, c.r, 2);
+		Assert.Equal(0.9f, c.a, 2);
+		Assert.Equal(0f, painter.baseTexture_Tex[0].GetPixel(8, 8).a);
+		painter.SetGuideEnd(true);
+		Assert.False(sound.activeSelf);
+		Engine.Step();
+		Assert.Equal(16, painter._count);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void auto_paint_rules()
+	{
+		// Near the texture edge each written pixel takes its own brush pixel's colour.
+		Scene.Fresh();
+		GameObject panel, pen, sound;
+		AutoPainter painter = Painter(out panel, out pen, out sound, Filled(4, 4, (x, y) => new Color(1f, 1f, 1f, (x + 1) / 4f)));
+		pen.transform.position = new Vector3(-1.99f, 0f, -1f);
+		Engine.Step();
+		painter.SetHintStart(0, 0, 1);
+		Engine.Step();
+		var painted = (Texture2D)panel.renderer.sharedMaterial.mainTexture;
+		Assert.True(Math.Abs(0.675f - painted.GetPixel(0, 8).b) < 0.01f);
+		Assert.True(Math.Abs(0.9f - painted.GetPixel(1, 8).b) < 0.01f);
+		Assert.Equal(0f, painted.GetPixel(2, 8).a);
+		painter.SetHintEnd(false);
+		Engine.Step();
+		Assert.False(panel.activeSelf);
+		Assert.Equal(8, painter._count);
+		// An unknown colour falls back to colour 0; a pen over something else paints nothing.
+		painter.ChangeColor(7);
+		Assert.Equal(0, painter.colorIndex);
+		Assert.True(Scene.Logged("No Color"));
+		panel.SetActive(true);
+		Scene.Box("Cover", new Vector3(1f, 1f, -0.5f));
+		pen.transform.position = new Vector3(1f, 1f, -1f);
+		painter.SetHintStart(0, 0, 0);
+		Engine.Step(2);
+		Assert.Equal(0f, painted.GetPixel(12, 12).a);
+		Scene.NoErrors();
+	}
+
+	// ---- webcam-photo ----
+
+	[Fact]
+	public void job_webcam_photo()
+	{
+		Scene.Fresh();
+		Engine.AddWebCam("back", false);
+		Engine.AddWebCam("front", true);
+		Camera cam = Scene.MainCamera();
+		GameObject monitor = Shown("monitorQuad");
+		GameObject pic = Shown("picQuad");
+		pic.SetActive(false);
+		GameObject button = Scene.Box("btn_Camera", new Vector3(3f, -3f, 0f));
+		GameObject other = Scene.Box("Other", new Vector3(-3f, -3f, 0f));
+		var capture = new GameObject("CaptureInWebCam");
+		Wired<CaptureInWebCam>(capture, c => { c.cam = cam; c.monitorQuad = monitor; c.picQuad = pic; c.btn_Camera = button; c.delayTime = 0.5f; });
+		Engine.Step();
+		var live = (WebCamTexture)monitor.renderer.material.mainTexture;
+		Assert.True(live.isPlaying);
+		Assert.Equal("front", live.deviceName);
+		// A press elsewhere does nothing.
+		Scene.Tap(other);
+		Engine.Run(1f);
+		Assert.True(button.activeSelf && monitor.activeSelf);
+		Engine.MouseDown(Engine.ScreenPointOf(button));
+		Engine.Step(3);
+		Assert.False(button.activeSelf);
+		Engine.MouseUp();
+		Engine.Run(0.6f);
+		Assert.False(monitor.activeSelf);
+		Assert.True(pic.activeSelf);
+		var photo = (Texture2D)pic.renderer.material.mainTexture;
+		Assert.Equal(cam.pixelWidth, photo.width);
+		Assert.True(capture.activeSelf);
+		Engine.Run(0.6f);
+		Assert.False(live.isPlaying);
+		Assert.False(capture.activeSelf);
+		Scene.NoErrors();
+	}
+
+	// ---- persist-obj ----
+
+	[Fact]
+	public void job_persist_obj()
+	{
+		Scene.Fresh();
+		Application.LoadLevel("Town");
+		Engine.Step();
+		GameObject bag = Shown("Bag", new Vector3(9f, 9f, 9f));
+		var point = new GameObject("BagPoint");
+		point.transform.position = new Vector3(1f, 2f, 3f);
+		point.transform.rotation = Quaternion.Euler(0f, 90f, 0f);
+		point.transform.localScale = new Vector3(2f, 2f, 2f);
+		var checker = Wired<Check_DontDestroyObject>(new GameObject("Checker"), c => { c.DontDestroyObjectName = "Bag"; c.MovePointName = "BagPoint"; });
+		Engine.Step();
+		Assert.Equal(point.transform.position, bag.transform.position);
+		Assert.Equal(90f, bag.transform.eulerAngles.y, 2);
+		Assert.Equal(new Vector3(2f, 2f, 2f), bag.transform.localScale);
+		// A persistent copy survives the next level, where the point of that scene places it.
+		checker.DontDestroyObjectName = "Backpack";
+		checker.CreateDonDestroyObject(bag);
+		Assert.False(bag.activeSelf);
+		GameObject kept = GameObject.Find("Backpack");
+		Assert.Equal("DontDestroyObject", kept.tag);
+		Engine.LevelLoaded += (i, n) =>
+		{
+			new GameObject("Point2").transform.position = new Vector3(5f, 0f, 0f);
+			Wired<Find_DontDestroyObject>(new GameObject("Finder"), f => { f.DontDestroyObjectName = "Backpack"; f.MovePointName = "Point2"; });
+		};
+		Application.LoadLevel("Next");
+		Engine.Step(2);
+		Assert.True(bag == null);
+		Assert.True(kept != null && kept.activeSelf);
+		Assert.Equal(new Vector3(5f, 0f, 0f), kept.transform.position);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void persist_obj_missing_names_move_nothing()
+	{
+		Scene.Fresh();
+		Application.LoadLevel("Town");
+		Engine.Step();
+		GameObject bag = Shown("Bag", new Vector3(9f, 9f, 9f));
+		Wired<Find_DontDestroyObject>(new GameObject("Finder"), f => { f.DontDestroyObjectName = "Bag"; f.MovePointName = "Nowhere"; });
+		Wired<Check_DontDestroyObject>(new GameObject("Checker"), c => { c.DontDestroyObjectName = "Nothing"; c.MovePointName = "Bag"; });
+		Engine.Step();
+		Assert.Equal(new Vector3(9f, 9f, 9f), bag.transform.position);
+		Assert.True(Scene.Logged("Nowhere not Finded"));
+		Assert.True(Scene.Logged("Nothing not Finded"));
+		Scene.NoErrors();
+	}
+
+	// ---- animal-wander ----
+
+	[Fact]
+	public void job_animal_wander()
+	{
+		Scene.Fresh();
+		GameObject field = Shown("Field");
+		field.transform.localScale = new Vector3(10f, 1f, 10f);
+		var cow = new GameObject("Cow");
+		Animator animator = cow.AddComponent<Animator>();
+		Wired<AnimalBehaviorAllowOverlap>(cow, a => { a.moveBoundary = field; a.speed = 4f; a.isMoveAbleYAxis = false; });
+		Assert.Equal(3, GameObject.Find("Cowpath").transform.childCount);
+		cow.SendMessage("MoveStart");
+		Engine.Step(3);
+		Assert.Equal(4f, animator.GetFloat("Speed"));
+		for (int i = 0; i < 90; i++)
+		{
+			Vector3 before = cow.transform.position;
+			Engine.Step();
+			Vector3 moved = cow.transform.position - before;
+			Assert.Equal(0f, cow.transform.position.y);
+			Assert.True(Math.Abs(cow.transform.position.x) < 6f && Math.Abs(cow.transform.position.z) < 6f);
+			if (i % 10 == 5 && moved.magnitude > 0.05f)
+			{
+				Engine.Step();
+				Assert.True(Vector3.Dot(cow.transform.forward, moved.normalized) > 0.8f);
+			}
+		}
+		// MovePause holds it, MoveResume goes on, MoveStop ends the walk.
+		cow.SendMessage("MovePause");
+		Vector3 held = cow.transform.position;
+		Engine.Run(0.5f);
+		Assert.Equal(held, cow.transform.position);
+		cow.SendMessage("MoveResume");
+		Engine.Run(0.2f);
+		Assert.NotEqual(held, cow.transform.position);
+		cow.SendMessage("MoveStop");
+		Assert.Equal(0f, animator.GetFloat("Speed"));
+		Engine.Step();
+		held = cow.transform.position;
+		Quaternion facing = cow.transform.rotation;
+		Engine.Run(0.5f);
+		Assert.Equal(held, cow.transform.position);
+		Assert.Equal(facing, cow.transform.rotation);
+		Scene.NoErrors();
+	}
+
+	// ---- items-fly-in ----
+
+	[Fact]
+	public void job_items_fly_in()
+	{
+		Scene.Fresh();
+		var items = Enumerable.Range(0, 3).Select(i => new GameObject("Item" + i)).ToArray();
+		var points = Enumerable.Range(0, 3).Select(i => { var p = new GameObject("Point" + i); p.transform.position = new Vector3(i + 1, 2f, 0f); return p.transform; }).ToArray();
+		var mover = new GameObject("MoveToItems");
+		AudioSource snd = Sound(mover, "whoosh");
+		Wired<MoveToItems>(mover, m => { m.Items = items; m.items_movePoint = points; m.sndMove = snd; });
+		Engine.Step();
+		Assert.All(items, it => Assert.False(it.activeSelf));
+		mover.SendMessage("ActionStartMove");
+		Assert.All(items, it => Assert.True(it.activeSelf));
+		Assert.Contains("whoosh", Engine.SoundsPlayed);
+		Engine.Run(0.5f);
+		Assert.Equal(points[0].position, items[0].transform.position);
+		Assert.NotEqual(points[2].position, items[2].transform.position);
+		Assert.False(Scene.Logged("EndMoveItems"));
+		Engine.Run(0.2f);
+		for (int i = 0; i < 3; i++) Assert.Equal(points[i].position, items[i].transform.position);
+		Assert.True(Scene.Logged("EndMoveItems"));
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void items_fly_in_empty_lists_log_and_stop()
+	{
+		Scene.Fresh();
+		var mover = new GameObject("MoveToItems");
+		Wired<MoveToItems>(mover, m => { m.Items = new GameObject[0]; m.items_movePoint = new Transform[0]; m.sndMove = Sound(mover, "whoosh"); });
+		Engine.Step();
+		mover.SendMessage("ActionStartMove");
+		Assert.True(Scene.Logged("Items are Null"));
+		Assert.Empty(Engine.SoundsPlayed);
+		Scene.NoErrors();
+	}
+
+	// ---- shooter ----
+
+	[Fact]
+	public void job_shooter()
+	{
+		Scene.Fresh();
+		Scene.MainCamera();
+		var target = new GameObject("Target");
+		target.transform.position = new Vector3(0f, 0f, 10f);
+		var ball = new GameObject("Ball");
+		ball.transform.position = new Vector3(0f, 1f, 0f);
+		ball.AddComponent<SphereCollider>();
+		ball.AddComponent<Rigidbody>().useGravity = false;
+		ball.SetActive(false);
+		var machine = new GameObject("ShootingMachine");
+		var shooter = Wired<ShootingMachine>(machine, s => { s.shootObject = new[] { ball }; s.force = 500f; s.lookTarget = target.transform; s.tourque = new Vector3(1f, 1f, 1f); s.DebugMode = true; });
+		Engine.Step();
+		Assert.True(Vector3.Distance(Vector3.forward, machine.transform.forward) < 0.01f);
+		Engine.Click(new Vector2(100f, 100f));
+		GameObject shot = GameObject.Find("Ball(Clone)");
+		Assert.True(shot.rigidbody.useGravity);
+		Engine.Run(0.3f);
+		Assert.True(shot.transform.position.z > 0.5f);
+		Assert.True(shot.transform.position.y < 1f);
+		Assert.False(ball.activeSelf);
+		// Without DebugMode a press shoots nothing.
+		shooter.DebugMode = false;
+		Engine.Click(new Vector2(100f, 100f));
+		Assert.Single(UnityEngine.Object.FindObjectsOfType(typeof(Rigidbody)).Cast<Rigidbody>(), r => r.gameObject.activeInHierarchy);
+		Scene.NoErrors();
+	}
+
+	// ---- kite-line ----
+
+	[Fact]
+	public void job_kite_line()
+	{
+		Scene.Fresh();
+		var hand = new GameObject("Hand"); hand.transform.position = new Vector3(0f, 0f, 0f);
+		var middle = new GameObject("Middle"); middle.transform.position = new Vector3(1f, 2f, 0f);
+		var kite = new GameObject("Kite"); kite.transform.position = new Vector3(3f, 5f, 0f);
+		var line = new Material(Shader.Find("Diffuse"));
+		var creator = new GameObject("KiteLine");
+		Wired<KiteLineRendererCreator>(creator, k => { k.startTransform = hand.transform; k.middleTransform = middle.transform; k.endTransform = kite.transform; k.lineMaterial = line; });
+		Engine.Step();
+		LineRenderer lr = creator.GetComponent<LineRenderer>();
+		Assert.Equal(3, lr.positionCount);
+		Assert.Equal(0.01f, lr.startWidth);
+		Assert.Same(line, lr.sharedMaterial);
+		Assert.Equal(middle.transform.position, lr.GetPosition(1));
+		kite.transform.position = new Vector3(4f, 6f, 1f);
+		Engine.Step();
+		Assert.Equal(hand.transform.position, lr.GetPosition(0));
+		Assert.Equal(kite.transform.position, lr.GetPosition(2));
+		Scene.NoErrors();
+	}
 }
