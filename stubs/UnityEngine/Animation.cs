@@ -268,6 +268,10 @@ namespace UnityEngine
 				stateTime -= len;
 				state = Controller.defaultState;
 			}
+			// Then the scripts of this object get OnAnimatorMove (they move the object in place of root motion), as in Unity.
+			foreach (Component c in gameObject.components.ToArray())
+				if (c is MonoBehaviour mb && mb.started && mb.enabled && !mb.destroyed && gameObject.activeInHierarchy)
+					Engine.Guard(() => Messages.Callback(mb, "OnAnimatorMove"));
 		}
 
 		internal override void CopyTo(Component clone, Func<object, object> map)

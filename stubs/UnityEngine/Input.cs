@@ -49,9 +49,10 @@ namespace UnityEngine
 		public static bool GetKey(KeyCode k) { return GetKey(KeyName(k)); }
 		public static bool GetKeyDown(KeyCode k) { return GetKeyDown(KeyName(k)); }
 		public static bool GetKeyUp(KeyCode k) { return GetKeyUp(KeyName(k)); }
-		public static bool GetButton(string name) { return GetKey(name); }
-		public static bool GetButtonDown(string name) { return GetKeyDown(name); }
-		public static bool GetButtonUp(string name) { return GetKeyUp(name); }
+		// The default input manager's "Fire1" is also the left mouse button (so a tap, too).
+		public static bool GetButton(string name) { return GetKey(name) || (name == "Fire1" && GetMouseButton(0)); }
+		public static bool GetButtonDown(string name) { return GetKeyDown(name) || (name == "Fire1" && GetMouseButtonDown(0)); }
+		public static bool GetButtonUp(string name) { return GetKeyUp(name) || (name == "Fire1" && GetMouseButtonUp(0)); }
 		public static float GetAxis(string name) { return 0f; }
 		static string KeyName(KeyCode k) { return k.ToString().ToLowerInvariant(); }
 

@@ -845,4 +845,398 @@ public class Helpers2Tests
 		Assert.Equal(kite.transform.position, lr.GetPosition(2));
 		Scene.NoErrors();
 	}
+
+	// ---- witch-tap1 / witch-tapN ----
+
+	static GameObject Off(string name) { var go = new GameObject(name); go.SetActive(false); return go; }
+
+	static int Count(string name) { return UnityEngine.Object.FindObjectsOfType(typeof(Transform)).Cast<Transform>().Count(t => t.name == name); }
+
+	// The one-target game on the camera object, with its children found by name as in the scene.
+	static WitchOneTouchController OneTouch(out GameObject item, out GameObject[] dialogs, float nextWait = 10f)
+	{
+		Camera cam = Scene.MainCamera();
+		GameObject root = cam.gameObject;
+		item = Scene.Box("CheckBox", Vector3.zero, root.transform);
+		item.GetComponent<BoxCollider>().enabled = false;
+		Hand("UI_effhand_touch", root.transform);
+		Child("Dora_Touch_Wait_eff_big", root.transform);
+		Child("eff_starstamp_scale", root.transform, new Vector3(1f, 1f, 0f));
+		GameObject point = Hand("pointAutoSelected");
+		point.transform.position = Vector3.zero;
+		GameObject[] d = { Off("DlgStart"), Off("DlgTouchWait"), Off("DlgSuccess"), Off("DlgWait01"), null, Off("DlgGameEnd") };
+		dialogs = d;
+		return Wired<WitchOneTouchController>(root, w => { w.DialogData = d; w.pointAutoSelected = point.transform; w.NEXT_WAITTIME = nextWait; w.handMoveTime = 0.5f; });
+	}
+
+	[Fact]
+	public void job_witch_tap1()
+	{
+		Scene.Fresh();
+		GameObject item; GameObject[] dialogs;
+		WitchOneTouchController witch = OneTouch(out item, out dialogs);
+		Engine.Step();
+		witch.SendMessage("GameStart");
+		Assert.True(dialogs[0].activeSelf);
+		Assert.Equal("TargetPoint", item.tag);
+		dialogs[0].SetActive(false);
+		Engine.Step();
+		Assert.True(dialogs[1].activeSelf);
+		dialogs[1].SetActive(false);
+		Engine.Run(0.1f);
+		Assert.True(witch.EffHandTouch.activeSelf && witch.EffTouchWait.activeSelf);
+		Scene.Tap(item);
+		Assert.Equal(1, Count("eff_starstamp_scale(Clone)"));
+		Assert.Equal(new Vector3(1f, 1f, 0f), GameObject.Find("eff_starstamp_scale(Clone)").transform.position);
+		Assert.False(item.GetComponent<BoxCollider>().enabled);
+		Assert.False(witch.EffHandTouch.activeSelf);
+		Engine.Run(0.9f);
+		Assert.True(dialogs[2].activeSelf);
+		dialogs[2].SetActive(false);
+		Engine.Run(0.2f);
+		Assert.True(dialogs[5].activeSelf);
+		Assert.Equal(WitchOneTouchController.SCENE_TYPE.GameEnd, witch.sceneType);
+		Scene.NoErrors();
+
+		// WitchTouchController: the same round without the TouchWait step.
+		Scene.Fresh();
+		Camera cam = Scene.MainCamera();
+		GameObject target = Scene.Box("CheckBox", Vector3.zero, cam.transform);
+		Hand("UI_effhand_touch", cam.transform);
+		Child("Dora_Touch_Wait_eff_big", cam.transform);
+		Child("eff_starstamp_scale", cam.transform);
+		GameObject[] d = { Off("DlgStart"), Off("DlgSuccess"), null, null, Off("DlgGameEnd") };
+		var touch = Wired<WitchTouchController>(cam.gameObject, w => w.DialogData = d);
+		Engine.Step();
+		touch.SendMessage("GameStart");
+		d[0].SetActive(false);
+		Engine.Run(0.1f);
+		Scene.Tap(target);
+		Engine.Run(0.9f);
+		d[1].SetActive(false);
+		Engine.Run(0.2f);
+		Assert.True(d[4].activeSelf);
+		Assert.Equal(1, Count("eff_starstamp_scale(Clone)"));
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void witch_tap1_rules()
+	{
+		Scene.Fresh();
+		GameObject item; GameObject[] dialogs;
+		WitchOneTouchController witch = OneTouch(out item, out dialogs, 1f);
+		GameObject rock = Scene.Box("Rock", new Vector3(-3f, 0f, 0f));
+		Engine.Step();
+		witch.SendMessage("GameStart");
+		// Input is still off during the Start dialog.
+		Scene.Tap(item);
+		Assert.Equal(0, Count("eff_starstamp_scale(Clone)"));
+		dialogs[0].SetActive(false);
+		Engine.Step();
+		dialogs[1].SetActive(false);
+		Engine.Run(0.1f);
+		// An untagged object is only remembered; a paused game ignores taps.
+		Scene.Tap(rock);
+		Assert.Same(rock, witch.hitObject);
+		Time.timeScale = 0f;
+		Scene.Tap(item);
+		Time.timeScale = 1f;
+		Assert.Equal(0, Count("eff_starstamp_scale(Clone)"));
+		// Idle: the Wait01 hint shows, then AutoWait01 (no dialog) selects the target by itself.
+		Engine.Run(1.2f);
+		Assert.True(dialogs[3].activeSelf);
+		Assert.Equal(1, Count("eff_starstamp_scale(Clone)"));
+		Assert.False(witch.EffHandTouch.activeSelf);
+		Engine.Run(1f);
+		Assert.True(dialogs[2].activeSelf);
+		Scene.NoErrors();
+	}
+
+	static WitchMultiTouchController MultiTouch(out GameObject[] items, out GameObject[] dialogs, int successMax, float nextWait = 10f)
+	{
+		Camera cam = Scene.MainCamera();
+		GameObject root = cam.gameObject;
+		var its = new GameObject[2];
+		var waits = new GameObject[2];
+		var stars = new GameObject[2];
+		for (int i = 0; i < 2; i++)
+		{
+			its[i] = Scene.Box("CheckBox_" + i, new Vector3(i * 4f - 2f, 0f, 0f), root.transform);
+			waits[i] = Child("Dora_Touch_Wait_eff_scale", its[i].transform);
+			stars[i] = Child("eff_starstamp_scale", its[i].transform, its[i].transform.position + Vector3.up);
+		}
+		items = its;
+		Hand("UI_effhand_touch", root.transform);
+		GameObject[] d = { Off("DlgStart"), null, Off("DlgSuccess"), null, null, Off("DlgGameEnd") };
+		dialogs = d;
+		GameObject point = Hand("pointAutoSelected");
+		return Wired<WitchMultiTouchController>(root, w => { w.DialogData = d; w.SUCCESS_MAX = successMax; w.touchItems = its; w.GameCamera = Enumerable.Repeat(cam, successMax).ToArray(); w.pointAutoSelected = point.transform; w.NEXT_WAITTIME = nextWait; w.EffTouchWait = waits; w.effectSelected = stars; });
+	}
+
+	[Fact]
+	public void job_witch_tapN()
+	{
+		Scene.Fresh();
+		GameObject[] items; GameObject[] dialogs;
+		WitchMultiTouchController witch = MultiTouch(out items, out dialogs, 2);
+		Engine.Step();
+		witch.SendMessage("GameStart");
+		Assert.True(dialogs[0].activeSelf);
+		dialogs[0].SetActive(false);
+		Engine.Run(0.1f);
+		Assert.True(witch.EffTouchWait[0].activeSelf && witch.EffTouchWait[1].activeSelf);
+		Scene.Tap(items[0]);
+		Assert.Equal(1, Count("eff_starstamp_scale(Clone)"));
+		Engine.Run(0.9f);
+		Assert.True(dialogs[2].activeSelf);
+		dialogs[2].SetActive(false);
+		Engine.Run(0.1f);
+		Assert.Equal(1, witch.successCount);
+		Assert.False(witch.EffTouchWait[0].activeSelf);
+		Assert.True(witch.EffTouchWait[1].activeSelf);
+		// The target already found does not count again.
+		Scene.Tap(items[0]);
+		Assert.Equal(1, Count("eff_starstamp_scale(Clone)"));
+		Scene.Tap(items[1]);
+		Assert.Equal(2, Count("eff_starstamp_scale(Clone)"));
+		Engine.Run(0.9f);
+		dialogs[2].SetActive(false);
+		Engine.Run(0.2f);
+		Assert.True(dialogs[5].activeSelf);
+		Assert.Equal(WitchMultiTouchController.SCENE_TYPE.GameEnd, witch.sceneType);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void witch_tapN_auto_hint_and_nothing_left()
+	{
+		// SUCCESS_MAX 3 with two targets: the idle hint picks the untouched one, then finds none left.
+		Scene.Fresh();
+		GameObject[] items; GameObject[] dialogs;
+		WitchMultiTouchController witch = MultiTouch(out items, out dialogs, 3, 1f);
+		Engine.Step();
+		witch.SendMessage("GameStart");
+		dialogs[0].SetActive(false);
+		Engine.Run(0.1f);
+		Scene.Tap(items[1]);
+		Engine.Run(0.9f);
+		dialogs[2].SetActive(false);
+		Engine.Run(1.3f);
+		Assert.True(witch.isTouched[0]);
+		Assert.Equal(0, witch.selectIndex);
+		Engine.Run(0.9f);
+		dialogs[2].SetActive(false);
+		Engine.Run(1.3f);
+		Assert.True(Scene.Logged("TargetPoint Index is Nothing"));
+		Assert.Equal(-1, witch.selectIndex);
+		Assert.Equal(2, Count("eff_starstamp_scale(Clone)"));
+		Scene.NoErrors();
+	}
+
+	// ---- input-helpers ----
+
+	// myTouchController has no subclass in the tree; this one only records its hooks and TouchAndDrag's answers.
+	class DragRecorder : myTouchController
+	{
+		public GameObject began, released, dropped;
+		public int drags, downs, helds, ups, dragDirection;
+		public override void touchBegan(GameObject t) { began = t; }
+		public override void touchRelease(GameObject t) { released = t; }
+		public override void dragAndDropAction(GameObject t) { dropped = t; }
+		public override void drag(GameObject t) { drags++; dragDirection = isDirection; }
+		public override void update()
+		{
+			if (TouchAndDrag.IsTouchDown()) downs++;
+			if (TouchAndDrag.IsTouchDrag()) helds++;
+			if (TouchAndDrag.IsTouchUp()) ups++;
+		}
+	}
+
+	[Fact]
+	public void job_input_helpers()
+	{
+		Scene.Fresh();
+		Camera cam = Scene.MainCamera();
+		GameObject piece = Scene.Box("Piece", Vector3.zero);
+		GameObject slot = Scene.Box("Slot", new Vector3(3f, 0f, 1f));
+		var input = Wired<DragRecorder>(new GameObject("Touch"), t => { t.targetCamera = cam; t.touchTargetNameList = new[] { "Piece" }; t.touchEnable = true; t.ObjDragMode = true; });
+		Engine.Step();
+		Engine.MouseDown(Engine.ScreenPointOf(piece));
+		Engine.Step();
+		Assert.Same(piece, input.began);
+		Engine.MouseMove(Engine.ScreenPointOf(slot));
+		Engine.Step(3);
+		Assert.Equal(2, input.dragDirection);
+		Assert.Equal(3f, piece.transform.position.x, 2);
+		Assert.Equal(0f, piece.transform.position.z, 3);
+		Assert.True(input.drags > 0);
+		Engine.MouseUp();
+		Engine.Step();
+		Assert.Same(slot, input.dropped);
+		Assert.Same(piece, input.released);
+		Assert.Null(input.touchTarget);
+		Assert.False(piece.collider.enabled);
+		Engine.Run(0.15f);
+		Assert.True(piece.collider.enabled);
+		Assert.Equal(1, input.downs);
+		Assert.True(input.helds >= 3);
+		Assert.Equal(1, input.ups);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void input_helpers_unlisted_or_disabled_does_nothing()
+	{
+		Scene.Fresh();
+		Camera cam = Scene.MainCamera();
+		GameObject rock = Scene.Box("Rock", Vector3.zero);
+		GameObject piece = Scene.Box("Piece", new Vector3(-3f, 0f, 0f));
+		var input = Wired<DragRecorder>(new GameObject("Touch"), t => { t.targetCamera = cam; t.touchTargetNameList = new[] { "Piece" }; t.touchEnable = true; t.ObjDragMode = true; });
+		Engine.Step();
+		Engine.Drag(Engine.ScreenPointOf(rock), new Vector2(900f, 300f));
+		Assert.Null(input.began);
+		Assert.Equal(Vector3.zero, rock.transform.position);
+		input.touchEnable = false;
+		Engine.Drag(Engine.ScreenPointOf(piece), new Vector2(900f, 300f));
+		Assert.Null(input.began);
+		Assert.Equal(new Vector3(-3f, 0f, 0f), piece.transform.position);
+		Scene.NoErrors();
+	}
+
+	// ---- agent-walk ----
+
+	static SimpleAgent_SOLVEREL Walker(out GameObject dora, out GameObject tree, out GameObject[] cameras, out GameObject ground)
+	{
+		Camera cam = Scene.MainCamera();
+		cam.transform.position = new Vector3(0f, 20f, 0f);
+		cam.transform.rotation = Quaternion.Euler(90f, 0f, 0f);
+		cam.orthographicSize = 10f;
+		ground = Scene.Box("Ground", new Vector3(0f, -0.5f, 0f));
+		ground.transform.localScale = new Vector3(30f, 1f, 30f);
+		tree = Scene.Box("Tree1", new Vector3(4f, 0.5f, 4f));
+		tree.tag = "CollisionBox";
+		GameObject[] cams = { Off("CS_Camera0"), Off("CS_Camera1") };
+		cameras = cams;
+		GameObject t = tree;
+		var managerObj = new GameObject("GameManager");
+		Wired<EP213_C1_Game02_GameManager>(managerObj, m => { m.TreeObjs = new[] { t }; m.CS_CameraMove = cams; });
+		dora = new GameObject("Dora");
+		dora.AddComponent<NavMeshAgent>();
+		dora.AddComponent<Animator>();
+		dora.AddComponent<ActorChar>();
+		var marker = new GameObject("TapMarker");
+		marker.transform.position = new Vector3(0f, -50f, 0f);
+		AudioSource snd = Sound(dora, "tap");
+		return Wired<SimpleAgent_SOLVEREL>(dora, a => { a.particle = marker; a.touchSound = snd; a.ReciveMessageTarget = managerObj; });
+	}
+
+	[Fact]
+	public void job_agent_walk()
+	{
+		Scene.Fresh();
+		GameObject dora, tree, ground; GameObject[] cameras;
+		Walker(out dora, out tree, out cameras, out ground);
+		Engine.Step();
+		Scene.Tap(tree);
+		GameObject marker = GameObject.Find("TapMarker(Clone)");
+		Assert.Equal(new Vector3(4f, 1f, 4f), marker.transform.position);
+		Assert.Contains("tap", Engine.SoundsPlayed);
+		Assert.False(dora.GetComponent<ActorChar>().enabled);
+		Engine.Run(0.5f);
+		Assert.True(dora.GetComponent<Animator>().GetFloat("Speed") > 1f);
+		Assert.True(Vector3.Dot(dora.transform.forward, new Vector3(1f, 0f, 1f).normalized) > 0.99f);
+		Engine.Run(2.5f);
+		Assert.True(Vector3.Distance(new Vector3(4f, 0f, 4f), dora.transform.position) < 0.01f);
+		Assert.Equal(0f, dora.GetComponent<Animator>().GetFloat("Speed"));
+		Assert.True(marker == null);
+		Assert.True(dora.GetComponent<ActorChar>().enabled);
+		Assert.True(cameras[1].activeSelf);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void agent_walk_rules()
+	{
+		Scene.Fresh();
+		GameObject dora, tree, ground; GameObject[] cameras;
+		SimpleAgent_SOLVEREL agent = Walker(out dora, out tree, out cameras, out ground);
+		Engine.Step();
+		// Paused or touch disabled: the tap is ignored.
+		Time.timeScale = 0f;
+		Scene.Tap(tree);
+		Time.timeScale = 1f;
+		agent.isTouchEnable = false;
+		Scene.Tap(tree);
+		Engine.Run(1f);
+		Assert.Equal(Vector3.zero, dora.transform.position);
+		Assert.Empty(Engine.SoundsPlayed);
+		// A tap on the plain ground walks there, with no target and no message.
+		agent.isTouchEnable = true;
+		Engine.Click(new Vector2(512f + 100f, 384f));
+		Engine.Run(2f);
+		Assert.True(dora.transform.position.x > 1f);
+		Assert.Null(agent.target);
+		Assert.False(cameras[1].activeSelf);
+		Scene.NoErrors();
+	}
+
+	// ---- idle-action ----
+
+	[Fact]
+	public void job_idle_action()
+	{
+		Scene.Fresh();
+		var balloon = new GameObject("Balloon");
+		balloon.transform.position = new Vector3(0f, 1f, 0f);
+		var dora = new GameObject("Dora");
+		Animator animator = dora.AddComponent<Animator>();
+		animator.runtimeAnimatorController = new RuntimeAnimatorController { animationClips = new[] { new AnimationClip("Action", 1f) } };
+		dora.AddComponent<ActorChar>();
+		var sparkle = Off("Sparkle");
+		var sounds = new GameObject("Sounds");
+		AudioSource cheer = Sound(sounds, "cheer");
+		AudioSource pop = Sound(new GameObject("Pop"), "pop");
+		var holder = new GameObject("ActiveIdleItem");
+		Wired<ActiveIdleItem>(holder, a => { a.item = balloon; a.actionItem = dora; a.actionIdex = 2; a.actionCount = 2; a.sndActions = new[] { cheer, pop }; a.soundDelayTimes = new[] { 0.2f, 0.5f }; a.effItem = sparkle; a.moveY = 0.2f; });
+		Engine.Step();
+		holder.SendMessage("ActiveIdleStart");
+		Assert.True(animator.GetBool("Action"));
+		Assert.Equal(0f, animator.GetFloat("ActionType"));
+		float top = 0f, bottom = 2f;
+		for (int i = 0; i < 95; i++) { Engine.Step(); top = Math.Max(top, balloon.transform.position.y); bottom = Math.Min(bottom, balloon.transform.position.y); }
+		Assert.True(top > 1.19f && top < 1.22f);
+		Assert.True(bottom < 0.81f);
+		holder.SendMessage("ActiveIdleEnd");
+		Engine.Step();
+		Assert.Equal(1f, balloon.transform.position.y);
+		// The action: each sound at its time with a sparkle, then once the actor is idle again, once more.
+		holder.SendMessage("ActiveActionStart");
+		Assert.Equal(2f, animator.GetFloat("ActionType"));
+		Engine.Run(0.3f);
+		Assert.Equal(new[] { "cheer" }, Engine.SoundsPlayed);
+		Assert.Equal(1, Count("Sparkle(Clone)"));
+		Engine.Run(0.3f);
+		Assert.Equal(new[] { "cheer", "pop" }, Engine.SoundsPlayed);
+		Engine.Run(1.2f);
+		Assert.Equal(new[] { "cheer", "pop", "cheer", "pop" }, Engine.SoundsPlayed);
+		Assert.Equal(4, Count("Sparkle(Clone)"));
+		Assert.Equal(1f, balloon.transform.position.y);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void idle_action_without_actor_logs()
+	{
+		Scene.Fresh();
+		var holder = new GameObject("ActiveIdleItem");
+		holder.AddComponent<ActiveIdleItem>();
+		Engine.Step();
+		holder.SendMessage("ActiveActionStart");
+		holder.SendMessage("ActiveIdleStart");
+		Engine.Run(0.5f);
+		Assert.True(Scene.Logged("ActiveActionStart :: ActiveIdleItem is Null"));
+		Assert.True(holder.transform.position.y > 0.05f);
+		Scene.NoErrors();
+	}
 }
