@@ -76,6 +76,7 @@ public class Helpers2Tests
 		Engine.Run(0.6f);
 		Assert.False(hand.activeSelf);
 		Assert.Equal(Vector3.zero, hand.transform.position);
+		Assert.True(Scene.Logged("SendMessage EndAutoMoveHand"));
 		Scene.NoErrors();
 
 		// GuideController_Witch: the guide effect flies to its end point, comes back and switches off.
