@@ -49,7 +49,7 @@ namespace UnityEngine
 		public static bool GetKey(KeyCode k) { return GetKey(KeyName(k)); }
 		public static bool GetKeyDown(KeyCode k) { return GetKeyDown(KeyName(k)); }
 		public static bool GetKeyUp(KeyCode k) { return GetKeyUp(KeyName(k)); }
-		// The default input manager's "Fire1" is also the left mouse button (so a tap, too).
+		// Unity's default "Fire1" is also the left mouse button.
 		public static bool GetButton(string name) { return GetKey(name) || (name == "Fire1" && GetMouseButton(0)); }
 		public static bool GetButtonDown(string name) { return GetKeyDown(name) || (name == "Fire1" && GetMouseButtonDown(0)); }
 		public static bool GetButtonUp(string name) { return GetKeyUp(name) || (name == "Fire1" && GetMouseButtonUp(0)); }
