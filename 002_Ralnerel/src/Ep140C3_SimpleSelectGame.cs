@@ -79,7 +79,7 @@ public class Ep140C3_SimpleSelectGame : MonoBehaviour {
 	
 	void SetNextGameData()
 	{
-		drawingController.SendMessage("SetIndex", selectedIndex, SendMessageOptions.DontRequireReceiver);
+		drawingController.SendMessage("SetColor", selectedIndex, SendMessageOptions.DontRequireReceiver);
 	}
 
 	bool isItemClicked()
