@@ -117,4 +117,79 @@ public class MiniGames8Tests
 		Assert.Equal(0f, tex.GetPixel(16, 31).a);
 		Scene.NoErrors();
 	}
+
+	// ---- ep205c2 ----
+	static ep205C2_ButtonManager Fishing(Camera cam, out ep205C2_FishingRod rod, out ep205C2_ControllerGame ctl)
+	{
+		ctl = new GameObject("controller").AddComponent<ep205C2_ControllerGame>();
+		ctl.startActionItem = Heard("start").gameObject; ctl.successActionItem = Heard("success").gameObject;
+		ctl.waitActionItem = Heard("wait").gameObject; ctl.waitDelayTime = 1f;
+		ctl.failActionItem = new[] { Heard("failFish").gameObject }; ctl.failObjName = new[] { "fish" };
+		var hook = Scene.Box("hook", new Vector3(0, 3, 0));
+		hook.transform.localScale = new Vector3(0.5f, 0.5f, 0.5f);
+		hook.collider.isTrigger = true;
+		var body = hook.AddComponent<Rigidbody>(); body.isKinematic = true; body.useGravity = false;
+		rod = hook.AddComponent<ep205C2_FishingRod>();
+		rod.controller = ctl.gameObject; rod.fishingRod = hook; rod.finishBoxPos = new GameObject("boat").transform;
+		rod.finishBoxPos.position = new Vector3(0, 4, 0);
+		rod.limitLeft = -3f; rod.limitRight = 3f;
+		rod.soundRodDown = Source(hook, "rodDown"); rod.soundRodUp = Source(new GameObject("up"), "rodUp");
+		var buttons = new GameObject("buttons").AddComponent<ep205C2_ButtonManager>();
+		buttons.cam = cam; buttons.speed = 3f; buttons.soundButtonClick = Source(buttons.gameObject, "click");
+		buttons.leftButton = Scene.Box("left", new Vector3(-4, -4, 0)); buttons.rightButton = Scene.Box("right", new Vector3(4, -4, 0));
+		buttons.rodButton = hook;
+		return buttons;
+	}
+
+	[Fact]
+	public void job_ep205c2()
+	{
+		Scene.Fresh();
+		Camera cam = Scene.MainCamera(true, 8f);
+		ep205C2_ButtonManager buttons = Fishing(cam, out ep205C2_FishingRod rod, out ep205C2_ControllerGame ctl);
+		var box = Scene.Box("box", new Vector3(-1.5f, -6, 0)); box.tag = "Finish";
+		Engine.Step();
+		Assert.Equal(new[] { "ActionStart" }, ctl.startActionItem.GetComponent<Heard8>().got);
+		Engine.MouseDown(Engine.ScreenPointOf(buttons.leftButton)); Engine.Run(0.5f); Engine.MouseUp(); Engine.Step();
+		Assert.InRange(rod.transform.position.x, -1.6f, -1.4f);         // 3 units/s for 0.5 s
+		Assert.Contains("click", Engine.SoundsPlayed);
+		Engine.Click(new Vector2(512, 700));                           // empty water: drop
+		Engine.Run(1.6f);
+		Assert.Contains("rodDown", Engine.SoundsPlayed);
+		Assert.Same(rod.finishBoxPos, box.transform.parent);
+		Assert.Equal(rod.finishBoxPos.position, box.transform.position);
+		Assert.False(box.collider.enabled);
+		Assert.Equal(new[] { "ActionStart" }, ctl.successActionItem.GetComponent<Heard8>().got);
+		Engine.Run(2f);
+		Assert.Equal(3f, rod.transform.position.y, 2);                 // raised home
+		Assert.Contains("rodUp", Engine.SoundsPlayed);
+		Assert.Empty(ctl.waitActionItem.GetComponent<Heard8>().got);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void ep205c2_a_fish_hit_fails_the_fish_swims_out_and_the_prompt_repeats()
+	{
+		Scene.Fresh();
+		Camera cam = Scene.MainCamera(true, 8f);
+		ep205C2_ButtonManager buttons = Fishing(cam, out ep205C2_FishingRod rod, out ep205C2_ControllerGame ctl);
+		var fish = Scene.Box("fish", new Vector3(0, -2, 0)); fish.tag = "CollisionBox";
+		fish.AddComponent<Animator>();
+		var pond = new GameObject("pond"); pond.AddComponent<MeshRenderer>();
+		pond.transform.position = new Vector3(0, -2, 0); pond.transform.localScale = new Vector3(0.1f, 1f, 0.1f);
+		var f = fish.AddComponent<ep205C2_Fish>(); f.boundary = pond; f.speed = 4f; f.indexSurprise = 2;
+		Engine.Run(1f);
+		Assert.InRange(fish.transform.position.x, -0.06f, 0.06f);      // wanders inside its pond
+		Engine.Click(new Vector2(512, 700));
+		Engine.Run(1f);
+		Assert.Equal(new[] { "ActionStart" }, ctl.failActionItem[0].GetComponent<Heard8>().got);
+		Assert.Equal(2f, fish.GetComponent<Animator>().GetFloat("ActionType"));
+		Assert.True(fish.GetComponent<Animator>().GetBool("Action"));
+		Engine.Run(2.5f);
+		Assert.True((fish.transform.position - new Vector3(0, -2, 0)).magnitude > 0.1f); // swam out
+		Assert.Equal(3f, rod.transform.position.y, 2);
+		Assert.Equal(3, ctl.waitActionItem.GetComponent<Heard8>().got.Count); // every second after the fail
+		Assert.Empty(ctl.successActionItem.GetComponent<Heard8>().got);
+		Scene.NoErrors();
+	}
 }
