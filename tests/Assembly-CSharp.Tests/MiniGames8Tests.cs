@@ -10,6 +10,10 @@ public class Heard8 : MonoBehaviour
 	public List<string> got = new List<string>();
 	void ActionStart() { got.Add("ActionStart"); }
 	void SetIndex(int i) { got.Add("SetIndex" + i); }
+	void PlaySound() { got.Add("PlaySound"); }
+	void DestoryRecordingSound() { got.Add("DestoryRecordingSound"); }
+	public float speed;
+	void SetSpeed(float v) { speed = v; }
 }
 
 public class MiniGames8Tests
@@ -190,6 +194,88 @@ public class MiniGames8Tests
 		Assert.Equal(3f, rod.transform.position.y, 2);
 		Assert.Equal(3, ctl.waitActionItem.GetComponent<Heard8>().got.Count); // every second after the fail
 		Assert.Empty(ctl.successActionItem.GetComponent<Heard8>().got);
+		Scene.NoErrors();
+	}
+
+	// ---- ep205c3 ----
+	[Fact]
+	public void job_ep205c3()
+	{
+		Scene.Fresh();
+		Camera cam = Scene.MainCamera();
+		var play = new GameObject("playPet").AddComponent<ep205C3_Controller_play_pet>();
+		var pet = Scene.Box("pet", Vector3.zero);
+		var ctrl = new RuntimeAnimatorController();
+		ctrl.stateTags["Action"] = "action";
+		Animator anim = pet.AddComponent<Animator>(); anim.runtimeAnimatorController = ctrl;
+		var petScript = pet.AddComponent<ep205C3_Pet>();
+		petScript.head = new GameObject("head").transform; petScript.target = pet.AddComponent<ActorChar>();
+		petScript.sound_dog = Enumerable.Range(0, 4).Select(i => Source(new GameObject("dog" + i), "bark" + i)).ToArray();
+		petScript.controller = play.gameObject;
+		play.cam = cam; play.checkItem = pet; play.exitButton = Scene.Box("exit", new Vector3(4, 3, 0)); play.dummy = new GameObject("dummy");
+		play.waitActionItem = Heard("wait").gameObject; play.successActionItem = Heard("success").gameObject;
+		play.buttonGuideActionItem = Heard("guide").gameObject; play.endActionItem = Heard("end").gameObject;
+		play.waitDelayTime = 10f; play.buttonAppearCount = 1;
+		Engine.Step();
+		Scene.Tap(pet);
+		Assert.Single(play.successActionItem.GetComponent<Heard8>().got);
+		Assert.True(anim.GetBool("Action"));
+		Assert.InRange(anim.GetFloat("ActionType"), 3f, 6f);
+		Assert.Single(Engine.SoundsPlayed, c => c.StartsWith("bark"));
+		Scene.Tap(pet);                                                // still acting: ignored
+		Assert.Single(Engine.SoundsPlayed, c => c.StartsWith("bark"));
+		anim.Play("Action");                                           // the animator's transition
+		Engine.Run(1f);
+		Assert.False(anim.GetBool("Action"));
+		Scene.Tap(pet);
+		Assert.Equal(2, Engine.SoundsPlayed.Count(c => c.StartsWith("bark")));
+		Assert.Single(play.buttonGuideActionItem.GetComponent<Heard8>().got); // more than 1 action
+		anim.Play("Action"); Engine.Run(1f);                            // action over
+		Engine.MouseDown(new Vector2(200, 100)); Engine.Step(2); Engine.MouseUp(); Engine.Step();
+		Assert.Equal(-9.3f, play.dummy.transform.position.z, 3);
+		Assert.NotEqual(Quaternion.identity, pet.transform.rotation);   // looks at the pointer
+		Scene.Tap(play.exitButton);
+		Assert.Single(play.endActionItem.GetComponent<Heard8>().got);
+		Engine.Run(10f);
+		Assert.Single(play.waitActionItem.GetComponent<Heard8>().got);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void ep205c3_running_taps_speed_up_and_decay_and_the_game_ends()
+	{
+		Scene.Fresh();
+		Camera cam = Scene.MainCamera();
+		Scene.Box("ground", Vector3.zero).transform.localScale = new Vector3(20, 20, 1);
+		Heard8 record = Heard("RecordObjectTarget"), bg = Heard("background");
+		var run = new GameObject("running").AddComponent<ep205C3_Controller_running_game>();
+		var chars = new GameObject("chars").AddComponent<ep205C3_Controller_charactor>();
+		chars.actors = new[] { new GameObject("trey").AddComponent<Animator>(), new GameObject("dog").AddComponent<Animator>() };
+		var swiper = new GameObject("swiperMove").AddComponent<ep205C3_Swiper_Move>(); swiper.swiper = new GameObject("swiper");
+		run.startActionItem = Heard("start").gameObject; run.successActionItem = Heard("success").gameObject;
+		run.endActionItem = Heard("end").gameObject; run.waitActionItem = Heard("wait").gameObject;
+		run.controller_charactor = chars.gameObject; run.controller_background = bg.gameObject; run.controller_swiper_moving = swiper.gameObject;
+		run.effectTouch = Hidden("touchFx"); run.camUI = cam; run.gameRunningTime = 6f;
+		Engine.Step();
+		Assert.Equal(110f, chars.actors[0].GetFloat("LoopActionType"));      // walk at the start
+		for (int i = 0; i < 6; i++) Scene.Tap(GameObject.Find("ground"));
+		Assert.Equal(2.2f, bg.speed, 3);
+		Assert.Equal(111f, chars.actors[0].GetFloat("LoopActionType"));      // run from 2 up
+		Assert.Equal(60f, chars.actors[1].GetFloat("LoopActionType"));
+		Assert.Equal(6, record.got.Count(g => g == "PlaySound"));
+		Assert.Equal(6, Object.FindObjectsOfType(typeof(GameObject)).Cast<GameObject>().Count(g => g.name == "touchFx(Clone)" && g.activeSelf));
+		Assert.Equal(6, run.successActionItem.GetComponent<Heard8>().got.Count);
+		Engine.Run(1.5f);
+		Assert.True(swiper.swiper.transform.position.x < 0f);
+		Assert.InRange(bg.speed, 1.01f, 2.19f);                             // decaying
+		Engine.Run(2f);
+		Assert.Equal(1f, bg.speed);                                         // back to the minimum
+		Assert.Equal(59f, chars.actors[1].GetFloat("LoopActionType"));
+		Engine.Run(2.5f);
+		Assert.Single(run.endActionItem.GetComponent<Heard8>().got);
+		Assert.Contains("DestoryRecordingSound", record.got);
+		Scene.Tap(GameObject.Find("ground"));                               // after the end: ignored
+		Assert.Equal(6, record.got.Count(g => g == "PlaySound"));
 		Scene.NoErrors();
 	}
 }
