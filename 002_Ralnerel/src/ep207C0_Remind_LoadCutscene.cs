@@ -18,7 +18,8 @@ public class ep207C0_Remind_LoadCutscene : MonoBehaviour
     private bool bFadeOutMode = false;
     private float r, g, b, a;
 
-	void Start () 
+	// Awake, not Start: OnEnable runs before Start and needs background and the colour set.
+	void Awake () 
     {
         if (background == null)
             background = this.gameObject;

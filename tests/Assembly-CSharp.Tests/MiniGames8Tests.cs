@@ -278,4 +278,39 @@ public class MiniGames8Tests
 		Assert.Equal(6, record.got.Count(g => g == "PlaySound"));
 		Scene.NoErrors();
 	}
+
+	// ---- ep207c0 ----
+	[Fact]
+	public void job_ep207c0()
+	{
+		Scene.Fresh();
+		Scene.MainCamera();
+		var go = new GameObject("remind");
+		go.AddComponent<MeshRenderer>().material = new Material(Shader.Find("Diffuse"));
+		go.SetActive(false);                                           // wired before Awake, as a scene loads it
+		var fade = go.AddComponent<ep207C0_Remind_LoadCutscene>();   // background left to fall back on itself
+		fade.initColor = new Color(1f, 0.5f, 0f); fade.minAlphaValue = 0f; fade.maxAlphaValue = 1f; fade.speed = 2f; fade.delayTime = 1f;
+		fade.nextCutscene = Hidden("next");
+		go.SetActive(true);
+		Engine.Run(0.25f);
+		Color c = go.renderer.material.color;
+		Assert.Equal(new Color(1f, 0.5f, 0f), new Color(c.r, c.g, c.b));
+		Assert.InRange(c.a, 0.4f, 0.6f);                              // rising at 2 per second
+		Engine.Run(0.4f);
+		Assert.Equal(1f, go.renderer.material.color.a);
+		Assert.False(fade.nextCutscene.activeSelf);
+		Engine.Run(1.1f);
+		Assert.True(fade.nextCutscene.activeSelf);
+		Engine.Run(0.6f);
+		Assert.Equal(0f, go.renderer.material.color.a);               // faded out
+		go.SetActive(false); go.SetActive(true);                       // re-enabled: replays
+		fade.nextCutscene.SetActive(false);
+		Engine.Run(2.3f);
+		Assert.True(fade.nextCutscene.activeSelf);
+		fade.nextCutscene = null;                                      // no next cutscene: fade only
+		go.SetActive(false); go.SetActive(true);
+		Engine.Run(2.5f);
+		Assert.Equal(0f, go.renderer.material.color.a);
+		Scene.NoErrors();
+	}
 }
