@@ -12,6 +12,9 @@ public class Heard8 : MonoBehaviour
 	void SetIndex(int i) { got.Add("SetIndex" + i); }
 	void PlaySound() { got.Add("PlaySound"); }
 	void DestoryRecordingSound() { got.Add("DestoryRecordingSound"); }
+	void ShowNumber() { got.Add("ShowNumber"); }
+	void HarvestBerry(GameObject g) { got.Add("HarvestBerry " + g.name); }
+	void StartBlueBerryGame(int n) { got.Add("StartBlueBerryGame" + n); }
 	public float speed;
 	void SetSpeed(float v) { speed = v; }
 }
@@ -311,6 +314,128 @@ public class MiniGames8Tests
 		go.SetActive(false); go.SetActive(true);
 		Engine.Run(2.5f);
 		Assert.Equal(0f, go.renderer.material.color.a);
+		Scene.NoErrors();
+	}
+
+	// ---- ep213_c1 ----
+	class Forest { public EP213_C1_Game02_GameManager gm; public GameObject dora, tree, berry, star, ground; public Heard8 basket; public EP213_C2_DialogManager dialogs; public Camera cam; }
+	static Forest Berries()
+	{
+		var f = new Forest();
+		f.cam = Scene.MainCamera(true, 10f);
+		f.cam.transform.position = new Vector3(0, 20, 0); f.cam.transform.rotation = Quaternion.Euler(90, 0, 0);
+		f.ground = Scene.Box("ground", Vector3.zero); f.ground.transform.localScale = new Vector3(40, 0.2f, 40); f.ground.tag = "TouchAble";
+		f.tree = Scene.Box("tree0", new Vector3(6, 1, 0)); f.tree.tag = "CollisionBox";
+		f.berry = Scene.Box("berry0", new Vector3(6, 1, 3)); f.berry.tag = "CollisionBox"; f.berry.collider.enabled = false;
+		var tree = f.tree.AddComponent<EP213_C1_Game02_Tree>(); tree.TreeObj = f.tree; tree.Berrys = new[] { f.berry }; tree.Eff_Touch = Hidden("treeFx");
+		f.star = Scene.Box("star_ep105", new Vector3(-6, 1, 6)); f.star.AddComponent<Animator>();
+		var star = f.star.AddComponent<EP213_C1_Game02_StarBerry>();
+		star.StarBerry = f.star; star.HarvestPosition = new GameObject("harvest"); star.DefaultPosition = new GameObject("starHome");
+		star.DefaultPosition.transform.position = f.star.transform.position;
+		star.SE_ActionTypes = Enumerable.Range(0, 4).Select(i => { var g = new GameObject("se" + i); Source(g, "starSe"); return g; }).ToArray();
+		f.dialogs = new GameObject("dialogs").AddComponent<EP213_C2_DialogManager>();
+		f.dialogs.CS_Hints = new[] { Hidden("hint") }; f.dialogs.CS_ReadyCount = Hidden("ready");
+		f.basket = Heard("basket");
+		f.gm = new GameObject("GameManager").AddComponent<EP213_C1_Game02_GameManager>();
+		f.dora = new GameObject("dora"); f.dora.transform.position = new Vector3(0, 0.1f, 0);
+		f.dora.AddComponent<Animator>(); f.dora.AddComponent<ActorChar>(); f.dora.AddComponent<NavMeshAgent>().speed = 10f;
+		var agent = f.dora.AddComponent<EP213_C1_Game02_DoraAgent>();
+		agent.particle = new GameObject("touchFx"); agent.ReciveMessageTarget = f.gm.gameObject; agent.StarBerry = f.star;
+		agent.TreeObjs = new[] { f.tree }; agent.StandPosition = new[] { new GameObject("stand0") };
+		agent.StandPosition[0].transform.position = new Vector3(4, 0.1f, 0);
+		agent.CameraPositionObjs = new[] { new GameObject("cp0"), new GameObject("cp1") };
+		agent.SE_Land = new GameObject("land"); Source(agent.SE_Land, "land");
+		agent.SE_Tree = new GameObject("treeSe"); Source(agent.SE_Tree, "treeSe");
+		f.gm.DialogManager = f.dialogs.gameObject; f.gm.DoraObj = f.dora; f.gm.TreeObjs = new[] { f.tree };
+		f.gm.CS_CameraMove = Hiddens("camMove", 2); f.gm.BasketObj = f.basket.gameObject;
+		f.gm.DefaultDoraPosition = new GameObject("home"); f.gm.DefaultDoraPosition.transform.position = new Vector3(0, 0.1f, -2);
+		f.gm.TouchHand = Hidden("hand"); f.gm.TouchCamera = f.cam; f.gm.nClearCount = 3;
+		Engine.Step();
+		return f;
+	}
+	static void TapAt(Forest f, Vector3 world) { Engine.Click(f.cam.WorldToScreenPoint(world)); }
+
+	[Fact]
+	public void job_ep213_c1()
+	{
+		Scene.Fresh();
+		Forest f = Berries();
+		f.gm.SendMessage("GameStart");
+		Assert.True(f.gm.TouchHand.activeSelf && GameObject.Find("treeFx").activeSelf);
+		Scene.Tap(f.star); Scene.Tap(f.star);                           // locked for 0.5 s
+		Assert.Single(Engine.SoundsPlayed, c => c == "starSe");
+		Assert.Contains(f.star.GetComponent<Animator>().GetFloat("ActionType"), new[] { 1f, 2f, 3f, 5f });
+		Engine.Run(0.5f); Scene.Tap(f.star);
+		Assert.Equal(2, Engine.SoundsPlayed.Count(c => c == "starSe"));
+		TapAt(f, new Vector3(-4, 0.1f, -4));                            // the ground: walk there
+		Assert.NotNull(GameObject.Find("touchFx(Clone)"));
+		Assert.Contains("land", Engine.SoundsPlayed);
+		Assert.False(f.dora.GetComponent<ActorChar>().enabled);
+		Engine.Run(1f);
+		Assert.Equal(-4f, f.dora.transform.position.x, 2); Assert.Equal(-4f, f.dora.transform.position.z, 2);
+		Assert.Null(GameObject.Find("touchFx(Clone)"));
+		Assert.True(f.dora.GetComponent<ActorChar>().enabled);
+		Scene.Tap(f.tree);                                              // a tree: walk to its stand spot
+		Assert.Contains("treeSe", Engine.SoundsPlayed);
+		Engine.Run(1.5f);
+		Assert.Equal(4f, f.dora.transform.position.x, 2); Assert.Equal(0f, f.dora.transform.position.z, 2);
+		Assert.True(f.gm.CS_CameraMove[1].activeSelf);
+		Assert.False(f.gm.isTouchEnable);
+		Assert.False(f.tree.collider.enabled || f.tree.GetComponent<EP213_C1_Game02_Tree>().Eff_Touch.activeSelf);
+		f.gm.SendMessage("StartBlueBerryGame", "3");
+		Assert.True(f.gm.isPlaying && f.berry.collider.enabled);
+		Assert.Equal(0, f.gm.nClearCount);
+		Scene.Tap(f.berry);                                             // harvest
+		Scene.Tap(f.berry);                                             // touch off until SetTouchAble
+		Assert.Equal(new[] { "StartBlueBerryGame3", "HarvestBerry berry0" }, f.basket.got);
+		f.gm.SendMessage("ClearBlueBerryGame");
+		Assert.True(f.tree.GetComponent<EP213_C1_Game02_Tree>().isClear);
+		Assert.True(f.gm.isClear && f.dialogs.CS_ReadyCount.activeSelf);
+		Assert.False(f.gm.TouchHand.activeSelf);
+		Engine.Run(1f);
+		Assert.Equal(-2f, f.dora.transform.position.z, 1);              // home
+		f.gm.SendMessage("GameStart");                                  // cleared: touch stays off
+		Assert.False(f.gm.isTouchEnable);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void ep213_c1_hint_pause_and_cleared_tree()
+	{
+		Scene.Fresh();
+		Forest f = Berries();
+		f.gm.fHintWaitTime = 1f;
+		f.gm.SendMessage("SetTouchAble");
+		Engine.Run(0.7f);
+		Scene.Tap(f.ground);                                            // a tap resets the hint timer
+		Engine.Run(0.7f);
+		Assert.False(f.dialogs.CS_Hints[0].activeSelf);
+		Engine.Run(0.4f);
+		Assert.True(f.dialogs.CS_Hints[0].activeSelf && f.gm.TouchHand.activeSelf);
+		Time.timeScale = 0f;
+		TapAt(f, new Vector3(5, 0.1f, 5));                              // paused: dropped
+		Time.timeScale = 1f;
+		Engine.Run(1f);
+		Assert.True(f.dora.transform.position.x < 1f);
+		f.gm.nClearCount = 6;
+		Scene.Tap(f.tree); Engine.Run(1.5f);
+		f.gm.SendMessage("StartBlueBerryGame", "3");
+		f.gm.SendMessage("ClearBlueBerryGame");                         // 3 left: back to the overview camera
+		Assert.True(f.gm.CS_CameraMove[0].activeSelf);
+		Assert.False(f.gm.isClear);
+		f.tree.SendMessage("EnableTree");                               // a cleared tree stays off
+		f.tree.SendMessage("StartBlueBerryGame");
+		Assert.False(f.tree.collider.enabled || f.berry.collider.enabled);
+		var count = new GameObject("count").AddComponent<EP213_C1_Game02_CountManager>();
+		count.BerryPositionObj = new[] { new GameObject("b1"), new GameObject("b2") };
+		count.CountPositions = new[] { new GameObject("c1"), new GameObject("c2") };
+		count.CountPositions[1].transform.position = new Vector3(3, 2, 1);
+		count.NumberObjs = new[] { Heard("n1").gameObject, Heard("n2").gameObject };
+		count.SendMessage("CountNumber", "2");
+		Engine.Run(0.6f);
+		Assert.Equal(new Vector3(3, 2, 1), count.BerryPositionObj[1].transform.position);
+		Assert.Equal(new Vector3(2, 2, 2), count.BerryPositionObj[1].transform.localScale);
+		Assert.Equal(new[] { "ShowNumber" }, count.NumberObjs[1].GetComponent<Heard8>().got);
 		Scene.NoErrors();
 	}
 }
