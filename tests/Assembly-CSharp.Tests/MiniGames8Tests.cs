@@ -12,6 +12,8 @@ public class Heard8 : MonoBehaviour
 	void SetIndex(int i) { got.Add("SetIndex" + i); }
 	void PlaySound() { got.Add("PlaySound"); }
 	void DestoryRecordingSound() { got.Add("DestoryRecordingSound"); }
+	void SuccessCleanning() { got.Add("SuccessCleanning"); }
+	void CleanningComplete() { got.Add("CleanningComplete"); }
 	void ShowNumber() { got.Add("ShowNumber"); }
 	void HarvestBerry(GameObject g) { got.Add("HarvestBerry " + g.name); }
 	void StartBlueBerryGame(int n) { got.Add("StartBlueBerryGame" + n); }
@@ -436,6 +438,80 @@ public class MiniGames8Tests
 		Assert.Equal(new Vector3(3, 2, 1), count.BerryPositionObj[1].transform.position);
 		Assert.Equal(new Vector3(2, 2, 2), count.BerryPositionObj[1].transform.localScale);
 		Assert.Equal(new[] { "ShowNumber" }, count.NumberObjs[1].GetComponent<Heard8>().got);
+		Scene.NoErrors();
+	}
+
+	// ---- ep213_c2 ----
+	static GameObject At(string name, Vector3 pos) { var g = new GameObject(name); g.transform.position = pos; return g; }
+
+	[Fact]
+	public void job_ep213_c2()
+	{
+		Scene.Fresh();
+		Scene.MainCamera();
+		var bird = new GameObject("birdCtl").AddComponent<EP213_C2_Bird>();
+		bird.ActionObj = new GameObject("bird"); Animator anim = bird.ActionObj.AddComponent<Animator>();
+		bird.PathPosition = At("path", new Vector3(0, 2, 0));
+		bird.MovePosition = new[] { At("mp0", new Vector3(3, 0.5f, 0)), At("mp1", new Vector3(-3, 0.5f, 0)) };
+		bird.PeckPosition = new[] { Scene.Box("food0", new Vector3(3, 0, 0)), Scene.Box("food1", new Vector3(-3, 0, 0)) };
+		bird.DefaultPosition = At("nest", Vector3.zero); bird.LastPosition = At("last", new Vector3(0, 0, 5));
+		bird.CameraObj = At("cam", new Vector3(0, 0, -10)); bird.LastCameraPosition = At("lastCam", new Vector3(0, 0, -5));
+		bird.SE_Fly = new GameObject("fly"); Source(bird.SE_Fly, "fly");
+		bird.SE_Peak = new GameObject("peck"); Source(bird.SE_Peak, "peck");
+		bird.Eff_Success = new GameObject("flap");
+		Heard8 cb = Heard("cleaning"); bird.CallBackObj = cb.gameObject; bird.MoveSpeed = 10f;
+		Engine.Step();
+		bird.SendMessage("PlayCleanningAction", "0");
+		Assert.True(anim.GetBool("LoopAction") && bird.SE_Fly.audio.loop);
+		Assert.Contains("fly", Engine.SoundsPlayed);
+		Engine.Run(0.8f);                                                // there, waiting to peck
+		Assert.Equal(new Vector3(3, 0.5f, 0), bird.ActionObj.transform.position);
+		Assert.False(anim.GetBool("LoopAction"));
+		Engine.Run(0.5f);
+		Assert.Equal(13f, anim.GetFloat("ActionType"));
+		Assert.Contains("peck", Engine.SoundsPlayed);
+		Engine.Run(0.5f);
+		Assert.False(bird.PeckPosition[0].activeSelf);
+		Assert.Equal(new Vector3(3, 0, 0), GameObject.Find("flap(Clone)").transform.position);
+		Assert.Equal(new[] { "SuccessCleanning" }, cb.got);
+		Assert.False(bird.isClear);
+		Engine.Run(1f);
+		Assert.Equal(Vector3.zero, bird.ActionObj.transform.position);   // home
+		Assert.Equal(new[] { "SuccessCleanning", "CleanningComplete" }, cb.got);
+		bird.PlayCleanningAction("1");
+		Engine.Run(3f);
+		Assert.True(bird.isClear);
+		Assert.Equal(new Vector3(0, 0, 5), bird.ActionObj.transform.position); // the last food gone: the last spot
+		Assert.Equal(4, cb.got.Count);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void ep213_c2_crocodile_food_pulse_and_dialogs()
+	{
+		Scene.Fresh();
+		var croc = new GameObject("croc").AddComponent<EP213_C2_Crocodile>();
+		croc.CrocodileObj = new GameObject("crocBody"); Animator a = croc.CrocodileObj.AddComponent<Animator>();
+		croc.OpenAction();
+		Assert.True(a.GetBool("LoopAction")); Assert.Equal(11f, a.GetFloat("LoopActionType"));
+		croc.CloseAction();
+		Assert.False(a.GetBool("LoopAction"));
+		var food = new GameObject("foods").AddComponent<EP213_C2_FoodGrounds>();
+		food.ScaleObj = new GameObject("plate"); food.ScaleObj.transform.localScale = new Vector3(2, 2, 2);
+		Engine.Step();
+		food.StartScale();
+		float max = 0f;
+		for (int i = 0; i < 30; i++) { Engine.Step(); max = Mathf.Max(max, food.ScaleObj.transform.localScale.x); }
+		Assert.InRange(max, 2.3f, 2.4f);                                 // ping-pong up to x1.2
+		food.StopScale(); Engine.Run(0.6f);
+		Assert.Equal(new Vector3(2, 2, 2), food.ScaleObj.transform.localScale);
+		var d = new GameObject("dialogs").AddComponent<EP213_C2_DialogManager>();
+		d.CS_Guide = Hiddens("guide", 2); d.CS_Count = new GameObject[0]; d.CS_Success = Hiddens("ok", 3);
+		d.Play_CS_Guide("2"); d.Play_CS_Count("0");                      // out of range, empty: ignored
+		Assert.DoesNotContain(d.CS_Guide, g => g.activeSelf);
+		d.Play_CS_Guide("1"); d.Play_CS_Success();
+		Assert.True(d.CS_Guide[1].activeSelf);
+		Assert.Single(d.CS_Success, g => g.activeSelf);
 		Scene.NoErrors();
 	}
 }
