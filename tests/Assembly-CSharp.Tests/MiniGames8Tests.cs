@@ -514,4 +514,72 @@ public class MiniGames8Tests
 		Assert.Single(d.CS_Success, g => g.activeSelf);
 		Scene.NoErrors();
 	}
+
+	// ---- ep221_c3 ----
+	static EP221_C3_1_Scar Spot(string name, Vector3 pos, params string[] children)
+	{
+		var go = At(name, pos);
+		foreach (string c in children)
+		{
+			var ch = new GameObject(c); ch.transform.parent = go.transform; ch.transform.localPosition = Vector3.zero;
+			if (c.Contains("scar")) ch.AddComponent<Animator>().enabled = false;
+		}
+		return go.AddComponent<EP221_C3_1_Scar>();
+	}
+
+	[Fact]
+	public void job_ep221_c3()
+	{
+		Scene.Fresh();
+		Scene.MainCamera();
+		var cut = new GameObject("Cutscene").AddComponent<EP221_C3_1_CutScenes>();
+		cut.effectCure = Hidden("cureFx"); cut.effectSyringe = Hidden("syringeFx"); cut.awayAction = Hidden("ouch");
+		var gm = new GameObject("GameManager").AddComponent<EP221_C3_1_GameManager>();
+		gm.clearCount = 3; gm.clearObj = Hidden("allCured");
+		EP221_C3_1_Scar scar = Spot("scar01", new Vector3(-2, 0, 0), "scar");
+		EP221_C3_1_Scar thorn = Spot("thorn01", new Vector3(0, 0, 0), "scar", "thorn");
+		EP221_C3_1_Scar syringe = Spot("syringe01", new Vector3(2, 0, 0), "eff", "eff2");
+		Engine.Step();
+		scar.Cure();
+		Transform scarChild = scar.transform.Find("scar");
+		Assert.True(scarChild.GetComponent<Animator>().enabled);
+		Assert.Equal("cureFx(Clone)", scar.transform.GetChild(1).name);  // the effect on the spot
+		Assert.True(scar.transform.GetChild(1).gameObject.activeSelf);
+		Engine.Run(2.1f);
+		Assert.False(scar.gameObject.activeSelf || scarChild.gameObject.activeSelf);
+		thorn.Cure();
+		Transform t = thorn.transform.Find("thorn");
+		Engine.Run(0.9f);
+		Assert.False(cut.awayAction.activeSelf);
+		Assert.InRange(t.localPosition.y, 0.45f, 0.55f);                 // pulled 0.5 up
+		Engine.Run(0.9f);
+		Assert.True(cut.awayAction.activeSelf);
+		Assert.InRange(t.localPosition.y, 5.4f, 5.6f);                   // flung away
+		Assert.Equal(-10f, t.localEulerAngles.z - 360f, 1);
+		Engine.Run(1.3f);
+		Assert.False(thorn.gameObject.activeSelf || t.gameObject.activeSelf);
+		Assert.False(gm.clearObj.activeSelf);
+		syringe.Cure();
+		Assert.False(syringe.transform.Find("eff").gameObject.activeSelf);
+		Assert.True(syringe.transform.Find("eff2").gameObject.activeSelf);   // only the first
+		Assert.Equal(new Vector3(2, 0, 0), GameObject.Find("syringeFx(Clone)").transform.position);
+		Engine.Run(2.1f);
+		Assert.False(syringe.gameObject.activeSelf);
+		Assert.True(gm.clearObj.activeSelf);                              // three cures counted
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void ep221_c3_without_a_game_manager_the_syringe_stays()
+	{
+		Scene.Fresh();
+		var cut = new GameObject("Cutscene").AddComponent<EP221_C3_1_CutScenes>();
+		cut.effectSyringe = Hidden("syringeFx");
+		EP221_C3_1_Scar syringe = Spot("syringe01", Vector3.zero, "eff");
+		Engine.Step();
+		syringe.Cure();
+		Engine.Run(2.1f);
+		Assert.True(syringe.gameObject.activeSelf);
+		Scene.NoErrors();
+	}
 }
