@@ -582,4 +582,30 @@ public class MiniGames8Tests
 		Assert.True(syringe.gameObject.activeSelf);
 		Scene.NoErrors();
 	}
+
+	// ---- medal_quiz111 ----
+	[Fact]
+	public void job_medal_quiz111()
+	{
+		Scene.Fresh();
+		Scene.MainCamera();
+		PlayerPrefs.SetInt("SuccessCount_quiz111", 2);
+		var medals = Hiddens("medal", 3);
+		foreach (var m in medals) m.AddComponent<quiz111_medal_quiz111>().effSound = Hidden("ding");
+		var gc = new GameObject("medals").AddComponent<GameController_medal_quiz111>();
+		gc.medals = medals; gc.effect = Hidden("effect"); gc.nextScene = Hidden("next");
+		Engine.Run(0.8f);
+		Assert.True(medals[0].activeSelf && !medals[1].activeSelf);
+		Assert.Equal(0.015f, medals[0].transform.localScale.x, 4);       // bounced to size
+		Assert.True(medals[0].GetComponent<quiz111_medal_quiz111>().effSound.activeSelf);
+		Engine.Run(0.7f);
+		Assert.True(medals[1].activeSelf);
+		Assert.False(gc.nextScene.activeSelf);
+		Engine.Run(0.7f);
+		Assert.True(gc.effect.activeSelf && gc.nextScene.activeSelf);
+		Assert.False(medals[2].activeSelf);                              // one medal per right answer
+		Engine.Run(1.5f);
+		Assert.False(medals[2].activeSelf);                              // the ticks stopped
+		Scene.NoErrors();
+	}
 }
