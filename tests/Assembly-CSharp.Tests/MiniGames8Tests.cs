@@ -608,4 +608,138 @@ public class MiniGames8Tests
 		Assert.False(medals[2].activeSelf);                              // the ticks stopped
 		Scene.NoErrors();
 	}
+
+	// ---- quiz106 ----
+	static dialogArray_quiz111 Dialogs(string name) { return new dialogArray_quiz111 { dialogData = Hiddens(name, 2) }; }
+	static T Card<T>(string name, int id, Vector3 basePos) where T : ObjectBaseClass_quiz111
+	{
+		var go = Scene.Box(name, basePos);
+		var c = go.AddComponent<T>(); c.id = id; c.BasePos = At(name + "Base", basePos).transform;
+		return c;
+	}
+	static QuestionManager_quiz106 Quiz106()
+	{
+		Scene.MainCamera();
+		var gc = new GameObject("gc").AddComponent<GameController_quiz106>();
+		gc.isTouchEnable = Hidden("touchOn"); gc.backGround = Hiddens("bg", 2);
+		var tm = new GameObject("tm").AddComponent<TimeManager_quiz106>();
+		var qm = new GameObject("qm").AddComponent<QuestionManager_quiz106>();
+		gc.timeMng = tm; gc.questionMng = qm; tm.gc = gc; tm.questionMng = qm; qm.gc = gc; qm.tm = tm;
+		tm.timeIcon = Hiddens("icon", 4);
+		tm.clockObj = At("clock", new Vector3(0, 10, 0)); tm.clockObj.AddComponent<Shaker_quiz111>().shakeObject = new[] { tm.clockObj };
+		tm.clockInPos = At("clockIn", new Vector3(4, 4, 0)).transform; tm.clockOutPos = At("clockOut", new Vector3(4, 10, 0)).transform;
+		tm.clockSound = Hidden("tick"); tm.clockSpeedUpSound = Hidden("fast");
+		tm.clockEndSound = Hidden("end1"); tm.clockEndSound2 = Hidden("end2");
+		qm.questionCards = Enumerable.Range(0, 3).Select(r => new QuizObjArray_quiz106 { cards = Enumerable.Range(0, 3).Select(i =>
+		{
+			var c = Card<Card_quiz106>("card" + r + i, i, new Vector3(-6 + 2 * i, -10, 0));
+			c.qm = qm; c.gc = gc; c.image = Hiddens("img", 2); c.touchDialog = Hiddens("touch", 2); return c;
+		}).ToArray() }).ToArray();
+		qm.oxCard = Enumerable.Range(0, 2).Select(i => { var c = Card<Card_quiz106>("ox" + i, i, new Vector3(i, -10, 0)); c.qm = qm; c.gc = gc; c.touchDialog = Hiddens("oxTouch", 2); return c; }).ToArray();
+		qm.oxQuizObjs = Enumerable.Range(0, 3).Select(i => new OXQuizObjArray_quiz106 { objs = Hiddens("oxQ" + i, 2) }).ToArray();
+		qm.oxRightNums = Enumerable.Range(0, 3).Select(i => new OXRightNum_quiz106 { nums = new[] { 1, 0 } }).ToArray();
+		qm.cardActivePos = new[] { At("left", new Vector3(-2, 0, 0)).transform, At("right", new Vector3(2, 0, 0)).transform };
+		qm.questionDialog = Enumerable.Range(0, 6).Select(i => Dialogs("q" + i)).ToArray();
+		qm.successChecks = Enumerable.Range(0, 3).Select(i => new CheckDialog_quiz106 { dialogs = Hiddens("sc", 2) }).ToArray();
+		qm.failChecks = Enumerable.Range(0, 3).Select(i => new CheckDialog_quiz106 { dialogs = Hiddens("fc" + i, 2) }).ToArray();
+		qm.successDialog = Hiddens("ok", 1); qm.successDialog_ox = Hiddens("okOx", 1); qm.failDialog = Hiddens("ng", 1); qm.failDialog_ox = Hiddens("ngOx", 1);
+		qm.nextDialog = Hiddens("next", 1); qm.endDialog = Hidden("end"); qm.goodAnswerDialog = Hidden("goodAnswer"); qm.timeOverFailDialog = Hidden("timeOver");
+		qm.successEffect = new[] { Hidden("fxL"), Hidden("fxR") };
+		qm.questionStartSound = Hidden("qs"); qm.questionEndSound = Hidden("qe"); qm.successSound = Hidden("okSnd"); qm.failSound = Hidden("ngSnd"); qm.endSound = Hidden("endSnd");
+		Engine.Step();
+		return qm;
+	}
+	static Card_quiz106 Shown106(QuestionManager_quiz106 qm, int round, bool right)
+	{
+		Card_quiz106[] cards = round < 3 ? qm.questionCards[round].cards : qm.oxCard;
+		int rightId = round < 3 ? 0 : qm.oxRightNums[round - 3].nums[qm.questionType];
+		return cards.First(c => c.transform.position.y > -5f && (c.id == rightId) == right);
+	}
+
+	[Fact]
+	public void job_quiz106()
+	{
+		Scene.Fresh();
+		QuestionManager_quiz106 qm = Quiz106();
+		GameController_quiz106 gc = qm.gc;
+		Assert.Single(gc.backGround, b => b.activeSelf);
+		for (int round = 0; round < 6; round++)
+		{
+			gc.ActionQuestion();
+			Assert.Equal(round + 1, PlayerPrefs.GetInt("TotalQuestionCount_quiz106"));
+			Assert.Equal(qm.questionType, PlayerPrefs.GetInt("QuestionType_quiz106_" + round));
+			Assert.True(qm.questionDialog[round].dialogData[qm.questionType].activeSelf);
+			Assert.False(gc.GetTouchState());
+			Engine.Run(0.4f);                                               // cards dealt
+			if (round >= 3) Assert.True(qm.oxQuizObjs[round - 3].objs[qm.questionType].activeSelf);
+			gc.EnalbeTouch(); qm.tm.SendMessage("StartTimer"); qm.StartZoomCard();
+			Engine.Run(1.1f);
+			Assert.False(qm.tm.timeIcon[3].activeSelf);                     // one icon per second
+			Card_quiz106 right = Shown106(qm, round, true);
+			Scene.Tap(right.gameObject);
+			Assert.True(right.touchDialog[qm.questionType].activeSelf);
+			Assert.True(qm.successSound.activeSelf && (round < 3 ? qm.successDialog : qm.successDialog_ox)[0].activeSelf);
+			Engine.Run(0.5f);
+			Assert.Equal(1.2f, right.transform.localScale.x, 3);
+			Assert.NotNull(GameObject.Find(qm.cardActivePos[0].position.x == right.transform.position.x ? "fxL(Clone)" : "fxR(Clone)"));
+			Assert.True(qm.tm.timeIcon[2].activeSelf && !qm.tm.IsInvoking("MinusTimeBar")); // timer stopped
+			qm.SendMessage("ReSet");
+			Engine.Run(1.1f);
+			Assert.Equal(-10f, right.transform.position.y, 2);              // back to base
+		}
+		Assert.True(qm.endDialog.activeSelf);
+		Assert.Equal(1, PlayerPrefs.GetInt("GameTurn_quiz106"));
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void quiz106_wrong_card_timeout_flipped_type_and_captions()
+	{
+		Scene.Fresh();
+		PlayerPrefs.SetInt("GameTurn_quiz106", 1); PlayerPrefs.SetInt("QuestionType_quiz106_0", 0);
+		QuestionManager_quiz106 qm = Quiz106();
+		GameController_quiz106 gc = qm.gc;
+		gc.ActionQuestion();
+		Assert.Equal(1, qm.questionType);                                   // the saved type flipped
+		Engine.Run(0.4f);
+		Card_quiz106 wrong = Shown106(qm, 0, false), right = Shown106(qm, 0, true);
+		Scene.Tap(wrong.gameObject);                                        // touch still off
+		Assert.False(qm.failSound.activeSelf || wrong.touchDialog[1].activeSelf);
+		gc.EnalbeTouch();
+		Scene.Tap(wrong.gameObject);
+		Assert.True(qm.failSound.activeSelf);
+		Assert.False(gc.GetTouchState() || qm.failDialog[0].activeSelf);
+		Engine.Run(0.5f);
+		Assert.True(qm.failDialog[0].activeSelf);
+		qm.SendMessage("AttentionDialog");                                  // the right card is shown
+		Engine.Run(0.4f);
+		Assert.Equal(1.2f, right.transform.localScale.x, 3);
+		Assert.True(qm.goodAnswerDialog.activeSelf);
+		qm.SendMessage("ReSet"); Engine.Run(1.1f);
+		gc.ActionQuestion(); gc.EnalbeTouch(); qm.tm.SendMessage("StartTimer");
+		Engine.Run(1.5f);
+		Assert.Equal(new Vector3(4, 4, 0), qm.tm.clockObj.transform.position); // the clock slides in
+		Engine.Run(1f);
+		Assert.True(qm.questionDialog[1].dialogData[qm.questionType].activeSelf);
+		Assert.False(qm.tm.IsInvoking("MinusTimeBar"));                     // asked again, timer paused
+		qm.tm.SendMessage("StartTimer");
+		Engine.Run(3.2f);
+		Assert.True(qm.tm.clockSpeedUpSound.activeSelf && !qm.tm.timeIcon[0].activeSelf);
+		Assert.False(qm.timeOverFailDialog.activeSelf);
+		Engine.Run(1f);
+		Assert.True(qm.timeOverFailDialog.activeSelf && qm.tm.clockEndSound.activeSelf);
+		Assert.False(gc.GetTouchState());
+		Engine.Run(0.5f);
+		Assert.False(qm.tm.clockObj.activeSelf);                            // moved out
+		World.langCaptionIdx = 2;
+		var capOff = new GameObject("capOff").AddComponent<captionController_quiz106>();
+		Engine.Step();
+		Assert.Equal(-1, PlayerPrefs.GetInt("World.langCaptionIdx"));
+		var capOn = new GameObject("capOn"); capOn.SetActive(false);
+		capOn.AddComponent<captionController_quiz106>().isOn = true; capOn.SetActive(true);
+		Engine.Step(2);
+		Assert.Equal(0, World.langCaptionIdx);                              // captions on: forced back to 0
+		World.langCaptionIdx = -1;
+		Scene.NoErrors();
+	}
 }
