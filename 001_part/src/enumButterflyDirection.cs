@@ -1,0 +1,7 @@
+/// <summary>
+/// Which way a butterfly of ButterflyMoving_106C3 drifts.
+/// </summary>
+public enum enumButterflyDirection
+{
+	left, right
+}
