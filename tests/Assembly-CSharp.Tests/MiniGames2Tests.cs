@@ -114,4 +114,89 @@ public class MiniGames2Tests
 		Engine.Run(1.5f);
 		Assert.Equal(-4f, berry.transform.position.x, 2);
 	}
+	// ---- 106c2: cookie baking ----
+	[Fact]
+	public void job_106c2_ingredients()
+	{
+		Scene.Fresh();
+		Camera cam = Scene.MainCamera();
+		var ingredient = new GameObject("Ingredient");
+		var butter = Scene.Box("Item01_Butter", new Vector3(-2f, 0f, 0f), ingredient.transform);
+		var milk = Scene.Box("Item04_Milk", new Vector3(2f, 0f, 0f), ingredient.transform);
+		var t = Add<Touch_106C2>("touch");
+		t.gameObject.AddComponent<AudioSource>().playOnAwake = false;
+		t.UICamera = cam; t.Ingredient = ingredient; t.ActiveEndScene = Hidden("end");
+		t.setActiveButter = Hidden("bowlButter"); t.setActiveMilk = Hidden("bowlMilk");
+		t.setActiveSugar = Hidden("s"); t.setActiveEgg = Hidden("e"); t.setActiveFlour = Hidden("f"); t.setActiveBakingSoda = Hidden("b");
+		t.dropButterSE = Clip("butter"); t.dropMilkSE = Clip("milk"); t.waitingEffect = Clip("waiting");
+		Engine.Step();
+		Scene.Tap(butter);
+		Assert.False(t.setActiveButter.activeSelf);          // touch starts off
+		t.SendMessage("EnableTouch");
+		Scene.Tap(butter);
+		Assert.True(t.setActiveButter.activeSelf);
+		Assert.Contains("butter", Engine.SoundsPlayed);
+		Scene.Tap(milk);
+		Assert.True(t.setActiveMilk.activeSelf);
+		Assert.DoesNotContain("milk", Engine.SoundsPlayed);
+		Engine.Run(1.1f);
+		Assert.Contains("milk", Engine.SoundsPlayed);          // a second later
+		Scene.Tap(butter);                                    // the same ingredient counts again
+		Assert.Equal(3u, t.endSelectCounter);
+		// idle hint: active ingredients pulse x1.3 and the waiting sound plays
+		t.StartWaitingTimer();
+		Engine.Run(5.9f);
+		Assert.True(butter.transform.localScale.x > 1.2f);
+		Engine.Run(0.3f);
+		Assert.Contains("waiting", Engine.SoundsPlayed);
+		Engine.Run(1f);
+		Assert.Equal(1f, butter.transform.localScale.x, 2);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void job_106c2_cutters_stamp_eight_cookies()
+	{
+		Scene.Fresh();
+		Camera cam = Scene.MainCamera();
+		string[] shapes = { "Circle", "Heart", "Square", "Star" }, animals = { "Bear", "Duck", "Rabbit", "Fish" };
+		var shapeSet = new GameObject("CutterShapes"); var animalSet = new GameObject("CutterAnimals");
+		var cutters = new Dictionary<string, GameObject>();
+		for (int i = 0; i < 4; i++)
+		{
+			cutters[shapes[i]] = Scene.Box(shapes[i], new Vector3(-3f + 2f * i, 0f, 0f), shapeSet.transform);
+			cutters[animals[i]] = Scene.Box(animals[i], new Vector3(-3f + 2f * i, -3f, 0f), animalSet.transform);
+		}
+		var before = new GameObject("before"); var cookies = new GameObject("cookies");
+		foreach (string n in shapes.Concat(animals)) { Hidden(n).transform.parent = before.transform; }
+		var t = Add<Touch2_106C2>("touch2");
+		t.gameObject.AddComponent<AudioSource>().playOnAwake = false;
+		t.viewTableCamera = cam; t.CutterShapes = shapeSet; t.CutterAnimals = animalSet;
+		t.parentCookiesBeforeObject = before.transform; t.parentCookiesObject = cookies.transform;
+		t.ActiveNextScene = Hidden("next"); t.ActiveEndScene = Hidden("end"); t.TouchReaction = new[] { Hidden("wow") };
+		t.setActiveCircle = Hidden("c"); t.setActiveHeart = Hidden("h"); t.setActiveSquare = Hidden("sq"); t.setActiveStar = Hidden("st");
+		t.setActiveTriangle = Hidden("tr"); t.setActiveBear = Hidden("be"); t.setActiveDuck = Hidden("du"); t.setActiveElephant = Hidden("el");
+		t.setActiveFish = Hidden("fi"); t.setActiveRabbit = Hidden("ra");
+		t.soundEffect01 = Clip("stamp");
+		Engine.Step();
+		Scene.Tap(cutters["Circle"]);
+		Assert.True(t.setActiveCircle.activeSelf);
+		Assert.True(t.TouchReaction[0].activeSelf);
+		Scene.Tap(cutters["Heart"]);                          // ignored while a stamp runs
+		Assert.False(t.setActiveHeart.activeSelf);
+		Engine.Run(1.3f);
+		GameObject circleCookie = before.transform.Find("Circle").gameObject;
+		Assert.True(circleCookie.activeSelf);
+		Assert.Equal(new Vector3(-0.7f, 5.25f, -17.25f), circleCookie.transform.position);
+		Assert.Contains("stamp", Engine.SoundsPlayed);
+		Engine.Run(1.8f);
+		foreach (string n in shapes.Skip(1)) { Scene.Tap(cutters[n]); Engine.Run(3.1f); }
+		Assert.False(shapeSet.activeSelf);                    // after 4 stamps
+		Assert.True(t.ActiveNextScene.activeSelf);
+		foreach (string n in animals) { Scene.Tap(cutters[n]); Engine.Run(3.1f); }
+		Assert.True(t.ActiveEndScene.activeSelf);
+		Assert.Equal(8, before.transform.Cast<Transform>().Count(c => c.gameObject.activeSelf));
+		Assert.Equal(8, t.arrSelectedItems.length);
+		Scene.NoErrors();
+	}
 }
