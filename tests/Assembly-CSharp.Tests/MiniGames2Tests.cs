@@ -199,4 +199,120 @@ public class MiniGames2Tests
 		Assert.Equal(8, t.arrSelectedItems.length);
 		Scene.NoErrors();
 	}
+	// ---- 106c3: stamp book ----
+	[Fact]
+	public void job_106c3_pick_stamp_opens_scene()
+	{
+		Scene.Fresh();
+		Camera cam = Scene.MainCamera();
+		var t = Add<Touch_106C3>("touch");
+		t.gameObject.AddComponent<AudioSource>().playOnAwake = false;
+		var circle = Scene.Box("stamp_circle", new Vector3(-2f, 0f, 0f));
+		var square = Scene.Box("stamp_square", new Vector3(2f, 0f, 0f));
+		t.viewTouchPointCamera = cam; t.uiCamera = new GameObject("ui").AddComponent<Camera>();
+		t.LadybugAndLarva_Scene = Hidden("ladybug"); t.TruckAndCar_Scene = Hidden("truck"); t.ButterflyAndFlower_Scene = Hidden("butterfly");
+		t.selectCircleDialogue = Hidden("dc"); t.selectSquareDialogue = Hidden("ds"); t.selectTriangleDialogue = Hidden("dt");
+		t.TouchEffCircle = new GameObject("e1"); t.TouchEffSquare = new GameObject("e2"); t.TouchEffTriangle = new GameObject("e3");
+		t.TouchEffCircle2 = Hidden("e4"); t.TouchEffSquare2 = Hidden("e5"); t.TouchEffTriangle2 = Hidden("e6");
+		t.SelectTouchObj = new GameObject("select"); t.ActiveEndScene = Hidden("end"); t.selectDialogue2 = Hidden("again");
+		t.TouchEffSE = Clip("touchEff");
+		Engine.Step();
+		Scene.Tap(circle);
+		Assert.True(t.selectCircleDialogue.activeSelf);
+		Assert.True(t.TouchEffCircle2.activeSelf);
+		Assert.Contains("touchEff", Engine.SoundsPlayed);
+		Engine.Run(0.3f);
+		Assert.Equal(1.35f, circle.transform.localScale.x, 2);
+		Scene.Tap(square);                                    // touch is off until EnableTouch
+		Assert.False(t.selectSquareDialogue.activeSelf);
+		Engine.Run(1.8f);
+		Assert.True(t.LadybugAndLarva_Scene.activeSelf);
+		Assert.False(circle.activeSelf);
+		t.isEndSelect();                                       // back to the picker, with the second line
+		Assert.True(t.selectDialogue2.activeSelf);
+		Assert.False(t.ActiveEndScene.activeSelf);
+		t.EnableTouch();
+		Scene.Tap(square);
+		Engine.Run(2.1f);
+		Assert.True(t.TruckAndCar_Scene.activeSelf);
+		t.endSelectCounter = 3;                                // as after the third pick
+		t.isEndSelect();
+		Assert.True(t.ActiveEndScene.activeSelf);
+		Assert.False(t.SelectTouchObj.activeSelf);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void job_106c3_butterfly_scene_stamps_until_limit()
+	{
+		Scene.Fresh();
+		Camera cam = Scene.MainCamera();
+		cam.transform.position = new Vector3(0f, -50f, -10f);
+		var sc = Add<ButterflyAndFlower_Scene_106C3>("scene");
+		sc.gameObject.AddComponent<AudioSource>().playOnAwake = false;
+		var bf = new GameObject("butterfly"); bf.transform.position = new Vector3(0f, -45f, 0f); bf.AddComponent<ButterflyMoving_106C3>();
+		var fl = new GameObject("flower"); fl.transform.position = new Vector3(100f, 0f, 0f);
+		sc.arrButterflyObject = new[] { bf }; sc.arrFlowerObject = new[] { fl };
+		sc.effect2DCamera = cam; sc.TouchEffectCamera = cam;
+		sc.ButterflyDialogue = new[] { Hidden("bd") }; sc.FlowerDialogue = new[] { Hidden("fd") };
+		sc.stampObject = Hidden("stamp"); sc.ActiveEndScene = Hidden("end"); sc.stampSound = Clip("stampSE");
+		sc.TOTALSELECTSCOUNT = 2;
+		Engine.Step();
+		Engine.Click(new Vector2(512f, 600f));                 // upper half: y above -50
+		var clone = GameObject.Find("butterfly(Clone)");
+		Assert.NotNull(clone);
+		Assert.Equal(15f, clone.transform.localScale.x);
+		Assert.True(sc.ButterflyDialogue[0].activeSelf);
+		Assert.True(sc.stampObject.activeSelf);
+		Engine.Run(0.4f);
+		Assert.Contains("stampSE", Engine.SoundsPlayed);
+		Engine.Click(new Vector2(512f, 100f));                 // ignored: touch is off
+		Assert.Null(GameObject.Find("flower(Clone)"));
+		sc.SendMessage("EnableTouch");
+		Engine.Click(new Vector2(512f, 100f));                 // lower half: a flower
+		Assert.NotNull(GameObject.Find("flower(Clone)"));
+		Assert.True(sc.FlowerDialogue[0].activeSelf);
+		sc.EnableTouch();
+		Engine.Click(new Vector2(512f, 600f));                 // past the limit: nothing spawns
+		Assert.Equal(2u, sc.nowSelectCounter);
+		Engine.Run(2.5f);
+		Assert.False(sc.ActiveEndScene.activeSelf);
+		Engine.Run(0.7f);
+		Assert.True(sc.ActiveEndScene.activeSelf);
+		// the spawned butterfly stays in its band
+		Engine.Run(3f);
+		float y = clone.transform.position.y;
+		Assert.InRange(y, -58f, -41.5f);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void job_106c3_movers_turn_at_their_bounds()
+	{
+		Scene.Fresh();
+		var car = Add<CarAndTruckMoving_106C3>("car", new Vector3(11f, 0f, 0f));
+		var larva = Add<LarvaMoving_106C3>("larva", new Vector3(-11f, 0f, 0f));
+		var snail = Add<SnailMoving_106C3>("snail", new Vector3(12.9f, 0f, 0f));
+		var bug = Add<LadybugMoving_106C3>("bug", new Vector3(0f, -100f, 0f));
+		var fly = Add<ButterflyMoving_106C3>("fly", new Vector3(0f, -30f, 0f));
+		float carMax = -99f, larvaMin = 99f, snailMax = -99f, bugMin = 0f, bugMax = -200f;
+		for (int i = 0; i < 300; i++)
+		{
+			if (i == 1) { car.Direction = enumCarDirection.right; larva.Direction = enumLarvaDirection.left; snail.Direction = enumLarvaDirection.right; }
+			Engine.Step();
+			carMax = Mathf.Max(carMax, car.transform.position.x);
+			larvaMin = Mathf.Min(larvaMin, larva.transform.position.x);
+			snailMax = Mathf.Max(snailMax, snail.transform.position.x);
+			bugMin = Mathf.Min(bugMin, bug.transform.position.y); bugMax = Mathf.Max(bugMax, bug.transform.position.y);
+		}
+		Assert.Equal(enumCarDirection.left, car.Direction);
+		Assert.InRange(carMax, 11.3f, 11.6f);
+		Assert.Equal(enumLarvaDirection.right, larva.Direction);
+		Assert.InRange(larvaMin, -11.6f, -11.3f);
+		Assert.Equal(enumLarvaDirection.left, snail.Direction);
+		Assert.InRange(snailMax, 13f, 13.1f);
+		Assert.InRange(bugMin, -110.1f, -90f); Assert.InRange(bugMax, -110f, -89.9f);
+		Assert.InRange(fly.transform.position.y, -58f, -41.5f);
+		Scene.NoErrors();
+	}
 }
