@@ -315,4 +315,55 @@ public class MiniGames2Tests
 		Assert.InRange(fly.transform.position.y, -58f, -41.5f);
 		Scene.NoErrors();
 	}
+	// ---- 107: numbered cards ----
+	[Fact]
+	public void job_107_turn_cards()
+	{
+		Scene.Fresh();
+		Camera cam = Scene.MainCamera();
+		var mgr = Add<cardTouchManager_S107>("touchMgr");
+		var cards = new[] { Scene.Box("card0", new Vector3(-2f, 0f, 0f)), Scene.Box("card1", new Vector3(2f, 0f, 0f)) };
+		foreach (var c in cards)
+		{
+			var mc = c.AddComponent<cardMoveController_S107>();
+			mc.moveSE = Clip("moveSE"); mc.touchMgr = mgr.gameObject; mc.yUpPos = 3f;
+		}
+		var other = Scene.Box("table", new Vector3(0f, -3f, 0f));
+		mgr.targetCamera = cam; mgr.cards = cards;
+		mgr.clickSE = Audio(); mgr.clickSE.clip = Clip("click");
+		mgr.apperNumSE = Audio(); mgr.apperNumSE.clip = Clip("number");
+		mgr.number = new[] { Hidden("n1"), Hidden("n2") }; mgr.dialog = new[] { Hidden("d1"), Hidden("d2") };
+		mgr.guideHand = Hidden("hand"); mgr.waitTime = 3f;
+		Engine.Step();
+		mgr.SendMessage("TouchEnable"); mgr.SendMessage("TimeEnable");
+		Scene.Tap(other);                                      // not a card: ignored
+		Assert.Empty(Engine.SoundsPlayed);
+		Engine.Run(3.2f);
+		Assert.True(mgr.guideHand.activeSelf);                 // idle hint
+		Scene.Tap(cards[0]);
+		Assert.False(mgr.guideHand.activeSelf);
+		Assert.False(cards[0].GetComponent<Collider>().enabled);
+		Assert.Contains("click", Engine.SoundsPlayed);
+		Engine.Run(0.35f);
+		Assert.True(mgr.number[0].activeSelf);
+		Assert.Contains("number", Engine.SoundsPlayed);
+		Engine.Run(0.25f);
+		Assert.True(mgr.dialog[0].activeSelf);
+		Assert.Equal(1, mgr.turnCnt);
+		Scene.Tap(cards[0]);                                   // its collider is off: cannot count twice
+		Engine.Run(0.6f);
+		Assert.Equal(1, mgr.turnCnt);
+		Scene.Tap(cards[1]);
+		Engine.Run(0.6f);
+		Assert.True(mgr.number[1].activeSelf);
+		Assert.False(mgr.number[0].activeSelf);
+		Assert.True(mgr.dialog[1].activeSelf);
+		Engine.Run(1f);
+		Assert.Contains("moveSE", Engine.SoundsPlayed);
+		Assert.False(mgr.gameObject.activeSelf);
+		Engine.Run(2.6f);
+		Assert.Equal(3f, cards[0].transform.position.y, 2);
+		Assert.Equal(3f, cards[1].transform.position.y, 2);
+		Scene.NoErrors();
+	}
 }
