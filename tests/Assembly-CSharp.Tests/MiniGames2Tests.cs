@@ -366,4 +366,102 @@ public class MiniGames2Tests
 		Assert.Equal(3f, cards[1].transform.position.y, 2);
 		Scene.NoErrors();
 	}
+	// ---- 110c2: hat conveyor ----
+	static gameManager_110c2 HatGame(Camera cam)
+	{
+		var gm = Add<gameManager_110c2>("gm");
+		gm.cam = cam;
+		gm.hats = new GameObject("hats");
+		gm.moveHat = new[] { Scene.Box("hat0", new Vector3(-2f, 0f, 0f), gm.hats.transform), Scene.Box("hat1", new Vector3(1f, 0f, 0f), gm.hats.transform) };
+		gm.star = new[] { Hidden("star0"), Hidden("star1") };
+		gm.conveyor = new GameObject("conveyor"); gm.conveyor.AddComponent<Animation>();
+		gm.press = new GameObject("press"); gm.press.transform.position = new Vector3(0f, 3f, 0f);
+		gm.targetPos = new GameObject("target"); gm.targetPos.transform.position = new Vector3(0f, 0.5f, 0f);
+		gm.originPos = new GameObject("origin"); gm.originPos.transform.position = new Vector3(0f, 3f, 0f);
+		gm.endPos = new GameObject("end"); gm.endPos.transform.position = new Vector3(20f, 0f, 0f);
+		gm.gcollider = Scene.Box("g_collider", new Vector3(50f, 0f, 0f));
+		gm.clickSE = Audio(); gm.clickSE.clip = Clip("click");
+		gm.failSE = Audio(); gm.failSE.clip = Clip("fail");
+		gm.pressSE = Audio(); gm.pressSE.clip = Clip("press");
+		gm.conveyorSE = Audio(); gm.conveyorSE.clip = Clip("belt");
+		gm.startAction = new GameObject("startAction"); gm.SuccessAction = new GameObject("ok"); gm.failAction = new GameObject("failAction");
+		gm.guideHand = Hidden("hand"); gm.waitDialog = Hidden("wait"); gm.completeDialog = Hidden("complete");
+		gm.nowStep = new GameObject("nowStep"); gm.nextStep = Hidden("nextStep");
+		gm.waitTime = 3f; gm.endSpeed = 1f;
+		return gm;
+	}
+
+	[Fact]
+	public void job_110c2_press_stars_on_hats()
+	{
+		Scene.Fresh();
+		var gm = HatGame(Scene.MainCamera());
+		Engine.Step();
+		gm.SendMessage("Move"); gm.SendMessage("ClickEnable");
+		Engine.Run(1f);
+		Assert.True(gm.moveHat[0].transform.position.x > -2f);   // the belt runs
+		Assert.Contains("belt", Engine.SoundsPlayed);
+		Scene.Tap(gm.moveHat[0]);
+		Assert.Contains("click", Engine.SoundsPlayed);
+		Assert.False(gm.conveyor.GetComponent<Animation>().enabled);
+		Assert.Equal(gm.moveHat[0].transform.position.x, gm.press.transform.position.x, 3);
+		float x = gm.moveHat[1].transform.position.x;
+		Scene.Tap(gm.moveHat[1]);                                 // ignored while pressing
+		float low = 9f;
+		for (int f = 0; f < 33; f++) { Engine.Step(); low = Mathf.Min(low, gm.press.transform.position.y); }
+		Assert.Equal(0.5f, low, 2);                               // pressed down
+		Assert.True(gm.star[0].activeSelf);
+		Assert.False(gm.star[1].activeSelf);
+		Assert.Equal(x, gm.moveHat[1].transform.position.x, 3);    // the belt stopped
+		Engine.Run(1.1f);                                         // press back up: MoveEnable
+		Assert.Equal(3f, gm.press.transform.position.y, 2);
+		Assert.True(gm.bMove);
+		Scene.Tap(gm.moveHat[1]);
+		Engine.Run(1.1f);
+		Assert.True(gm.star[1].activeSelf);
+		Assert.True(gm.completeDialog.activeSelf);
+		Engine.Run(2f);                                           // hats slide off, then MoveEnd
+		Assert.False(gm.hats.activeSelf);
+		Assert.True(gm.nextStep.activeSelf);
+		Assert.False(gm.nowStep.activeSelf);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void job_110c2_rules_miss_hint_wrap_and_start_trigger()
+	{
+		Scene.Fresh();
+		var gm = HatGame(Scene.MainCamera());
+		var box = Scene.Box("box", new Vector3(0f, -3f, 0f)); box.tag = "CollisionBox";
+		Engine.Step();
+		gm.SendMessage("ClickEnable");
+		Scene.Tap(box);                                           // a miss
+		Assert.Contains("fail", Engine.SoundsPlayed);
+		Assert.True(gm.bStart);
+		Engine.Run(3.1f);                                         // idle hint
+		Assert.True(gm.guideHand.activeSelf);
+		Assert.True(gm.waitDialog.activeSelf);
+		// a hat reaching g_collider wraps back to originPos.x
+		var hat = gm.moveHat[1];
+		var wrap = hat.AddComponent<onTriggerEnter_110c2>(); wrap.hat = hat; wrap.originPos = gm.originPos;
+		hat.AddComponent<Rigidbody>().isKinematic = true;
+		gm.gcollider.GetComponent<Collider>().isTrigger = true;
+		gm.gcollider.transform.position = new Vector3(1.5f, 0f, 0f);
+		gm.hatSpeed = 0.1f; gm.SendMessage("Move");
+		Engine.Run(0.5f);
+		Assert.InRange(hat.transform.position.x, 0f, 1.4f);
+		// the start trigger on "chicken": the guide shows and the manager stops
+		var chicken = Scene.Box("chicken", new Vector3(0f, 10f, 0f));
+		chicken.GetComponent<Collider>().isTrigger = true;
+		var st = chicken.AddComponent<onTriggerEnter_110c2_start>(); st.guide = Hidden("guide"); st.mgr = gm.gameObject;
+		var player = Scene.Box("player", new Vector3(5f, 10f, 0f)); player.tag = "Player";
+		player.AddComponent<Rigidbody>().isKinematic = true;
+		Engine.Step();
+		player.transform.position = new Vector3(0f, 10f, 0f);
+		Engine.Run(0.1f);
+		Assert.True(st.guide.activeSelf);
+		Assert.False(gm.bMove);
+		Assert.False(gm.bStart);
+		Scene.NoErrors();
+	}
 }
