@@ -464,4 +464,55 @@ public class MiniGames2Tests
 		Assert.False(gm.bStart);
 		Scene.NoErrors();
 	}
+	// ---- 110c3: stamp printing ----
+	static List<GameObject> Named(string name)
+	{
+		return Object.FindObjectsOfType(typeof(Transform)).Cast<Transform>().Where(t => t.name == name).Select(t => t.gameObject).ToList();
+	}
+
+	[Fact]
+	public void job_110c3_stamp_prints_pairs()
+	{
+		Scene.Fresh();
+		var gm = Add<gameManager_110c3>("gm");
+		gm.cam = Scene.MainCamera();
+		gm.stamp = new[] { Scene.Box("_stamp_star", new Vector3(-2f, -3f, 0f)), Scene.Box("_stamp_heart", new Vector3(2f, -3f, 0f)) };
+		GameObject Pos(string n, float x, float y) { var g = new GameObject(n); g.transform.position = new Vector3(x, y, 5f); return g; }
+		gm.moveStampLeft = new[] { Pos("l0", -8f, 4f), Pos("l1", -8f, 4f) };
+		gm.moveStampRight = new[] { Pos("r0", 8f, 4f), Pos("r1", 8f, 4f) };
+		gm.stampOriginPos = Pos("origin", 0f, 4f);
+		gm.setPos = new[] { Pos("p0", -3f, 1f), Pos("p1", -1f, 1f) };
+		gm.setPos2 = new[] { Pos("q0", 1f, 1f), Pos("q1", 3f, 1f) };
+		gm.SetNum = new int[2];
+		gm.setObj = new[] { Hidden("starPrint"), Hidden("heartPrint") };
+		gm.TwinkleAction = new GameObject("twinkle");
+		gm.StartDialog = Hidden("startDialog");
+		var table = Scene.Box("table", new Vector3(0f, 3f, 0f));
+		Engine.Step();
+		Assert.True(gm.StartDialog.activeSelf);
+		Scene.Tap(gm.stamp[0]);                                    // before ClickEnable: nothing
+		Engine.Run(0.6f);
+		Assert.Equal(-8f, gm.moveStampLeft[0].transform.position.x);
+		gm.SendMessage("ClickEnable");
+		Scene.Tap(table);                                          // not a stamp
+		Scene.Tap(gm.stamp[0]);
+		Engine.Run(0.6f);
+		Assert.Equal(new Vector3(-3f, 1f, 5f), gm.moveStampLeft[0].transform.position);
+		Assert.Equal(new Vector3(1f, 1f, 5f), gm.moveStampRight[0].transform.position);
+		Engine.Run(0.5f);
+		var stars = Named("starPrint(Clone)");
+		Assert.Equal(2, stars.Count);
+		Assert.Contains(stars, c => c.transform.position == new Vector3(1f, 1f, 5f));
+		Assert.Equal(0f, Quaternion.Angle(Quaternion.Euler(270f, 0f, 0f), stars[0].transform.rotation), 1);
+		Engine.Run(1.6f);
+		Assert.Equal(4f, gm.moveStampLeft[0].transform.position.y, 2);    // risen again
+		Scene.Tap(gm.stamp[1]);
+		Engine.Run(1.1f);
+		var hearts = Named("heartPrint(Clone)");
+		Assert.Equal(2, hearts.Count);
+		Assert.Contains(hearts, c => c.transform.position == new Vector3(3f, 1f, 5f));
+		Assert.Equal(0f, Quaternion.Angle(Quaternion.Euler(270f, 180f, 0f), hearts[0].transform.rotation), 1);
+		Assert.False(gm.bStart);                                   // every slot printed
+		Scene.NoErrors();
+	}
 }
