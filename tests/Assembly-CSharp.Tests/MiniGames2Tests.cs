@@ -515,4 +515,64 @@ public class MiniGames2Tests
 		Assert.False(gm.bStart);                                   // every slot printed
 		Scene.NoErrors();
 	}
+	// ---- 206c1: constellation drawing ----
+	[Fact]
+	public void job_206c1_stages_in_turn()
+	{
+		Scene.Fresh();
+		var gc = Add<GameController_206C1>("gc");
+		gc.gameOrderDrawStage = new[] { Hidden("orderA"), Hidden("orderB") };
+		gc.gameFreeDrawStage = Hidden("free"); gc.dialog_Start = Hidden("start"); gc.dialog_End = Hidden("end");
+		Engine.Step(3);
+		Assert.True(gc.dialog_Start.activeSelf);
+		Assert.Equal(0, gc.gameOrderDrawStage.Count(g => g.activeSelf));
+		gc.SendMessage("Setup_Stage"); Engine.Step();
+		Assert.Equal(1, gc.gameOrderDrawStage.Count(g => g.activeSelf));
+		Assert.Equal(1, gc.Get_Stage());
+		gc.SendMessage("Setup_Stage"); Engine.Step();
+		Assert.Equal(2, gc.gameOrderDrawStage.Count(g => g.activeSelf));   // the other one: no repeat
+		gc.SendMessage("Setup_Stage"); Engine.Step();
+		Assert.True(gc.gameFreeDrawStage.activeSelf);
+		Assert.False(gc.dialog_End.activeSelf);
+		gc.Set_eEnd(); Engine.Step();
+		Assert.True(gc.dialog_End.activeSelf);
+		int loads = 0; Engine.LevelLoaded += (i, n) => loads++;
+		gc.Reload_Scene(); Engine.Step();
+		Assert.Equal(1, loads);
+		Assert.Equal(0, Application.loadedLevel);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void job_206c1_rules_saved_constellation_and_star_zoom()
+	{
+		foreach (var (saved, shown) in new[] { ("banana", 0), ("dog", 1), ("flower", 2), ("cat", 1), (null, 1) })
+		{
+			Scene.Fresh();
+			if (saved != null) PlayerPrefs.SetString("play_star_206C1", saved);
+			var gc = Add<get_constellation_206C1>("bg");
+			gc.constellation = new[] { Hidden("c0"), Hidden("c1"), Hidden("c2") };
+			Engine.Step();
+			for (int k = 0; k < 3; k++) Assert.Equal(k == shown, gc.constellation[k].activeSelf);
+		}
+		Scene.Fresh();
+		Scene.MainCamera();
+		var star = Scene.Box("star", Vector3.zero).AddComponent<star_zoom_206C1>();
+		star.dragMode = true;
+		Engine.Step();
+		Assert.False(star.Get_Seleted());
+		Engine.MouseDown(Engine.ScreenPointOf(star.gameObject));
+		Engine.Run(0.3f);
+		Assert.Equal(1.3f, star.transform.localScale.x, 2);
+		Assert.True(star.Get_Seleted());
+		Engine.MouseUp();
+		Engine.Run(0.4f);
+		Assert.Equal(1f, star.transform.localScale.x, 2);
+		star.StartZoomAction();
+		Engine.Run(0.25f);
+		Assert.True(star.transform.localScale.x > 1.2f);
+		Engine.Run(0.4f);
+		Assert.Equal(1f, star.transform.localScale.x, 2);
+		Scene.NoErrors();
+	}
 }
