@@ -575,4 +575,77 @@ public class MiniGames2Tests
 		Assert.Equal(1f, star.transform.localScale.x, 2);
 		Scene.NoErrors();
 	}
+	// ---- 206c2: boat puzzle ----
+	static Vector2 ScreenOf(Camera cam, Vector3 world) { Vector3 p = cam.WorldToScreenPoint(world); return new Vector2(p.x, p.y); }
+
+	[Fact]
+	public void job_206c2_boat_puzzle()
+	{
+		Scene.Fresh();
+		Camera cam = Scene.MainCamera();
+		var gc = Add<GameController_206C2>("gc");
+		gc.targetCamera = cam;
+		var parent = new GameObject("pieces");
+		gc.PuzzleFigure_Object = new GameObject[5]; gc.pos_Figure = new GameObject[5];
+		for (int k = 0; k < 5; k++)
+		{
+			var piece = new GameObject("piece" + k);
+			piece.transform.parent = parent.transform;
+			piece.AddComponent<MeshCollider>(); piece.AddComponent<MeshRenderer>();
+			var target = new GameObject("target" + k); target.transform.position = new Vector3(-3f + 1.5f * k, 2f, 0f);
+			piece.AddComponent<Figure_206C2>().success_FigurePosition = target;
+			piece.SetActive(false);
+			gc.PuzzleFigure_Object[k] = piece;
+			gc.pos_Figure[k] = new GameObject("slot" + k); gc.pos_Figure[k].transform.position = new Vector3(-3f + 1.5f * k, -2.5f, 0f);
+		}
+		gc.PuzzleFigure_Object_Parent = parent;
+		gc.Boat_Object = Hidden("boat"); gc.Boat_Outline = new GameObject("outline"); gc.GuideFigure_Object = new GameObject("guide");
+		gc.tutorialFigure_Object = new GameObject("tutorialFigure"); gc.tutorialGuide_Object = new GameObject("tutorialGuide");
+		gc.tutorialGuide_Object.transform.position = new Vector3(1f, 1f, 0f);
+		gc.tutorialHand_Object = new GameObject("hand");
+		gc.dialog_Start = Hidden("dStart"); gc.dialog_End = Hidden("dEnd");
+		gc.sound_Good = Hidden("good"); gc.sound_Bad = Hidden("bad"); gc.sound_Complete = Hidden("complete"); gc.sound_Drag = Hidden("drag");
+		gc.figureEffect = Hidden("figureFx"); gc.completeEffect = Hidden("completeFx");
+		Engine.Step(2);
+		Assert.True(gc.dialog_Start.activeSelf);
+		Assert.True(gc.PuzzleFigure_Object.All(p => p.activeSelf && p.transform.position.y == -2.5f));
+		Engine.Run(2.2f);
+		Assert.Equal(new Vector3(1f, 1f, 0f), gc.tutorialFigure_Object.transform.position);
+		Assert.False(gc.tutorialHand_Object.activeSelf);
+		gc.SendMessage("Set_eTouchListner");
+		// a drop far from the outline: back home, collider off until the tween ends
+		var p0 = gc.PuzzleFigure_Object[0];
+		Vector3 home = p0.transform.position;
+		Engine.Drag(Engine.ScreenPointOf(p0), ScreenOf(cam, new Vector3(0f, 0f, 0f)));
+		Assert.True(gc.sound_Drag.activeSelf);
+		Assert.True(gc.sound_Bad.activeSelf);
+		Assert.False(p0.GetComponent<Collider>().enabled);
+		Engine.Run(0.3f);
+		Assert.Equal(home.x, p0.transform.position.x, 2);
+		Assert.True(p0.GetComponent<Collider>().enabled);
+		Assert.Equal(0.5f, p0.GetComponent<Renderer>().material.color.r, 2);
+		// dragging onto the outline tints the piece, dropping it places it
+		Vector3 goal = p0.GetComponent<Figure_206C2>().Get_Success_FigurePosition();
+		Engine.MouseDown(Engine.ScreenPointOf(p0)); Engine.Step();
+		Engine.MouseMove(ScreenOf(cam, goal)); Engine.Step();
+		Assert.Equal(0.75f, p0.GetComponent<Renderer>().material.color.r, 2);
+		Engine.MouseUp(); Engine.Step();
+		Assert.True(gc.sound_Good.activeSelf);
+		Assert.NotNull(GameObject.Find("figureFx(Clone)"));
+		Engine.Run(0.2f);
+		Assert.Equal(new Vector3(goal.x, goal.y, 2f), p0.transform.position);
+		for (int k = 1; k < 5; k++)
+		{
+			var p = gc.PuzzleFigure_Object[k];
+			Engine.Drag(Engine.ScreenPointOf(p), ScreenOf(cam, p.GetComponent<Figure_206C2>().Get_Success_FigurePosition()));
+			Engine.Run(0.2f);
+		}
+		Assert.True(gc.sound_Complete.activeSelf);
+		Assert.True(gc.dialog_End.activeSelf);
+		Assert.True(gc.Boat_Object.activeSelf);
+		Assert.False(gc.Boat_Outline.activeSelf);
+		Assert.False(parent.activeSelf);
+		Assert.False(gc.GuideFigure_Object.activeSelf);
+		Scene.NoErrors();
+	}
 }
