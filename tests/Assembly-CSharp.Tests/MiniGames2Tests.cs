@@ -648,4 +648,85 @@ public class MiniGames2Tests
 		Assert.False(gc.GuideFigure_Object.activeSelf);
 		Scene.NoErrors();
 	}
+	// ---- 206c2g2: pick the asked star ----
+	[Fact]
+	public void job_206c2g2_pick_asked_star()
+	{
+		Scene.Fresh();
+		Scene.MainCamera();
+		var gc = Add<Game_Controller_206C2G2>("gc");
+		gc.targetCamera = Camera.main;
+		var stars = new[] { Scene.Box("star_glowy", new Vector3(-3f, 0f, 0f)), Scene.Box("star_pinwheel", Vector3.zero), Scene.Box("star_shout", new Vector3(3f, 0f, 0f)) };
+		GameObject[] Three(string n) { return new[] { Hidden(n + 0), Hidden(n + 1), Hidden(n + 2) }; }
+		gc.dialog_Intro = Hidden("intro"); gc.dialog_Waiting = Three("wait"); gc.game_Start = Three("start");
+		gc.star_Zoom = Three("zoom"); gc.game_Success = Three("ok"); gc.glowy_game_Success = Hidden("glowyOk");
+		gc.end_Scene = Hidden("endScene"); gc.sound_Bad = Hidden("bad");
+		gc.CompleteCount = 4;
+		Engine.Step(2);
+		Assert.True(gc.dialog_Intro.activeSelf);
+		var answers = new List<int>();
+		for (int round = 0; round < 4; round++)
+		{
+			gc.SendMessage("Set_ePickGame"); Engine.Step();
+			int a = System.Array.FindIndex(gc.game_Start, g => g.activeSelf);
+			answers.Add(a);
+			gc.game_Start[a].SetActive(false);
+			foreach (var z in gc.star_Zoom) z.SetActive(false);
+			gc.SendMessage("Set_eTouchListner"); gc.SendMessage("Waiting_Start");
+			if (round == 0)
+			{
+				Scene.Tap(stars[(a + 1) % 3]);                     // a wrong star
+				Assert.True(gc.sound_Bad.activeSelf);
+				Assert.True(gc.star_Zoom[(a + 1) % 3].activeSelf);
+				Engine.Run(9.5f);
+				Scene.Tap(stars[(a + 2) % 3]);                     // restarts the 10 s hint
+				Engine.Run(1f);
+				Assert.False(gc.dialog_Waiting[a].activeSelf);
+				Engine.Run(9.2f);
+				Assert.True(gc.dialog_Waiting[a].activeSelf);
+			}
+			Scene.Tap(stars[a]);
+			Assert.True(gc.star_Zoom[a].activeSelf);
+			if (round < 3) Assert.True(gc.game_Success[a].activeSelf);
+			if (round == 0)
+			{
+				gc.star_Zoom[(a + 1) % 3].SetActive(false);
+				Scene.Tap(stars[(a + 1) % 3]);                     // input is off after a success
+				Assert.False(gc.star_Zoom[(a + 1) % 3].activeSelf);
+				gc.dialog_Waiting[a].SetActive(false);
+				Engine.Run(10.5f);                                 // the hint timer stopped
+				Assert.False(gc.dialog_Waiting[a].activeSelf);
+			}
+			gc.game_Success[a].SetActive(false);
+		}
+		Assert.Equal(new[] { 0, 1, 2 }, answers.Take(3).OrderBy(x => x));   // each once per block of 3
+		Assert.Equal(0, answers[3]);
+		Assert.True(gc.glowy_game_Success.activeSelf);             // glowy after round 3
+		Assert.False(gc.end_Scene.activeSelf);
+		gc.SendMessage("Set_ePickGame"); Engine.Step();
+		Assert.True(gc.end_Scene.activeSelf);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void job_206c2g2_loop_map_scrolls_and_wraps()
+	{
+		Scene.Fresh();
+		var map = Add<LoopMap_206C2G2>("map");
+		var a = new GameObject("a"); a.transform.position = new Vector3(-40f, 0f, 0f);
+		var b = new GameObject("b"); b.transform.position = new Vector3(10f, 0f, 0f);
+		map.mapObject = new[] { a, b }; map.speed = 30f; map.smoothValue = 1f;
+		Engine.Step(10);
+		float early = 10f - b.transform.position.x;
+		Engine.Step(10);
+		Assert.True(10f - b.transform.position.x > 2f * early);    // easing up
+		Engine.Run(1f);
+		Assert.True(a.transform.position.x > 30f);                 // wrapped to reSetXpos and moving on
+		map.Set_Stop();
+		Engine.Run(1.5f);
+		float x = b.transform.position.x;
+		Engine.Run(1f);
+		Assert.Equal(x, b.transform.position.x, 0);
+		Scene.NoErrors();
+	}
 }
