@@ -729,4 +729,103 @@ public class MiniGames2Tests
 		Assert.Equal(x, b.transform.position.x, 0);
 		Scene.NoErrors();
 	}
+	// ---- 206c3: drag the two right items ----
+	static game_controller_206C3 ItemGame(out List<item_config_206C3> items)
+	{
+		Camera cam = Scene.MainCamera();
+		var gc = Add<game_controller_206C3>("gc");
+		gc.targetCamera = cam;
+		gc.game_Start = new[] { Hidden("start0"), Hidden("start1"), Hidden("start2") };
+		gc.game_Success = new[] { Hidden("ok0"), Hidden("ok1"), Hidden("ok2") };
+		gc.dialog_Waiting = new[] { Hidden("wait0"), Hidden("wait1"), Hidden("wait2") };
+		gc.success_position = new GameObject("goal"); gc.success_position.transform.position = new Vector3(0f, 2.5f, 0f);
+		gc.dialog_End = Hidden("dEnd"); gc.sound_Good = Hidden("good"); gc.sound_Bad = Hidden("bad"); gc.sound_Complete = Hidden("complete"); gc.sound_Drag = Hidden("drag");
+		gc.good_effect = Hidden("goodFx"); gc.completeEffect = Hidden("completeFx"); gc.completeEffect_Boom = Hidden("boom");
+		gc.select_GuideLine = new[] { new GameObject("lineL"), new GameObject("lineR") };
+		items = new List<item_config_206C3>();
+		for (int k = 0; k < 7; k++)
+		{
+			var go = Scene.Box("item" + k, new Vector3(-4.5f + 1.5f * k, -2.5f, 0f));
+			go.AddComponent<MeshRenderer>();
+			var ic = go.AddComponent<item_config_206C3>();
+			ic.owner = k < 6 ? "start" + (k / 2) : "nobody"; ic.active_item = Hidden("active" + k);
+			items.Add(ic);
+		}
+		return gc;
+	}
+
+	[Fact]
+	public void job_206c3_three_stages_of_two_items()
+	{
+		Scene.Fresh();
+		var gc = ItemGame(out var items);
+		Camera cam = Camera.main;
+		Vector2 goal = ScreenOf(cam, gc.success_position.transform.position);
+		Engine.Step(2);
+		for (int round = 0; round < 3; round++)
+		{
+			int cur = System.Array.FindIndex(gc.game_Start, g => g.activeSelf);
+			Assert.True(cur >= 0);
+			gc.game_Start[cur].SetActive(false);
+			gc.SendMessage("Set_eTouchListner");
+			var first = items[2 * cur];
+			Engine.MouseDown(Engine.ScreenPointOf(first.gameObject)); Engine.Step();
+			Assert.True(gc.sound_Drag.activeSelf);
+			Engine.Run(0.3f);
+			Assert.Equal(1.3f, first.transform.localScale.x, 2);      // SizeUp
+			Engine.MouseMove(goal); Engine.Step();
+			Engine.MouseUp(); Engine.Step();
+			Assert.True(first.active_item.activeSelf);
+			Assert.False(first.gameObject.activeSelf);
+			Assert.True(gc.sound_Good.activeSelf);
+			Assert.False(gc.game_Success[cur].activeSelf);
+			Engine.Drag(Engine.ScreenPointOf(items[2 * cur + 1].gameObject), goal);
+			Assert.True(gc.game_Success[cur].activeSelf);
+			Assert.Equal(round == 2, gc.completeEffect_Boom.activeSelf);
+			gc.SendMessage("Set_ePickGame"); Engine.Step();
+		}
+		Assert.Equal(6, Named("goodFx(Clone)").Count);
+		Assert.True(gc.dialog_End.activeSelf);
+		Assert.True(gc.completeEffect.activeSelf);
+	}
+
+	[Fact]
+	public void job_206c3_rules_wrong_item_hint_and_shuffle()
+	{
+		Scene.Fresh();
+		var gc = ItemGame(out var items);
+		var blocker = Scene.Box("collider", new Vector3(4.5f, 0f, 0f));
+		Engine.Step(2);
+		int cur = System.Array.FindIndex(gc.game_Start, g => g.activeSelf);
+		gc.SendMessage("Set_eTouchListner");
+		Vector2 goal = ScreenOf(Camera.main, gc.success_position.transform.position);
+		var wrong = items[6];
+		Vector3 home = wrong.transform.position;
+		Engine.Drag(Engine.ScreenPointOf(wrong.gameObject), goal);     // right place, wrong owner
+		Assert.True(gc.sound_Bad.activeSelf);
+		Assert.False(wrong.active_item.activeSelf);
+		Assert.False(wrong.GetComponent<Collider>().enabled);
+		Engine.Run(0.6f);
+		Assert.Equal(home, wrong.transform.position);
+		Assert.True(wrong.GetComponent<Collider>().enabled);
+		Engine.Run(9.6f);
+		Assert.True(gc.dialog_Waiting[cur].activeSelf);                  // hint 10 s after the miss
+		var right = items[2 * cur];
+		home = right.transform.position;
+		Engine.Drag(Engine.ScreenPointOf(right.gameObject), goal + new Vector2(0f, -150f));  // too far
+		Engine.Run(0.6f);
+		Assert.Equal(home, right.transform.position);
+		Assert.True(right.gameObject.activeSelf);
+		Engine.Drag(Engine.ScreenPointOf(blocker), goal);                // "collider" is never picked
+		Assert.Equal(new Vector3(4.5f, 0f, 0f), blocker.transform.position);
+		// the stage order is a full shuffle: any stage can come first
+		var firsts = new HashSet<int>();
+		for (int n = 0; n < 60; n++)
+		{
+			int[] order = gc.Shuffle(3);
+			Assert.Equal(new[] { 0, 1, 2 }, order.OrderBy(x => x));
+			firsts.Add(order[0]);
+		}
+		Assert.Equal(3, firsts.Count);
+	}
 }
