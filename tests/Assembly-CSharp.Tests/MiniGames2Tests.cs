@@ -828,4 +828,71 @@ public class MiniGames2Tests
 		}
 		Assert.Equal(3, firsts.Count);
 	}
+	// ---- 207: stretch and shrink the toy ----
+	[Fact]
+	public void job_207_tap_stretches_then_shrinks()
+	{
+		Scene.Fresh();
+		Camera cam = Scene.MainCamera();
+		var body = Add<ep207_test>("body");
+		body.head = new GameObject("head"); body.cam = cam;
+		body.checkBox = Scene.Box("checkBox", Vector3.zero);
+		body.scale = 0.5f; body.minScale = 1f; body.maxScale = 2f; body.speed = 0.5f;
+		Engine.Step();
+		var box = body.checkBox.GetComponent<Collider>();
+		Scene.Tap(body.checkBox);                               // lifting the finger counts
+		Assert.False(box.enabled);
+		Scene.Tap(body.checkBox);                               // during the tween: the box is off
+		Engine.Run(0.6f);
+		Assert.Equal(1.5f, body.transform.localScale.y, 2);
+		Assert.Equal(1f / 1.5f, body.head.transform.localScale.y, 2);
+		Assert.True(box.enabled);
+		Scene.Tap(body.checkBox); Engine.Run(0.6f);
+		Assert.Equal(2f, body.transform.localScale.y, 2);
+		Scene.Tap(body.checkBox); Engine.Run(0.6f);             // 2.5 would pass maxScale: turns down
+		Assert.Equal(1.5f, body.transform.localScale.y, 2);
+		Assert.Equal(1f / 1.5f, body.head.transform.localScale.y, 2);
+		Time.timeScale = 0f;
+		Scene.Tap(body.checkBox);                               // paused: ignored
+		Assert.True(box.enabled);
+		Time.timeScale = 1f;
+		Application.platform = RuntimePlatform.WindowsPlayer;   // a mouse press elsewhere
+		Engine.MouseDown(Engine.ScreenPointOf(body.checkBox)); Engine.Step();
+		Assert.False(box.enabled);
+		Engine.MouseUp(); Engine.Run(0.6f);
+		Assert.Equal(1f, body.transform.localScale.y, 2);
+		Application.platform = RuntimePlatform.Android;
+		Scene.NoErrors();
+	}
+
+	// ---- 208c0: trees and fruits ----
+	[Fact]
+	public void job_208c0_tap_trees_and_fruits()
+	{
+		Scene.Fresh();
+		var c = Add<controller_208C0>("c");
+		c.targetCamera = Scene.MainCamera();
+		string[] names = { "Touch_acorn", "Touch_apple", "Touch_banana", "Touch_basic" };
+		var targets = names.Select((n, k) => Scene.Box(n, new Vector3(-3f + 2f * k, 0f, 0f))).ToArray();
+		var other = Scene.Box("Touch_other", new Vector3(0f, 3f, 0f));
+		c.actionObject = names.Select(n => Hidden("act_" + n)).ToArray();
+		c.bananaTree = new GameObject("banana"); c.bananaTree.AddComponent<Animator>();
+		c.acornTree = new GameObject("acorn"); c.acornTree.AddComponent<Animator>();
+		c.touchEffectTree = Hidden("fx");
+		Engine.Step();
+		Scene.Tap(other);
+		Assert.Equal(0, c.actionObject.Count(a => a.activeSelf));
+		for (int k = 0; k < 4; k++)
+		{
+			Scene.Tap(targets[k]);
+			Assert.True(c.actionObject[k].activeSelf);
+			Assert.Equal(k + 1, c.actionObject.Count(a => a.activeSelf));
+		}
+		c.AniBananaTree(); c.AniAcornTree();
+		Assert.True(c.bananaTree.GetComponent<Animator>().GetBool("playDrop"));
+		Assert.True(c.acornTree.GetComponent<Animator>().GetBool("playDrop"));
+		c.EnableTouchEffect(); Assert.True(c.touchEffectTree.activeSelf);
+		c.DisableTouchEffect(); Assert.False(c.touchEffectTree.activeSelf);
+		Scene.NoErrors();
+	}
 }
