@@ -895,4 +895,146 @@ public class MiniGames2Tests
 		c.DisableTouchEffect(); Assert.False(c.touchEffectTree.activeSelf);
 		Scene.NoErrors();
 	}
+	// ---- 208c1: train ----
+	static GameObject[] Many(string n, int count) { return Enumerable.Range(0, count).Select(k => Hidden(n + k)).ToArray(); }
+
+	static game_controller_208C1 TrainGame(out GameObject[] stops)
+	{
+		var cam = Scene.MainCamera(true, 12f);
+		cam.transform.position = new Vector3(-15f, 6f, -10f);
+		var gc = Add<game_controller_208C1>("gc");
+		gc.targetCamera = cam;
+		gc.azzle = Scene.Box("azzle", new Vector3(-27f, 5f, 0f));
+		gc.azzleTrain = Enumerable.Range(0, 5).Select(k =>
+		{
+			var slot = new GameObject("slot" + k); slot.transform.parent = gc.azzle.transform;
+			slot.transform.localPosition = new Vector3(-1.5f * (5 - k), 0f, 0f); return slot;
+		}).ToArray();
+		gc.dragTrain = new GameObject[5];
+		var stageRoot = new GameObject("stageRoot").AddComponent<Create_Stage_208C1>();
+		stageRoot.random_pos = Enumerable.Range(0, 5).Select(k => { var g = new GameObject("pos" + k); g.transform.position = new Vector3(-26f + 4f * k, 1f, 0f); return g; }).ToArray();
+		for (int k = 0; k < 5; k++)
+		{
+			var car = Scene.Box("azzle_train", Vector3.zero); car.AddComponent<MeshRenderer>();
+			car.AddComponent<item_config_208C1>().index = k;
+			gc.dragTrain[k] = car;
+		}
+		stageRoot.train = gc.dragTrain;
+		var mover = new GameObject("cameraMover"); mover.transform.parent = gc.azzle.transform; mover.transform.localPosition = Vector3.zero;
+		mover.AddComponent<BoxCollider>().isTrigger = true; mover.transform.localScale = new Vector3(0.5f, 0.5f, 0.5f);
+		mover.AddComponent<Rigidbody>().isKinematic = true;
+		gc.cameraObject = mover.AddComponent<Follow_MoveCamera_208C1>(); gc.cameraObject.gameController = gc;
+		gc.stage = Many("stage", 4);
+		stops = gc.stage.Select(st => { var stop = Scene.Box("Stop", new Vector3(0f, 5f, 0f), st.transform); stop.transform.localScale = new Vector3(0.2f, 0.2f, 0.2f); return stop; }).ToArray();
+		gc.azzleGuide_t = Many("guideT", 4); foreach (var g in gc.azzleGuide_t) g.SetActive(true);
+		gc.direction_guide_hand = Many("dirHand", 4);
+		gc.azzle_animation = Many("ani", 2); gc.azzle_move_sound = Hidden("moveSound");
+		gc.question_Dialog = Many("question", 5); gc.successEffect = Many("successFx", 5);
+		gc.zoomPosition = new GameObject("zoom"); gc.zoomPosition.transform.position = new Vector3(-15f, 10f, 0f);
+		gc.dialog_End = Hidden("dEnd"); gc.completeEffect = Hidden("completeFx"); gc.tutorial_Hand_Action = Hidden("tutorialHand");
+		gc.sound_Good = Hidden("good"); gc.sound_Bad = Hidden("bad"); gc.sound_Link = Hidden("link");
+		gc.sound_Train_Touch = Hidden("trainTouch"); gc.sound_Game_Clear = Hidden("clear");
+		return gc;
+	}
+
+	// Drives the engine right until the camera meets a Stop (the question shows) or the frames run out.
+	static void DriveEngine(game_controller_208C1 gc)
+	{
+		Vector2 p = Engine.ScreenPointOf(gc.azzle, gc.targetCamera);
+		Engine.MouseDown(p); Engine.Step();
+		for (int f = 0; f < 40 && !gc.question_Dialog[gc.Get_CompleteCount()].activeSelf; f++) { p.x += 25f; Engine.MouseMove(p); Engine.Step(); }
+		Engine.MouseUp(); Engine.Step();
+	}
+
+	[Fact]
+	public void job_208c1_hook_on_every_carriage()
+	{
+		Scene.Fresh();
+		var gc = TrainGame(out var stops);
+		stops[0].transform.position = new Vector3(-26f, 5f, 0f);
+		Engine.Step(2);
+		Assert.Equal(1f, gc.dragTrain[0].transform.position.y);       // laid out on the random slots
+		gc.SendMessage("Success_TutorialAction");                      // the tutorial links car 4
+		Assert.True(gc.tutorial_Hand_Action.activeSelf);
+		Engine.Run(4.5f);
+		Assert.Equal("npc_azzle", gc.dragTrain[4].name);
+		Assert.Same(gc.azzle.transform, gc.dragTrain[4].transform.parent);
+		Assert.Equal(3, gc.Get_CompleteCount());
+		Assert.True(gc.stage[0].activeSelf);
+		Engine.Run(6f);
+		Assert.True(gc.direction_guide_hand[0].activeSelf);
+		for (int car = 3; car >= 0; car--)
+		{
+			float x0 = gc.azzle.transform.position.x;
+			DriveEngine(gc);
+			Assert.True(gc.azzle.transform.position.x > x0);
+			Assert.True(gc.question_Dialog[car].activeSelf);           // Stop_and_question
+			Assert.False(gc.azzleGuide_t[3 - car].activeSelf);
+			Engine.Drag(Engine.ScreenPointOf(gc.dragTrain[car]), ScreenOf(gc.targetCamera, gc.azzleTrain[car].transform.position));
+			Assert.True(gc.sound_Good.activeSelf);
+			if (car > 0) stops[4 - car].transform.position = gc.cameraObject.transform.position + new Vector3(1f, 0f, 0f);
+			Engine.Run(0.6f);
+			Assert.True(gc.successEffect[car].activeSelf);             // at the zoom spot
+			Engine.Run(1.1f);
+			Assert.Equal("npc_azzle", gc.dragTrain[car].name);
+			Assert.True(gc.sound_Link.activeSelf);
+			Engine.Run(1.7f);
+			Assert.Equal(car - 1, gc.Get_CompleteCount());
+			if (car > 0) Assert.True(gc.direction_guide_hand[4 - car].activeSelf);
+		}
+		Assert.False(gc.dialog_End.activeSelf);
+		Engine.Run(1.2f);
+		Assert.True(gc.dialog_End.activeSelf);
+		Assert.True(gc.sound_Game_Clear.activeSelf);
+		Assert.True(gc.completeEffect.activeSelf);
+		Assert.Equal(5, gc.azzle.GetComponentsInChildren<item_config_208C1>().Length);
+		Scene.NoErrors();
+	}
+	[Fact]
+	public void job_208c1_rules_wrong_carriage_clamp_bounce_shuffle()
+	{
+		Scene.Fresh();
+		var gc = TrainGame(out var stops);
+		var bob = Add<Bounce_Bounce_208C1>("bob", new Vector3(0f, 3f, 0f));
+		Engine.Step(2);
+		gc.SendMessage("Set_eQuestion_TouchListner");                // as after a Stop: car 4 is asked
+		var wrong = gc.dragTrain[2];
+		Vector3 home = wrong.transform.position;
+		Engine.Drag(Engine.ScreenPointOf(wrong), ScreenOf(gc.targetCamera, gc.azzleTrain[4].transform.position));
+		Assert.True(gc.sound_Bad.activeSelf);
+		Assert.False(wrong.GetComponent<Collider>().enabled);
+		Engine.Run(0.6f);
+		Assert.Equal(home, wrong.transform.position);                 // sprang back
+		Assert.True(wrong.GetComponent<Collider>().enabled);
+		var right = gc.dragTrain[4];
+		home = right.transform.position;
+		Engine.Drag(Engine.ScreenPointOf(right), ScreenOf(gc.targetCamera, gc.azzleTrain[4].transform.position + new Vector3(0f, 2f, 0f)));
+		Engine.Run(0.6f);
+		Assert.Equal(home, right.transform.position);                 // too far: back too
+		Engine.Run(9.5f);
+		Assert.True(gc.question_Dialog[4].activeSelf);                // hint 10 s after the miss
+		gc.question_Dialog[4].SetActive(false);
+		Engine.Run(13.1f);
+		Assert.True(gc.question_Dialog[4].activeSelf);                // and again 13 s later
+		// the engine: only x moves, clamped at -9, with its move animation
+		gc.SendMessage("Set_eTouchListner");
+		Vector2 p = Engine.ScreenPointOf(gc.azzle, gc.targetCamera);
+		Engine.MouseDown(p); Engine.Step();
+		for (int f = 0; f < 80; f++) { p += new Vector2(25f, 10f); Engine.MouseMove(p); Engine.Step(); }
+		Assert.True(gc.azzle_animation[1].activeSelf);                 // the move animation ran
+		Assert.Equal(-9f, gc.azzle.transform.position.x);
+		Assert.Equal(5f, gc.azzle.transform.position.y);
+		Engine.MouseUp(); Engine.Step();
+		Assert.False(gc.azzle_move_sound.activeSelf);
+		// the bob goes 0.2 down and back
+		float low = 9f;
+		for (int f = 0; f < 20; f++) { Engine.Step(); low = Mathf.Min(low, bob.transform.position.y); }
+		Assert.Equal(2.8f, low, 2);
+		// the carriages land on every slot, their own included
+		var cs = Object.FindObjectOfType<Create_Stage_208C1>();
+		var seen = new HashSet<int>();
+		for (int n = 0; n < 60; n++) seen.Add(cs.Shuffle(3)[0]);
+		Assert.Equal(3, seen.Count);
+		Scene.NoErrors();
+	}
 }
