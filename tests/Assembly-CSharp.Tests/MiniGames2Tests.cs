@@ -1037,4 +1037,69 @@ public class MiniGames2Tests
 		Assert.Equal(3, seen.Count);
 		Scene.NoErrors();
 	}
+	// ---- 208c2: whack Swiper ----
+	[Fact]
+	public void job_208c2_tap_swiper_with_items()
+	{
+		Scene.Fresh();
+		var cam = Scene.MainCamera(true, 2f);
+		var gc = Add<Game_Contreller_208C2>("gc");
+		gc.targetCamera = cam;
+		gc.slot_position = new[] { -1.5f, 0f, 1.5f }.Select(x => { var g = new GameObject("slot"); g.transform.position = new Vector3(x, -0.75f, 0f); return g; }).ToArray();
+		gc.slot_effect = Many("slotFx", 3);
+		gc.swiper = Scene.Box("npc_swiper", new Vector3(0f, -0.75f, 0f)); gc.swiper.AddComponent<Animator>();
+		gc.rabbit = Scene.Box("npc_rabbit", new Vector3(5f, -0.75f, 0f));
+		gc.item = new[] { Hidden("apple"), Hidden("ball") };
+		foreach (var it in gc.item) it.transform.parent = gc.swiper.transform;
+		gc.item_UI = new[] { new GameObject("apple"), new GameObject("ball") };
+		gc.zoom_position = new[] { new GameObject("zoom0"), new GameObject("zoom1") };
+		gc.zoom_position[1].transform.position = new Vector3(2f, 2f, 0f);
+		gc.get_item_folder = new GameObject("got");
+		gc.number_counter_dialog = Many("counter", 2); gc.swiper_fail_dialog = Many("tease", 2); gc.swiper_fail2_dialog = Many("gone", 2);
+		gc.rabbit_fail_action = Hidden("rabbitFail"); gc.success_sound = Hidden("success"); gc.dust_sound = Hidden("dust");
+		gc.start_guide_dialog = Hidden("guide"); gc.end_dialog = Hidden("end");
+		Engine.Step(3);
+		Assert.True(gc.start_guide_dialog.activeSelf);
+		gc.SendMessage("Start_Random");
+		bool up = false, letGo = false, rabbitTapped = false, emptyTapped = false;
+		int caught = 0;
+		for (int f = 0; f < 30 * 90 && !gc.end_dialog.activeSelf; f++)
+		{
+			Engine.Step();
+			GameObject held = gc.item.FirstOrDefault(it => it.activeSelf && it.transform.parent == gc.swiper.transform);
+			if (gc.rabbit.transform.position.y > 0f && !up && !rabbitTapped)
+			{
+				up = rabbitTapped = true; Scene.Tap(gc.rabbit);
+				Assert.True(gc.rabbit_fail_action.activeSelf);
+			}
+			else if (gc.swiper.transform.position.y > 0f && !up)
+			{
+				up = true;
+				if (held == null && !emptyTapped)
+				{
+					emptyTapped = true; Scene.Tap(gc.swiper);
+					Assert.Equal(1, gc.swiper_fail_dialog.Count(d => d.activeSelf));
+					Assert.Equal(23f, gc.swiper.GetComponent<Animator>().GetFloat("ActionType"));
+				}
+				else if (held != null && !letGo) letGo = true;          // let this one sink with its item
+				else if (held != null)
+				{
+					Scene.Tap(gc.swiper);
+					Assert.True(gc.success_sound.activeSelf);
+					Assert.True(gc.number_counter_dialog[caught++].activeSelf);
+					GameObject ui = gc.item_UI.First(u => u.name == held.name);
+					Engine.Run(1.4f);
+					Assert.Equal(4f, ui.transform.position.z);
+					Assert.False(held.activeSelf);
+					Assert.Same(gc.get_item_folder.transform, held.transform.parent);
+				}
+			}
+			if (gc.swiper.transform.position.y < -0.5f && gc.rabbit.transform.position.y < -0.5f) up = false;
+		}
+		Assert.True(rabbitTapped && emptyTapped && letGo);
+		Assert.Equal(1, gc.swiper_fail2_dialog.Count(d => d.activeSelf));
+		Assert.Equal(2, caught);
+		Assert.True(gc.end_dialog.activeSelf);
+		Scene.NoErrors();
+	}
 }
