@@ -45,7 +45,7 @@ namespace UnityEngine
 		public static void Reset()
 		{
 			Resetting?.Invoke();
-			foreach (GameObject go in Objects.ToArray()) go.destroyed = true;
+			foreach (GameObject go in Objects.ToArray()) { go.destroyed = true; foreach (Component comp in go.components) comp.destroyed = true; }
 			Objects.Clear(); invokes.Clear(); coroutines.Clear(); pendingDestroy.Clear();
 			Log.Clear(); Exceptions.Clear();
 			LevelLoaded = null;
@@ -457,6 +457,7 @@ namespace UnityEngine
 	{
 		OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13
 	}
+	public enum SystemLanguage { English = 10, Korean = 23, Unknown = 42 }
 	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
 
 	public static class Application
@@ -474,6 +475,7 @@ namespace UnityEngine
 		public static string version { get; set; } = "1.0";
 		public static string bundleIdentifier { get; set; } = "com.example.game";
 		public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
+		public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
 		public static bool QuitRequested { get; private set; }
 		public static readonly List<string> OpenedUrls = new List<string>();
 		public static string persistentDataPath
