@@ -8,7 +8,8 @@ using Ralnerel;
 /// <summary>
 /// Entry to the platform layer: the account, app, localize, popup and table-data managers, and requests
 /// to the game server (PostRequest). Its state lives on a hidden object kept across scenes, made on
-/// first use; the account comes from the app context (RalnerelApplicationContext), made on first use too.
+/// first use, together with the app context (RalnerelApplicationContext) that holds the account, the
+/// device services and the language.
 /// </summary>
 public static class DoraPlatform
 {
@@ -23,6 +24,7 @@ public static class DoraPlatform
     {
         if (host == null)
         {
+            RalnerelApplicationContext.Init();
             GameObject go = new GameObject("DoraPlatform");
             UnityEngine.Object.DontDestroyOnLoad(go);
             host = go.AddComponent<Host>();
@@ -32,7 +34,7 @@ public static class DoraPlatform
 
     public static RalnerelAccountManager GetAccountManager()
     {
-        RalnerelApplicationContext.Init();
+        GetHost();
         return RalnerelApplicationContext.GetConext().GetAccountManager();
     }
 
@@ -142,7 +144,6 @@ public static class DoraPlatform
             {
                 strings = Load();
             }
-            RalnerelApplicationContext.Init();
             string language = RalnerelApplicationContext.GetConext().GetServiceEnvironments().language;
             string text;
             if (strings.ContainsKey(language) && strings[language].TryGetValue(id, out text) && text != "")

@@ -1,5 +1,5 @@
-// Stand-in for the project's Google Play billing wrapper: no store here, so nothing is ever bought;
-// every purchase check answers unpaid.
+// Stand-in for the project's Google Play billing wrapper (Init is the only call the scripts make): no store
+// here, so nothing is ever bought and the player stays unpaid.
 using UnityEngine;
 
 namespace Ralnerel.Billing

@@ -6,7 +6,6 @@ using System.Net;
 using System.Reflection;
 using System.Text;
 using Ralnerel;
-using Ralnerel.API;
 using Ralnerel.Util;
 using UnityEngine;
 using Xunit;
@@ -76,7 +75,6 @@ public class PlatformTests
 	{
 		Scene.Fresh();
 		Scene.MainCamera();
-		RalnerelApplicationContext.Init();
 		Sounds();
 	}
 
