@@ -13,11 +13,6 @@ using Ralnerel;
 /// </summary>
 public static class DoraPlatform
 {
-    /// <summary>
-    /// Base URL of the game server's API (the stand-in server on this machine).
-    /// </summary>
-    public static string apiBaseUrl = "http://127.0.0.1:8080/";
-
     private static Host host;
 
     private static Host GetHost()
@@ -59,7 +54,8 @@ public static class DoraPlatform
     }
 
     /// <summary>
-    /// Posts the request for the signed-in member; the request's callback gets the answer.
+    /// Posts the request to the game server's API (World.url_ApiBase) for the signed-in member (World's
+    /// access token); the request's callback gets the answer.
     /// </summary>
     public static void PostRequest(ApiRequestSecession request)
     {
@@ -69,8 +65,8 @@ public static class DoraPlatform
     private static IEnumerator Post(ApiRequestSecession request)
     {
         WWWForm form = request.GetForm();
-        form.AddField("member_id", GetAccountManager().GetMemberId());
-        WWW www = new WWW(apiBaseUrl + ApiRequestSecession.API, form);
+        form.AddField("access_token", World.login_accesstoken);
+        WWW www = new WWW(World.url_ApiBase + ApiRequestSecession.API, form);
         do
         {
             yield return null;

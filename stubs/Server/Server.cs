@@ -1,5 +1,6 @@
 // Stand-in for the game's web server: the API that World.url_ApiBase names (version check, login, episode list,
-// purchase, download-complete and English-level reports, password change and reset), answered by an HttpListener,
+// purchase, download-complete and English-level reports, password change and reset, the platform's withdrawal),
+// answered by an HttpListener,
 // and the asset-bundle host that World.url_BundleBase names (the episode bundles, fetched by WWW and by the raw
 // socket of de.cs), answered by a TcpListener speaking plain HTTP/1.1. Both listen on 127.0.0.1 on free ports.
 // It answers from its own small data, in the JSON shapes Controller_WebData parses. A user's purchase flag is
@@ -180,6 +181,13 @@ namespace StandIn
 					if (string.IsNullOrEmpty(a["pwd"]) || a["pwd"] != a["re_pwd"]) return Failure("password_mismatch");
 					Accounts[email] = a["pwd"];
 					return Message("password changed");
+				}
+				case "solverel.auth.user.secession":
+				{
+					if (!tokens.TryGetValue(a["access_token"] ?? "", out string email)) return Failure("invalid_token");
+					Accounts.Remove(email);
+					tokens.Remove(a["access_token"]);
+					return Message("member left");
 				}
 				case "solverel.auth.user.sendPassword":
 					return Accounts.ContainsKey(a["email"] ?? "") ? Message("mail sent") : Failure("no_account");

@@ -1,12 +1,12 @@
 // Issue 9: the platform layer (app context, DoraPlatform and its popups) and the popups built on it.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net;
 using System.Reflection;
-using System.Text;
 using Ralnerel;
 using Ralnerel.Util;
+using StandIn;
 using UnityEngine;
 using Xunit;
 
@@ -182,41 +182,23 @@ public class PlatformTests
 		Scene.NoErrors();
 	}
 
-	// The game server's withdrawal API, answering every post with `answer`; the posted bodies are kept.
-	sealed class TinyServer : IDisposable
+	// The stand-in of the game's server, with the player signed in there (World's access token) as the app's login does.
+	static GameServer SignedIn()
 	{
-		readonly HttpListener listener = new HttpListener();
-		public readonly System.Collections.Concurrent.ConcurrentQueue<string> Posted = new System.Collections.Concurrent.ConcurrentQueue<string>();
-		public readonly int Port;
-
-		public TinyServer(string answer)
-		{
-			var probe = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
-			probe.Start();
-			Port = ((IPEndPoint)probe.LocalEndpoint).Port;
-			probe.Stop();
-			listener.Prefixes.Add("http://127.0.0.1:" + Port + "/");
-			listener.Start();
-			System.Threading.Tasks.Task.Run(async () =>
-			{
-				while (listener.IsListening)
-				{
-					HttpListenerContext c;
-					try { c = await listener.GetContextAsync(); } catch { return; }
-					using (var r = new StreamReader(c.Request.InputStream)) Posted.Enqueue(c.Request.Url.AbsolutePath + "?" + r.ReadToEnd());
-					byte[] body = Encoding.UTF8.GetBytes(answer);
-					c.Response.OutputStream.Write(body, 0, body.Length);
-					c.Response.Close();
-				}
-			});
-		}
-
-		public void Dispose() { listener.Close(); }
+		GameServer server = GameServer.Start();
+		World.url_ApiBase = server.ApiBase;
+		var form = new WWWForm();
+		form.AddField("email", "kid@example.com");
+		form.AddField("pwd", "1234");
+		var www = new WWW(server.ApiBase + "solverel.auth.user.login", form);
+		Run(() => www.isDone);
+		var answer = (Dictionary<string, object>)MiniJSON.Json.Deserialize(www.text);
+		World.login_accesstoken = (string)((Dictionary<string, object>)answer["data"])["access_token"];
+		return server;
 	}
 
-	static PopupMemberLeave MemberLeave(TinyServer server)
+	static PopupMemberLeave MemberLeave()
 	{
-		DoraPlatform.apiBaseUrl = "http://127.0.0.1:" + server.Port + "/";
 		PlayerPrefs.SetString("ralnerel_member_id", "m1");
 		PlayerPrefs.SetString("ralnerel_member_type", "google");
 		AlertPrefab();
@@ -235,8 +217,8 @@ public class PlatformTests
 	public void job_popup_leave()
 	{
 		Fresh();
-		using var server = new TinyServer("{\"result\":{\"ret\":\"success\"},\"data\":{}}");
-		PopupMemberLeave popup = MemberLeave(server);
+		using GameServer server = SignedIn();
+		PopupMemberLeave popup = MemberLeave();
 		Assert.Equal("Solverel\nSeason 1", popup.appNameLabels[1].text);
 		Assert.False(popup.btnMemberLeave.collider.enabled);
 		Scene.Tap(popup.cbAgree.gameObject);
@@ -244,12 +226,12 @@ public class PlatformTests
 		Assert.True(popup.btnMemberLeave.collider.enabled);
 		popup.OnClickMemberLeave();
 		Assert.StartsWith("Do you really want to leave?", Alert().labelMessage.text);
-		Assert.Empty(server.Posted);
+		Assert.Equal(0, server.RequestCount("secession"));
 		PopupAlert alert = Alert();
 		alert.OnClickConfirm();
 		Run(() => alert.gameObject.activeSelf);
 		Assert.Equal("Your membership has been cancelled.", Alert().labelMessage.text);
-		Assert.Contains(server.Posted, b => b.StartsWith("/solverel.auth.user.secession?") && b.Contains("reason=none") && b.Contains("member_id=m1"));
+		Assert.False(server.Accounts.ContainsKey("kid@example.com"));
 		Engine.KeyDown("escape"); Engine.Step(); Engine.KeyUp("escape"); Engine.Step();
 		Assert.True(Alert().gameObject.activeSelf);
 		Assert.Equal("m1", PlayerPrefs.GetString("ralnerel_member_id"));
@@ -262,8 +244,9 @@ public class PlatformTests
 	public void popup_leave_needs_the_box_and_keeps_the_account_when_the_request_fails()
 	{
 		Fresh();
-		using var server = new TinyServer("{\"result\":{\"ret\":\"fail\"}}");
-		PopupMemberLeave popup = MemberLeave(server);
+		using GameServer server = SignedIn();
+		World.login_accesstoken = "token-of-another-run";
+		PopupMemberLeave popup = MemberLeave();
 		Scene.Tap(popup.cbAgree.gameObject);
 		Scene.Tap(popup.cbAgree.gameObject);
 		popup.OnClickCheckBox();
@@ -275,6 +258,7 @@ public class PlatformTests
 		Assert.Equal("Please check your network connection and try again.", alert.labelMessage.text);
 		alert.OnClickConfirm();
 		Assert.Equal("m1", PlayerPrefs.GetString("ralnerel_member_id"));
+		Assert.True(server.Accounts.ContainsKey("kid@example.com"));
 		server.Dispose();
 		popup.OnClickMemberLeave();
 		alert.OnClickConfirm();
