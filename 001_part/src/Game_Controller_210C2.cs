@@ -148,12 +148,11 @@ public class Game_Controller_210C2 : MonoBehaviour {
 		
 		answerObject = GameObject.Find("Objects/Number/" + answerPosition);
 		
-		// The question dialog index is the button number minus one, so floor 5 shows
-		// questionDialog[4].
-		questionNumber = answerObject.gameObject.GetComponent<NumberItem_210C2>().GetMyNumber() - 1;
-		questionDialog[questionNumber].SetActive(true);
-		
 		if(answerObject) {
+			// The question dialog index is the button number minus one, so floor 5 shows
+			// questionDialog[4].
+			questionNumber = answerObject.gameObject.GetComponent<NumberItem_210C2>().GetMyNumber() - 1;
+			questionDialog[questionNumber].SetActive(true);
 			answerObject.SendMessage("SetIsGoodAnswer", true);
 		} else {
 			Debug.Log("=============NOT FIND=================");

@@ -98,4 +98,91 @@ public class MiniGames3Tests
 		Assert.True(gc.waiting_Dialog.Any(d => d.activeSelf));
 		Assert.False(gc.complete_dialog.activeSelf);
 	}
+
+	static Game_Controller_210C2 Elevator210C2()
+	{
+		var cam = Scene.MainCamera(true, 40);
+		var go = new GameObject("Game");
+		var gc = go.AddComponent<Game_Controller_210C2>();
+		gc.touchController = Touch(go, cam);
+		gc.touchController.raycastDistance = 100;
+		gc.waitingDialog = Offs("wait", 1); gc.failDialog = Offs("fail", 2); gc.failTenDialog = Off("fail10");
+		gc.questionDialog = Offs("question", 10); gc.successDialog = Offs("success", 1);
+		gc.completeDialog = Off("complete"); gc.endSound = Off("endSound"); gc.successSound = Off("ok"); gc.failSound = Off("no"); gc.endEffect = Off("effect");
+		var objects = new GameObject("Objects");
+		gc.number = new GameObject("Number"); gc.number.transform.parent = objects.transform;
+		var position = new GameObject("Position");
+		var slots = new GameObject[5][];
+		for (int s = 1; s <= 5; s++)
+		{
+			slots[s - 1] = new GameObject[10];
+			for (int f = 1; f <= 10; f++)
+			{
+				var b = Scene.Box((s * 100 + f).ToString(), new Vector3(s * 3, f * 1.5f, 0), gc.number.transform);
+				b.AddComponent<NumberItem_210C2>();
+				slots[s - 1][f - 1] = b;
+				new GameObject((s * 100 + f).ToString()).transform.parent = position.transform;
+				position.transform.Find((s * 100 + f).ToString()).position = new Vector3(s * 0.1f, f * 0.1f, -10);
+			}
+		}
+		gc.slot100 = slots[0]; gc.slot200 = slots[1]; gc.slot300 = slots[2]; gc.slot400 = slots[3]; gc.slot500 = slots[4];
+		var mc = new GameObject("Movements").AddComponent<Movements_Controller_210C2>();
+		mc.elevator = new GameObject("Elevator").AddComponent<ElevatorItem_210C2>();
+		mc.elevator.rightPanel = Off("right"); mc.elevator.leftPanel = Off("left");
+		gc.movementsController = mc;
+		Engine.Step();
+		gc.CreateQuestion();
+		Engine.Step();
+		return gc;
+	}
+
+	static GameObject Answer210C2() { return Object.FindObjectsOfType(typeof(NumberItem_210C2)).Cast<NumberItem_210C2>().First(n => n.GetIsGoodAnswer()).gameObject; }
+
+	[Fact]
+	public void job_210c2_elevator_floors()
+	{
+		Scene.Fresh();
+		var gc = Elevator210C2();
+		var answer = Answer210C2();
+		int floor = answer.GetComponent<NumberItem_210C2>().GetMyNumber();
+		Assert.True(floor == 3 || floor == 4);
+		Assert.True(gc.questionDialog[floor - 1].activeSelf);
+		Scene.Tap(answer);
+		Assert.True(gc.successSound.activeSelf);
+		Assert.False(gc.touchController.isTouchEnable);
+		Engine.Run(2.5f);
+		var elevator = gc.movementsController.elevator;
+		Assert.True(elevator.rightPanel.activeSelf || elevator.leftPanel.activeSelf);
+		Engine.Run(2f);
+		Assert.Equal(answer.transform.position.y, elevator.transform.position.y, 2);
+		for (int round = 0; round < 20 && !gc.completeDialog.activeSelf; round++)
+		{
+			Engine.Run(round == 0 ? 5.1f : 7.6f);
+			if (gc.completeDialog.activeSelf) break;
+			Assert.NotEqual(Vector3.zero, Camera.main.transform.position);
+			gc.touchController.Enable_Touch();
+			Scene.Tap(Answer210C2());
+			Engine.Run(2f);
+		}
+		Assert.True(gc.completeDialog.activeSelf);
+		Assert.True(gc.endEffect.activeSelf);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void job_210c2_wrong_or_untouchable_floor()
+	{
+		Scene.Fresh();
+		var gc = Elevator210C2();
+		var wrong = Object.FindObjectsOfType(typeof(NumberItem_210C2)).Cast<NumberItem_210C2>().First(n => n.GetOnTouchable() && !n.GetIsGoodAnswer());
+		var untouchable = GameObject.Find("Objects/Number/209");
+		Scene.Tap(untouchable);
+		Assert.DoesNotContain(gc.failDialog, d => d.activeSelf);
+		Scene.Tap(wrong.gameObject);
+		Assert.Contains(gc.failDialog, d => d.activeSelf);
+		Assert.False(gc.successSound.activeSelf);
+		wrong.gameObject.name = "210";
+		gc.HitObject(wrong.transform);
+		Assert.True(gc.failTenDialog.activeSelf);
+	}
 }
