@@ -185,4 +185,61 @@ public class MiniGames3Tests
 		gc.HitObject(wrong.transform);
 		Assert.True(gc.failTenDialog.activeSelf);
 	}
+
+	static WaitingMessage Waiting() { var w = new GameObject("Waiting").AddComponent<WaitingMessage>(); w.waitingDialog = Offs("waitDialog", 1); return w; }
+
+	static GameController_222C2 Web222C2()
+	{
+		var cam = Scene.MainCamera();
+		var go = new GameObject("Game");
+		var gc = go.AddComponent<GameController_222C2>();
+		gc.touchController = Touch(go, cam);
+		gc.waitingMessageObject = Waiting();
+		gc.dotLine = Offs("dot", 4); gc.okIcon = Offs("ok", 4); gc.dialogFail = Offs("fail", 2); gc.dialogSuccess = Offs("good", 2);
+		gc.dialogEnd = Off("end"); gc.successSound = Off("s"); gc.failSound = Off("f"); gc.completeSound = Off("c");
+		string[] colours = { "Blue", "Pink", "Red", "Yellow" };
+		gc.guideHand = colours.Select(c => Off("GuideHand_Ver3_" + c)).ToArray();
+		for (int i = 0; i < 4; i++) Scene.Box(colours[i] + "Collider", new Vector3(-3 + i * 2, 0, 0));
+		Engine.Step();
+		return gc;
+	}
+
+	[Fact]
+	public void job_222c2_spider_web_pairs()
+	{
+		Scene.Fresh();
+		var gc = Web222C2();
+		foreach (var c in new[] { "Blue", "Pink", "Red", "Yellow" }) Scene.Tap(GameObject.Find(c + "Collider"));
+		Assert.All(gc.dotLine.Concat(gc.okIcon), d => Assert.True(d.activeSelf));
+		Assert.All(gc.guideHand, h => Assert.Equal("Completed", h.name));
+		Assert.True(gc.dialogEnd.activeSelf && gc.completeSound.activeSelf);
+		Assert.DoesNotContain(gc.dialogFail, d => d.activeSelf);
+		Scene.NoErrors();
+		// the zoomable object goes to its zoom-in place, and back after 2 s
+		var zoom = Scene.Box("web", new Vector3(4, -3, 0)).AddComponent<ZoomInOut_222C2>();
+		zoom.startPosition = new GameObject("start").transform; zoom.startPosition.position = zoom.transform.position;
+		zoom.zoomInPosition = new GameObject("in").transform;
+		Scene.Tap(zoom.gameObject);
+		Engine.Run(0.8f);
+		Assert.Equal(Vector3.zero, zoom.transform.position);
+		Assert.Equal(1.8f, zoom.transform.localScale.x, 2);
+		Engine.Run(2f);
+		Assert.Equal(new Vector3(4, -3, 0), zoom.transform.position);
+	}
+
+	[Fact]
+	public void job_222c2_done_colour_or_empty_tap_fails()
+	{
+		Scene.Fresh();
+		var gc = Web222C2();
+		var blue = GameObject.Find("BlueCollider");
+		Scene.Tap(blue);
+		Assert.DoesNotContain(gc.dialogFail, d => d.activeSelf);
+		Scene.Tap(blue);
+		Assert.Contains(gc.dialogFail, d => d.activeSelf);
+		foreach (var d in gc.dialogFail) d.SetActive(false);
+		Engine.Click(new Vector2(10, 10));
+		Assert.Contains(gc.dialogFail, d => d.activeSelf);
+		Assert.False(gc.dialogEnd.activeSelf);
+	}
 }
