@@ -242,4 +242,43 @@ public class MiniGames3Tests
 		Assert.Contains(gc.dialogFail, d => d.activeSelf);
 		Assert.False(gc.dialogEnd.activeSelf);
 	}
+
+	[Fact]
+	public void job_222c3_rhythm_stars()
+	{
+		Scene.Fresh();
+		Scene.MainCamera();
+		var gc = new GameObject("Game").AddComponent<GameController_222C3>();
+		gc.waitMessage = Waiting();
+		gc.rightPoint = Enumerable.Range(0, 4).Select(i => { var t = new GameObject("r" + i).transform; t.position = new Vector3(3, i - 2, 0); return t; }).ToArray();
+		gc.leftPoint = Enumerable.Range(0, 4).Select(i => { var t = new GameObject("l" + i).transform; t.position = new Vector3(-3, i - 2, 0); return t; }).ToArray();
+		var star = Scene.Box("star", Vector3.zero);
+		var button = star.AddComponent<StarButton_222C3>();
+		button.outline = Off("outline"); button.outline.transform.parent = star.transform;
+		button.waitMessage = gc.waitMessage; button.drumSoundEffect = Offs("drum", 2);
+		button.successText = new GameObject[3];
+		for (int i = 0; i < 3; i++) { button.successText[i] = Off("text" + i); button.successText[i].AddComponent<SuccessText_222C3>(); }
+		star.SetActive(false);
+		gc.touchStarButton = star;
+		Engine.Step();
+		gc.PlaySong();
+		Engine.Run(1.3f);
+		var clone = GameObject.Find("star(Clone)");
+		Assert.NotNull(clone);
+		Assert.Equal(3f, Mathf.Abs(clone.transform.position.x));
+		Scene.Tap(clone);
+		Assert.Contains(button.drumSoundEffect, d => d.activeSelf);
+		Assert.False(clone.GetComponent<BoxCollider>().enabled);
+		Assert.True(clone.GetComponent<StarButton_222C3>().outline.activeSelf);
+		var text = GameObject.Find("text0(Clone)");
+		Assert.NotNull(text);
+		float y = text.transform.position.y;
+		Engine.Run(0.5f);
+		Assert.True(clone == null);
+		Engine.Run(0.4f);
+		Assert.True(text.transform.position.y > y + 0.3f);
+		Engine.Run(0.3f);
+		Assert.True(text == null);
+		Scene.NoErrors();
+	}
 }
