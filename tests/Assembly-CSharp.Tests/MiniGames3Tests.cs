@@ -281,4 +281,81 @@ public class MiniGames3Tests
 		Assert.True(text == null);
 		Scene.NoErrors();
 	}
+
+	static GameController_227C1 Stairs227C1()
+	{
+		var cam = Scene.MainCamera();
+		var gc = new GameObject("Game").AddComponent<GameController_227C1>();
+		gc.targetCamera = cam;
+		gc.dora = new GameObject("dora"); gc.core = new GameObject("core"); gc.lamp = new GameObject("lamp"); gc.lampCore = new GameObject("lampCore");
+		gc.step = new GameObject("step");
+		var st = gc.step.AddComponent<Step_227C1>();
+		st.jumpPos = new[] { new GameObject("d").transform, new GameObject("l").transform };
+		foreach (var t in st.jumpPos) { t.parent = gc.step.transform; t.localPosition = Vector3.up; }
+		var points = new System.Collections.Generic.List<GameObject>();
+		for (int ten = 30; ten <= 180; ten += 10)
+			for (int one = 1; one <= 8; one++) { var p = new GameObject((ten + one).ToString()); p.transform.position = new Vector3(50 + one, ten / 10, 0); points.Add(p); }
+		gc.stepPoints = points.ToArray();
+		gc.jump_Start_Ani = Off("jumpStart"); gc.jump_End_Ani = Off("jumpEnd");
+		gc.cameraParent = new GameObject("cameraParent");
+		gc.cameraCore = new GameObject("cameraCore").AddComponent<Camera>();
+		gc.carpet = new GameObject("carpet");
+		gc.carpetFrontPosition = new[] { new GameObject("cf0").transform, new GameObject("cf1").transform };
+		gc.dialogSuccess = Offs("good", 2); gc.dialogFail = Offs("fail", 2); gc.dialogComplete = Off("complete");
+		gc.tutSoundJump = Off("tutJump");
+		gc.tutDoraJumpPos = new[] { new GameObject("td0").transform, new GameObject("td1").transform };
+		gc.tutLampJumpPos = new[] { new GameObject("tl0").transform, new GameObject("tl1").transform };
+		gc.waitMessage = Waiting(); gc.touchSound = Off("touch");
+		foreach (var (name, x) in new[] { ("LeftButton", -3f), ("RightButton", 3f) })
+		{
+			var b = Scene.Box(name, new Vector3(x, -3, 0));
+			b.AddComponent<MeshRenderer>();
+			b.AddComponent<UiButton_227C1>().gameController = gc;
+		}
+		Engine.Step();
+		gc.tutJumpStep2();
+		Engine.Run(1.3f);
+		return gc;
+	}
+
+	[Fact]
+	public void job_227c1_magic_stairs()
+	{
+		Scene.Fresh();
+		var gc = Stairs227C1();
+		int now = 2;
+		var left = GameObject.Find("LeftButton");
+		foreach (object o in gc.stepNumberCollection)
+		{
+			int next = (int)o % 10;
+			bool goLeft = next == now - 1 || (now == 1 && next == 8);
+			Scene.Tap(goLeft ? left : GameObject.Find("RightButton"));
+			Assert.True(gc.dialogSuccess[goLeft ? 0 : 1].activeSelf);
+			Assert.Equal(1f, GameObject.Find(goLeft ? "LeftButton" : "RightButton").renderer.material.color.a);
+			now = next;
+			Engine.Run(1.2f);
+		}
+		Assert.DoesNotContain(gc.dialogFail, d => d.activeSelf);
+		Engine.Run(1f);
+		Assert.Equal(gc.carpetFrontPosition[0].position, gc.dora.transform.position);
+		Assert.True(gc.dialogComplete.activeSelf);
+		Assert.Equal(0.4f, left.renderer.material.color.a, 2);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void job_227c1_wrong_way_shakes()
+	{
+		Scene.Fresh();
+		var gc = Stairs227C1();
+		int next = (int)gc.stepNumberCollection[0] % 10;
+		Scene.Tap(GameObject.Find(next == 1 ? "RightButton" : "LeftButton"));
+		Assert.Contains(gc.dialogFail, d => d.activeSelf);
+		Assert.DoesNotContain(gc.dialogSuccess, d => d.activeSelf);
+		Scene.Tap(GameObject.Find(next == 1 ? "LeftButton" : "RightButton"));
+		Assert.DoesNotContain(gc.dialogSuccess, d => d.activeSelf);
+		Engine.Run(0.4f);
+		Scene.Tap(GameObject.Find(next == 1 ? "LeftButton" : "RightButton"));
+		Assert.Contains(gc.dialogSuccess, d => d.activeSelf);
+	}
 }
