@@ -358,4 +358,41 @@ public class MiniGames3Tests
 		Scene.Tap(GameObject.Find(next == 1 ? "LeftButton" : "RightButton"));
 		Assert.Contains(gc.dialogSuccess, d => d.activeSelf);
 	}
+
+	[Fact]
+	public void job_227c3g2_break_banana_rocks()
+	{
+		Scene.Fresh();
+		var cam = Scene.MainCamera();
+		var gc = new GameObject("Game").AddComponent<GameController_227C3G2>();
+		gc.completeScene = Off("complete"); gc.waitMessage = Waiting(); gc.soundFail = Off("fail");
+		gc.targetCamera = cam; gc.UICamera = cam; gc.doraHand = Off("hand");
+		var rocks = Enumerable.Range(1, 4).Select(i =>
+		{
+			var r = Scene.Box("magic_banana_rock0" + i, new Vector3(-4.5f + i * 2, 1, 0)).AddComponent<BananaRock_227C3G2>();
+			r.GameController = gc; r.waitMessage = gc.waitMessage; r.stonbombEffect = Off("bomb" + i); r.dustEffect = Off("dust" + i);
+			r.dialogSuccess = Offs("good", 2); r.breakRockSound = Off("break" + i);
+			return r;
+		}).ToArray();
+		var failZone = Scene.Box("failZoon", new Vector3(0, -3, 0));
+		Engine.Step();
+		Scene.Tap(rocks[0].gameObject);
+		Assert.False(rocks[0].dialogSuccess.Any(d => d.activeSelf));
+		gc.EnableTouchInput();
+		Scene.Tap(failZone);
+		Assert.True(gc.soundFail.activeSelf);
+		Scene.Tap(rocks[0].gameObject);
+		Assert.Contains(rocks[0].dialogSuccess, d => d.activeSelf);
+		Assert.NotNull(GameObject.Find("hand(Clone)"));
+		Assert.NotNull(GameObject.Find("dust1(Clone)"));
+		Engine.Run(0.5f);
+		Assert.Null(GameObject.Find("hand(Clone)"));
+		Assert.True(rocks[0] != null);
+		foreach (var r in rocks)
+			for (int hit = 0; hit < 3 && r != null; hit++) Scene.Tap(r.gameObject);
+		Assert.All(rocks, r => Assert.True(r == null));
+		Assert.True(gc.completeScene.activeSelf);
+		Assert.False(gc.GetTouchInput());
+		Scene.NoErrors();
+	}
 }
