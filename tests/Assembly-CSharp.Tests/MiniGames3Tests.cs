@@ -395,4 +395,67 @@ public class MiniGames3Tests
 		Assert.False(gc.GetTouchInput());
 		Scene.NoErrors();
 	}
+
+	static GameController_242C2 Shapes242C2()
+	{
+		var cam = Scene.MainCamera();
+		var go = new GameObject("Game");
+		var gc = go.AddComponent<GameController_242C2>();
+		gc.touchController = Touch(go, cam); gc.touchController.dragFeedback = true;
+		gc.waitingMessageObject = Waiting();
+		gc.sceneEnd = Off("end"); gc.dialogSuccess = Offs("good", 2); gc.dialogFail = Offs("fail", 2);
+		gc.ObjectParent = new GameObject("Objects").transform;
+		string[] names = { "BigQuadrilateral", "Hexagon", "SmallQuadrilateral", "Triangle" };
+		gc.successPoint = new Transform[4]; gc.borderEffectObject = Offs("border", 4);
+		for (int i = 0; i < 4; i++)
+		{
+			var shape = Scene.Box(names[i], new Vector3(-3 + i * 2, -3, 0), gc.ObjectParent);
+			var o = shape.AddComponent<Object_242C2>();
+			o.basePosition = new GameObject("base" + i).transform; o.basePosition.position = shape.transform.position;
+			o.targetPoint = gc.successPoint[i] = new GameObject("target" + i).transform;
+			o.targetPoint.position = new Vector3(-3 + i * 2, 2, 0);
+			o.guideHand = Off("hand" + i);
+		}
+		Engine.Step();
+		return gc;
+	}
+
+	[Fact]
+	public void job_242c2_shape_puzzle()
+	{
+		Scene.Fresh();
+		var gc = Shapes242C2();
+		var shapes = gc.successPoint.Select((p, i) => gc.ObjectParent.GetChild(i).gameObject).ToArray();
+		Engine.MouseDown(Engine.ScreenPointOf(shapes[0])); Engine.Step();
+		Engine.MouseMove(Camera.main.WorldToScreenPoint(gc.successPoint[0].position)); Engine.Step(2);
+		Assert.True(gc.borderEffectObject[0].activeSelf);
+		Engine.MouseUp(); Engine.Step();
+		Assert.False(gc.borderEffectObject[0].activeSelf);
+		Assert.Contains(gc.dialogSuccess, d => d.activeSelf);
+		Assert.False(shapes[0].collider.enabled);
+		for (int i = 1; i < 4; i++) DragTo(shapes[i], gc.successPoint[i].position);
+		Engine.Run(1f);
+		Assert.Equal(10.65f, shapes[3].transform.position.z, 2);
+		Assert.False(gc.sceneEnd.activeSelf);
+		Engine.Run(1.1f);
+		Assert.True(gc.sceneEnd.activeSelf);
+		Assert.DoesNotContain(gc.dialogFail, d => d.activeSelf);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void job_242c2_wrong_outline_goes_home()
+	{
+		Scene.Fresh();
+		var gc = Shapes242C2();
+		var hex = gc.ObjectParent.GetChild(1).gameObject;
+		DragTo(hex, gc.successPoint[0].position);
+		Assert.Contains(gc.dialogFail, d => d.activeSelf);
+		Assert.False(hex.collider.enabled);
+		Engine.Run(0.5f);
+		Assert.True(hex.collider.enabled);
+		Assert.Equal(new Vector3(-1, -3, 0), hex.transform.position);
+		gc.WaitingBrodcast();
+		Assert.True(hex.GetComponent<Object_242C2>().guideHand.activeSelf);
+	}
 }
