@@ -458,4 +458,56 @@ public class MiniGames3Tests
 		gc.WaitingBrodcast();
 		Assert.True(hex.GetComponent<Object_242C2>().guideHand.activeSelf);
 	}
+
+	[Fact]
+	public void job_242c2_2_hammer_nails()
+	{
+		Scene.Fresh();
+		var cam = Scene.MainCamera();
+		var go = new GameObject("Game");
+		var gc = go.AddComponent<GameController_242C2_2>();
+		gc.touchController = Touch(go, cam); gc.waitingMessageObject = Waiting();
+		var hammer = new GameObject("Hammer").AddComponent<Hammer_242C2_2>();
+		hammer.gameController = gc; hammer.moveSpeed = 0.1f; hammer.soundHammer = Off("bang"); hammer.soundMove = Off("whoosh");
+		gc.hammer = hammer.gameObject; gc.Ladder = new GameObject("Ladder");
+		gc.sceneEnd = Off("end"); gc.sceneHalf = Off("half"); gc.tutorialNail = new GameObject("tut");
+		gc.NailParent = new GameObject[2];
+		for (int stage = 0; stage < 2; stage++)
+		{
+			gc.NailParent[stage] = new GameObject("Nails" + stage);
+			for (int i = 0; i < 4 - stage; i++)
+			{
+				var nail = Scene.Box("Nail", new Vector3(-3 + i * 2, stage * 2 - 1, 0), gc.NailParent[stage].transform).AddComponent<Nail_242C2_2>();
+				nail.touchEffect = Off("effect"); nail.myPoint = new GameObject("point").transform; nail.myPoint.position = nail.transform.position + Vector3.up;
+			}
+		}
+		var other = Scene.Box("Board", new Vector3(0, -3, 0));
+		Engine.Step();
+		var first = gc.NailParent[0].transform.GetChild(0).gameObject;
+		Assert.False(first.collider.enabled);
+		gc.EnableTouchInput();
+		Scene.Tap(other);
+		Assert.False(hammer.soundMove.activeSelf);
+		Scene.Tap(first);
+		Assert.Equal(gc.Ladder.transform, first.transform.parent);
+		Assert.False(gc.NailParent[0].transform.GetChild(0).collider.enabled);
+		Engine.Run(0.7f);
+		Assert.Equal(first.GetComponent<Nail_242C2_2>().myPoint.position, hammer.transform.position);
+		Assert.Equal(-1.1f, first.transform.position.y, 3);
+		Assert.True(hammer.soundHammer.activeSelf);
+		Assert.True(gc.NailParent[0].transform.GetChild(0).collider.enabled);
+		Assert.False(first.collider.enabled);
+		for (int stage = 0; stage < 2; stage++)
+		{
+			while (gc.NailParent[stage].transform.childCount > 0)
+			{
+				Scene.Tap(gc.NailParent[stage].transform.GetChild(0).gameObject);
+				Engine.Run(0.7f);
+			}
+			if (stage == 0) { Assert.True(gc.sceneHalf.activeSelf); Assert.False(gc.sceneEnd.activeSelf); gc.FinishRotateLadder(); }
+		}
+		Assert.True(gc.sceneEnd.activeSelf);
+		Assert.All(gc.Ladder.GetComponentsInChildren<Nail_242C2_2>(), n => Assert.True(n.GetSuccessBoolean()));
+		Scene.NoErrors();
+	}
 }
