@@ -510,4 +510,77 @@ public class MiniGames3Tests
 		Assert.All(gc.Ladder.GetComponentsInChildren<Nail_242C2_2>(), n => Assert.True(n.GetSuccessBoolean()));
 		Scene.NoErrors();
 	}
+
+	static GameController_242C3 Wall242C3()
+	{
+		var cam = Scene.MainCamera();
+		var go = new GameObject("Game");
+		var gc = go.AddComponent<GameController_242C3>();
+		gc.touchController = Touch(go, cam); gc.touchController.dragFeedback = true;
+		gc.waitingMessageObject = Waiting();
+		gc.sceneEnd = Off("end"); gc.pile = new[] { new GameObject("pile") }; gc.makeParent = new[] { new GameObject("wall") };
+		gc.dialogSuccess = Offs("good", 2); gc.dialogFail = Offs("fail", 2);
+		var sm = gc.slotManager = new GameObject("Slots").AddComponent<SlotManager_242C3>();
+		sm.gameController = gc;
+		sm.stageSlot = Enumerable.Range(0, 8).Select(f => new BrickSlotArrayClass { Floor = Enumerable.Range(0, f == 0 ? 2 : 1).Select(i =>
+		{
+			var slot = new GameObject("slot" + f + i);
+			slot.transform.position = new Vector3(i * 1.5f, f * 0.5f - 1, 0);
+			slot.AddComponent<DotLineObject_242C3>().dotMesh = new GameObject("dots");
+			slot.SetActive(f == 0);
+			return slot.transform;
+		}).ToArray() }).ToArray();
+		var brick = Scene.Box("brick", new Vector3(-4, -3, 0), gc.pile[0].transform).AddComponent<Object_242C3>();
+		brick.baseTransform = new GameObject("brickBase").transform; brick.baseTransform.position = brick.transform.position;
+		Engine.Step();
+		return gc;
+	}
+
+	static GameObject PileBrick(GameController_242C3 gc) { return gc.pile[0].GetComponentsInChildren<Object_242C3>().First(o => o.collider.enabled).gameObject; }
+
+	[Fact]
+	public void job_242c3_build_the_wall()
+	{
+		Scene.Fresh();
+		var gc = Wall242C3();
+		var slot = gc.slotManager.stageSlot[0].Floor[1];
+		var brick = PileBrick(gc);
+		Engine.MouseDown(Engine.ScreenPointOf(brick)); Engine.Step();
+		Engine.MouseMove(Camera.main.WorldToScreenPoint(slot.position)); Engine.Step(2);
+		Assert.True(slot.GetComponent<DotLineObject_242C3>().GetIsPlayBoolean());
+		Engine.MouseUp(); Engine.Step();
+		Assert.False(slot.gameObject.activeSelf);
+		Assert.Equal(gc.makeParent[0].transform, brick.transform.parent);
+		Assert.Contains(gc.dialogSuccess, d => d.activeSelf);
+		Engine.Run(0.5f);
+		Assert.Equal(1.875f, brick.transform.position.x, 3);
+		Assert.Equal(0.9f, brick.transform.localScale.x, 3);
+		Assert.Equal(new Vector3(-4, -3, 0), PileBrick(gc).transform.position);
+		for (int f = 0; f < 8; f++)
+		{
+			var s = gc.slotManager.stageSlot[f].Floor[0];
+			Assert.True(s.gameObject.activeSelf);
+			DragTo(PileBrick(gc), s.position);
+			Assert.False(s.gameObject.activeSelf);
+			Engine.Run(1.1f);
+			Assert.Equal(f == 7, gc.sceneEnd.activeSelf);
+		}
+		Assert.DoesNotContain(gc.dialogFail, d => d.activeSelf);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void job_242c3_drop_off_slot_goes_back()
+	{
+		Scene.Fresh();
+		var gc = Wall242C3();
+		var brick = PileBrick(gc);
+		DragTo(brick, new Vector3(3, 3, 0));
+		Assert.Contains(gc.dialogFail, d => d.activeSelf);
+		Assert.Equal(gc.pile[0].transform, brick.transform.parent);
+		Engine.Run(0.5f);
+		Assert.Equal(new Vector3(-4, -3, 0), brick.transform.position);
+		Assert.True(brick.collider.enabled);
+		Assert.True(gc.slotManager.stageSlot[0].Floor[0].gameObject.activeSelf);
+	}
 }
