@@ -54,7 +54,7 @@ public class Fish_appear_event_304_C2 : MonoBehaviour {
 	
 	/// <summary>
 	/// The run ends once count reaches appearActionItem.Length. Otherwise index steps through the
-	/// 13 slots, and slot index % 13 receives ActionStart.
+	/// 13 slots, and the first unused slot receives ActionStart (index is already past it).
 	/// </summary>
 	public virtual void ActionPlay() {
 		if(count >= appearActionItem.Length) {
@@ -75,8 +75,8 @@ public class Fish_appear_event_304_C2 : MonoBehaviour {
 					break;
 				}
 			}
-			Debug.Log("===== appear : " + index % 13); 
-			appearActionItem[index % 13].SendMessage("ActionStart", SendMessageOptions.DontRequireReceiver);
+			Debug.Log("===== appear : " + (index - 1) % 13); 
+			appearActionItem[(index - 1) % 13].SendMessage("ActionStart", SendMessageOptions.DontRequireReceiver);
 		}
 	}
 	

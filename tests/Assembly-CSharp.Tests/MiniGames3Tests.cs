@@ -93,9 +93,9 @@ public class MiniGames3Tests
 		Engine.Run(1.2f);
 		Assert.True(Vector3.Distance(home, shoe.transform.position) < 0.01f);
 		Assert.True(shoe.collider.enabled);
-		Assert.False(gc.waiting_Dialog.Any(d => d.activeSelf));
+		Assert.DoesNotContain(gc.waiting_Dialog, d => d.activeSelf);
 		Engine.Run(9f);
-		Assert.True(gc.waiting_Dialog.Any(d => d.activeSelf));
+		Assert.Contains(gc.waiting_Dialog, d => d.activeSelf);
 		Assert.False(gc.complete_dialog.activeSelf);
 	}
 
@@ -377,7 +377,7 @@ public class MiniGames3Tests
 		var failZone = Scene.Box("failZoon", new Vector3(0, -3, 0));
 		Engine.Step();
 		Scene.Tap(rocks[0].gameObject);
-		Assert.False(rocks[0].dialogSuccess.Any(d => d.activeSelf));
+		Assert.DoesNotContain(rocks[0].dialogSuccess, d => d.activeSelf);
 		gc.EnableTouchInput();
 		Scene.Tap(failZone);
 		Assert.True(gc.soundFail.activeSelf);
@@ -582,5 +582,39 @@ public class MiniGames3Tests
 		Assert.Equal(new Vector3(-4, -3, 0), brick.transform.position);
 		Assert.True(brick.collider.enabled);
 		Assert.True(gc.slotManager.stageSlot[0].Floor[0].gameObject.activeSelf);
+	}
+
+	class ActionProbe : MonoBehaviour { public int started; public void ActionStart() { started++; } }
+
+	[Fact]
+	public void job__304_c2_fish_pop_out()
+	{
+		Scene.Fresh();
+		var fish = new GameObject("Fish").AddComponent<Fish_appear_event_304_C2>();
+		var probes = Enumerable.Range(0, 13).Select(i => new GameObject("fish" + i).AddComponent<ActionProbe>()).ToArray();
+		fish.appearActionItem = probes.Select(p => p.gameObject).ToArray();
+		fish.waitingTime = 1;
+		Engine.Step();
+		fish.SendMessage("ActionStart");
+		Engine.Step(2);
+		Assert.Equal(1, probes[0].started);
+		fish.SetCheckedIndex(0);
+		Assert.False(probes[0].gameObject.activeSelf);
+		fish.TimerStart(); Engine.Step(2);
+		Assert.Equal(1, probes[1].started);
+		fish.SetCheckedIndex(1); fish.SetCheckedIndex(2);
+		fish.TimerStart(); Engine.Step(2);
+		Assert.Equal(0, probes[2].started);
+		Assert.Equal(1, probes[3].started);
+		// stopped: a start request waits for TimerRestart
+		fish.TimerStop(); fish.TimerStart(); Engine.Step(2);
+		Assert.Equal(0, probes[4].started);
+		fish.TimerRestart(); Engine.Step(2);
+		Assert.Equal(1, probes[4].started);
+		for (int i = 3; i < 13; i++) fish.SetCheckedIndex(i);
+		fish.TimerStart(); Engine.Step(2);
+		Assert.True(Scene.Logged("====== end"));
+		Assert.Equal(4, probes.Sum(p => p.started));
+		Scene.NoErrors();
 	}
 }
