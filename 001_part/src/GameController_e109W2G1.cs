@@ -211,7 +211,7 @@ public class GameController_e109W2G1 : MonoBehaviour {
 	
 	/// <summary>
 	/// The first three questions are marked on the user items, and lines are checked against
-	/// userItem array order, not board positions. A full line clears the marks and rejects the set.
+	/// the cells at the board positions. A full line clears the marks and rejects the set.
 	/// </summary>
 	public virtual System.Boolean CheckQuestion () {
 		var correct = true;
@@ -226,7 +226,7 @@ public class GameController_e109W2G1 : MonoBehaviour {
 		for(i = 0; i < checkArray.length; i+=3) {
 			count = 0;
 			for(j = i; j < i + 3; j++) {
-				if(((CellItem_e109W2G1)userItem[((int)checkArray[j])].GetComponent(typeof(CellItem_e109W2G1))).GetCheckBoolean() == correct) {
+				if(((CellItem_e109W2G1)userItem[userQuestionArray[((int)checkArray[j])]].GetComponent(typeof(CellItem_e109W2G1))).GetCheckBoolean() == correct) {
 					count++;
 				}
 			}
@@ -346,7 +346,7 @@ public class GameController_e109W2G1 : MonoBehaviour {
 		for(i=0; i<size; i++)
 			arr[i] = i;
 		for(i=0; i<arr.Length; i++){
-			index = Random.Range(0, i );
+			index = Random.Range(0, i + 1);
 			tmp = arr[index];
 			arr[index]=arr[i];
 			arr[i]=tmp;

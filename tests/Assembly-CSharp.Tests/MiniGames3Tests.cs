@@ -617,4 +617,106 @@ public class MiniGames3Tests
 		Assert.Equal(4, probes.Sum(p => p.started));
 		Scene.NoErrors();
 	}
+
+	static GameController_e109W2G1 Bingo109()
+	{
+		var cam = Scene.MainCamera();
+		var go = new GameObject("Game");
+		var gc = go.AddComponent<GameController_e109W2G1>();
+		gc.touchController = new GameObject("Touch").AddComponent<Touch_Controller_Multi>();
+		gc.touchController.game_Controller = go; gc.touchController.targetCamera = cam;
+		GameObject[] Cells(string owner, float x0) => Enumerable.Range(0, 9).Select(i =>
+		{
+			var c = Scene.Box(owner + i, new Vector3(x0, 4, 0)); c.tag = "UFO";
+			var cell = c.AddComponent<CellItem_e109W2G1>();
+			cell.owner = owner; cell.id = i < 5 ? i : -1; cell.moveSpeed = 0.1f; cell.star = Off("star");
+			return c;
+		}).ToArray();
+		Transform[] Slots(float x0) => Enumerable.Range(0, 9).Select(i =>
+		{
+			var t = new GameObject("slot").AddComponent<SlotPoint_e109W2G1>().transform;
+			t.position = new Vector3(x0 + i % 3 * 1.2f, 1 - i / 3 * 1.2f, 0);
+			return t;
+		}).ToArray();
+		gc.userItem = Cells("user", -3); gc.roosterItem = Cells("rooster", 3);
+		gc.userPosition = Slots(-4.5f); gc.roosterPosition = Slots(2);
+		var qm = gc.questionManager = new GameObject("Questions").AddComponent<QuestionManager_e109W2G1>();
+		qm.gameObject.AddComponent<AudioSource>().playOnAwake = false;
+		qm.soundSpin = AudioClip.Create("spin", 100, 1, 44100, false); qm.soundEndSpin = AudioClip.Create("endSpin", 100, 1, 44100, false);
+		qm.item = Enumerable.Range(0, 5).Select(i => { var q = Off("card" + i).AddComponent<QuestionItem_e109W2G1>(); q.id = i; q.dialog = Off("say" + i); return q.gameObject; }).ToArray();
+		qm.playTime = 0.5f; qm.startSpinScene = Off("startSpin"); qm.endSpinScene = Off("endSpin");
+		gc.stamp = Enumerable.Range(0, 2).Select(i => { var st = new GameObject("stamp" + i).AddComponent<Stamp_e109W2G1>(); st.moveSpeed = 0.1f; st.baseTransform = new GameObject("stampBase").transform; return st.gameObject; }).ToArray();
+		gc.dialogSuccess = Off("good"); gc.dialogFail = Offs("fail", 2); gc.dialogEnd = Off("end");
+		gc.line = Offs("line", 6); gc.guideHand = Enumerable.Range(0, 9).Select(i => new GameObject("hand" + i).transform).ToArray();
+		gc.guideHandParent = Off("hands"); gc.backPlane = new GameObject("backPlane"); gc.soundStartCard = Off("startCard");
+		Engine.Step();
+		gc.CreateQuestion();
+		Engine.Run(1.3f);
+		return gc;
+	}
+
+	static void Spin109(GameController_e109W2G1 gc) { gc.questionManager.ReSetSpinTimer(); gc.questionManager.Spin(); Engine.Run(0.8f); }
+
+	static int FullLines(System.Func<int, int> idAt)
+	{
+		int[][] lines = { new[] { 0, 1, 2 }, new[] { 3, 4, 5 }, new[] { 6, 7, 8 }, new[] { 0, 3, 6 }, new[] { 1, 4, 7 }, new[] { 2, 5, 8 } };
+		return lines.Count(l => l.All(i => idAt(i) >= 0));
+	}
+
+	[Fact]
+	public void job_e109w2g1_bingo()
+	{
+		Scene.Fresh();
+		var gc = Bingo109();
+		Assert.True(gc.soundStartCard.activeSelf);
+		Assert.Equal(1, FullLines(i => gc.userPosition[i].GetComponent<SlotPoint_e109W2G1>().GetID()));
+		Assert.Equal(0, FullLines(i => gc.roosterPosition[i].GetComponent<SlotPoint_e109W2G1>().GetID()));
+		var cells = gc.userItem.Select(c => c.GetComponent<CellItem_e109W2G1>()).ToArray();
+		Assert.All(cells, c => Assert.Equal(c.GetBasePosition().position, c.transform.position));
+		int rounds = 0;
+		while (!gc.dialogEnd.activeSelf && rounds < 5)
+		{
+			Spin109(gc);
+			int answer = gc.questionManager.nowCorrectAnswer();
+			Assert.True(gc.questionManager.item[answer].GetComponent<QuestionItem_e109W2G1>().dialog.activeSelf);
+			Assert.True(gc.questionManager.endSpinScene.activeSelf);
+			var cell = cells.First(c => c.GetID() == answer);
+			Scene.Tap(cell.gameObject); Engine.Step();
+			Assert.True(gc.dialogSuccess.activeSelf);
+			Assert.False(gc.backPlane.activeSelf);
+			Engine.Run(0.6f);
+			Assert.True(cell.star.activeSelf);
+			Assert.True(gc.roosterItem.First(r => r.GetComponent<CellItem_e109W2G1>().GetID() == answer).GetComponent<CellItem_e109W2G1>().star.activeSelf);
+			rounds++;
+			if (!gc.dialogEnd.activeSelf) { Engine.Run(1.5f); Assert.True(gc.questionManager.startSpinScene.activeSelf); gc.touchController.Enable_Touch(); }
+		}
+		Assert.True(rounds >= 4 && rounds <= 5);
+		Engine.Run(0.5f);
+		Assert.Single(gc.line, l => l.activeSelf);
+		Assert.Contains("endSpin", Engine.SoundsPlayed);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void job_e109w2g1_rules_and_wrong_cells()
+	{
+		Scene.Fresh();
+		var gc = Bingo109();
+		for (int k = 0; k < 20; k++)
+		{
+			gc.CreateQuestion();
+			// the first three questions never complete the user's line on their own
+			var first = Enumerable.Range(0, 3).Select(i => gc.questionManager.ReturnQuestion(i)).ToList();
+			Assert.Equal(0, FullLines(i => first.Contains(gc.userPosition[i].GetComponent<SlotPoint_e109W2G1>().GetID()) ? 0 : -1));
+		}
+		Engine.Run(1.2f);
+		Spin109(gc);
+		int answer = gc.questionManager.nowCorrectAnswer();
+		Scene.Tap(gc.userItem.First(c => c.GetComponent<CellItem_e109W2G1>().GetID() == (answer + 1) % 5)); Engine.Step();
+		Assert.Contains(gc.dialogFail, d => d.activeSelf);
+		foreach (var d in gc.dialogFail) d.SetActive(false);
+		Scene.Tap(gc.roosterItem.First(c => c.GetComponent<CellItem_e109W2G1>().GetID() == answer)); Engine.Step();
+		Assert.Contains(gc.dialogFail, d => d.activeSelf);
+		Assert.False(gc.dialogSuccess.activeSelf);
+	}
 }
