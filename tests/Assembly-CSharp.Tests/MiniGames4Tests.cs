@@ -256,4 +256,118 @@ public class MiniGames4Tests
 		Assert.Equal(Vector3.one, bubble.transform.localScale);
 		Scene.NoErrors();
 	}
+
+	// ---------------------------------------------------------------- e201_w4
+
+	// An action item of the scene: records the messages it gets (ActionStart, SetIndex).
+	class Hear : MonoBehaviour
+	{
+		public List<string> got = new List<string>();
+		void ActionStart() { got.Add("ActionStart"); }
+		void SetIndex(int i) { got.Add("SetIndex" + i); }
+		public int Count(string m) { return got.FindAll(x => x == m).Count; }
+	}
+
+	static Hear Ear(string name, bool active = true)
+	{
+		var go = new GameObject(name);
+		go.SetActive(active);
+		return go.AddComponent<Hear>();
+	}
+
+	static GameObject Spot(string name, float x, string tag = "CollisionBox")
+	{
+		GameObject go = Scene.Box(name, new Vector3(x, 0f, 2f));
+		go.tag = tag;
+		return go;
+	}
+
+	[Fact]
+	public void job_e201_w4()
+	{
+		Scene.Fresh();
+		Scene.MainCamera();
+		GameObject key1 = Spot("key1", -3f), key2 = Spot("key2", 0f), tree = Spot("tree", 3f);
+		var ispy = new GameObject("ispy").AddComponent<Controller_ClickMove_E201_W4_ispy_key>();
+		ispy.interactionItems = new[] { key1, key2, tree };
+		Hear f1 = Ear("find1"), f2 = Ear("find2"), f3 = Ear("find3");
+		ispy.actionItem_FindInteractionItems = new[] { f1.gameObject, f2.gameObject, f3.gameObject };
+		ispy.gimmickInteractionItems = new GameObject[0];
+		ispy.actionItem_GimmickInteractionItems = new GameObject[0];
+		ispy.answerItems = new[] { key1, key2 };
+		Hear ending = Ear("ending", false), start = Ear("start"), wait = Ear("wait");
+		ispy.actionItem_Ending = ending.gameObject;
+		ispy.startActionItem = start.gameObject;
+		ispy.waitActionItem = wait.gameObject;
+		ispy.waitDelayTime = 2f;
+		ispy.touchInduceEff = new GameObject("hint");
+		Engine.Step();
+		Assert.Equal(1, start.Count("ActionStart"));
+		Scene.Tap(key1); ispy.SendMessage("SetTargetCamera");     // touch still off
+		Assert.Empty(f1.got);
+		ispy.SendMessage("SetIsTouchEnable");                       // from the scene
+		Scene.Tap(key1);
+		Assert.False(ispy.touchInduceEff.activeSelf);               // a tap hides the hint
+		ispy.SendMessage("SetTargetCamera");
+		Assert.Equal(1, f1.Count("ActionStart"));
+		Engine.Run(2.1f);
+		Assert.Equal(1, wait.Count("ActionStart"));                 // idle hint every 2 s
+		Scene.Tap(key2); ispy.SendMessage("SetTargetCamera");
+		Assert.Equal(1, f2.Count("ActionStart"));
+		Assert.True(ending.gameObject.activeSelf);                  // both keys found
+		Scene.Tap(tree); ispy.SendMessage("SetTargetCamera");
+		Assert.Equal(1, f3.Count("ActionStart"));
+		Assert.Equal(1, ending.Count("ActionStart"));               // once
+
+		// The treasure variant: taps count only after SetOnClick; the camera aims 1 back on z.
+		var tr = new GameObject("treasure").AddComponent<Controller_ClickMove_E201_w4_treasure>();
+		tr.interactionItems = new[] { key1 };
+		tr.actionItem_FindInteractionItem = new[] { f1.gameObject };
+		tr.answerItems = new[] { key2, key1 };
+		Hear cam = Ear("moveCam"), find = Ear("findItem"), findEnd = Ear("findEnd", false), end2 = Ear("end2", false);
+		tr.actionItem_MoveCam = cam.gameObject; tr.actionItem_FindItem = find.gameObject;
+		tr.actionItem_FindItemEnding = findEnd.gameObject; tr.actionItem_Ending = end2.gameObject;
+		tr.temp_CamPos = new GameObject("camPos");
+		Scene.Tap(key1); tr.SendMessage("SetTargetCamera");
+		Assert.Empty(cam.got);
+		tr.SendMessage("SetOnClick");
+		Scene.Tap(key1); tr.SendMessage("SetTargetCamera");
+		Assert.Equal(2, f1.Count("ActionStart"));
+		Assert.Equal(new List<string> { "SetIndex1", "ActionStart" }, find.got);
+		Assert.Equal(new Vector3(-3f, 0f, 1f), tr.temp_CamPos.transform.position);
+		Assert.Equal(1, cam.Count("ActionStart"));
+		Scene.Tap(key2); tr.SendMessage("SetTargetCamera");
+		Assert.True(findEnd.gameObject.activeSelf);
+		Assert.False(end2.gameObject.activeSelf);                   // the ending waits for a later tap
+		Scene.Tap(tree); tr.SendMessage("SetTargetCamera");
+		Assert.True(end2.gameObject.activeSelf);
+		Assert.Equal(1, findEnd.Count("ActionStart"));
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void e201_w4_other_collider_clears_target_and_paused_taps_are_ignored()
+	{
+		Scene.Fresh();
+		Scene.MainCamera();
+		GameObject key1 = Spot("key1", -3f), rock = Spot("rock", 3f, "Untagged");
+		var tr = new GameObject("treasure").AddComponent<Controller_ClickMove_E201_w4_treasure>();
+		tr.interactionItems = new GameObject[0];
+		tr.answerItems = new[] { key1 };
+		Hear cam = Ear("moveCam"), find = Ear("findItem");
+		tr.actionItem_MoveCam = cam.gameObject; tr.actionItem_FindItem = find.gameObject;
+		tr.actionItem_FindItemEnding = Ear("findEnd", false).gameObject;
+		tr.temp_CamPos = new GameObject("camPos");
+		tr.SendMessage("SetOnClick");
+		Scene.Tap(key1); Scene.Tap(rock);                           // the rock cancels the key
+		tr.SendMessage("SetTargetCamera");
+		Assert.Empty(cam.got);
+		Time.timeScale = 0f;
+		Scene.Tap(key1); tr.SendMessage("SetTargetCamera");         // paused: ignored
+		Time.timeScale = 1f;
+		Assert.Empty(cam.got);
+		Scene.Tap(key1); tr.SendMessage("SetTargetCamera");
+		Assert.Equal(1, cam.Count("ActionStart"));
+		Scene.NoErrors();
+	}
 }
