@@ -370,4 +370,82 @@ public class MiniGames4Tests
 		Assert.Equal(1, cam.Count("ActionStart"));
 		Scene.NoErrors();
 	}
+
+	// ---------------------------------------------------------------- e201w3
+
+	static e201w3_InputManager MakeFishPond()
+	{
+		Camera cam = Scene.MainCamera();
+		var im = new GameObject("input").AddComponent<e201w3_InputManager>();
+		im.targetCamera = cam;
+		var fish = new GameObject[3];
+		im.fishParent = new GameObject[3]; im.fish_Rotate = new GameObject[3]; im.fish_Rotate_Inner = new GameObject[3];
+		var tico = new GameObject[3];
+		for (int i = 0; i < 3; i++)
+		{
+			fish[i] = Scene.Box("npc_fish_0" + (i + 1), new Vector3(-3f + 3f * i, -2f, 0f));
+			var ring = new GameObject("ring" + i);
+			ring.transform.position = new Vector3(-3f + 3f * i, 2f, 0f);
+			ring.AddComponent<e201w3_FishRotator_Object>();
+			im.fishParent[i] = ring;
+			im.fish_Rotate_Inner[i] = new GameObject("inner" + i);
+			im.fish_Rotate_Inner[i].transform.parent = ring.transform;
+			im.fish_Rotate_Inner[i].transform.localPosition = Vector3.zero;
+			im.fish_Rotate[i] = new GameObject("outer" + i);
+			im.fish_Rotate[i].transform.parent = ring.transform;
+			im.fish_Rotate[i].transform.localPosition = new Vector3(0f, 0f, 1f);
+			tico[i] = new GameObject("tico" + i);
+			tico[i].transform.position = ring.transform.position;
+		}
+		im.fish1 = fish[0]; im.fish2 = fish[1]; im.fish3 = fish[2];
+		im.ticoPosition1 = tico[0]; im.ticoPosition2 = tico[1]; im.ticoPosition3 = tico[2];
+		im.eff1 = Off("eff1"); im.eff2 = Off("eff2"); im.eff3 = Off("eff3");
+		im.successAction = Ear("success").gameObject;
+		im.EndScene = Off("end");
+		return im;
+	}
+
+	[Fact]
+	public void job_e201w3()
+	{
+		Scene.Fresh();
+		e201w3_InputManager im = MakeFishPond();
+		Hear success = im.successAction.GetComponent<Hear>();
+		Scene.Tap(im.fish1);
+		Assert.True(im.eff1.activeSelf);
+		Assert.False(im.fish1.GetComponent<Collider>().enabled);
+		Assert.Equal(1, im.cnt);
+		Assert.Equal(1, success.Count("ActionStart"));
+		Engine.Run(0.6f);                                    // swum to Tico, turned to yaw 25
+		Assert.Equal(25f, im.fish1.transform.eulerAngles.y, 1);
+		float turned = im.fishParent[0].transform.eulerAngles.y;
+		Assert.True(turned > 0f);                            // the ring turns
+		Engine.Run(0.6f);                                    // synced: eased onto the ring's point
+		Assert.True(Vector3.Distance(im.fish1.transform.position, im.fish_Rotate[0].transform.position) < 0.5f);
+		Scene.Tap(im.fish2); Scene.Tap(im.fish3);
+		Assert.False(im.EndScene.activeSelf);
+		Engine.Run(1.2f);
+		Assert.Equal(3, im.cnt);
+		Assert.Equal(270f, im.fish3.transform.eulerAngles.y, 1);
+		Assert.True(im.EndScene.activeSelf);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void e201w3_a_fish_counts_once_and_paused_or_other_taps_do_nothing()
+	{
+		Scene.Fresh();
+		e201w3_InputManager im = MakeFishPond();
+		GameObject rock = Scene.Box("rock", new Vector3(0f, -4f, 0f));
+		Scene.Tap(rock);
+		Time.timeScale = 0f;
+		Scene.Tap(im.fish2);
+		Time.timeScale = 1f;
+		Assert.Equal(0, im.cnt);
+		Assert.False(im.eff2.activeSelf);
+		Scene.Tap(im.fish2);
+		Scene.Tap(im.fish2);                                 // its collider is off now
+		Assert.Equal(1, im.cnt);
+		Scene.NoErrors();
+	}
 }
