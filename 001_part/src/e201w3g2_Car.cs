@@ -72,9 +72,9 @@ public class e201w3g2_Car : MonoBehaviour {
 			// Stops any running wobble and clears the z part of the rotation before the car sets
 			// off.
 			iTween.Stop(gameObject);
-			var currentRotation = gameObject.transform.rotation;
+			var currentRotation = gameObject.transform.eulerAngles;
 			currentRotation.z = 0;
-			gameObject.transform.rotation = currentRotation;
+			gameObject.transform.eulerAngles = currentRotation;
 			
 			GameManager.SendMessage("StartCar", myNumber);
 		}

@@ -448,4 +448,84 @@ public class MiniGames4Tests
 		Assert.Equal(1, im.cnt);
 		Scene.NoErrors();
 	}
+
+	// ---------------------------------------------------------------- e201w3g2
+
+	static e201w3g2_GameManager MakeParking()
+	{
+		Scene.MainCamera(true, 8f).transform.position = new Vector3(0f, 0f, 990f);
+		var gm = new GameObject("GameManager").AddComponent<e201w3g2_GameManager>();
+		gm.car_Object = new GameObject[6];
+		for (int i = 0; i < 6; i++)
+		{
+			gm.car_Object[i] = Scene.Box("car" + i, new Vector3(-5f + 2f * i, 0f, 1000f));
+			var car = gm.car_Object[i].AddComponent<e201w3g2_Car>();
+			car.GameManager = gm.gameObject; car.myNumber = i;
+		}
+		gm.SE_Touch_Horn = Offs("horn", 3);
+		gm.SE_Wait_Horn = Off("waitHorn"); gm.SE_New_Episode = Off("newEpisode");
+		gm.touch_Effect = Offs("touchEff", 6);
+		gm.startCar_00 = Off("start0"); gm.startCar_01 = Off("start1");
+		gm.startCar_02 = Offs("start2_", 2); gm.startCar_03 = Offs("start3_", 2);
+		gm.startCar_04 = Offs("start4_", 2); gm.startCar_05 = Offs("start5_", 2);
+		gm.endScene_Effect = Off("endEff"); gm.endScene = Off("end");
+		gm.guideHand = new GameObject("guideHand");
+		return gm;
+	}
+
+	[Fact]
+	public void job_e201w3g2()
+	{
+		Scene.Fresh();
+		e201w3g2_GameManager gm = MakeParking();
+		Engine.Run(2.1f);                                    // touch on after 2 s
+		Scene.Tap(gm.car_Object[2]);
+		Assert.True(gm.touch_Effect[2].activeSelf);
+		Assert.True(gm.startCar_02[1].activeSelf);           // car 0 has not moved yet
+		Assert.False(gm.guideHand.activeSelf);
+		Assert.Contains(gm.SE_Touch_Horn, h => h.activeSelf);
+		gm.car_Object[2].transform.position = new Vector3(-1f, 0f, 920f);   // its start animation drives off
+		Engine.Step();
+		Assert.False(gm.car_Object[2].activeSelf);
+		foreach (int n in new[] { 0, 1, 3, 4, 5 })
+		{
+			Engine.Run(2.1f);
+			Scene.Tap(gm.car_Object[n]);
+			Assert.True(gm.touch_Effect[n].activeSelf);
+		}
+		Assert.True(gm.startCar_03[0].activeSelf);           // car 1 had moved
+		Assert.True(gm.startCar_04[0].activeSelf);           // cars 2 and 0 had moved
+		Assert.False(gm.endScene.activeSelf);
+		Engine.Run(0.6f);
+		Assert.True(gm.endScene.activeSelf && gm.endScene_Effect.activeSelf && gm.SE_New_Episode.activeSelf);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void e201w3g2_cool_down_moving_car_pause_idle_horn_and_tilt()
+	{
+		Scene.Fresh();
+		e201w3g2_GameManager gm = MakeParking();
+		Scene.Tap(gm.car_Object[0]);                         // before touch is on
+		Assert.False(gm.touch_Effect[0].activeSelf);
+		Engine.Run(2.1f);
+		Time.timeScale = 0f;
+		Scene.Tap(gm.car_Object[0]);
+		Time.timeScale = 1f;
+		Assert.False(gm.touch_Effect[0].activeSelf);
+		gm.car_Object[1].transform.eulerAngles = new Vector3(10f, 30f, 2.5f);  // mid-wobble
+		Scene.Tap(gm.car_Object[1]);
+		Assert.Equal(0f, gm.car_Object[1].transform.eulerAngles.z, 3);       // the tilt is cleared
+		Assert.Equal(new Vector2(10f, 30f), new Vector2(Mathf.Round(gm.car_Object[1].transform.eulerAngles.x), Mathf.Round(gm.car_Object[1].transform.eulerAngles.y)));
+		Scene.Tap(gm.car_Object[0]);                         // cool-down
+		Assert.False(gm.touch_Effect[0].activeSelf);
+		Engine.Run(2.1f);
+		gm.touch_Effect[1].SetActive(false);
+		Scene.Tap(gm.car_Object[1]);                         // already moving
+		Assert.False(gm.touch_Effect[1].activeSelf);
+		Assert.False(gm.SE_Wait_Horn.activeSelf);
+		Engine.Run(13f);                                     // idle horn, 13 s after the last start
+		Assert.True(gm.SE_Wait_Horn.activeSelf);
+		Scene.NoErrors();
+	}
 }
