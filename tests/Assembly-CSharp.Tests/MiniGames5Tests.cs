@@ -1,0 +1,207 @@
+// Tests of issue 14: the jobs of JOBS.md "Mini-games (5)", each run from its entry class as a scene
+// joins it, then the rules and error paths they rest on.
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// Stands in for the scene's objects whose scripts are not in the tree (action items, the painter, a
+// goal, a game controller): records each message it gets.
+public class MG5Log : MonoBehaviour
+{
+	public List<string> got = new List<string>();
+	public void ActionStart() { got.Add("ActionStart"); }
+	public void NextStage() { got.Add("NextStage"); }
+	public void SetEnableSuccessObject() { got.Add("SetEnableSuccessObject"); }
+	public void SetDisableGuideObject() { got.Add("SetDisableGuideObject"); }
+	public void SetPaintable(bool b) { got.Add("SetPaintable " + b); }
+	public void SetTargetObject(GameObject g) { got.Add("SetTargetObject " + g.name); }
+	public void SetTransform(Transform t) { got.Add("SetTransform " + t.name); }
+	public void TwinkleStart() { got.Add("TwinkleStart"); }
+	public void TwinkleStop() { got.Add("TwinkleStop"); }
+	public void PlayDisable() { got.Add("PlayDisable"); }
+}
+
+public class MiniGames5Tests
+{
+	static GameObject Obj(string name, bool active = true, Transform parent = null)
+	{
+		var go = new GameObject(name);
+		if (parent != null) go.transform.parent = parent;
+		go.SetActive(active);
+		return go;
+	}
+
+	static MG5Log Log(string name) { return new GameObject(name).AddComponent<MG5Log>(); }
+
+	static GameObject[] Objs(string name, int n, bool active = false)
+	{
+		return Enumerable.Range(0, n).Select(i => Obj(name + i, active)).ToArray();
+	}
+
+	// A component added to an inactive object gets its fields before Awake, as a scene's do.
+	static T Wired<T>(GameObject go, System.Action<T> wire) where T : Component
+	{
+		bool was = go.activeSelf;
+		go.SetActive(false);
+		T c = go.AddComponent<T>();
+		wire(c);
+		go.SetActive(was);
+		return c;
+	}
+
+	static AudioSource Sound(GameObject go, string clip)
+	{
+		AudioSource a = go.AddComponent<AudioSource>();
+		a.playOnAwake = false;
+		a.clip = AudioClip.Create(clip, 4410, 1, 44100, false);
+		return a;
+	}
+
+	static Vector2 ScreenOf(Camera cam, Vector3 world) { Vector3 s = cam.WorldToScreenPoint(world); return new Vector2(s.x, s.y); }
+
+	static void Near(Vector3 expected, Vector3 actual) { Assert.True(Vector3.Distance(expected, actual) < 0.01f, expected + " != " + actual); }
+
+	static int Alive(string name) { return Object.FindObjectsOfType(typeof(Transform)).Count(t => t.name == name); }
+
+	// ---------------------------------------------------------------- lv1_review_3rd_c2
+
+	static DragObject_lv1_Review_3rd_C2 Piece(MG5Log controller)
+	{
+		GameObject piece = Scene.Box("Piece", new Vector3(-3f, 0f, 0f));
+		var drag = piece.AddComponent<DragObject_lv1_Review_3rd_C2>();
+		drag.moveSpeed = 1f;
+		drag.basePosition = Obj("Base").transform;
+		drag.basePosition.position = new Vector3(-3f, -2f, 0f);
+		drag.gameController = controller.gameObject;
+		return drag;
+	}
+
+	[Fact]
+	public void job_lv1_review_3rd_c2()
+	{
+		Scene.Fresh();
+		MG5Log controller = Log("GameController"), goal = Log("Goal");
+		var drag = Piece(controller);
+		drag.SendMessage("SetSuccessPoint", goal.gameObject);
+		drag.SendMessage("GotoTargetPosition", new Vector3(2f, 1f, 0f));
+		Engine.Run(0.5f);
+		// Mid-glide: the piece can't be grabbed, and nothing is told yet.
+		Assert.False(drag.GetComponent<Collider>().enabled);
+		Assert.True(drag.gameObject.activeSelf);
+		Assert.InRange(drag.transform.position.x, -2.9f, 1.9f);
+		Assert.Empty(controller.got);
+		Engine.Run(0.6f);
+		Near(new Vector3(2f, 1f, 0f), drag.transform.position);
+		Assert.False(drag.gameObject.activeSelf);
+		Assert.Equal(new[] { "SetEnableSuccessObject", "SetDisableGuideObject" }, goal.got);
+		Assert.Equal(new[] { "NextStage" }, controller.got);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void lv1_review_3rd_c2_goal_without_point_and_going_back()
+	{
+		Scene.Fresh();
+		MG5Log controller = Log("GameController");
+		// Going back to base: a tween with no callback, the piece stays and nothing advances.
+		var drag = Piece(controller);
+		drag.GotoBasePosition();
+		Engine.Run(1.2f);
+		Near(new Vector3(-3f, -2f, 0f), drag.transform.position);
+		Assert.True(drag.gameObject.activeSelf);
+		Assert.Empty(controller.got);
+		// No success point: the game still advances.
+		drag.GotoTargetPosition(Vector3.zero);
+		Engine.Run(1.2f);
+		Assert.False(drag.gameObject.activeSelf);
+		Assert.Equal(new[] { "NextStage" }, controller.got);
+		Scene.NoErrors();
+	}
+
+	// ---------------------------------------------------------------- lv1_review_4th_c2
+
+	class Paint { public GameController_lv1_Review_4th_C2 game; public MG5Log painter; public GameObject board, panel; public Camera cam; }
+
+	static Paint PaintScene()
+	{
+		var p = new Paint();
+		p.cam = Scene.MainCamera();
+		p.panel = Obj("WaitingPanel", false);
+		var waiting = new GameObject("Waiting").AddComponent<WaitingMessage2>();
+		waiting.waitingPanel = p.panel; waiting.waitingTime = 2f;
+		p.painter = Log("Painter");
+		p.board = Obj("Board");
+		p.game = new GameObject("GameController").AddComponent<GameController_lv1_Review_4th_C2>();
+		p.game.waitingMessageObject = waiting; p.game.moveTargetObject = p.board; p.game.targetCamera = p.cam;
+		p.game.painter = p.painter.gameObject;
+		p.game.paintPlan = new[] { Obj("owl"), Obj("pig"), Obj("rabbit") };
+		p.game.completeAction = Objs("animal", 5);
+		p.game.endDialog = Obj("EndDialog", false);
+		Engine.Step();
+		return p;
+	}
+
+	[Fact]
+	public void job_lv1_review_4th_c2()
+	{
+		Scene.Fresh();
+		Paint p = PaintScene();
+		Assert.Equal(new[] { "SetPaintable False" }, p.painter.got);
+		p.game.gameObject.SendMessage("EnableInput");
+		p.game.gameObject.SendMessage("ChangePaintPlan", "pig");
+		Assert.Equal(new[] { "SetPaintable False", "SetPaintable True", "SetTargetObject pig" }, p.painter.got);
+		// Idle: the waiting panel shows; a press hides it and the board follows the mouse at z -1.
+		Engine.Run(2.1f);
+		Assert.True(p.panel.activeSelf);
+		Engine.MouseDown(ScreenOf(p.cam, new Vector3(1f, 1f, 0f))); Engine.Step();
+		Assert.False(p.panel.activeSelf);
+		Engine.MouseMove(ScreenOf(p.cam, new Vector3(3f, -2f, 0f))); Engine.Step();
+		Near(new Vector3(3f, -2f, -1f), p.board.transform.position);
+		Engine.MouseUp(); Engine.Step();
+		Engine.MouseMove(ScreenOf(p.cam, new Vector3(0f, 0f, 0f))); Engine.Step();
+		Near(new Vector3(3f, -2f, -1f), p.board.transform.position);
+		Engine.Run(2.1f);
+		Assert.True(p.panel.activeSelf);
+		// Pictures finished: each picture's dots all gone sends AddCompleteCount; counts 2..4 show animals.
+		for (int n = 0; n < 4; n++)
+		{
+			var picture = new GameObject("Picture" + n).AddComponent<GuideDotObject_lv1_Review_4th_C2>();
+			picture.gameController = p.game.gameObject;
+			picture.guideDot = new[] { Obj("dot", false).transform, Obj("dot", false).transform };
+			picture.SendMessage("IsComplete");
+		}
+		Assert.Equal(new[] { false, false, true, true, true }, p.game.completeAction.Select(a => a.activeSelf));
+		p.game.End();
+		Assert.True(p.game.endDialog.activeSelf);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void lv1_review_4th_c2_rules()
+	{
+		Scene.Fresh();
+		Paint p = PaintScene();
+		// Input off: a drag does not move the board.
+		Engine.Drag(ScreenOf(p.cam, Vector3.zero), ScreenOf(p.cam, new Vector3(2f, 2f, 0f)));
+		Near(Vector3.zero, p.board.transform.position);
+		// An unknown plan leaves the painter as it was.
+		p.painter.got.Clear();
+		p.game.ChangePaintPlan("cat");
+		Assert.Empty(p.painter.got);
+		// DisableInput stops a drag in progress.
+		p.game.EnableInput();
+		Engine.MouseDown(ScreenOf(p.cam, Vector3.zero)); Engine.Step();
+		p.game.DisableInput();
+		Engine.MouseMove(ScreenOf(p.cam, new Vector3(2f, 2f, 0f))); Engine.Step();
+		Assert.True(p.board.transform.position.x < 0.1f);
+		Engine.MouseUp(); Engine.Step();
+		// A picture with a dot still shown is not complete.
+		var picture = new GameObject("Picture").AddComponent<GuideDotObject_lv1_Review_4th_C2>();
+		picture.gameController = p.game.gameObject;
+		picture.guideDot = new[] { Obj("dot", false).transform, Obj("dot").transform };
+		for (int n = 0; n < 3; n++) picture.IsComplete();
+		Assert.DoesNotContain(p.game.completeAction, a => a.activeSelf);
+		Scene.NoErrors();
+	}
+}
