@@ -204,4 +204,184 @@ public class MiniGames5Tests
 		Assert.DoesNotContain(p.game.completeAction, a => a.activeSelf);
 		Scene.NoErrors();
 	}
+
+	// ---------------------------------------------------------------- lv1_review_4th_c3
+
+	class Wheels { public GameController_lv1_Review_4th_C3 game; public QuestionManager_lv1_Review_4th_C3 questions; public AzzleBox_lv1_Review_4th_C3[] boards; public Camera cam; }
+
+	static Wheels WheelScene()
+	{
+		var w = new Wheels();
+		w.cam = Scene.MainCamera();
+		w.game = new GameObject("GameController").AddComponent<GameController_lv1_Review_4th_C3>();
+		w.game.distancePoint = Obj("AnswerSpot").transform;
+		w.game.distancePoint.position = new Vector3(0f, 3f, 0f);
+		w.game.DISTANCEVALUE = 1f;
+		w.game.failDialog = Obj("FailDialog", false);
+		w.game.soundFail = Obj("SoundFail", false);
+		w.game.successAction = Objs("Success", 3);
+		var touch = new GameObject("Touch").AddComponent<Touch_Controller_Multi>();
+		touch.game_Controller = w.game.gameObject; touch.targetCamera = w.cam;
+		w.boards = new AzzleBox_lv1_Review_4th_C3[3];
+		for (int i = 0; i < 3; i++)
+		{
+			GameObject board = Scene.Box("Board" + i, new Vector3(-3f + 3f * i, -2f, 0f));
+			board.tag = "Player";
+			GameObject loop = Obj("Loop", true, board.transform);
+			var scale = loop.AddComponent<ScaleLoopBox_lv1_Review_4th_C3>();
+			scale.box = new[] { Obj("Wheel", true, board.transform) };
+			scale.defaultScale = Vector3.one; scale.targetScale = Vector3.one * 1.5f; scale.playTime = 0.3f;
+			var box = w.boards[i] = board.AddComponent<AzzleBox_lv1_Review_4th_C3>();
+			box.alphabet = Enumerable.Range(0, 26).Select(n => Obj("Letter" + n, false, board.transform).transform).ToArray();
+			box.scaleLoop = loop; box.baseVector3 = board.transform.localPosition; box.moveSpeed = 0.5f;
+		}
+		w.questions = new GameObject("QuestionManager").AddComponent<QuestionManager_lv1_Review_4th_C3>();
+		w.questions.azzleBox = w.boards.Select(b => b.transform).ToArray();
+		Engine.Step();
+		return w;
+	}
+
+	static int[] Letters(AzzleBox_lv1_Review_4th_C3 b) { return Enumerable.Range(0, 26).Where(n => b.alphabet[n].gameObject.activeSelf).ToArray(); }
+
+	static void DropOn(Camera cam, GameObject board, Vector3 at, System.Action held = null)
+	{
+		Engine.MouseDown(Engine.ScreenPointOf(board)); Engine.Step();
+		Engine.MouseMove(ScreenOf(cam, at)); Engine.Step(6);
+		if (held != null) held();
+		Engine.MouseUp(); Engine.Step(2); // the ended touch still counts on its frame
+	}
+
+	[Fact]
+	public void job_lv1_review_4th_c3()
+	{
+		Scene.Fresh();
+		Wheels w = WheelScene();
+		w.questions.SendMessage("NextQuestion");
+		// One board shows the asked letter (D) and is the answer; the two others show one other letter each.
+		var right = w.boards.Single(b => b.GetIsCorrectAnswer());
+		Assert.Equal(new[] { 3 }, Letters(right));
+		foreach (var b in w.boards.Where(b => b != right))
+		{
+			Assert.Single(Letters(b));
+			Assert.NotEqual(3, Letters(b)[0]);
+		}
+		Assert.Equal(2, w.boards.Where(b => b != right).Select(b => Letters(b)[0]).Distinct().Count());
+		// Held over the answer spot, its wheel pulses; dropped there, it rises 10 and an animal comes.
+		Transform wheel = right.transform.Find("Wheel");
+		DropOn(w.cam, right.gameObject, new Vector3(0f, 3f, 0f), () => Assert.True(wheel.localScale.x > 1.05f));
+		Near(new Vector3(0f, 13f, 0f), right.transform.position);
+		Assert.True(w.game.successAction[0].activeSelf);
+		Assert.False(w.game.successAction[1].activeSelf);
+		Assert.False(w.game.soundFail.activeSelf);
+		Engine.Run(1f);
+		Assert.Equal(1f, wheel.localScale.x, 2);
+		// The next question asks I.
+		foreach (var b in w.boards) b.ReSet();
+		w.questions.NextQuestion();
+		Assert.Equal(new[] { 8 }, Letters(w.boards.Single(b => b.GetIsCorrectAnswer())));
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void lv1_review_4th_c3_wrong_or_out_of_range()
+	{
+		Scene.Fresh();
+		Wheels w = WheelScene();
+		w.questions.NextQuestion();
+		var right = w.boards.Single(b => b.GetIsCorrectAnswer());
+		var wrong = w.boards.First(b => b != right);
+		Vector3 home = wrong.transform.position;
+		// A wrong board on the spot: fail sound and dialog, and it glides home with its collider off.
+		DropOn(w.cam, wrong.gameObject, new Vector3(0f, 3f, 0f));
+		Assert.True(w.game.soundFail.activeSelf);
+		Assert.True(w.game.failDialog.activeSelf);
+		Assert.False(wrong.GetComponent<Collider>().enabled);
+		Engine.Run(0.6f);
+		Near(home, wrong.transform.position);
+		Assert.True(wrong.GetComponent<Collider>().enabled);
+		// The right board dropped out of range: the fail sound only, and back home.
+		w.game.failDialog.SetActive(false); w.game.soundFail.SetActive(false);
+		home = right.transform.position;
+		DropOn(w.cam, right.gameObject, new Vector3(2f, 0f, 0f));
+		Assert.True(w.game.soundFail.activeSelf);
+		Assert.False(w.game.failDialog.activeSelf);
+		Engine.Run(0.6f);
+		Near(home, right.transform.position);
+		Assert.DoesNotContain(w.game.successAction, a => a.activeSelf);
+		// A board not tagged Player is not judged.
+		w.game.soundFail.SetActive(false);
+		wrong.tag = "Untagged";
+		DropOn(w.cam, wrong.gameObject, new Vector3(0f, 3f, 0f));
+		Assert.False(w.game.soundFail.activeSelf);
+		Scene.NoErrors();
+	}
+
+	// ---------------------------------------------------------------- lv1_review_4th_c4
+
+	static Gimmick_lv1_Review_4th_C4 Band(Camera cam)
+	{
+		var gimmick = new GameObject("GameController").AddComponent<Gimmick_lv1_Review_4th_C4>();
+		gimmick.sound = new[] { Obj("cymbals_sound", false), Obj("guitar_sound", false), Obj("drum_sound", false) };
+		gimmick.effect = new[] { Obj("cymbals_effect", false), Obj("guitar_effect", false), Obj("drum_effect", false) };
+		var touch = new GameObject("Touch").AddComponent<Touch_Controller_Multi>();
+		touch.game_Controller = gimmick.gameObject; touch.targetCamera = cam;
+		return gimmick;
+	}
+
+	static Object_lv1_Review_4th_C4 Instrument(string name, float x)
+	{
+		GameObject go = Scene.Box(name, new Vector3(x, 0f, 0f));
+		go.tag = "UFO";
+		var o = go.AddComponent<Object_lv1_Review_4th_C4>();
+		o.orignalScale = Vector3.one; o.targetScale = Vector3.one * 1.5f;
+		return o;
+	}
+
+	[Fact]
+	public void job_lv1_review_4th_c4()
+	{
+		Scene.Fresh();
+		Camera cam = Scene.MainCamera();
+		var gimmick = Band(cam);
+		var drum = Instrument("gold_drum_03", 2f);
+		// A tap on the drum: it swells to its target size in 0.2 s, a new beat sound and effect come.
+		Scene.Tap(drum.gameObject); Engine.Step();
+		Assert.Equal(2, gimmick.touchNumber);
+		Assert.Equal(1, Alive("drum_sound(Clone)"));
+		Assert.Equal(1, Alive("drum_effect(Clone)"));
+		Engine.Run(0.15f);
+		Assert.True(drum.transform.localScale.x > 1.4f);
+		// A second tap while it pulses: another sound and effect, but the pulse is not restarted.
+		Scene.Tap(drum.gameObject); Engine.Step();
+		Assert.Equal(2, Alive("drum_sound(Clone)"));
+		Assert.Equal(2, Alive("drum_effect(Clone)"));
+		Assert.False(gimmick.sound[2].activeSelf);
+		Engine.Run(0.2f);
+		Assert.Equal(1f, drum.transform.localScale.x, 2);
+		Assert.False(drum.GetSelected());
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void lv1_review_4th_c4_scene_sounds_and_other_tags()
+	{
+		Scene.Fresh();
+		Camera cam = Scene.MainCamera();
+		var gimmick = Band(cam);
+		// The guitar plays its scene sound object; no copy of it is made.
+		var guitar = Instrument("gold_guitar_02", -2f);
+		Scene.Tap(guitar.gameObject); Engine.Step();
+		Assert.True(gimmick.sound[1].activeSelf);
+		Assert.Equal(0, Alive("guitar_sound(Clone)"));
+		Assert.Equal(1, Alive("guitar_effect(Clone)"));
+		// An instrument not tagged UFO is ignored.
+		var drum = Instrument("gold_drum_03", 2f);
+		drum.tag = "Untagged";
+		Scene.Tap(drum.gameObject); Engine.Step();
+		Engine.Step(3);
+		Assert.Equal(0, Alive("drum_sound(Clone)"));
+		Assert.Equal(1f, drum.transform.localScale.x);
+		Assert.Equal(1, gimmick.touchNumber);
+		Scene.NoErrors();
+	}
 }
