@@ -384,4 +384,83 @@ public class MiniGames5Tests
 		Assert.Equal(1, gimmick.touchNumber);
 		Scene.NoErrors();
 	}
+
+	// ---------------------------------------------------------------- s101_c0
+
+	class Check { public CbGameItem_Main_S101_C0 game; public CbCheckItem02_S101_C0 item; public CbMiniGameMgr mgr; public MG5Log start, end, waiting, mgrEnd, mgrFail; public GameObject icon; }
+
+	static Check CheckScene()
+	{
+		var c = new Check();
+		Scene.MainCamera();
+		GameObject mgrGo = new GameObject("MiniGameMgr") { tag = "MiniGameMgr" };
+		c.mgr = mgrGo.AddComponent<CbMiniGameMgr>();
+		c.mgrEnd = Log("MgrEnd"); c.mgrFail = Log("MgrFail");
+		c.mgr.endActionItem = c.mgrEnd.gameObject; c.mgr.failActionItem = c.mgrFail.gameObject;
+		c.icon = Obj("Icon");
+		c.item = Wired<CbCheckItem02_S101_C0>(Scene.Box("CheckItem", Vector3.zero), i => { i.syncedIcon = c.icon; i.checkCollisionItems = new GameObject[0]; });
+		c.start = Log("Start"); c.end = Log("End"); c.waiting = Log("Waiting");
+		c.game = Wired<CbGameItem_Main_S101_C0>(new GameObject("GameItem"), g =>
+		{
+			g.checkItems.Add(c.item.gameObject);
+			g.startActionItem = c.start.gameObject; g.endActionItem = c.end.gameObject; g.waitingActionItem = c.waiting.gameObject;
+			g.startDelayTime = 0.5f; g.nextStepWaitingTime = 2f; g.waitingDelayTime = 1f; g.successStepDelayTime = 0.5f;
+		});
+		return c;
+	}
+
+	[Fact]
+	public void job_s101_c0()
+	{
+		Scene.Fresh();
+		Check c = CheckScene();
+		Assert.Equal(c.mgr, c.game.miniGameMgr);
+		Assert.Equal(new[] { "ActionStart" }, c.start.got);
+		// Idle: the waiting prompt comes after start delay + nextStepWaitingTime + waitingDelayTime.
+		Engine.Run(3.3f);
+		Assert.Empty(c.waiting.got);
+		Engine.Run(0.4f);
+		Assert.Equal(new[] { "ActionStart" }, c.waiting.got);
+		// Press: the icon grows; release on the item: it shrinks back and the item is done.
+		Engine.MouseDown(Engine.ScreenPointOf(c.item.gameObject)); Engine.Step();
+		Assert.Equal(1.3f, c.icon.transform.localScale.x, 3);
+		Engine.MouseUp(); Engine.Step();
+		Assert.Equal(1f, c.icon.transform.localScale.x, 3);
+		Assert.False(c.item.gameObject.activeSelf);
+		Assert.Empty(c.end.got);
+		Engine.Run(0.6f);
+		Assert.Equal(new[] { "ActionStart" }, c.end.got);
+		Assert.Equal(1, c.mgr.countSuccess);
+		Assert.Equal(new[] { "ActionStart" }, c.mgrEnd.got);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void s101_c0_slide_off_pause_and_failure()
+	{
+		Scene.Fresh();
+		Check c = CheckScene();
+		Engine.Run(0.6f);
+		// Pressed on the item, released elsewhere: no success.
+		Engine.MouseDown(Engine.ScreenPointOf(c.item.gameObject)); Engine.Step();
+		Engine.MouseMove(new Vector2(10f, 10f)); Engine.Step();
+		Engine.MouseUp(); Engine.Step();
+		Assert.True(c.item.gameObject.activeSelf);
+		Assert.Equal(1f, c.icon.transform.localScale.x, 3);
+		// While paused, a press is ignored.
+		Time.timeScale = 0f;
+		Scene.Tap(c.item.gameObject);
+		Time.timeScale = 1f;
+		Assert.True(c.item.gameObject.activeSelf);
+		Assert.Equal(1f, c.icon.transform.localScale.x, 3);
+		// A failure reaches the manager and, with replay on, the item comes back.
+		c.item.FailStep();
+		Assert.False(c.item.gameObject.activeSelf);
+		Engine.Run(1.1f);
+		Assert.Equal(1, c.mgr.countFail);
+		Assert.Equal(new[] { "ActionStart" }, c.mgrFail.got);
+		Assert.True(c.item.gameObject.activeSelf);
+		Assert.Equal(0, c.mgr.countSuccess);
+		Scene.NoErrors();
+	}
 }
