@@ -463,4 +463,176 @@ public class MiniGames5Tests
 		Assert.Equal(0, c.mgr.countSuccess);
 		Scene.NoErrors();
 	}
+
+	// ---------------------------------------------------------------- s104c2
+
+	static s104C2_controller_iceberg_break Iceberg(int items, out MG5Log[] found, out MG5Log start, out MG5Log end, out MG5Log touch)
+	{
+		found = Enumerable.Range(0, items).Select(i => Log(i < 3 ? "Key" + i : i == 3 ? "Box" : "Other" + i)).ToArray();
+		MG5Log s = start = Log("Start"), e = end = Log("End"), t = touch = Log("Touch");
+		MG5Log[] f = found;
+		return Wired<s104C2_controller_iceberg_break>(new GameObject("Controller"), c =>
+		{
+			c.successActionItem = f.Select(l => l.gameObject).ToArray();
+			c.itemTransform = Enumerable.Range(0, 6).Select(i => Obj("Spot" + i).transform).ToArray();
+			c.startActionItem = s.gameObject; c.endActionItem = e.gameObject; c.touchActionItem = t.gameObject;
+		});
+	}
+
+	[Fact]
+	public void job_s104c2()
+	{
+		Scene.Fresh();
+		var game = Iceberg(4, out MG5Log[] found, out MG5Log start, out MG5Log end, out MG5Log touch);
+		Engine.Step();
+		Assert.Equal(new[] { "ActionStart" }, start.got);
+		// Four finds reveal the three keys and the box, each once, at the spot of its find.
+		for (int i = 0; i < 4; i++)
+		{
+			game.SendMessage("SetSuccessStep", i);
+			Assert.Equal(i + 1, found.Count(f => f.got.Count > 0));
+			Assert.Equal(i == 3 ? 1 : 0, end.got.Count);
+		}
+		Assert.Equal(new[] { "SetTransform Spot0", "SetTransform Spot1", "SetTransform Spot2", "SetTransform Spot3" },
+			found.Select(f => f.got[0]).OrderBy(x => x));
+		Assert.All(found, f => Assert.Equal("ActionStart", f.got[1]));
+		// After the end, finds are ignored; a touch still plays its action.
+		game.SendMessage("SetSuccessStep", 4);
+		Assert.Equal(8, found.Sum(f => f.got.Count));
+		Assert.Single(end.got);
+		game.SendMessage("TouchEvent");
+		Assert.Equal(new[] { "ActionStart" }, touch.got);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void s104c2_ends_only_with_three_keys_and_the_box()
+	{
+		Scene.Fresh();
+		var game = Iceberg(6, out MG5Log[] found, out MG5Log start, out MG5Log end, out MG5Log touch);
+		Engine.Step();
+		for (int i = 0; i < 6 && end.got.Count == 0; i++)
+		{
+			// Before a find, the game has not ended; it ends on the find that completes keys + box.
+			game.SetSuccessStep(i);
+			bool all = found.Take(4).All(f => f.got.Count > 0);
+			Assert.Equal(all ? 1 : 0, end.got.Count);
+		}
+		Assert.Single(end.got);
+		Scene.NoErrors();
+	}
+
+	// ---------------------------------------------------------------- s104c3
+
+	class Ride { public s104C3_trigger_checker checker; public s104C3_background_manager road; public s104C3_game_manager manager; public s104C3_tunnel_select_game tunnels; public GameObject parent, cube, stop, effects; public MG5Log wait, tunnelStart, tunnelOk, tunnelFail; }
+
+	static Ride RideScene()
+	{
+		var r = new Ride();
+		Camera cam = Scene.MainCamera();
+		r.parent = Obj("Road");
+		r.cube = Scene.Box("icecube", new Vector3(2f, 0f, 10f), r.parent.transform);
+		r.stop = Scene.Box("stop", new Vector3(0f, 0f, 20f), r.parent.transform);
+		r.stop.transform.localScale = new Vector3(20f, 1f, 1f);
+		r.road = Wired<s104C3_background_manager>(new GameObject("Background"), b =>
+		{
+			b.backgroundParent = r.parent; b.backgroundChild = new[] { Obj("Ground0", true, r.parent.transform), Obj("Ground1", true, r.parent.transform) };
+			b.se_moving = Sound(b.gameObject, "moving"); b.bBackgroundChange = true;
+		});
+		r.manager = new GameObject("Manager").AddComponent<s104C3_game_manager>();
+		r.manager.backgroundMgr = r.road.gameObject;
+		r.manager.controller_game = new[] { Obj("TunnelGame", false), Obj("TunnelGame2", false) };
+		r.manager.icecube_obj = Objs("Reward", 3);
+		r.tunnelStart = Log("TunnelStart"); r.tunnelOk = Log("TunnelOk"); r.tunnelFail = Log("TunnelFail");
+		r.tunnels = Wired<s104C3_tunnel_select_game>(r.manager.controller_game[0], t =>
+		{
+			t.correctIndex = 1; t.cam = cam; t.manager = r.manager.gameObject;
+			t.checkItem = Enumerable.Range(0, 3).Select(i => Scene.Box("Tunnel" + i, new Vector3(-3f + 3f * i, 3f, 0f), t.transform)).ToArray();
+			t.startActionItem = r.tunnelStart.gameObject; t.successActionItem = r.tunnelOk.gameObject; t.failActionItem = r.tunnelFail.gameObject;
+		});
+		GameObject sled = Scene.Box("Snowmobile", Vector3.zero);
+		sled.GetComponent<BoxCollider>().isTrigger = true;
+		sled.AddComponent<Rigidbody>().isKinematic = true;
+		r.wait = Log("Wait");
+		r.effects = Obj("Effects");
+		r.checker = sled.AddComponent<s104C3_trigger_checker>();
+		r.checker.cam = cam; r.checker.snowmobile = sled; r.checker.manager = r.manager.gameObject; r.checker.waitActionItem = r.wait.gameObject;
+		r.checker.eff_touch = Obj("Spark", false); r.checker.eff_touch_parent = r.effects;
+		r.checker.stopCheckItemName = "stop"; r.checker.iceCheckItemName = "icecube";
+		r.checker.iceCubeSuccessSound = Sound(sled, "ice_ok"); r.checker.iceCubeFailSound = Sound(r.effects, "ice_fail");
+		Engine.Step();
+		return r;
+	}
+
+	[Fact]
+	public void job_s104c3()
+	{
+		Scene.Fresh();
+		Ride r = RideScene();
+		Assert.Contains("moving", Engine.SoundsPlayed);
+		r.checker.SendMessage("TimerStart");
+		// A tap on the ice cube: the success sound, the cube pulses, the snowmobile steers onto it.
+		Scene.Tap(r.cube);
+		Assert.Contains("ice_ok", Engine.SoundsPlayed);
+		Assert.True(r.cube.transform.localScale.x > 1.01f);
+		Engine.Run(0.3f);
+		Assert.Equal(1f, r.cube.transform.localScale.x, 3);
+		// The road scrolls the cube onto the snowmobile: it breaks with a spark left behind.
+		Engine.Run(2f);
+		Assert.Equal(2f, r.checker.transform.position.x, 2);
+		Assert.True(r.cube == null);
+		Assert.Equal(1, r.effects.transform.childCount);
+		Assert.True(r.effects.transform.GetChild(0).gameObject.activeSelf);
+		// At the stop marker: back to the start lane, the road stops and the tunnel game opens.
+		Engine.Run(2.2f);
+		Assert.True(r.stop == null);
+		Assert.True(r.tunnels.gameObject.activeSelf);
+		Assert.Equal(new[] { "ActionStart" }, r.tunnelStart.got);
+		Engine.Run(1f);
+		Assert.Equal(0f, r.checker.transform.position.x, 2);
+		float z = r.parent.transform.position.z;
+		Engine.Run(0.5f);
+		Assert.Equal(z, r.parent.transform.position.z);
+		// The right tunnel: the road goes on and the cube reward shows.
+		Scene.Tap(r.tunnels.checkItem[1]);
+		Assert.Equal(new[] { "ActionStart" }, r.tunnelOk.got);
+		Assert.True(r.manager.icecube_obj[1].activeSelf);
+		Engine.Run(0.5f);
+		Assert.True(r.parent.transform.position.z < z - 1f);
+		Assert.Empty(r.wait.got);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void s104c3_misses_and_repeats()
+	{
+		Scene.Fresh();
+		Ride r = RideScene();
+		r.road.AnimationStop();
+		r.checker.delayWait = 1f;
+		r.checker.TimerStart();
+		// A repeat tap on a pulsing cube only resets the idle timer.
+		Engine.Run(0.8f);
+		Scene.Tap(r.cube);
+		Scene.Tap(r.cube);
+		Assert.Equal(2, Engine.SoundsPlayed.Count(n => n == "ice_ok"));
+		Engine.Run(0.5f);
+		Assert.Empty(r.wait.got);
+		Engine.Run(0.6f);
+		Assert.Equal(new[] { "ActionStart" }, r.wait.got);
+		// With a mouse (not a phone), a tap on empty space plays the fail sound.
+		Application.platform = RuntimePlatform.WindowsPlayer;
+		Engine.Click(new Vector2(5f, 5f));
+		Assert.Contains("ice_fail", Engine.SoundsPlayed);
+		// A wrong tunnel first: the fail action, then the right one gives no cube reward.
+		r.manager.PlayNextStep();
+		Engine.Step();
+		Scene.Tap(r.tunnels.checkItem[2]);
+		Assert.Equal(new[] { "ActionStart" }, r.tunnelFail.got);
+		Scene.Tap(r.tunnels.checkItem[1]);
+		Assert.Equal(new[] { "ActionStart" }, r.tunnelOk.got);
+		Assert.DoesNotContain(r.manager.icecube_obj, c => c.activeSelf);
+		Assert.True(r.road.bBackgroundChange);
+		Scene.NoErrors();
+	}
 }
