@@ -1102,4 +1102,104 @@ public class MiniGames2Tests
 		Assert.True(gc.end_dialog.activeSelf);
 		Scene.NoErrors();
 	}
+	// ---- 101c1: drop the right item ----
+	// A reaction object: ActionStart on it shows `shown` (TurnOnRandom with both slots the same).
+	static GameObject Reaction(string name, out GameObject shown)
+	{
+		shown = Hidden(name + "Shown");
+		var go = new GameObject(name);
+		go.AddComponent<TurnOnRandom>().obj = new[] { shown, shown };
+		return go;
+	}
+
+	static CbMiniGameMgr Manager()
+	{
+		var mgr = new GameObject("MiniGameMgr") { tag = "MiniGameMgr" }.AddComponent<CbMiniGameMgr>();
+		return mgr;
+	}
+
+	// A drop target (trigger) with its wired drag item (kinematic body), side by side.
+	static CbCheckItem_101c1 Target(string name, float x, out GameObject drag)
+	{
+		var t = Scene.Box(name, new Vector3(x, 0f, 0f));
+		t.GetComponent<Collider>().isTrigger = true;
+		drag = Scene.Box(name + "Drag", new Vector3(x, -4f, 0f));
+		drag.AddComponent<Rigidbody>().isKinematic = true;
+		var c = t.AddComponent<CbCheckItem_101c1>();
+		c.dragItem = drag;
+		return c;
+	}
+
+	static void DropOn(GameObject drag, GameObject target) { drag.transform.position = target.transform.position; Engine.Step(2); }
+
+	[Fact]
+	public void job_101c1_drop_items_multi_answer()
+	{
+		Scene.Fresh();
+		Scene.MainCamera();
+		var mgr = Manager();
+		mgr.endActionItem = Reaction("praise", out var praise);
+		var a = Target("A", -2f, out var dragA); var b = Target("B", 2f, out var dragB);
+		var stray = Scene.Box("stray", new Vector3(0f, 4f, 0f)); stray.AddComponent<Rigidbody>().isKinematic = true;
+		var gameObj = new GameObject("game"); gameObj.SetActive(false);
+		var game = gameObj.AddComponent<GameItem_Main_101c1>();
+		game.bMultiAnswerMode = true;
+		game.checkItems = new List<GameObject> { a.gameObject, b.gameObject };
+		game.success_InteractionItems = new List<GameObject> { Reaction("sA", out var shownA), Reaction("sB", out var shownB) };
+		game.conditionActionItem = Reaction("more", out var more);
+		game.endActionItem = Reaction("end", out var end);
+		gameObj.SetActive(true);                                   // Awake: StartAction
+		Engine.Step();
+		Assert.Same(mgr, game.miniGameMgr);
+		DropOn(stray, a.gameObject);                               // not the wired drag item: ignored
+		Assert.True(a.gameObject.activeSelf);
+		Assert.False(shownA.activeSelf);
+		DropOn(dragA, a.gameObject);
+		Assert.True(shownA.activeSelf);
+		Assert.True(more.activeSelf);                              // one more to go
+		Assert.False(a.gameObject.activeSelf);
+		DropOn(dragB, b.gameObject);
+		Assert.True(shownB.activeSelf);
+		Assert.False(b.gameObject.activeSelf);
+		Assert.False(end.activeSelf);
+		Engine.Run(2.2f);                                          // next-count then success delays
+		Assert.True(end.activeSelf);
+		Assert.Equal(1, mgr.countSuccess);
+		Assert.True(praise.activeSelf);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void job_101c1_rules_order_mode()
+	{
+		Scene.Fresh();
+		Scene.MainCamera();
+		var mgr = Manager();
+		var a = Target("A", -2f, out var dragA); var b = Target("B", 2f, out var dragB);
+		var gameObj = new GameObject("game"); gameObj.SetActive(false);
+		var game = gameObj.AddComponent<CbGameItem_Main_101c1>();
+		game.bOrderMode = true;
+		game.checkItems = new List<GameObject> { a.gameObject, b.gameObject };
+		game.success_InteractionItems = new List<GameObject> { Reaction("ok", out var ok) };
+		game.fail_InteractionItems = new List<GameObject> { Reaction("oops", out var oops) };
+		game.wrongCheckItems = new List<GameObject> { new GameObject("hint") };
+		gameObj.SetActive(true);
+		game.SendMessage("StartAction");                            // from the scene
+		Engine.Step();
+		Assert.True(a.gameObject.activeSelf && b.gameObject.activeSelf);
+		DropOn(dragB, b.gameObject);                                // B before A: out of order
+		Assert.True(oops.activeSelf);
+		Assert.False(game.wrongCheckItems[0].activeSelf);
+		Assert.True(b.gameObject.activeSelf);
+		Engine.Run(1.2f);
+		Assert.Equal(1, mgr.countFail);
+		dragB.transform.position = new Vector3(2f, -4f, 0f); Engine.Step(2);
+		Assert.Null(b.dragItem);                                    // any exit clears the wired item
+		DropOn(dragA, a.gameObject);                                // A first: in order
+		Assert.True(ok.activeSelf);
+		Assert.False(a.gameObject.activeSelf || b.gameObject.activeSelf);
+		Engine.Run(1.2f);
+		Assert.Equal(1, mgr.countSuccess);
+		Scene.NoErrors();
+	}
 }
