@@ -1202,4 +1202,108 @@ public class MiniGames2Tests
 		Assert.Equal(1, mgr.countSuccess);
 		Scene.NoErrors();
 	}
+	// ---- 114c2: touch the listed objects (sub game item) ----
+	// The parent action item a scene wires: SuccessActionItem/FailActionItem have no receiver in
+	// the project, so this one records what reaches it.
+	class Parent114 : MonoBehaviour
+	{
+		public int success, fail;
+		void SuccessActionItem() { success++; }
+		void FailActionItem() { fail++; }
+	}
+
+	static GameObject Touchable(string name, float x)
+	{
+		var go = Scene.Box(name, new Vector3(x, 0f, 0f));
+		go.AddComponent<CbCheckItem_114c2>().checkCollisionItems = new[] { go };
+		return go;
+	}
+
+	[Fact]
+	public void job_114c2_touch_in_order()
+	{
+		Scene.Fresh();
+		Scene.MainCamera();
+		var parent = new GameObject("parent").AddComponent<Parent114>();
+		GameObject a = Touchable("A", -2f), b = Touchable("B", 2f);
+		var subObj = new GameObject("sub"); subObj.SetActive(false);
+		var sub = subObj.AddComponent<CbGameItem_Sub_114c2>();
+		sub.checkItems = new List<GameObject> { a, b };
+		sub.parentActionItem = parent.gameObject;
+		sub.success_InteractionItems = new List<GameObject> { Reaction("ok", out var ok) };
+		sub.fail_InteractionItems = new List<GameObject> { Reaction("oops", out var oops) };
+		subObj.SetActive(true);
+		Assert.False(a.activeSelf);                                 // waits for StartAction
+		subObj.SendMessage("StartAction");
+		Engine.Step();
+		Scene.Tap(b);                                               // B before A: wrong order
+		Assert.True(oops.activeSelf);
+		Assert.False(a.activeSelf || b.activeSelf);
+		Engine.Run(1.2f);                                           // replay mode: reset, parent not told
+		Assert.True(a.activeSelf && b.activeSelf);
+		Assert.Equal(0, parent.fail);
+		Scene.Tap(a);
+		Assert.True(ok.activeSelf);
+		Assert.False(a.activeSelf || b.activeSelf);
+		Engine.Run(1.2f);
+		Assert.Equal(1, parent.success);
+		// without replay the parent hears the failure
+		sub.bReplayModeOnFailure = false;
+		sub.StartAction(); Engine.Step();
+		Scene.Tap(b);
+		Engine.Run(2.2f);                                           // the pending next-count wait, then the fail delay
+		Assert.Equal(1, parent.fail);
+		Assert.False(a.activeSelf);
+		Scene.NoErrors();
+	}
+
+	// ---- 114c3: main item counting multi-answer hits ----
+	[Fact]
+	public void job_114c3_counts_hits_and_lobs_berries()
+	{
+		Scene.Fresh();
+		Scene.MainCamera();
+		var mgr = Manager();
+		var hearts = Enumerable.Range(0, 5).Select(k => { var g = new GameObject("heart" + k); g.transform.position = new Vector3(k, 4f, 0f); return g; }).ToArray();
+		parabolaMove_104c3 Berry(string n)
+		{
+			var go = new GameObject(n); var core = new GameObject(n + "Core"); core.transform.parent = go.transform;
+			var lob = go.AddComponent<parabolaMove_104c3>();
+			lob.parentObject = go; lob.core = core; lob.lobTime = 0.5f; lob.berrysPosHeart = hearts; lob.berrysPosSmile = hearts;
+			return lob;
+		}
+		var items = new[] { Touchable("A", -3f), Touchable("B", -1f), Touchable("C", 1f), Touchable("D", 3f) };
+		var gameObj = new GameObject("game"); gameObj.SetActive(false);
+		var game = gameObj.AddComponent<CbGameItem_Main_114c3>();
+		game.bMultiAnswerMode = true;
+		game.checkItems = items.ToList();
+		var berries = new[] { Berry("b0"), Berry("b1"), Berry("b2") };        // one short: D plays nothing
+		game.success_InteractionItems = berries.Select(x => x.gameObject).ToList();
+		game.endActionItem = Reaction("end", out var end);
+		gameObj.SetActive(true);
+		Assert.Same(mgr, game.miniGameMgr);
+		gameObj.SendMessage("StartAction");
+		Engine.Step();
+		foreach (var it in items.Take(3)) Scene.Tap(it);
+		Engine.Run(0.6f);
+		for (int k = 0; k < 3; k++)                                             // ActionStart(count): slot k+1
+		{
+			Assert.False(berries[k].gameObject.activeSelf);
+			Assert.Equal(k + 1f, berries[k].transform.position.x, 2);
+		}
+		Scene.Tap(items[3]);                                                    // past the list: still counts
+		Assert.False(items[3].activeSelf);
+		Engine.Run(1.4f);
+		Assert.Equal(0, mgr.countSuccess);                                      // 2 s pause after the 3rd hit
+		Engine.Run(1.8f);
+		Assert.True(end.activeSelf);
+		Assert.Equal(1, mgr.countSuccess);
+		// a wrong order: the manager hears the failure and the item replays
+		game.StartAction(); Engine.Step();
+		Scene.Tap(items[2]);
+		Engine.Run(1.2f);
+		Assert.Equal(1, mgr.countFail);
+		Assert.True(items.All(x => x.activeSelf));
+		Scene.NoErrors();
+	}
 }
