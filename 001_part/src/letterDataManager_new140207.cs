@@ -19,8 +19,8 @@ public class letterDataManager_new140207 : UnityEngine.MonoBehaviour
 	{
 		Debug.Log("letterDataManager - GetConfig()");
 		var config = GameObject.Find( "_letterConfig" );
-		letterCfg = (letterConfig)config.GetComponent("letterConfig");
 		if( !config ) Debug.Log("Not Find letterCfg");
+		else letterCfg = (letterConfig)config.GetComponent("letterConfig");
 	}
 	
 	public bool DidYouGetTheLetter ()

@@ -1306,4 +1306,103 @@ public class MiniGames2Tests
 		Assert.True(items.All(x => x.activeSelf));
 		Scene.NoErrors();
 	}
+	// ---- 140: saved "letter received" flag ----
+	[Fact]
+	public void job_140_letter_flag_per_episode()
+	{
+		Scene.Fresh();
+		new GameObject("_letterConfig").AddComponent<letterConfig>().episodeName = "ep140";
+		var data = Add<letterDataManager_new140207>("letterData");
+		Engine.Step();
+		data.GetData();                                            // first read creates the key as 0
+		Assert.True(PlayerPrefs.HasKey("ep140letter"));
+		Assert.Equal(0, PlayerPrefs.GetInt("ep140letter"));
+		Assert.False(data.DidYouGetTheLetter());
+		data.SetData(1);
+		data.GetData();
+		Assert.True(data.DidYouGetTheLetter());
+		PlayerPrefs.SetInt("ep140letter", 7);                      // other values leave the flag
+		data.GetData();
+		Assert.True(data.DidYouGetTheLetter());
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void job_140_rules_missing_config_or_episode()
+	{
+		Scene.Fresh();
+		Add<letterDataManager_new140207>("letterData");
+		Engine.Step();                                             // no "_letterConfig": logged, no throw
+		Assert.True(Scene.Logged("Not Find letterCfg"));
+		Scene.NoErrors();
+		new GameObject("_letterConfig").AddComponent<letterConfig>();
+		var data = Add<letterDataManager_new140207>("letterData2");
+		Engine.Step();
+		data.GetData();                                            // no episode name
+		Assert.True(Scene.Logged("데이터를 못가져옴..."));
+		Assert.False(PlayerPrefs.HasKey("letter"));
+		Scene.NoErrors();
+	}
+
+	// ---- 304: touch check item ----
+	static CbCheckItem02_304 Checker(GameObject go)
+	{
+		var c = go.AddComponent<CbCheckItem02_304>();
+		c.eff_touch = Hidden("spark"); c.checkCollisionItems = new GameObject[0];
+		return c;
+	}
+
+	[Fact]
+	public void job_304_touch_check_items()
+	{
+		Scene.Fresh();
+		Scene.MainCamera();
+		var mgr = Manager();
+		mgr.totalSuccessCount = 2;
+		GameObject x = Scene.Box("x", new Vector3(-2f, 0f, 0f)), y = Scene.Box("y", new Vector3(2f, 0f, 0f));
+		Checker(x); Checker(y);
+		var gameObj = new GameObject("game"); gameObj.SetActive(false);
+		var game = gameObj.AddComponent<CbGameItem_Main>();
+		game.bOrderMode = true;
+		game.checkItems = new List<GameObject> { x, y };
+		game.success_InteractionItems = new List<GameObject> { Reaction("ok", out var ok) };
+		game.fail_InteractionItems = new List<GameObject> { Reaction("f0", out var f0), Reaction("f1", out var f1) };
+		gameObj.SetActive(true);
+		Engine.Step();
+		Scene.Tap(y);                                               // order mode: y before x fails
+		Assert.True(f1.activeSelf);                                 // the fail reaction of y's index
+		Assert.Null(GameObject.Find("spark(Clone)"));
+		Engine.Run(1.2f);
+		Assert.Equal(1, mgr.countFail);
+		Assert.True(x.activeSelf);
+		Vector2 at = Engine.ScreenPointOf(x);
+		Scene.Tap(x);
+		Assert.True(ok.activeSelf);
+		var spark = GameObject.Find("spark(Clone)");
+		Assert.NotNull(spark);
+		Ray r = Camera.main.ScreenPointToRay(at);
+		Assert.Equal(r.origin + new Vector3(0f, 0f, 5f), spark.transform.position);
+		Engine.Run(1.2f);
+		Assert.Equal(1, mgr.countSuccess);
+		// multi mode: every listed object is hit once, then the checker succeeds
+		GameObject p = Scene.Box("p", new Vector3(-2f, 3f, 0f)), q = Scene.Box("q", new Vector3(2f, 3f, 0f));
+		var multi = Checker(new GameObject("multi"));
+		multi.bMultiMode = true; multi.checkCollisionItems = new[] { p, q };
+		var game2Obj = new GameObject("game2"); game2Obj.SetActive(false);
+		var game2 = game2Obj.AddComponent<CbGameItem_Main>();
+		game2.bSelectMode = true;
+		game2.checkItems = new List<GameObject> { multi.gameObject };
+		game2.success_InteractionItems = new List<GameObject> { Reaction("ok2", out var ok2) };
+		game2Obj.SetActive(true);
+		Engine.Step();
+		Scene.Tap(p);
+		Assert.False(p.activeSelf);
+		Scene.Tap(Scene.Box("other", new Vector3(0f, -3f, 0f)));   // not listed: ignored
+		Assert.False(ok2.activeSelf);
+		Scene.Tap(q);
+		Assert.True(ok2.activeSelf);
+		Engine.Run(1.2f);
+		Assert.Equal(2, mgr.countSuccess);
+		Scene.NoErrors();
+	}
 }
