@@ -719,4 +719,79 @@ public class MiniGames3Tests
 		Assert.Contains(gc.dialogFail, d => d.activeSelf);
 		Assert.False(gc.dialogSuccess.activeSelf);
 	}
+
+	static (e102w2_GameManager, e102w2_InputManager, Stepcontroller_e102w2) Acorn102()
+	{
+		var cam = Scene.MainCamera();
+		var mgrGo = new GameObject("Manager"); mgrGo.SetActive(false);
+		var gm = mgrGo.AddComponent<e102w2_GameManager>();
+		var acorn = new GameObject("acorn"); acorn.transform.localScale = Vector3.one * 0.2f; acorn.transform.position = new Vector3(0, -0.81f, 0);
+		acorn.AddComponent<SphereCollider>().isTrigger = true;
+		var body = acorn.AddComponent<Rigidbody>(); body.useGravity = false; body.isKinematic = true;
+		var im = new GameObject("InputManager").AddComponent<e102w2_InputManager>();
+		var translate = new GameObject("translate").AddComponent<e102w2_actionTranslate>();
+		translate.acorn = acorn; translate.yTrans = 0.01f;
+		gm.acorn = acorn; gm.acornSpeed = 0.02f; gm.FailActionItem = new GameObject("fail"); gm.TimeWaitActionItem = new GameObject("timeWait");
+		gm.f_sound = Off("fSound"); gm.endScene = Off("end"); gm.mgrOff = new GameObject("mgrOff"); gm.InputSoundscene = Off("soundScene");
+		im.targetCamera = cam; im.tico = new GameObject("tico"); im.tico.transform.position = new Vector3(0, -1.8f, 0);
+		im.ticoPosition = new[] { -3f, 0f, 3f }.Select(x => { var p = new GameObject("pos"); p.transform.position = new Vector3(x, -1.8f, 0); return p; }).ToArray();
+		im.ticocollider = Scene.Box("collider_tico", Vector3.zero, im.tico.transform); im.ticocollider.transform.localScale = Vector3.one * 0.4f; im.ticocollider.transform.localPosition = Vector3.zero;
+		im.SuccessActionItem = translate.gameObject; im.TimeWaitActionItem = gm.TimeWaitActionItem; im.InputSoundscene = gm.InputSoundscene;
+		im.mgr = mgrGo; im.acorn = acorn; im.cutscene = Offs("cut", 3); im.m_sound = Off("mSound");
+		im.TouchScreenActionItem = new GameObject("touchScreen");
+		Scene.Box("Cube", new Vector3(0, -2.6f, 0)).transform.localScale = new Vector3(20, 0.4f, 1);
+		var listen = acorn.AddComponent<e102w2_ColliderListener>();
+		listen.Mgr = mgrGo; listen.TimeWaitActionItem = gm.TimeWaitActionItem; listen.InputSoundCutscene = gm.InputSoundscene; listen.originSpeedActionItem = translate.gameObject; listen.InputMgr = im.gameObject;
+		var step = new GameObject("Step").AddComponent<Stepcontroller_e102w2>();
+		step.cam = cam; step.myCollider = Scene.Box("start", new Vector3(0, 3, 0)); step.controller = mgrGo;
+		step.successActionItem = new GameObject("story"); step.dialog = Off("hint"); step.time = 1;
+		Engine.Run(3.2f);
+		Scene.Tap(step.myCollider);
+		Engine.Step(3);
+		return (gm, im, step);
+	}
+
+	[Fact]
+	public void job_e102w2_acorn_dodge()
+	{
+		Scene.Fresh();
+		var (gm, im, step) = Acorn102();
+		Assert.True(gm.gameObject.activeSelf);
+		Assert.Equal(im.tico.transform.position.x, gm.acorn.transform.position.x);
+		Assert.True(gm.InputSoundscene.activeSelf);
+		for (int round = 1; round <= 5; round++)
+		{
+			im.soundInputOn();
+			Engine.Run(0.2f);
+			Assert.Contains(im.cutscene, c => c.activeSelf);
+			Assert.False(im.ticocollider.collider.enabled);
+			Assert.True(im.GetComponent<e102w2_InputManager>().moveEnable);
+			Engine.Run(1.5f);
+			Assert.False(gm.acorn.activeSelf);
+			Assert.False(gm.f_sound.activeSelf);
+			if (round < 5) { Engine.Run(1.5f); for (int k = 0; k < 30 && !gm.acorn.activeSelf; k++) Engine.Step(); Assert.True(gm.acorn.activeSelf); Assert.True(im.m_sound.activeSelf); foreach (var c in im.cutscene) c.SetActive(false); }
+		}
+		Engine.Run(0.6f);
+		Assert.True(gm.endScene.activeSelf);
+		Assert.False(gm.mgrOff.activeSelf);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void job_e102w2_acorn_hits_tico()
+	{
+		Scene.Fresh();
+		var (gm, im, step) = Acorn102();
+		Engine.Run(1f);
+		Assert.True(gm.f_sound.activeSelf);
+		Assert.False(gm.acorn.activeSelf);
+		Assert.False(gm.InputSoundscene.activeSelf);
+		Assert.False(im.moveEnable);
+		im.soundInputOn();
+		Engine.Run(0.2f);
+		Assert.DoesNotContain(im.cutscene, c => c.activeSelf);
+		Engine.Run(2f);
+		Assert.True(gm.acorn.activeSelf);
+		Assert.False(gm.f_sound.activeSelf);
+	}
 }
