@@ -43,9 +43,11 @@ namespace UnityEngine
 		public static Touch GetTouch(int index) { return current[index]; }
 		public static bool anyKey { get { return keys.Count > 0 || button.Any(b => b) || current.Length > 0; } }
 		public static bool anyKeyDown { get { return keysDown.Count > 0 || down.Any(b => b); } }
-		public static bool GetKey(string name) { return keys.Contains(name.ToLowerInvariant()); }
-		public static bool GetKeyDown(string name) { return keysDown.Contains(name.ToLowerInvariant()); }
-		public static bool GetKeyUp(string name) { return keysUp.Contains(name.ToLowerInvariant()); }
+		public static bool GetKey(string name) { int b = MouseKey(name); return b >= 0 ? GetMouseButton(b) : keys.Contains(name.ToLowerInvariant()); }
+		public static bool GetKeyDown(string name) { int b = MouseKey(name); return b >= 0 ? GetMouseButtonDown(b) : keysDown.Contains(name.ToLowerInvariant()); }
+		public static bool GetKeyUp(string name) { int b = MouseKey(name); return b >= 0 ? GetMouseButtonUp(b) : keysUp.Contains(name.ToLowerInvariant()); }
+		// As Unity: the key names "mouse 0", "mouse 1", … are the mouse buttons.
+		static int MouseKey(string name) { int b; return name != null && name.StartsWith("mouse ") && int.TryParse(name.Substring(6), out b) ? b : -1; }
 		public static bool GetKey(KeyCode k) { return GetKey(KeyName(k)); }
 		public static bool GetKeyDown(KeyCode k) { return GetKeyDown(KeyName(k)); }
 		public static bool GetKeyUp(KeyCode k) { return GetKeyUp(KeyName(k)); }

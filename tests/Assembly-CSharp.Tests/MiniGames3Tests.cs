@@ -794,4 +794,76 @@ public class MiniGames3Tests
 		Assert.True(gm.acorn.activeSelf);
 		Assert.False(gm.f_sound.activeSelf);
 	}
+
+	static e106_w2_game1_painter Painter106(out GameObject plane)
+	{
+		var cam = Scene.MainCamera();
+		var painter = cam.gameObject.AddComponent<e106_w2_game1_painter>();
+		var baseTex = new Texture2D(64, 64, TextureFormat.RGBA32, false);
+		baseTex.SetPixels(Enumerable.Repeat(Color.white, 64 * 64).ToArray()); baseTex.Apply();
+		plane = new GameObject("paper"); plane.transform.localScale = new Vector3(8, 8, 0.1f);
+		plane.AddComponent<MeshCollider>(); plane.AddComponent<MeshRenderer>();
+		painter.baseTex = baseTex; painter.obj_PaintPlane = plane; painter.obj_LinkPaintPlanes = new GameObject[0]; painter.obj_ClearPlanes = new GameObject[0];
+		painter.clearTex = new Texture2D(4, 4, TextureFormat.RGBA32, false);
+		painter.obj_ClearPlane = new GameObject("clear"); painter.obj_ClearPlane.AddComponent<MeshRenderer>();
+		painter.drawColors = new[] { Color.red, Color.blue }; painter.textures = new Texture2D[1];
+		painter.brush = new BrushTool_e106 { width = 3 }; painter.eraser = new EraserTool_e106();
+		painter.sound_Touch = cam.gameObject.AddComponent<AudioSource>(); painter.sound_Touch.playOnAwake = false;
+		painter.sound_Touch.clip = AudioClip.Create("scribble", 44100, 1, 44100, false);
+		painter.effect_Touch = new GameObject("sparkle").transform;
+		Engine.Step();
+		return painter;
+	}
+
+	[Fact]
+	public void job_e106_w2_finger_painting()
+	{
+		Scene.Fresh();
+		var painter = Painter106(out var plane);
+		var tex = (Texture2D)plane.renderer.material.mainTexture;
+		Assert.NotSame(painter.baseTex, tex);
+		var firstClear = painter.obj_ClearPlane.renderer.material.mainTexture;
+		// before PaintStart nothing is painted
+		Engine.Drag(Camera.main.WorldToScreenPoint(new Vector3(-2, 0, 0)), Camera.main.WorldToScreenPoint(new Vector3(2, 0, 0)));
+		Assert.Equal(Color.white, tex.GetPixel(32, 32));
+		painter.SendMessage("PaintStart");
+		Engine.Drag(Camera.main.WorldToScreenPoint(new Vector3(-2, 0, 0)), Camera.main.WorldToScreenPoint(new Vector3(2, 0, 0)));
+		// the press moved to the second colour; the stroke runs from u 0.25 to 0.75 across the middle
+		Assert.True(tex.GetPixel(24, 32).b > 0.9f && tex.GetPixel(24, 32).r < 0.2f);
+		Assert.True(tex.GetPixel(40, 32).b > 0.9f && tex.GetPixel(40, 32).r < 0.2f);
+		Assert.Equal(Color.white, tex.GetPixel(32, 45));
+		Assert.Equal(Color.white, tex.GetPixel(5, 32));
+		Assert.Contains("scribble", Engine.SoundsPlayed);
+		Assert.NotNull(GameObject.Find("sparkle(Clone)"));
+		Assert.NotSame(firstClear, painter.obj_ClearPlane.renderer.material.mainTexture);
+		Engine.Drag(Camera.main.WorldToScreenPoint(new Vector3(0, 2, 0)), Camera.main.WorldToScreenPoint(new Vector3(0, 2.5f, 0)));
+		Assert.True(tex.GetPixel(32, 48).r > 0.9f && tex.GetPixel(32, 48).b < 0.2f);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void job_e106_w2_off_paper_and_paused()
+	{
+		Scene.Fresh();
+		var painter = Painter106(out var plane);
+		var tex = (Texture2D)plane.renderer.material.mainTexture;
+		painter.SendMessage("PaintStart");
+		// a stroke that leaves the paper does not join the old point when it comes back
+		Engine.MouseDown(Camera.main.WorldToScreenPoint(new Vector3(-3, -3, 0))); Engine.Step();
+		Engine.MouseMove(Camera.main.WorldToScreenPoint(new Vector3(-6, 0, 0))); Engine.Step();
+		Engine.MouseMove(Camera.main.WorldToScreenPoint(new Vector3(3, 3, 0))); Engine.Step();
+		Engine.MouseUp(); Engine.Step();
+		Assert.Equal(Color.white, tex.GetPixel(32, 32));
+		Assert.NotEqual(Color.white, tex.GetPixel(56, 56));
+		Time.timeScale = 0;
+		Engine.Drag(Camera.main.WorldToScreenPoint(new Vector3(-2, -1, 0)), Camera.main.WorldToScreenPoint(new Vector3(2, -1, 0)));
+		Time.timeScale = 1;
+		Assert.Equal(Color.white, tex.GetPixel(32, 24));
+		// a texture that is not RGBA32/ARGB32 is skipped
+		var rgb = new Texture2D(64, 64, TextureFormat.RGB24, false);
+		plane.renderer.material.mainTexture = rgb;
+		Engine.Drag(Camera.main.WorldToScreenPoint(new Vector3(-2, -1, 0)), Camera.main.WorldToScreenPoint(new Vector3(2, -1, 0)));
+		Assert.Equal(rgb.GetPixel(32, 24), rgb.GetPixel(0, 0));
+		Scene.NoErrors();
+	}
 }
