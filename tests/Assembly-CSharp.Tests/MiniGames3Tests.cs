@@ -866,4 +866,82 @@ public class MiniGames3Tests
 		Assert.Equal(rgb.GetPixel(32, 24), rgb.GetPixel(0, 0));
 		Scene.NoErrors();
 	}
+
+	static Meteorite_223C3 Meteor223(GameController_223C3 gc, float y)
+	{
+		var m = new GameObject("meteor"); m.transform.position = new Vector3(-30, y, 0);
+		m.AddComponent<SphereCollider>(); m.AddComponent<Rigidbody>();
+		var met = m.AddComponent<Meteorite_223C3>();
+		met.rocket = gc.rocket; met.GameController = gc; met.dodgeSound = Off("dodge");
+		return met;
+	}
+
+	[Fact]
+	public void job_223c3_rocket_dodges_meteorites()
+	{
+		Scene.Fresh();
+		var cam = Scene.MainCamera(true, 20); cam.transform.position = new Vector3(-40, -9, -10);
+		var gc = new GameObject("Game").AddComponent<GameController_223C3>();
+		var input = gc.touchInputManager = new GameObject("Input").AddComponent<TouchInput_223C3>();
+		input.waitingMessageObject = Waiting(); input.targetCamera = cam;
+		gc.rocket = input.moveTargetObject = Scene.Box("Big_rocket_001", new Vector3(-46, 0, 0));
+		gc.startScrollMap = Off("startScroll"); gc.stopScrollMap = Off("stopScroll"); gc.createMeteorite = Off("spawner");
+		gc.successDialog = Offs("good", 2); gc.failDialog = Offs("fail", 2); gc.completeDialog = Off("complete");
+		gc.moon = new GameObject("moon"); gc.moonPosition = new GameObject("moonPos").transform; gc.playTime = 8;
+		var good = Scene.Box("GoodZone", new Vector3(-56, 0, 0)); good.transform.localScale = new Vector3(1, 100, 10); good.collider.isTrigger = true;
+		Engine.Step();
+		gc.StartGame();
+		Assert.True(gc.startScrollMap.activeSelf);
+		Engine.Run(1.1f);
+		Assert.True(gc.createMeteorite.activeSelf);
+		// drag: the rocket follows the pointer's y, x stays at -46, y is clamped to 8
+		Engine.MouseDown(Engine.ScreenPointOf(gc.rocket)); Engine.Step();
+		Engine.MouseMove(cam.WorldToScreenPoint(new Vector3(-30, 5, 0))); Engine.Step();
+		Assert.Equal(new Vector3(-46, 5, 0), gc.rocket.transform.position);
+		Engine.MouseMove(cam.WorldToScreenPoint(new Vector3(-30, 10.5f, 0))); Engine.Step();
+		Assert.Equal(8f, gc.rocket.transform.position.y);
+		Engine.MouseMove(cam.WorldToScreenPoint(new Vector3(-30, 0, 0))); Engine.Step();
+		Engine.MouseUp(); Engine.Step();
+		// a meteorite on the rocket's line: fail dialog and a shake
+		var hit = Meteor223(gc, 0);
+		Engine.Run(1.3f);
+		Assert.Contains(gc.failDialog, d => d.activeSelf);
+		Engine.Run(1f);
+		Assert.DoesNotContain(gc.successDialog, d => d.activeSelf);
+		Assert.Equal(-46f, gc.rocket.transform.position.x, 2);
+		// one that passes 6 units away is dodged: sound, then praise at the good zone
+		var miss = Meteor223(gc, -6);
+		Engine.Run(1.6f);
+		Assert.True(miss.dodgeSound.activeSelf);
+		Assert.Contains(gc.successDialog, d => d.activeSelf);
+		Engine.Run(3f);
+		Assert.Equal(new Vector3(12, -8, -7), gc.moon.transform.position);
+		Assert.True(gc.completeDialog.activeSelf);
+		Assert.Equal(new Vector3(0, -1, 0), Physics.gravity);
+		Physics.gravity = new Vector3(0, -9.81f, 0);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void job_223c3_scroll_map_leapfrogs()
+	{
+		Scene.Fresh();
+		var scroll = Scene.Box("scroll", Vector3.zero); scroll.collider.isTrigger = true;
+		var body = scroll.AddComponent<Rigidbody>(); body.isKinematic = true; body.useGravity = false;
+		var map = scroll.AddComponent<ScrollMap_223C3>(); map.speed = 10;
+		map.map1 = new GameObject("map1"); map.map2 = new GameObject("map2"); map.map2.transform.position = new Vector3(100, 0, 0);
+		map.map1EndPoint = new GameObject("end1").transform; map.map1EndPoint.parent = map.map1.transform; map.map1EndPoint.localPosition = new Vector3(20, 0, 0);
+		map.map2EndPoint = new GameObject("end2").transform; map.map2EndPoint.parent = map.map2.transform; map.map2EndPoint.localPosition = new Vector3(20, 0, 0);
+		map.map1Data = Off("data");
+		Scene.Box("c_SwapPoint01", new Vector3(3, 0, 0), map.map1.transform);
+		Engine.Step();
+		map.StartScrollMap();
+		Engine.Run(0.5f);
+		Assert.Equal(map.map1EndPoint.position.x, map.map2.transform.position.x, 0);
+		map.StopScrollMap();
+		float x = map.map1.transform.position.x;
+		Engine.Run(0.2f);
+		Assert.Equal(x, map.map1.transform.position.x);
+		Physics.gravity = new Vector3(0, -9.81f, 0);
+	}
 }
