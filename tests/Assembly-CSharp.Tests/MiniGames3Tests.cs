@@ -719,4 +719,229 @@ public class MiniGames3Tests
 		Assert.Contains(gc.dialogFail, d => d.activeSelf);
 		Assert.False(gc.dialogSuccess.activeSelf);
 	}
+
+	static (e102w2_GameManager, e102w2_InputManager, Stepcontroller_e102w2) Acorn102()
+	{
+		var cam = Scene.MainCamera();
+		var mgrGo = new GameObject("Manager"); mgrGo.SetActive(false);
+		var gm = mgrGo.AddComponent<e102w2_GameManager>();
+		var acorn = new GameObject("acorn"); acorn.transform.localScale = Vector3.one * 0.2f; acorn.transform.position = new Vector3(0, -0.81f, 0);
+		acorn.AddComponent<SphereCollider>().isTrigger = true;
+		var body = acorn.AddComponent<Rigidbody>(); body.useGravity = false; body.isKinematic = true;
+		var im = new GameObject("InputManager").AddComponent<e102w2_InputManager>();
+		var translate = new GameObject("translate").AddComponent<e102w2_actionTranslate>();
+		translate.acorn = acorn; translate.yTrans = 0.01f;
+		gm.acorn = acorn; gm.acornSpeed = 0.02f; gm.FailActionItem = new GameObject("fail"); gm.TimeWaitActionItem = new GameObject("timeWait");
+		gm.f_sound = Off("fSound"); gm.endScene = Off("end"); gm.mgrOff = new GameObject("mgrOff"); gm.InputSoundscene = Off("soundScene");
+		im.targetCamera = cam; im.tico = new GameObject("tico"); im.tico.transform.position = new Vector3(0, -1.8f, 0);
+		im.ticoPosition = new[] { -3f, 0f, 3f }.Select(x => { var p = new GameObject("pos"); p.transform.position = new Vector3(x, -1.8f, 0); return p; }).ToArray();
+		im.ticocollider = Scene.Box("collider_tico", Vector3.zero, im.tico.transform); im.ticocollider.transform.localScale = Vector3.one * 0.4f; im.ticocollider.transform.localPosition = Vector3.zero;
+		im.SuccessActionItem = translate.gameObject; im.TimeWaitActionItem = gm.TimeWaitActionItem; im.InputSoundscene = gm.InputSoundscene;
+		im.mgr = mgrGo; im.acorn = acorn; im.cutscene = Offs("cut", 3); im.m_sound = Off("mSound");
+		im.TouchScreenActionItem = new GameObject("touchScreen");
+		Scene.Box("Cube", new Vector3(0, -2.6f, 0)).transform.localScale = new Vector3(20, 0.4f, 1);
+		var listen = acorn.AddComponent<e102w2_ColliderListener>();
+		listen.Mgr = mgrGo; listen.TimeWaitActionItem = gm.TimeWaitActionItem; listen.InputSoundCutscene = gm.InputSoundscene; listen.originSpeedActionItem = translate.gameObject; listen.InputMgr = im.gameObject;
+		var step = new GameObject("Step").AddComponent<Stepcontroller_e102w2>();
+		step.cam = cam; step.myCollider = Scene.Box("start", new Vector3(0, 3, 0)); step.controller = mgrGo;
+		step.successActionItem = new GameObject("story"); step.dialog = Off("hint"); step.time = 1;
+		Engine.Run(3.2f);
+		Scene.Tap(step.myCollider);
+		Engine.Step(3);
+		return (gm, im, step);
+	}
+
+	[Fact]
+	public void job_e102w2_acorn_dodge()
+	{
+		Scene.Fresh();
+		var (gm, im, step) = Acorn102();
+		Assert.True(gm.gameObject.activeSelf);
+		Assert.Equal(im.tico.transform.position.x, gm.acorn.transform.position.x);
+		Assert.True(gm.InputSoundscene.activeSelf);
+		for (int round = 1; round <= 5; round++)
+		{
+			im.soundInputOn();
+			Engine.Run(0.2f);
+			Assert.Contains(im.cutscene, c => c.activeSelf);
+			Assert.False(im.ticocollider.collider.enabled);
+			Assert.True(im.GetComponent<e102w2_InputManager>().moveEnable);
+			Engine.Run(1.5f);
+			Assert.False(gm.acorn.activeSelf);
+			Assert.False(gm.f_sound.activeSelf);
+			if (round < 5) { Engine.Run(1.5f); for (int k = 0; k < 30 && !gm.acorn.activeSelf; k++) Engine.Step(); Assert.True(gm.acorn.activeSelf); Assert.True(im.m_sound.activeSelf); foreach (var c in im.cutscene) c.SetActive(false); }
+		}
+		Engine.Run(0.6f);
+		Assert.True(gm.endScene.activeSelf);
+		Assert.False(gm.mgrOff.activeSelf);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void job_e102w2_acorn_hits_tico()
+	{
+		Scene.Fresh();
+		var (gm, im, step) = Acorn102();
+		Engine.Run(1f);
+		Assert.True(gm.f_sound.activeSelf);
+		Assert.False(gm.acorn.activeSelf);
+		Assert.False(gm.InputSoundscene.activeSelf);
+		Assert.False(im.moveEnable);
+		im.soundInputOn();
+		Engine.Run(0.2f);
+		Assert.DoesNotContain(im.cutscene, c => c.activeSelf);
+		Engine.Run(2f);
+		Assert.True(gm.acorn.activeSelf);
+		Assert.False(gm.f_sound.activeSelf);
+	}
+
+	static e106_w2_game1_painter Painter106(out GameObject plane)
+	{
+		var cam = Scene.MainCamera();
+		var painter = cam.gameObject.AddComponent<e106_w2_game1_painter>();
+		var baseTex = new Texture2D(64, 64, TextureFormat.RGBA32, false);
+		baseTex.SetPixels(Enumerable.Repeat(Color.white, 64 * 64).ToArray()); baseTex.Apply();
+		plane = new GameObject("paper"); plane.transform.localScale = new Vector3(8, 8, 0.1f);
+		plane.AddComponent<MeshCollider>(); plane.AddComponent<MeshRenderer>();
+		painter.baseTex = baseTex; painter.obj_PaintPlane = plane; painter.obj_LinkPaintPlanes = new GameObject[0]; painter.obj_ClearPlanes = new GameObject[0];
+		painter.clearTex = new Texture2D(4, 4, TextureFormat.RGBA32, false);
+		painter.obj_ClearPlane = new GameObject("clear"); painter.obj_ClearPlane.AddComponent<MeshRenderer>();
+		painter.drawColors = new[] { Color.red, Color.blue }; painter.textures = new Texture2D[1];
+		painter.brush = new BrushTool_e106 { width = 3 }; painter.eraser = new EraserTool_e106();
+		painter.sound_Touch = cam.gameObject.AddComponent<AudioSource>(); painter.sound_Touch.playOnAwake = false;
+		painter.sound_Touch.clip = AudioClip.Create("scribble", 44100, 1, 44100, false);
+		painter.effect_Touch = new GameObject("sparkle").transform;
+		Engine.Step();
+		return painter;
+	}
+
+	[Fact]
+	public void job_e106_w2_finger_painting()
+	{
+		Scene.Fresh();
+		var painter = Painter106(out var plane);
+		var tex = (Texture2D)plane.renderer.material.mainTexture;
+		Assert.NotSame(painter.baseTex, tex);
+		var firstClear = painter.obj_ClearPlane.renderer.material.mainTexture;
+		// before PaintStart nothing is painted
+		Engine.Drag(Camera.main.WorldToScreenPoint(new Vector3(-2, 0, 0)), Camera.main.WorldToScreenPoint(new Vector3(2, 0, 0)));
+		Assert.Equal(Color.white, tex.GetPixel(32, 32));
+		painter.SendMessage("PaintStart");
+		Engine.Drag(Camera.main.WorldToScreenPoint(new Vector3(-2, 0, 0)), Camera.main.WorldToScreenPoint(new Vector3(2, 0, 0)));
+		// the press moved to the second colour; the stroke runs from u 0.25 to 0.75 across the middle
+		Assert.True(tex.GetPixel(24, 32).b > 0.9f && tex.GetPixel(24, 32).r < 0.2f);
+		Assert.True(tex.GetPixel(40, 32).b > 0.9f && tex.GetPixel(40, 32).r < 0.2f);
+		Assert.Equal(Color.white, tex.GetPixel(32, 45));
+		Assert.Equal(Color.white, tex.GetPixel(5, 32));
+		Assert.Contains("scribble", Engine.SoundsPlayed);
+		Assert.NotNull(GameObject.Find("sparkle(Clone)"));
+		Assert.NotSame(firstClear, painter.obj_ClearPlane.renderer.material.mainTexture);
+		Engine.Drag(Camera.main.WorldToScreenPoint(new Vector3(0, 2, 0)), Camera.main.WorldToScreenPoint(new Vector3(0, 2.5f, 0)));
+		Assert.True(tex.GetPixel(32, 48).r > 0.9f && tex.GetPixel(32, 48).b < 0.2f);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void job_e106_w2_off_paper_and_paused()
+	{
+		Scene.Fresh();
+		var painter = Painter106(out var plane);
+		var tex = (Texture2D)plane.renderer.material.mainTexture;
+		painter.SendMessage("PaintStart");
+		// a stroke that leaves the paper does not join the old point when it comes back
+		Engine.MouseDown(Camera.main.WorldToScreenPoint(new Vector3(-3, -3, 0))); Engine.Step();
+		Engine.MouseMove(Camera.main.WorldToScreenPoint(new Vector3(-6, 0, 0))); Engine.Step();
+		Engine.MouseMove(Camera.main.WorldToScreenPoint(new Vector3(3, 3, 0))); Engine.Step();
+		Engine.MouseUp(); Engine.Step();
+		Assert.Equal(Color.white, tex.GetPixel(32, 32));
+		Assert.NotEqual(Color.white, tex.GetPixel(56, 56));
+		Time.timeScale = 0;
+		Engine.Drag(Camera.main.WorldToScreenPoint(new Vector3(-2, -1, 0)), Camera.main.WorldToScreenPoint(new Vector3(2, -1, 0)));
+		Time.timeScale = 1;
+		Assert.Equal(Color.white, tex.GetPixel(32, 24));
+		// a texture that is not RGBA32/ARGB32 is skipped
+		var rgb = new Texture2D(64, 64, TextureFormat.RGB24, false);
+		plane.renderer.material.mainTexture = rgb;
+		Engine.Drag(Camera.main.WorldToScreenPoint(new Vector3(-2, -1, 0)), Camera.main.WorldToScreenPoint(new Vector3(2, -1, 0)));
+		Assert.Equal(rgb.GetPixel(32, 24), rgb.GetPixel(0, 0));
+		Scene.NoErrors();
+	}
+
+	static Meteorite_223C3 Meteor223(GameController_223C3 gc, float y)
+	{
+		var m = new GameObject("meteor"); m.transform.position = new Vector3(-30, y, 0);
+		m.AddComponent<SphereCollider>(); m.AddComponent<Rigidbody>();
+		var met = m.AddComponent<Meteorite_223C3>();
+		met.rocket = gc.rocket; met.GameController = gc; met.dodgeSound = Off("dodge");
+		return met;
+	}
+
+	[Fact]
+	public void job_223c3_rocket_dodges_meteorites()
+	{
+		Scene.Fresh();
+		var cam = Scene.MainCamera(true, 20); cam.transform.position = new Vector3(-40, -9, -10);
+		var gc = new GameObject("Game").AddComponent<GameController_223C3>();
+		var input = gc.touchInputManager = new GameObject("Input").AddComponent<TouchInput_223C3>();
+		input.waitingMessageObject = Waiting(); input.targetCamera = cam;
+		gc.rocket = input.moveTargetObject = Scene.Box("Big_rocket_001", new Vector3(-46, 0, 0));
+		gc.startScrollMap = Off("startScroll"); gc.stopScrollMap = Off("stopScroll"); gc.createMeteorite = Off("spawner");
+		gc.successDialog = Offs("good", 2); gc.failDialog = Offs("fail", 2); gc.completeDialog = Off("complete");
+		gc.moon = new GameObject("moon"); gc.moonPosition = new GameObject("moonPos").transform; gc.playTime = 8;
+		var good = Scene.Box("GoodZone", new Vector3(-56, 0, 0)); good.transform.localScale = new Vector3(1, 100, 10); good.collider.isTrigger = true;
+		Engine.Step();
+		gc.StartGame();
+		Assert.True(gc.startScrollMap.activeSelf);
+		Engine.Run(1.1f);
+		Assert.True(gc.createMeteorite.activeSelf);
+		// drag: the rocket follows the pointer's y, x stays at -46, y is clamped to 8
+		Engine.MouseDown(Engine.ScreenPointOf(gc.rocket)); Engine.Step();
+		Engine.MouseMove(cam.WorldToScreenPoint(new Vector3(-30, 5, 0))); Engine.Step();
+		Assert.Equal(new Vector3(-46, 5, 0), gc.rocket.transform.position);
+		Engine.MouseMove(cam.WorldToScreenPoint(new Vector3(-30, 10.5f, 0))); Engine.Step();
+		Assert.Equal(8f, gc.rocket.transform.position.y);
+		Engine.MouseMove(cam.WorldToScreenPoint(new Vector3(-30, 0, 0))); Engine.Step();
+		Engine.MouseUp(); Engine.Step();
+		// a meteorite on the rocket's line: fail dialog and a shake
+		var hit = Meteor223(gc, 0);
+		Engine.Run(1.3f);
+		Assert.Contains(gc.failDialog, d => d.activeSelf);
+		Engine.Run(1f);
+		Assert.DoesNotContain(gc.successDialog, d => d.activeSelf);
+		Assert.Equal(-46f, gc.rocket.transform.position.x, 2);
+		// one that passes 6 units away is dodged: sound, then praise at the good zone
+		var miss = Meteor223(gc, -6);
+		Engine.Run(1.6f);
+		Assert.True(miss.dodgeSound.activeSelf);
+		Assert.Contains(gc.successDialog, d => d.activeSelf);
+		Engine.Run(3f);
+		Assert.Equal(new Vector3(12, -8, -7), gc.moon.transform.position);
+		Assert.True(gc.completeDialog.activeSelf);
+		Assert.Equal(new Vector3(0, -1, 0), Physics.gravity);
+		Physics.gravity = new Vector3(0, -9.81f, 0);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void job_223c3_scroll_map_leapfrogs()
+	{
+		Scene.Fresh();
+		var scroll = Scene.Box("scroll", Vector3.zero); scroll.collider.isTrigger = true;
+		var body = scroll.AddComponent<Rigidbody>(); body.isKinematic = true; body.useGravity = false;
+		var map = scroll.AddComponent<ScrollMap_223C3>(); map.speed = 10;
+		map.map1 = new GameObject("map1"); map.map2 = new GameObject("map2"); map.map2.transform.position = new Vector3(100, 0, 0);
+		map.map1EndPoint = new GameObject("end1").transform; map.map1EndPoint.parent = map.map1.transform; map.map1EndPoint.localPosition = new Vector3(20, 0, 0);
+		map.map2EndPoint = new GameObject("end2").transform; map.map2EndPoint.parent = map.map2.transform; map.map2EndPoint.localPosition = new Vector3(20, 0, 0);
+		map.map1Data = Off("data");
+		Scene.Box("c_SwapPoint01", new Vector3(3, 0, 0), map.map1.transform);
+		Engine.Step();
+		map.StartScrollMap();
+		Engine.Run(0.5f);
+		Assert.Equal(map.map1EndPoint.position.x, map.map2.transform.position.x, 0);
+		map.StopScrollMap();
+		float x = map.map1.transform.position.x;
+		Engine.Run(0.2f);
+		Assert.Equal(x, map.map1.transform.position.x);
+		Physics.gravity = new Vector3(0, -9.81f, 0);
+	}
 }
