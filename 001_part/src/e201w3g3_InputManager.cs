@@ -85,8 +85,9 @@ public class e201w3g3_InputManager : MonoBehaviour {
 	
 	public virtual void timeCHK()
 	{
-		// After 2 s without a tap, timeCheck gets ActionStart and the timer restarts.
-		if (nowTime + 2 <= Time.time)
+		// After 2 s without a tap, timeCheck gets ActionStart and the timer restarts, while apples
+		// remain on the tree (the Shaker needs one left to shake).
+		if (nowTime + 2 <= Time.time && count < apples.Length)
 		{
 	    	nowTime = Time.time;
 			

@@ -528,4 +528,74 @@ public class MiniGames4Tests
 		Assert.True(gm.SE_Wait_Horn.activeSelf);
 		Scene.NoErrors();
 	}
+
+	// ---------------------------------------------------------------- e201w3g3
+
+	static e201w3g3_InputManager MakeAppleTree(int n, out e201w3g3_Shaker shaker)
+	{
+		Camera cam = Scene.MainCamera(true, 6f);
+		var im = new GameObject("input").AddComponent<e201w3g3_InputManager>();
+		im.targetCamera = cam;
+		im.apples = new GameObject[n];
+		im.positions = new GameObject[n];
+		for (int i = 0; i < n; i++)
+		{
+			im.apples[i] = Scene.Box("apple" + i, new Vector3(-5f + i, 2f, 0f));
+			im.apples[i].AddComponent<e201w3g3_Applebool>();
+			im.positions[i] = new GameObject("pos" + i);
+			im.positions[i].transform.position = new Vector3(-5f + i, -3f, 0f);
+		}
+		im.appleBool = new bool[n];
+		im.appleEff = Offs("appleEff", n);
+		im.numbers = Offs("number", n);
+		im.successAction = Ear("success").gameObject;
+		im.endCutscene = Off("end");
+		im.guideHand = Off("hand");
+		shaker = new GameObject("shaker").AddComponent<e201w3g3_Shaker>();
+		shaker.shakeObject = im.apples;
+		im.timeCheck = shaker.gameObject;
+		return im;
+	}
+
+	[Fact]
+	public void job_e201w3g3()
+	{
+		Scene.Fresh();
+		e201w3g3_InputManager im = MakeAppleTree(10, out e201w3g3_Shaker shaker);
+		Engine.Step();
+		Assert.True(im.guideHand.activeSelf);
+		Scene.Tap(im.apples[4]);
+		Assert.False(im.apples[4].GetComponent<e201w3g3_Applebool>().GetBool());
+		Assert.True(im.appleEff[4].activeSelf);
+		Assert.True(im.numbers[0].activeSelf);
+		Assert.Equal(im.positions[4].transform.position, im.numbers[0].transform.position);
+		Assert.Equal(1, im.successAction.GetComponent<Hear>().Count("ActionStart"));
+		Engine.Run(2.1f);                                    // idle: three apples on the tree rock
+		Assert.Equal(3, Engine.Log.FindAll(l => l == "shake success").Count);
+		Engine.Run(0.5f);
+		Assert.Contains(im.apples, a => a.transform.eulerAngles.x > 1f);
+		Assert.Equal(0f, im.apples[4].transform.eulerAngles.x, 3);   // picked: never shaken
+		for (int i = 0; i < 10; i++) if (i != 4) Scene.Tap(im.apples[i]);
+		Assert.Equal(10, im.count);
+		Assert.True(im.endCutscene.activeSelf);
+		Engine.Run(2.5f);                                    // nothing left to shake: no hang, no hint
+		Assert.Equal(3, Engine.Log.FindAll(l => l == "shake success").Count);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void e201w3g3_a_picked_apple_counts_once_and_paused_taps_are_ignored()
+	{
+		Scene.Fresh();
+		e201w3g3_InputManager im = MakeAppleTree(3, out _);
+		Time.timeScale = 0f;
+		Scene.Tap(im.apples[0]);
+		Time.timeScale = 1f;
+		Assert.Equal(0, im.count);
+		Scene.Tap(im.apples[0]);
+		Scene.Tap(im.apples[0]);
+		Assert.Equal(1, im.count);
+		Assert.False(im.numbers[1].activeSelf);
+		Scene.NoErrors();
+	}
 }
