@@ -598,4 +598,204 @@ public class MiniGames4Tests
 		Assert.False(im.numbers[1].activeSelf);
 		Scene.NoErrors();
 	}
+
+	// ---------------------------------------------------------------- e201w4
+
+	class Chests
+	{
+		public e201w4_match_Game_Manager gm;
+		public e201w4_match_SubGame01_Manager keys;
+		public e201w4_match_SubGame02_Manager locks;
+		public Camera keyCam, lockCam;
+		public GameObject[] spheres;
+	}
+
+	static Camera Cam(string name, float y)
+	{
+		var go = new GameObject(name);
+		go.transform.position = new Vector3(0f, y, -10f);
+		Camera c = go.AddComponent<Camera>();
+		c.orthographic = true; c.orthographicSize = 6f;
+		go.SetActive(false);
+		return c;
+	}
+
+	static Chests MakeChests()
+	{
+		var c = new Chests();
+		Camera cam = Scene.MainCamera(true, 6f);
+		c.keyCam = Cam("matchCam", -20f); c.lockCam = Cam("dragCam", 20f);
+		var gm = c.gm = new GameObject("GameManager").AddComponent<e201w4_match_Game_Manager>();
+		gm.targetCamera = cam; gm.matchGame_Camera = c.keyCam;
+		gm.treasure_Box = new GameObject[4]; gm.treasure_Positions = new GameObject[4]; gm.camera_Positions = new GameObject[5];
+		for (int i = 0; i < 5; i++)
+		{
+			gm.camera_Positions[i] = new GameObject("camPos" + i);
+			gm.camera_Positions[i].transform.position = new Vector3(i, 1f, -12f);
+			if (i == 4) break;
+			gm.treasure_Box[i] = Scene.Box("treasure_box_" + "ABCD"[i], Vector3.zero);
+			gm.treasure_Box[i].AddComponent<e201w4_match_Treasure>();
+			gm.treasure_Positions[i] = new GameObject("slot" + i);
+			gm.treasure_Positions[i].transform.position = new Vector3(-4.5f + 3f * i, 0f, 0f);
+		}
+		gm.touch_Wait_Effect = Offs("wait", 4); gm.success_Treasure_Effect = Offs("opened", 4);
+		gm.treasure_Box_Opened_Case = Offs("lid", 4);
+		gm.Intro_Dialog = Off("intro"); gm.ReIntro_Dialog = Off("reintro"); gm.good_Dialog = Off("good"); gm.ending_Dialog = Off("ending");
+
+		var k = c.keys = new GameObject("matchGame").AddComponent<e201w4_match_SubGame01_Manager>();
+		gm.matchGame_Controller = k.gameObject;
+		k.targetCamera = c.keyCam; k.Game_Manager = gm.gameObject;
+		k.key = new GameObject[4]; k.key_Positions = new GameObject[4];
+		for (int i = 0; i < 4; i++)
+		{
+			k.key[i] = Scene.Box("treasure_key_" + "abcd"[i], Vector3.zero);
+			var key = k.key[i].AddComponent<e201w4_match_Key>();
+			key.myAlphabet = "abcd"[i].ToString(); key.drag_SE = Off("dragSE" + i); key.touch_SE = Off("touchSE" + i);
+			k.key_Positions[i] = new GameObject("keyPos" + i);
+			k.key_Positions[i].transform.position = new Vector3(-4.5f + 2f * i, -20f, 0f);
+		}
+		k.Fail_Dialog = Offs("keyFail", 2); k.success_Alphabet_Dialog = Offs("letter", 4); k.Wait_Dialog = Offs("keyWait", 2);
+		k.success_Effect = Off("sparkle"); k.guide_Hand = Off("guide"); k.guide_Hand_Obect = new GameObject[0];
+		k.dragGame_Camera = c.lockCam;
+
+		var l = c.locks = new GameObject("dragGame").AddComponent<e201w4_match_SubGame02_Manager>();
+		k.dragGame_Controller = l.gameObject;
+		l.targetCamera = c.lockCam; l.Game_Manager = gm.gameObject; l.matchGame_Controller = k.gameObject;
+		l.lock_Object_Group = Off("lockGroup"); l.lock_Object = Offs("lock", 2); l.lock_Open_Animation_Dialog = Offs("lockOpen", 2);
+		l.alphabet = Offs("bigLetter", 4); l.Fail_Dialog = Offs("traceFail", 2); l.move_Guide_Hand = Offs("traceGuide", 2);
+		l.start_Dialog = Offs("traceStart", 1); l.success_Dialog = Offs("quarter", 2); l.end_Action = Off("endAction");
+		l.drag_Effect = Off("trail"); l.rotation_Key = new GameObject("turningKey");
+		GameObject point = l.mouseInputPoint = new GameObject("mouseInputPoint");
+		point.AddComponent<SphereCollider>().isTrigger = true;
+		point.GetComponent<SphereCollider>().radius = 0.1f;
+		point.AddComponent<Rigidbody>().isKinematic = true;
+		point.AddComponent<e201w4_match_Drag_Input_Object>().subGame02_Manager = l.gameObject;
+		c.spheres = new GameObject[12];
+		for (int i = 0; i < 12; i++)
+		{
+			c.spheres[i] = new GameObject("t_Sphere");
+			c.spheres[i].transform.position = new Vector3(-5.5f + i, 20f, 5f);
+			c.spheres[i].AddComponent<SphereCollider>().radius = 0.3f;
+			c.spheres[i].AddComponent<e201w4_match_t_Sphere>().myNumber = i;
+		}
+		return c;
+	}
+
+	// Press at a world point seen by cam, move there in small steps through the given points, keep holding.
+	static void Trace(Camera cam, params Vector3[] world)
+	{
+		Engine.MouseDown(cam.WorldToScreenPoint(world[0])); Engine.Step();
+		MoveThrough(cam, world);
+	}
+
+	static void MoveThrough(Camera cam, params Vector3[] world)
+	{
+		Vector2 at = Input.mousePosition;
+		foreach (Vector3 w in world)
+		{
+			Vector2 to = cam.WorldToScreenPoint(w);
+			for (int f = 1; f <= 4; f++) { Engine.MouseMove(Vector2.Lerp(at, to, f / 4f)); Engine.Step(); }
+			at = to;
+		}
+	}
+
+	[Fact]
+	public void job_e201w4()
+	{
+		Scene.Fresh();
+		Chests c = MakeChests();
+		Engine.Step(2);                                      // eSetup, eStart
+		Assert.True(c.gm.Intro_Dialog.activeSelf);
+		c.gm.SendMessage("Set_eTouchListner"); c.gm.SendMessage("Enable_Touch");   // from the scene
+		Assert.Equal(4, System.Array.FindAll(c.gm.touch_Wait_Effect, e => e.activeSelf).Length);
+		GameObject boxB = c.gm.treasure_Box[1];
+		int slot = boxB.GetComponent<e201w4_match_Treasure>().Get_myCamera_Number();
+		Assert.Equal(c.gm.treasure_Positions[slot].transform.position, boxB.transform.position);
+		Scene.Tap(boxB);
+		Assert.True(c.gm.good_Dialog.activeSelf);
+		Engine.Run(1.2f);                                    // the camera flies to the chest
+		Assert.Equal(c.gm.camera_Positions[slot].transform.position, Camera.main.transform.position);
+		Assert.True(c.keyCam.gameObject.activeSelf);          // Arrived_Treansure: the key game
+		Engine.Step(3);
+		c.keys.SendMessage("Enable_Touch");                  // from the scene
+		GameObject keyB = c.keys.key[1];
+		Trace(c.keyCam, keyB.transform.position, new Vector3(7f, -20f, 0f));
+		Engine.MouseUp(); Engine.Step();
+		Assert.True(c.keys.success_Alphabet_Dialog[1].activeSelf);
+		Assert.NotNull(GameObject.Find("sparkle(Clone)"));
+		Engine.Run(2.1f);                                    // Goto_Drag_Game
+		Assert.True(c.lockCam.gameObject.activeSelf);
+		Assert.False(c.keyCam.gameObject.activeSelf);
+		Engine.Run(3.5f);                                    // lock shown, guide, then tracing
+		Assert.True(c.locks.alphabet[1].activeSelf && c.locks.lock_Object[0].activeSelf);
+		var path = new Vector3[12];
+		for (int i = 0; i < 12; i++) path[i] = c.spheres[i].transform.position;
+		Trace(c.lockCam, path[0], path[1], path[2]);
+		Engine.Run(0.6f);
+		Assert.Equal(270f, c.locks.rotation_Key.transform.localEulerAngles.y, 0);   // a quarter turn
+		Assert.Contains(c.locks.success_Dialog, d => d.activeSelf);
+		MoveThrough(c.lockCam, path[3..]);                   // on through the rest in the same drag
+		Engine.Run(4f);
+		Assert.True(c.locks.lock_Open_Animation_Dialog[0].activeSelf);
+		Engine.MouseUp(); Engine.Run(1f);
+		Assert.True(c.locks.end_Action.activeSelf);
+		Assert.False(c.locks.alphabet[1].activeSelf);
+		c.gm.SendMessage("Return_Base_Camera_Position");     // from the scene
+		Engine.Run(1.2f);
+		Assert.True(c.gm.success_Treasure_Effect[1].activeSelf);
+		c.gm.SendMessage("Set_eReStart"); Engine.Step();
+		Assert.True(c.gm.ReIntro_Dialog.activeSelf);
+		var fade = new GameObject("fade").AddComponent<AlphaColorChange_E201w4_treasure>();   // the chest glow
+		fade.target = new GameObject("glow");
+		fade.target.AddComponent<MeshRenderer>();
+		fade.alphaValue = 0.4f; fade.greenValue = 0.5f;
+		Engine.Step();
+		Assert.Equal(new Color(1f, 0.5f, 1f, 0.4f), fade.target.renderer.material.color);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void e201w4_wrong_key_short_drag_bad_trace_and_opened_chest()
+	{
+		Scene.Fresh();
+		Chests c = MakeChests();
+		Engine.Step(2);
+		c.gm.SendMessage("Set_eTouchListner"); c.gm.SendMessage("Enable_Touch");
+		Scene.Tap(c.gm.treasure_Box[1]);                     // chest B
+		Engine.Run(1.2f);
+		c.keys.SendMessage("Enable_Touch");
+		Engine.Step(3);
+		GameObject keyA = c.keys.key[0], keyB = c.keys.key[1];
+		Vector3 baseA = keyA.transform.position, baseB = keyB.transform.position;
+		Trace(c.keyCam, baseA, new Vector3(7f, -20f, 0f));  // the wrong key, far enough
+		Engine.MouseUp(); Engine.Step();
+		Assert.Contains(c.keys.Fail_Dialog, d => d.activeSelf);
+		Assert.DoesNotContain(c.keys.success_Alphabet_Dialog, d => d.activeSelf);
+		Engine.Run(0.6f);
+		Assert.True(Vector3.Distance(baseA, keyA.transform.position) < 0.01f);   // gotoBackPosition
+		Trace(c.keyCam, baseB, baseB + new Vector3(2f, 0f, 0f));                 // the right key, short
+		Engine.MouseUp(); Engine.Step();
+		Assert.False(c.keys.success_Alphabet_Dialog[1].activeSelf);
+
+		c.locks.SendMessage("Set_eSetup");                   // straight to the lock game
+		Engine.Run(3.5f);
+		GameObject[] sp = c.spheres;
+		Trace(c.lockCam, sp[0].transform.position, sp[1].transform.position, sp[0].transform.position);   // back: wrong order
+		Assert.Contains(c.locks.Fail_Dialog, d => d.activeSelf);
+		Assert.Equal(-1, c.locks.mouseInputPoint.GetComponent<e201w4_match_Drag_Input_Object>().Get_complete_Trigger_Counter());
+		foreach (GameObject d in c.locks.Fail_Dialog) d.SetActive(false);
+		MoveThrough(c.lockCam, sp[1].transform.position, sp[2].transform.position, sp[3].transform.position);
+		Engine.MouseUp(); Engine.Step();                      // an early release
+		Assert.Contains(c.locks.Fail_Dialog, d => d.activeSelf);
+		Engine.Run(0.6f);
+		Assert.Equal(0f, c.locks.rotation_Key.transform.localEulerAngles.y, 0);   // rewound
+
+		c.gm.SendMessage("Return_Base_Camera_Position");
+		Engine.Run(1.2f);
+		c.gm.SendMessage("Set_eTouchListner"); c.gm.SendMessage("Enable_Touch");
+		c.gm.good_Dialog.SetActive(false);
+		Scene.Tap(c.gm.treasure_Box[1]);                     // already opened: skipped
+		Assert.False(c.gm.good_Dialog.activeSelf);
+		Scene.NoErrors();
+	}
 }
