@@ -798,4 +798,143 @@ public class MiniGames4Tests
 		Assert.False(c.gm.good_Dialog.activeSelf);
 		Scene.NoErrors();
 	}
+
+	// ---------------------------------------------------------------- e202w1
+
+	static e202w1_GameManager MakeFarm()
+	{
+		Camera cam = Scene.MainCamera(true, 6f);
+		var gm = new GameObject("GameManager").AddComponent<e202w1_GameManager>();
+		gm.targetCamera = cam;
+		gm.jumpPosition = new GameObject("jump");
+		gm.jumpPosition.transform.position = new Vector3(0f, 4f, 0f);
+		gm.landingPosition = new GameObject[4];
+		for (int i = 0; i < 4; i++)
+		{
+			Scene.Box("puzzle_" + new[] { "cow", "duck", "pig", "sheep" }[i] + "_3d_001_e202w1", new Vector3(-4.5f + 3f * i, -3f, 0f));
+			gm.landingPosition[i] = new GameObject("land" + i);
+			gm.landingPosition[i].transform.position = new Vector3(-4.5f + 3f * i, 3f, 5f);
+		}
+		gm.touchEffect = new[] { new GameObject("fx0"), new GameObject("fx1"), new GameObject("fx2"), new GameObject("fx3") };
+		gm.cow_Dialog = Off("cowSays"); gm.duck_Dialog = Off("duckSays"); gm.pig_Dialog = Off("pigSays"); gm.sheep_Dialog = Off("sheepSays");
+		gm.ending_Dialog = Off("ending");
+		return gm;
+	}
+
+	[Fact]
+	public void job_e202w1()
+	{
+		Scene.Fresh();
+		e202w1_GameManager gm = MakeFarm();
+		Engine.Step();
+		GameObject cow = GameObject.Find("puzzle_cow_3d_001_e202w1"), pig = GameObject.Find("puzzle_pig_3d_001_e202w1");
+		Scene.Tap(cow);
+		Assert.Equal(3, gm.CompleteCount);
+		Assert.True(gm.cow_Dialog.activeSelf);
+		Assert.False(gm.touchEffect[0].activeSelf);
+		Scene.Tap(pig);                                      // mid-jump: ignored
+		Assert.Equal(3, gm.CompleteCount);
+		Engine.Run(1.2f);
+		Assert.Equal(gm.landingPosition[3].transform.position, cow.transform.position);
+		Assert.Equal(0.6f, cow.transform.localScale.x, 3);
+		foreach (string a in new[] { "duck", "pig", "sheep" })
+		{
+			Scene.Tap(GameObject.Find("puzzle_" + a + "_3d_001_e202w1"));
+			Engine.Run(1.2f);
+		}
+		Assert.Equal(0, gm.CompleteCount);
+		Assert.True(gm.ending_Dialog.activeSelf);
+		Assert.True(gm.pig_Dialog.activeSelf);
+
+		// Drag an item onto its target (a check item of a game item).
+		GameObject target = Scene.Box("barn", new Vector3(3f, -20f, 0f));
+		target.GetComponent<BoxCollider>().isTrigger = true;
+		var check = target.AddComponent<CheckItem_e202w1>();
+		check.obj_CheckBoxEnter = new[] { Off("glow") };
+		check.dialog_Fail = Off("fail"); check.dialog_Success = Off("yes"); check.pressSound = Off("checkPress");
+		DragItem_e202w1 item = MakeDragItem("hay", new Vector3(-3f, -20f, 0f), 0);
+		MakeGameItem(target);
+		Camera.main.transform.position = new Vector3(0f, -20f, -10f);
+		Trace(Camera.main, item.transform.position, target.transform.position);
+		Assert.True(check.obj_CheckBoxEnter[0].activeSelf);   // over the target
+		Engine.MouseUp(); Engine.Step();
+		Assert.True(check.dialog_Success.activeSelf);
+		Assert.False(target.GetComponent<Collider>().enabled);
+		Engine.Run(1f);
+		Assert.True(Vector3.Distance(item.transform.position, new Vector3(3f, -20f, -0.05f)) < 0.01f);   // lobbed onto it
+		Scene.NoErrors();
+	}
+
+	static DragItem_e202w1 MakeDragItem(string name, Vector3 at, int index)
+	{
+		GameObject go = Scene.Box(name, at);
+		go.AddComponent<Rigidbody>().useGravity = false;
+		var item = go.AddComponent<DragItem_e202w1>();
+		item.indexDragItem = index; item.pressSound = Off(name + "Sound");
+		return item;
+	}
+
+	// A game item with two targets to fill (multi-answer): the first is the one played.
+	static CbGameItem_Main MakeGameItem(GameObject target)
+	{
+		var go = Off("gameItem");
+		var game = go.AddComponent<CbGameItem_Main>();
+		game.bMultiAnswerMode = true;
+		game.checkItems = new List<GameObject> { target, Off("otherTarget") };
+		go.SetActive(true);
+		return game;
+	}
+
+	[Fact]
+	public void e202w1_wrong_item_fails_and_unlocks_in_retry_mode()
+	{
+		Scene.Fresh();
+		Scene.MainCamera(true, 6f);
+		GameObject target = Scene.Box("barn", new Vector3(3f, 0f, 0f));
+		target.GetComponent<BoxCollider>().isTrigger = true;
+		var check = target.AddComponent<CheckItem_e202w1>();
+		check.obj_CheckBoxEnter = new GameObject[0];
+		check.dialog_Fail = Off("fail"); check.dialog_Success = Off("yes"); check.pressSound = Off("checkPress");
+		check.bFailMode = false;
+		DragItem_e202w1 wrong = MakeDragItem("egg", new Vector3(-3f, 0f, 0f), 5);
+		MakeGameItem(target);
+		Engine.Step();
+		Trace(Camera.main, wrong.transform.position, target.transform.position);
+		Engine.MouseUp(); Engine.Step();
+		Assert.True(check.dialog_Fail.activeSelf);
+		Assert.False(check.dialog_Success.activeSelf);
+		Assert.True(target.GetComponent<Collider>().enabled);   // bFailMode false: tried again
+		Assert.False(check.bStopProcess);
+		Engine.Step(2);
+		Assert.Equal(new Vector3(-3f, 0f, 0f), wrong.transform.position);   // back to its start
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void e202w1_helpers_wait_timer_step_count_look_at()
+	{
+		Scene.Fresh();
+		var wait = new GameObject("wait").AddComponent<WaitTimer_e202w1>();
+		wait.dialog = Off("hurry"); wait.dialogM = new GameObject[0];
+		var steps = new GameObject("steps").AddComponent<StepCount_e202w1>();
+		steps.nextScene = Off("next");
+		var look = new GameObject("look").AddComponent<LookAt_itween_e202w1>();
+		look.chracter = new GameObject("hero"); look.chracter2 = new GameObject("friend");
+		look.lookTarget = new GameObject("barn");
+		look.lookTarget.transform.position = new Vector3(5f, 0f, 0f);
+		look.delaytime = 0.5f;
+		look.SendMessage("ActionStart");                     // from an action sequence
+		for (int i = 0; i < 3; i++) steps.SendMessage("StepCount");
+		Engine.Run(9.5f);
+		Assert.False(wait.dialog.activeSelf);
+		Assert.False(steps.nextScene.activeSelf);
+		Assert.Equal(90f, look.chracter.transform.eulerAngles.y, 1);   // facing the barn
+		Assert.Equal(90f, look.chracter2.transform.eulerAngles.y, 1);
+		steps.SendMessage("StepCount");                      // the fourth
+		Engine.Run(0.7f);
+		Assert.True(wait.dialog.activeSelf);                 // 10 s idle
+		Assert.True(steps.nextScene.activeSelf);
+		Assert.False(steps.gameObject.activeSelf);
+		Scene.NoErrors();
+	}
 }
