@@ -937,4 +937,112 @@ public class MiniGames4Tests
 		Assert.False(steps.gameObject.activeSelf);
 		Scene.NoErrors();
 	}
+
+	// ---------------------------------------------------------------- e202w2
+
+	static void Set(object o, string field, object value) { o.GetType().GetField(field).SetValue(o, value); }
+	static T Get<T>(object o, string field) { return (T)o.GetType().GetField(field).GetValue(o); }
+
+	// The pig and sheep games share their fields; the hiding spots are named objects 0..3.
+	static MonoBehaviour MakeISpy<T>(string[] spots) where T : MonoBehaviour
+	{
+		Camera cam = Scene.MainCamera(true, 6f);
+		var gm = new GameObject("GameManager").AddComponent<T>();
+		var heroPos = new GameObject[4];
+		for (int i = 0; i < 4; i++)
+		{
+			Scene.Box(spots[i], new Vector3(-4.5f + 3f * i, 0f, 0f));
+			heroPos[i] = new GameObject("heroPos" + i);
+			heroPos[i].transform.position = new Vector3(-4.5f + 3f * i, 0f, 3f);
+		}
+		Set(gm, "heroPos", heroPos); Set(gm, "hero", new GameObject("hero")); Set(gm, "targetCamera", cam);
+		Set(gm, "startDialog", Off("start")); Set(gm, "waitTouchDialog", Offs("hint", 2));
+		Set(gm, "successDialog", Offs("yay", 1)); Set(gm, "successAction", Offs("found", 4));
+		Set(gm, "failDialog", Offs("nope", 2)); Set(gm, "touchEffect", Offs("sparkle", 4));
+		Set(gm, "object_Actions", Offs("objAct", 4)); Set(gm, "gotoDoraBoots", Offs("boots", 4));
+		Set(gm, "gotoCamera", Offs("view", 5)); Set(gm, "scaleInOutAction", new GameObject("twinkle"));
+		return gm;
+	}
+
+	static int HidingIndex(MonoBehaviour gm)
+	{
+		GameObject hero = Get<GameObject>(gm, "hero");
+		return System.Array.FindIndex(Get<GameObject[]>(gm, "heroPos"), p => p.transform.position == hero.transform.position);
+	}
+
+	// A pick, played through its scene callbacks (the boots walk, the camera view).
+	static void Pick(MonoBehaviour gm, string spot, int n)
+	{
+		Scene.Tap(GameObject.Find(spot));
+		Engine.Step(2);
+		Assert.True(Get<GameObject[]>(gm, "gotoDoraBoots")[n].activeSelf);
+		Assert.False(Get<GameObject[]>(gm, "touchEffect")[0].activeSelf);
+		gm.SendMessage("Finish_eEndDoraBoots"); Engine.Step();
+		Assert.True(Get<GameObject[]>(gm, "gotoCamera")[n].activeSelf);
+		gm.SendMessage("Finish_eGoCamera"); Engine.Step(3);
+	}
+
+	static void PlayISpy(MonoBehaviour gm, string[] spots)
+	{
+		int right = HidingIndex(gm);
+		Assert.True(right >= 0);
+		int wrong = (right + 1) % 4;
+		Pick(gm, spots[wrong], wrong);
+		Assert.Contains(Get<GameObject[]>(gm, "failDialog"), d => d.activeSelf);
+		Assert.True(Get<GameObject[]>(gm, "object_Actions")[wrong].activeSelf);
+		gm.SendMessage("Finish_eBad"); Engine.Step();
+		Assert.True(Get<GameObject[]>(gm, "gotoCamera")[4].activeSelf);   // the return view
+		gm.SendMessage("Finish_eBackCamera"); Engine.Step(3);
+		Assert.True(Get<GameObject[]>(gm, "touchEffect")[0].activeSelf);  // another guess
+		Pick(gm, spots[right], right);
+		Assert.True(Get<GameObject[]>(gm, "successAction")[right].activeSelf);
+		Assert.True(Get<GameObject[]>(gm, "object_Actions")[right].activeSelf);
+	}
+
+	static readonly string[] PigSpots = { "mud_clod", "fence_piece", "box_bundle_001", "woodblock_bundle" };
+	static readonly string[] SheepSpots = { "cottoncandy", "cottonflower", "fence_piece", "woodblock_bundle" };
+
+	[Fact]
+	public void job_e202w2()
+	{
+		Scene.Fresh();
+		MonoBehaviour pig = MakeISpy<e202w2_ispy_pig_GameManager>(PigSpots);
+		Engine.Step(3);
+		Assert.True(Get<GameObject>(pig, "startDialog").activeSelf);
+		PlayISpy(pig, PigSpots);
+		Scene.NoErrors();
+
+		Scene.Fresh();
+		MonoBehaviour sheep = MakeISpy<e202w2_ispy_sheep_GameManager>(SheepSpots);
+		Set(sheep, "SheepRot_Action", Off("sheepTurns"));
+		Engine.Step(2);
+		Assert.False(Get<GameObject[]>(sheep, "touchEffect")[0].activeSelf);   // waits for the start dialog
+		Assert.Equal(HidingIndex(sheep) >= 1, Get<GameObject>(sheep, "SheepRot_Action").activeSelf);
+		sheep.SendMessage("Finish_eSetup"); Engine.Step(2);
+		PlayISpy(sheep, SheepSpots);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void e202w2_idle_hint_other_collider_and_pause()
+	{
+		Scene.Fresh();
+		MonoBehaviour pig = MakeISpy<e202w2_ispy_pig_GameManager>(PigSpots);
+		GameObject tree = Scene.Box("tree", new Vector3(0f, 4f, 0f));
+		Engine.Step(3);
+		Engine.Run(14f);
+		Scene.Tap(tree);                                     // not a hiding spot: only the hint waits again
+		Assert.True(Get<GameObject[]>(pig, "touchEffect")[0].activeSelf);
+		Engine.Run(14f);
+		Assert.DoesNotContain(Get<GameObject[]>(pig, "waitTouchDialog"), d => d.activeSelf);
+		Engine.Run(1.2f);
+		Assert.Contains(Get<GameObject[]>(pig, "waitTouchDialog"), d => d.activeSelf);
+		Assert.True(Scene.Logged("TwinkleStart"));           // sent to the twinkle (no receiver in the project)
+		Time.timeScale = 0f;
+		Scene.Tap(GameObject.Find("mud_clod"));
+		Time.timeScale = 1f;
+		Engine.Step(2);
+		Assert.DoesNotContain(Get<GameObject[]>(pig, "gotoDoraBoots"), d => d.activeSelf);
+		Scene.NoErrors();
+	}
 }
