@@ -1045,4 +1045,63 @@ public class MiniGames4Tests
 		Assert.DoesNotContain(Get<GameObject[]>(pig, "gotoDoraBoots"), d => d.activeSelf);
 		Scene.NoErrors();
 	}
+
+	// ---------------------------------------------------------------- ep107c1
+
+	static GameObject[] Cakes()
+	{
+		var cakes = new GameObject[2];
+		for (int i = 0; i < 2; i++)
+		{
+			cakes[i] = Off(i == 0 ? "cake_choco" : "cake_berry");
+			foreach (string part in new[] { "cream_white", "cream_pink", "syrup_honey", "syrup_mint" }) Off(part, cakes[i].transform);
+		}
+		return cakes;
+	}
+
+	static void SaveCake(int step)
+	{
+		PlayerPrefs.SetString("ep107DATA_CakeName", "cake_berry");
+		PlayerPrefs.SetString("ep107DATA_Cream", "cream_pink");
+		PlayerPrefs.SetString("ep107DATA_Syrup", "syrup_mint");
+		PlayerPrefs.SetInt("ep107DATA_MadeCakeStep", step);
+	}
+
+	[Fact]
+	public void job_ep107c1()
+	{
+		Scene.Fresh();
+		SaveCake(4);                                         // the cake-making steps were finished
+		GameObject[] cakes = Cakes();
+		new GameObject("data").AddComponent<ep107C1_DATA>().cakeObject = cakes;
+		Engine.Step();
+		Assert.False(cakes[0].activeSelf);
+		Assert.True(cakes[1].activeSelf);
+		Assert.True(cakes[1].transform.Find("cream_pink").gameObject.activeSelf);
+		Assert.True(cakes[1].transform.Find("syrup_mint").gameObject.activeSelf);
+		Assert.False(cakes[1].transform.Find("cream_white").gameObject.activeSelf);
+		Assert.False(PlayerPrefs.HasKey("ep107DATA_CakeName"));   // shown once
+		Assert.False(PlayerPrefs.HasKey("ep107DATA_MadeCakeStep"));
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void ep107c1_unfinished_or_missing_cake_shows_nothing()
+	{
+		Scene.Fresh();
+		SaveCake(3);                                         // stopped before the last step
+		GameObject[] cakes = Cakes();
+		new GameObject("data").AddComponent<ep107C1_DATA>().cakeObject = cakes;
+		Engine.Step();
+		Assert.DoesNotContain(cakes, c => c.activeSelf);
+		Assert.False(PlayerPrefs.HasKey("ep107DATA_Cream"));
+
+		PlayerPrefs.SetInt("ep107DATA_MadeCakeStep", 4);     // finished, but no cake name saved
+		var data = new GameObject("data2").AddComponent<ep107C1_DATA>();
+		data.cakeObject = cakes;
+		Engine.Step();
+		Assert.Equal("NULL", data.cakeName);
+		Assert.DoesNotContain(cakes, c => c.activeSelf);
+		Scene.NoErrors();
+	}
 }
