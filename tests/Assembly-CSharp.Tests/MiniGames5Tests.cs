@@ -635,4 +635,106 @@ public class MiniGames5Tests
 		Assert.True(r.road.bBackgroundChange);
 		Scene.NoErrors();
 	}
+
+	// ---------------------------------------------------------------- s105c0
+
+	class Pick { public touchManager_s105c0 game; public MG5Log start, ok, fail, choice1, choice2, wait; public GameObject right, wrong, ufo, app, rock; }
+
+	static GameObject Tagged(string name, string tag, float x)
+	{
+		GameObject go = Scene.Box(name, new Vector3(x, 0f, 0f));
+		go.tag = tag;
+		go.AddComponent<MG5Log>();
+		return go;
+	}
+
+	static Pick PickScene()
+	{
+		var p = new Pick();
+		Camera cam = Scene.MainCamera();
+		p.right = Tagged("Right", "Player", -4f); p.wrong = Tagged("Wrong", "CollisionBox", -2f);
+		p.ufo = Tagged("Story1", "UFO", 0f); p.app = Tagged("Story2", "AppMgr", 2f); p.rock = Tagged("Rock", "Untagged", 4f);
+		p.start = Log("Start"); p.ok = Log("Success"); p.fail = Log("Fail"); p.choice1 = Log("Choice1"); p.choice2 = Log("Choice2"); p.wait = Log("Wait");
+		p.game = Wired<touchManager_s105c0>(new GameObject("TouchManager"), t =>
+		{
+			t.bStart = true; t.waitTime = 1f; t.cam = cam; t.bSaveData = true; t.saveName = "S105C0";
+			t.allObj = new[] { p.right, p.wrong, p.ufo, p.app };
+			t.startAction = p.start.gameObject; t.successAction = p.ok.gameObject; t.failAction = p.fail.gameObject;
+			t.choiceAction1 = p.choice1.gameObject; t.choiceAction2 = p.choice2.gameObject; t.waitAction = p.wait.gameObject;
+			t.guideHand = Obj("GuideHand", false); t.failSE = Sound(t.gameObject, "fail");
+		});
+		return p;
+	}
+
+	static List<string> Got(GameObject go) { return go.GetComponent<MG5Log>().got; }
+
+	[Fact]
+	public void job_s105c0()
+	{
+		Scene.Fresh();
+		Pick p = PickScene();
+		Assert.Equal(new[] { "ActionStart" }, p.start.got);
+		// Idle: the guide hand, the twinkles and the waiting action.
+		Engine.Run(1.1f);
+		Assert.True(p.game.guideHand.activeSelf);
+		Assert.Equal(new[] { "TwinkleStart" }, Got(p.ufo));
+		Assert.Equal(new[] { "ActionStart" }, p.wait.got);
+		// Press on the right one: it grows 20%, twinkles stop, the hand goes; release: success, saved 0.
+		Engine.MouseDown(Engine.ScreenPointOf(p.right)); Engine.Step();
+		Assert.Equal(1.2f, p.right.transform.localScale.x, 3);
+		Assert.False(p.game.guideHand.activeSelf);
+		Assert.Equal(new[] { "TwinkleStart", "TwinkleStop", "PlayDisable" }, Got(p.right));
+		Assert.Equal(new[] { "TwinkleStart", "TwinkleStop" }, Got(p.ufo));
+		Engine.MouseUp(); Engine.Step();
+		Assert.Equal(1f, p.right.transform.localScale.x, 3);
+		Assert.Equal(new[] { "ActionStart" }, p.ok.got);
+		Assert.Equal(0, PlayerPrefs.GetInt("S105C0", -1));
+		// The game is over: no more picks, no more prompts.
+		Scene.Tap(p.ufo);
+		Engine.Run(1.1f);
+		Assert.Empty(p.choice1.got);
+		Assert.Single(p.wait.got);
+		// The fade helper: after its delay, the colour and shader; ReturnAlphaValue gives white back.
+		var fade = p.right.AddComponent<alphaAction_s105c0>();
+		p.right.AddComponent<MeshRenderer>();
+		fade.target = p.right; fade.shaderName = "Transparent/Diffuse"; fade.alphaValue = 0.3f; fade.delayTime = 0.5f;
+		p.right.SendMessage("ActionStart");
+		Engine.Run(0.3f);
+		Assert.Equal(1f, p.right.renderer.material.color.a);
+		Engine.Run(0.3f);
+		Assert.Equal(0.3f, p.right.renderer.material.color.a, 3);
+		Assert.Equal("Transparent/Diffuse", p.right.renderer.material.shader.name);
+		fade.ReturnAlphaValue();
+		Assert.Equal(Color.white, p.right.renderer.material.color);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void s105c0_wrong_untagged_and_story_choices()
+	{
+		Scene.Fresh();
+		Pick p = PickScene();
+		// Untagged: the fail sound only.
+		Scene.Tap(p.rock);
+		Assert.Equal(new[] { "fail" }, Engine.SoundsPlayed);
+		// Wrong: the fail action, saved 1, and it can't be picked again; the game goes on.
+		Scene.Tap(p.wrong);
+		Assert.Equal(new[] { "ActionStart" }, p.fail.got);
+		Assert.Equal(1, PlayerPrefs.GetInt("S105C0"));
+		Assert.False(p.wrong.GetComponent<Collider>().enabled);
+		Scene.Tap(p.wrong);
+		Assert.Single(p.fail.got);
+		// A story choice ends the game: UFO saves 2; another run with AppMgr saves 3.
+		Scene.Tap(p.ufo);
+		Assert.Equal(new[] { "ActionStart" }, p.choice1.got);
+		Assert.Equal(2, PlayerPrefs.GetInt("S105C0"));
+		Scene.Tap(p.app);
+		Assert.Empty(p.choice2.got);
+		Scene.Fresh();
+		p = PickScene();
+		Scene.Tap(p.app);
+		Assert.Equal(new[] { "ActionStart" }, p.choice2.got);
+		Assert.Equal(3, PlayerPrefs.GetInt("S105C0"));
+		Scene.NoErrors();
+	}
 }
