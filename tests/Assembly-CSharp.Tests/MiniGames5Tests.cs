@@ -737,4 +737,58 @@ public class MiniGames5Tests
 		Assert.Equal(3, PlayerPrefs.GetInt("S105C0"));
 		Scene.NoErrors();
 	}
+
+	// ---------------------------------------------------------------- s105c1
+
+	static parabolaMove_s105c1 Hopper(string name, string tag, Vector3 at, Vector3 to)
+	{
+		GameObject go = Scene.Box(name, at);
+		go.tag = tag;
+		go.AddComponent<Rigidbody>().useGravity = false;
+		var hop = go.AddComponent<parabolaMove_s105c1>();
+		hop.parentObject = go; hop.core = Obj("Core", true, go.transform);
+		hop.targetPosition = Obj(name + "Target"); hop.targetPosition.transform.position = to;
+		hop.lobHeight = 2f; hop.lobTime = 1f; hop.delayTime = 0.2f;
+		return hop;
+	}
+
+	[Fact]
+	public void job_s105c1()
+	{
+		Scene.Fresh();
+		// One of the variants is switched on at start.
+		var types = new GameObject("GameTypes").AddComponent<RandomGameTypeMgr_s105c1>();
+		types.gameType = Objs("Where", 3);
+		Engine.Step();
+		Assert.Single(types.gameType, g => g.activeSelf);
+		// The trigger starts the hop of the actor that enters it.
+		GameObject area = Scene.Box("Area", new Vector3(0f, 0f, 0f));
+		area.GetComponent<BoxCollider>().isTrigger = true;
+		area.AddComponent<CollisionManager_s105c1where>();
+		var hop = Hopper("Rabbit", "IncludeActor", new Vector3(0.5f, 0f, 0f), new Vector3(4f, 0f, 0f));
+		Engine.Run(0.2f);
+		Assert.Equal(0.5f, hop.transform.position.x, 3);
+		// Half-way through the hop the core is up lobHeight; at the end it is down, at the target.
+		Engine.Run(0.55f);
+		Assert.InRange(hop.core.transform.localPosition.y, 1.8f, 2.01f);
+		Assert.InRange(hop.transform.position.x, 1.8f, 2.7f);
+		Engine.Run(0.7f);
+		Near(new Vector3(4f, 0f, 0f), hop.transform.position);
+		Assert.Equal(0f, hop.core.transform.localPosition.y, 2);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void s105c1_other_tags_do_not_hop()
+	{
+		Scene.Fresh();
+		GameObject area = Scene.Box("Area", Vector3.zero);
+		area.GetComponent<BoxCollider>().isTrigger = true;
+		area.AddComponent<CollisionManager_s105c1where>();
+		var hop = Hopper("Stone", "Player", new Vector3(0.5f, 0f, 0f), new Vector3(4f, 0f, 0f));
+		Engine.Run(1.5f);
+		Assert.Equal(0.5f, hop.transform.position.x, 3);
+		Assert.Equal(0f, hop.core.transform.localPosition.y);
+		Scene.NoErrors();
+	}
 }
