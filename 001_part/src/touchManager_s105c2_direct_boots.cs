@@ -50,8 +50,8 @@ public class touchManager_s105c2_direct_boots : MonoBehaviour
 	
 	public virtual void  ClickCheck ()
 	{
-		// GetMouseButton is true on every held frame, so a long press repeats the whole hit
-		// handling until bStart is cleared elsewhere.
+		// GetMouseButton is true on every held frame; the pick clears bStart, so a held press is
+		// handled once (until EnableClick).
 		if( Input.GetMouseButton(0))
 		{
 			ray = cam.ScreenPointToRay(Input.mousePosition);
@@ -113,6 +113,7 @@ public class touchManager_s105c2_direct_boots : MonoBehaviour
 				// These steps run for any raycast hit, even one outside the three groups, with no
 				// key saved in that case.
 				bTime = false;
+				bStart = false;
 				toucheff.SetActive(false);
 				camCutScene.SetActive(true);
 				

@@ -107,6 +107,7 @@ public class touchManager_s105c2_direct_dora : MonoBehaviour
 				// Runs for any raycast hit, including objects outside the groups, which then get
 				// ActionStart too.
 				bTime = false;
+				bStart = false;
 				toucheff.SetActive(false);
 				camCutScene.SetActive(true);
 				

@@ -791,4 +791,78 @@ public class MiniGames5Tests
 		Assert.Equal(0f, hop.core.transform.localPosition.y);
 		Scene.NoErrors();
 	}
+
+	// ---------------------------------------------------------------- s105c2
+
+	// Three groups of three colliders, one group a row; each collider records its ActionStart.
+	static GameObject[][] Groups(params string[] names)
+	{
+		return names.Select((n, row) => Enumerable.Range(0, 3).Select(i =>
+		{
+			GameObject go = Scene.Box(n + i, new Vector3(-3f + 3f * i, 2f - 2f * row, 0f));
+			go.AddComponent<MG5Log>();
+			return go;
+		}).ToArray()).ToArray();
+	}
+
+	[Fact]
+	public void job_s105c2()
+	{
+		Scene.Fresh();
+		Camera cam = Scene.MainCamera();
+		GameObject[][] g = Groups("fire", "police", "ambulance");
+		MG5Log success = Log("SuccessAction");
+		var game = Wired<touchManager_s105c2_direct_boots>(new GameObject("TouchManager"), t =>
+		{
+			t.cam = cam; t.CheckCollider_fire = g[0]; t.CheckCollider_police = g[1]; t.CheckCollider_ambulance = g[2];
+			t.camCutScene = Obj("CamCutScene", false); t.SuccessAction = success.gameObject; t.delayTime = 1f;
+			t.waitDialog = Obj("WaitDialog", false); t.toucheff = Obj("TouchEffect", false); t.touchSound = Sound(t.gameObject, "touch");
+		});
+		Engine.Step();
+		Assert.True(game.toucheff.activeSelf);
+		// Held on a police car for several frames: one pick, saved as 1.
+		Engine.MouseDown(Engine.ScreenPointOf(g[1][2])); Engine.Step(5);
+		Engine.MouseUp(); Engine.Step();
+		Assert.Equal(new[] { "touch" }, Engine.SoundsPlayed);
+		Assert.Equal(1, PlayerPrefs.GetInt("S105C2_boots", -1));
+		Assert.All(g.SelectMany(x => x), c => Assert.False(c.GetComponent<Collider>().enabled));
+		Assert.False(game.toucheff.activeSelf);
+		Assert.True(game.camCutScene.activeSelf);
+		Assert.Equal(new[] { "ActionStart" }, g[1][2].GetComponent<MG5Log>().got);
+		Assert.Equal(new[] { "ActionStart" }, success.got);
+		// The idle prompt is over.
+		Engine.Run(1.5f);
+		Assert.False(game.waitDialog.activeSelf);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void s105c2_dora_idle_prompt_and_a_hit_outside_the_groups()
+	{
+		Scene.Fresh();
+		Camera cam = Scene.MainCamera();
+		GameObject[][] g = Groups("bear", "rabbit", "dinosaur");
+		GameObject tree = Scene.Box("Tree", new Vector3(0f, 4f, 0f));
+		MG5Log success = Log("SuccessAction");
+		var game = Wired<touchManager_s105c2_direct_dora>(new GameObject("TouchManager"), t =>
+		{
+			t.cam = cam; t.CheckCollider_bear = g[0]; t.CheckCollider_rabbit = g[1]; t.CheckCollider_dinosaur = g[2];
+			t.camCutScene = Obj("CamCutScene", false); t.SuccessAction = success.gameObject; t.delayTime = 1f;
+			t.waitDialog = Obj("WaitDialog", false); t.toucheff = Obj("TouchEffect", false); t.touchSound = Sound(t.gameObject, "touch");
+		});
+		Engine.Run(1.1f);
+		Assert.True(game.waitDialog.activeSelf);
+		// A hit outside the groups: the cut-scene runs, nothing is saved, the groups stay on.
+		Scene.Tap(tree);
+		Assert.True(game.camCutScene.activeSelf);
+		Assert.Equal(new[] { "ActionStart" }, success.got);
+		Assert.False(PlayerPrefs.HasKey("S105C2_dora"));
+		Assert.Empty(Engine.SoundsPlayed);
+		// A group's pick after EnableClick saves its number.
+		game.EnableClick();
+		Scene.Tap(g[2][0]);
+		Assert.Equal(2, PlayerPrefs.GetInt("S105C2_dora"));
+		Assert.Equal(2, success.got.Count);
+		Scene.NoErrors();
+	}
 }
