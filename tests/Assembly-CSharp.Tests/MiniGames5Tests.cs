@@ -865,4 +865,87 @@ public class MiniGames5Tests
 		Assert.Equal(2, success.got.Count);
 		Scene.NoErrors();
 	}
+
+	// ---------------------------------------------------------------- s105c3
+
+	class Eggs { public gameManager_s105c3 game; public GameObject right, wrong1, wrong2; public MG5Log start, fail, fail2; }
+
+	static GameObject Egg(string name, string tag, float x)
+	{
+		GameObject go = Scene.Box(name, new Vector3(x, 0f, 0f));
+		go.tag = tag;
+		Animation anim = go.AddComponent<Animation>();
+		anim.AddClip(new AnimationClip("wobble", 1f, WrapMode.Loop), "wobble");
+		anim.Play("wobble");
+		go.AddComponent<eggAnimationController_s105c3>();
+		return go;
+	}
+
+	static Eggs EggScene()
+	{
+		var e = new Eggs();
+		Camera cam = Scene.MainCamera();
+		e.right = Egg("EggRight", "Player", 0f); e.wrong1 = Egg("EggWrong1", "CollisionBox", -3f); e.wrong2 = Egg("EggWrong2", "CollisionBox", 3f);
+		e.start = Log("Start"); e.fail = Log("Fail"); e.fail2 = Log("Fail2");
+		e.game = Wired<gameManager_s105c3>(new GameObject("GameManager"), g =>
+		{
+			g.cam = cam; g.startAction = e.start.gameObject; g.failAction = e.fail.gameObject; g.failAction2 = e.fail2.gameObject;
+			// The picked egg itself stops wobbling.
+			g.successAction = e.right;
+			g.bStart = true; g.waitTime = 1f; g.waitDialog = Obj("WaitDialog", false);
+			g.guideHand1 = Obj("Hand1"); g.guideHand2 = Obj("Hand2"); g.clickSE = Sound(g.gameObject, "click");
+		});
+		return e;
+	}
+
+	[Fact]
+	public void job_s105c3()
+	{
+		Scene.Fresh();
+		Eggs e = EggScene();
+		Assert.Equal(new[] { "ActionStart" }, e.start.got);
+		Engine.Run(1.1f);
+		Assert.True(e.game.waitDialog.activeSelf);
+		e.game.waitDialog.SetActive(false);
+		Scene.Tap(e.right);
+		Assert.Equal(new[] { "click" }, Engine.SoundsPlayed);
+		Assert.False(e.right.GetComponent<Animation>().isPlaying);
+		Assert.True(e.wrong1.GetComponent<Animation>().isPlaying);
+		Assert.False(e.right.GetComponent<Collider>().enabled);
+		Assert.False(e.game.guideHand1.activeSelf);
+		Assert.False(e.game.guideHand2.activeSelf);
+		// Over: no more prompts, no more picks.
+		Engine.Run(1.5f);
+		Assert.False(e.game.waitDialog.activeSelf);
+		Scene.Tap(e.wrong1);
+		Assert.Empty(e.fail.got);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void s105c3_wrong_eggs()
+	{
+		Scene.Fresh();
+		Eggs e = EggScene();
+		// The first wrong egg: click sound, the fail action, input off (no prompt either).
+		Scene.Tap(e.wrong1);
+		Assert.Equal(new[] { "click" }, Engine.SoundsPlayed);
+		Assert.Equal(new[] { "ActionStart" }, e.fail.got);
+		Assert.False(e.game.guideHand1.activeSelf);
+		Scene.Tap(e.wrong2);
+		Engine.Run(1.2f);
+		Assert.Single(e.fail.got);
+		Assert.Empty(e.fail2.got);
+		Assert.False(e.game.waitDialog.activeSelf);
+		// After EnableClick, later wrong eggs give the second fail action, silently.
+		e.game.EnableClick();
+		Scene.Tap(e.wrong2);
+		Scene.Tap(e.wrong1);
+		Assert.Equal(2, e.fail2.got.Count);
+		Assert.Single(e.fail.got);
+		Assert.Single(Engine.SoundsPlayed);
+		Engine.Run(1.1f);
+		Assert.True(e.game.waitDialog.activeSelf);
+		Scene.NoErrors();
+	}
 }
