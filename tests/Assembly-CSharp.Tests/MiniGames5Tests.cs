@@ -635,4 +635,317 @@ public class MiniGames5Tests
 		Assert.True(r.road.bBackgroundChange);
 		Scene.NoErrors();
 	}
+
+	// ---------------------------------------------------------------- s105c0
+
+	class Pick { public touchManager_s105c0 game; public MG5Log start, ok, fail, choice1, choice2, wait; public GameObject right, wrong, ufo, app, rock; }
+
+	static GameObject Tagged(string name, string tag, float x)
+	{
+		GameObject go = Scene.Box(name, new Vector3(x, 0f, 0f));
+		go.tag = tag;
+		go.AddComponent<MG5Log>();
+		return go;
+	}
+
+	static Pick PickScene()
+	{
+		var p = new Pick();
+		Camera cam = Scene.MainCamera();
+		p.right = Tagged("Right", "Player", -4f); p.wrong = Tagged("Wrong", "CollisionBox", -2f);
+		p.ufo = Tagged("Story1", "UFO", 0f); p.app = Tagged("Story2", "AppMgr", 2f); p.rock = Tagged("Rock", "Untagged", 4f);
+		p.start = Log("Start"); p.ok = Log("Success"); p.fail = Log("Fail"); p.choice1 = Log("Choice1"); p.choice2 = Log("Choice2"); p.wait = Log("Wait");
+		p.game = Wired<touchManager_s105c0>(new GameObject("TouchManager"), t =>
+		{
+			t.bStart = true; t.waitTime = 1f; t.cam = cam; t.bSaveData = true; t.saveName = "S105C0";
+			t.allObj = new[] { p.right, p.wrong, p.ufo, p.app };
+			t.startAction = p.start.gameObject; t.successAction = p.ok.gameObject; t.failAction = p.fail.gameObject;
+			t.choiceAction1 = p.choice1.gameObject; t.choiceAction2 = p.choice2.gameObject; t.waitAction = p.wait.gameObject;
+			t.guideHand = Obj("GuideHand", false); t.failSE = Sound(t.gameObject, "fail");
+		});
+		return p;
+	}
+
+	static List<string> Got(GameObject go) { return go.GetComponent<MG5Log>().got; }
+
+	[Fact]
+	public void job_s105c0()
+	{
+		Scene.Fresh();
+		Pick p = PickScene();
+		Assert.Equal(new[] { "ActionStart" }, p.start.got);
+		// Idle: the guide hand, the twinkles and the waiting action.
+		Engine.Run(1.1f);
+		Assert.True(p.game.guideHand.activeSelf);
+		Assert.Equal(new[] { "TwinkleStart" }, Got(p.ufo));
+		Assert.Equal(new[] { "ActionStart" }, p.wait.got);
+		// Press on the right one: it grows 20%, twinkles stop, the hand goes; release: success, saved 0.
+		Engine.MouseDown(Engine.ScreenPointOf(p.right)); Engine.Step();
+		Assert.Equal(1.2f, p.right.transform.localScale.x, 3);
+		Assert.False(p.game.guideHand.activeSelf);
+		Assert.Equal(new[] { "TwinkleStart", "TwinkleStop", "PlayDisable" }, Got(p.right));
+		Assert.Equal(new[] { "TwinkleStart", "TwinkleStop" }, Got(p.ufo));
+		Engine.MouseUp(); Engine.Step();
+		Assert.Equal(1f, p.right.transform.localScale.x, 3);
+		Assert.Equal(new[] { "ActionStart" }, p.ok.got);
+		Assert.Equal(0, PlayerPrefs.GetInt("S105C0", -1));
+		// The game is over: no more picks, no more prompts.
+		Scene.Tap(p.ufo);
+		Engine.Run(1.1f);
+		Assert.Empty(p.choice1.got);
+		Assert.Single(p.wait.got);
+		// The fade helper: after its delay, the colour and shader; ReturnAlphaValue gives white back.
+		var fade = p.right.AddComponent<alphaAction_s105c0>();
+		p.right.AddComponent<MeshRenderer>();
+		fade.target = p.right; fade.shaderName = "Transparent/Diffuse"; fade.alphaValue = 0.3f; fade.delayTime = 0.5f;
+		p.right.SendMessage("ActionStart");
+		Engine.Run(0.3f);
+		Assert.Equal(1f, p.right.renderer.material.color.a);
+		Engine.Run(0.3f);
+		Assert.Equal(0.3f, p.right.renderer.material.color.a, 3);
+		Assert.Equal("Transparent/Diffuse", p.right.renderer.material.shader.name);
+		fade.ReturnAlphaValue();
+		Assert.Equal(Color.white, p.right.renderer.material.color);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void s105c0_wrong_untagged_and_story_choices()
+	{
+		Scene.Fresh();
+		Pick p = PickScene();
+		// Untagged: the fail sound only.
+		Scene.Tap(p.rock);
+		Assert.Equal(new[] { "fail" }, Engine.SoundsPlayed);
+		// Wrong: the fail action, saved 1, and it can't be picked again; the game goes on.
+		Scene.Tap(p.wrong);
+		Assert.Equal(new[] { "ActionStart" }, p.fail.got);
+		Assert.Equal(1, PlayerPrefs.GetInt("S105C0"));
+		Assert.False(p.wrong.GetComponent<Collider>().enabled);
+		Scene.Tap(p.wrong);
+		Assert.Single(p.fail.got);
+		// A story choice ends the game: UFO saves 2; another run with AppMgr saves 3.
+		Scene.Tap(p.ufo);
+		Assert.Equal(new[] { "ActionStart" }, p.choice1.got);
+		Assert.Equal(2, PlayerPrefs.GetInt("S105C0"));
+		Scene.Tap(p.app);
+		Assert.Empty(p.choice2.got);
+		Scene.Fresh();
+		p = PickScene();
+		Scene.Tap(p.app);
+		Assert.Equal(new[] { "ActionStart" }, p.choice2.got);
+		Assert.Equal(3, PlayerPrefs.GetInt("S105C0"));
+		Scene.NoErrors();
+	}
+
+	// ---------------------------------------------------------------- s105c1
+
+	static parabolaMove_s105c1 Hopper(string name, string tag, Vector3 at, Vector3 to)
+	{
+		GameObject go = Scene.Box(name, at);
+		go.tag = tag;
+		go.AddComponent<Rigidbody>().useGravity = false;
+		var hop = go.AddComponent<parabolaMove_s105c1>();
+		hop.parentObject = go; hop.core = Obj("Core", true, go.transform);
+		hop.targetPosition = Obj(name + "Target"); hop.targetPosition.transform.position = to;
+		hop.lobHeight = 2f; hop.lobTime = 1f; hop.delayTime = 0.2f;
+		return hop;
+	}
+
+	[Fact]
+	public void job_s105c1()
+	{
+		Scene.Fresh();
+		// One of the variants is switched on at start.
+		var types = new GameObject("GameTypes").AddComponent<RandomGameTypeMgr_s105c1>();
+		types.gameType = Objs("Where", 3);
+		Engine.Step();
+		Assert.Single(types.gameType, g => g.activeSelf);
+		// The trigger starts the hop of the actor that enters it.
+		GameObject area = Scene.Box("Area", new Vector3(0f, 0f, 0f));
+		area.GetComponent<BoxCollider>().isTrigger = true;
+		area.AddComponent<CollisionManager_s105c1where>();
+		var hop = Hopper("Rabbit", "IncludeActor", new Vector3(0.5f, 0f, 0f), new Vector3(4f, 0f, 0f));
+		Engine.Run(0.2f);
+		Assert.Equal(0.5f, hop.transform.position.x, 3);
+		// Half-way through the hop the core is up lobHeight; at the end it is down, at the target.
+		Engine.Run(0.55f);
+		Assert.InRange(hop.core.transform.localPosition.y, 1.8f, 2.01f);
+		Assert.InRange(hop.transform.position.x, 1.8f, 2.7f);
+		Engine.Run(0.7f);
+		Near(new Vector3(4f, 0f, 0f), hop.transform.position);
+		Assert.Equal(0f, hop.core.transform.localPosition.y, 2);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void s105c1_other_tags_do_not_hop()
+	{
+		Scene.Fresh();
+		GameObject area = Scene.Box("Area", Vector3.zero);
+		area.GetComponent<BoxCollider>().isTrigger = true;
+		area.AddComponent<CollisionManager_s105c1where>();
+		var hop = Hopper("Stone", "Player", new Vector3(0.5f, 0f, 0f), new Vector3(4f, 0f, 0f));
+		Engine.Run(1.5f);
+		Assert.Equal(0.5f, hop.transform.position.x, 3);
+		Assert.Equal(0f, hop.core.transform.localPosition.y);
+		Scene.NoErrors();
+	}
+
+	// ---------------------------------------------------------------- s105c2
+
+	// Three groups of three colliders, one group a row; each collider records its ActionStart.
+	static GameObject[][] Groups(params string[] names)
+	{
+		return names.Select((n, row) => Enumerable.Range(0, 3).Select(i =>
+		{
+			GameObject go = Scene.Box(n + i, new Vector3(-3f + 3f * i, 2f - 2f * row, 0f));
+			go.AddComponent<MG5Log>();
+			return go;
+		}).ToArray()).ToArray();
+	}
+
+	[Fact]
+	public void job_s105c2()
+	{
+		Scene.Fresh();
+		Camera cam = Scene.MainCamera();
+		GameObject[][] g = Groups("fire", "police", "ambulance");
+		MG5Log success = Log("SuccessAction");
+		var game = Wired<touchManager_s105c2_direct_boots>(new GameObject("TouchManager"), t =>
+		{
+			t.cam = cam; t.CheckCollider_fire = g[0]; t.CheckCollider_police = g[1]; t.CheckCollider_ambulance = g[2];
+			t.camCutScene = Obj("CamCutScene", false); t.SuccessAction = success.gameObject; t.delayTime = 1f;
+			t.waitDialog = Obj("WaitDialog", false); t.toucheff = Obj("TouchEffect", false); t.touchSound = Sound(t.gameObject, "touch");
+		});
+		Engine.Step();
+		Assert.True(game.toucheff.activeSelf);
+		// Held on a police car for several frames: one pick, saved as 1.
+		Engine.MouseDown(Engine.ScreenPointOf(g[1][2])); Engine.Step(5);
+		Engine.MouseUp(); Engine.Step();
+		Assert.Equal(new[] { "touch" }, Engine.SoundsPlayed);
+		Assert.Equal(1, PlayerPrefs.GetInt("S105C2_boots", -1));
+		Assert.All(g.SelectMany(x => x), c => Assert.False(c.GetComponent<Collider>().enabled));
+		Assert.False(game.toucheff.activeSelf);
+		Assert.True(game.camCutScene.activeSelf);
+		Assert.Equal(new[] { "ActionStart" }, g[1][2].GetComponent<MG5Log>().got);
+		Assert.Equal(new[] { "ActionStart" }, success.got);
+		// The idle prompt is over.
+		Engine.Run(1.5f);
+		Assert.False(game.waitDialog.activeSelf);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void s105c2_dora_idle_prompt_and_a_hit_outside_the_groups()
+	{
+		Scene.Fresh();
+		Camera cam = Scene.MainCamera();
+		GameObject[][] g = Groups("bear", "rabbit", "dinosaur");
+		GameObject tree = Scene.Box("Tree", new Vector3(0f, 4f, 0f));
+		MG5Log success = Log("SuccessAction");
+		var game = Wired<touchManager_s105c2_direct_dora>(new GameObject("TouchManager"), t =>
+		{
+			t.cam = cam; t.CheckCollider_bear = g[0]; t.CheckCollider_rabbit = g[1]; t.CheckCollider_dinosaur = g[2];
+			t.camCutScene = Obj("CamCutScene", false); t.SuccessAction = success.gameObject; t.delayTime = 1f;
+			t.waitDialog = Obj("WaitDialog", false); t.toucheff = Obj("TouchEffect", false); t.touchSound = Sound(t.gameObject, "touch");
+		});
+		Engine.Run(1.1f);
+		Assert.True(game.waitDialog.activeSelf);
+		// A hit outside the groups: the cut-scene runs, nothing is saved, the groups stay on.
+		Scene.Tap(tree);
+		Assert.True(game.camCutScene.activeSelf);
+		Assert.Equal(new[] { "ActionStart" }, success.got);
+		Assert.False(PlayerPrefs.HasKey("S105C2_dora"));
+		Assert.Empty(Engine.SoundsPlayed);
+		// A group's pick after EnableClick saves its number.
+		game.EnableClick();
+		Scene.Tap(g[2][0]);
+		Assert.Equal(2, PlayerPrefs.GetInt("S105C2_dora"));
+		Assert.Equal(2, success.got.Count);
+		Scene.NoErrors();
+	}
+
+	// ---------------------------------------------------------------- s105c3
+
+	class Eggs { public gameManager_s105c3 game; public GameObject right, wrong1, wrong2; public MG5Log start, fail, fail2; }
+
+	static GameObject Egg(string name, string tag, float x)
+	{
+		GameObject go = Scene.Box(name, new Vector3(x, 0f, 0f));
+		go.tag = tag;
+		Animation anim = go.AddComponent<Animation>();
+		anim.AddClip(new AnimationClip("wobble", 1f, WrapMode.Loop), "wobble");
+		anim.Play("wobble");
+		go.AddComponent<eggAnimationController_s105c3>();
+		return go;
+	}
+
+	static Eggs EggScene()
+	{
+		var e = new Eggs();
+		Camera cam = Scene.MainCamera();
+		e.right = Egg("EggRight", "Player", 0f); e.wrong1 = Egg("EggWrong1", "CollisionBox", -3f); e.wrong2 = Egg("EggWrong2", "CollisionBox", 3f);
+		e.start = Log("Start"); e.fail = Log("Fail"); e.fail2 = Log("Fail2");
+		e.game = Wired<gameManager_s105c3>(new GameObject("GameManager"), g =>
+		{
+			g.cam = cam; g.startAction = e.start.gameObject; g.failAction = e.fail.gameObject; g.failAction2 = e.fail2.gameObject;
+			// The picked egg itself stops wobbling.
+			g.successAction = e.right;
+			g.bStart = true; g.waitTime = 1f; g.waitDialog = Obj("WaitDialog", false);
+			g.guideHand1 = Obj("Hand1"); g.guideHand2 = Obj("Hand2"); g.clickSE = Sound(g.gameObject, "click");
+		});
+		return e;
+	}
+
+	[Fact]
+	public void job_s105c3()
+	{
+		Scene.Fresh();
+		Eggs e = EggScene();
+		Assert.Equal(new[] { "ActionStart" }, e.start.got);
+		Engine.Run(1.1f);
+		Assert.True(e.game.waitDialog.activeSelf);
+		e.game.waitDialog.SetActive(false);
+		Scene.Tap(e.right);
+		Assert.Equal(new[] { "click" }, Engine.SoundsPlayed);
+		Assert.False(e.right.GetComponent<Animation>().isPlaying);
+		Assert.True(e.wrong1.GetComponent<Animation>().isPlaying);
+		Assert.False(e.right.GetComponent<Collider>().enabled);
+		Assert.False(e.game.guideHand1.activeSelf);
+		Assert.False(e.game.guideHand2.activeSelf);
+		// Over: no more prompts, no more picks.
+		Engine.Run(1.5f);
+		Assert.False(e.game.waitDialog.activeSelf);
+		Scene.Tap(e.wrong1);
+		Assert.Empty(e.fail.got);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void s105c3_wrong_eggs()
+	{
+		Scene.Fresh();
+		Eggs e = EggScene();
+		// The first wrong egg: click sound, the fail action, input off (no prompt either).
+		Scene.Tap(e.wrong1);
+		Assert.Equal(new[] { "click" }, Engine.SoundsPlayed);
+		Assert.Equal(new[] { "ActionStart" }, e.fail.got);
+		Assert.False(e.game.guideHand1.activeSelf);
+		Scene.Tap(e.wrong2);
+		Engine.Run(1.2f);
+		Assert.Single(e.fail.got);
+		Assert.Empty(e.fail2.got);
+		Assert.False(e.game.waitDialog.activeSelf);
+		// After EnableClick, later wrong eggs give the second fail action, silently.
+		e.game.EnableClick();
+		Scene.Tap(e.wrong2);
+		Scene.Tap(e.wrong1);
+		Assert.Equal(2, e.fail2.got.Count);
+		Assert.Single(e.fail.got);
+		Assert.Single(Engine.SoundsPlayed);
+		Engine.Run(1.1f);
+		Assert.True(e.game.waitDialog.activeSelf);
+		Scene.NoErrors();
+	}
 }
