@@ -144,9 +144,8 @@ public class GameManager_S107C1 : MonoBehaviour
 		CurrentCount = CurrentCount + 1;
 		EnableGameItem(CurrentCount);
 		
-		// Uses ==, so a double step past the end never sets success. For example, with 3 items,
-		// going from 2 to 4 skips the check.
-		if( miniGameItems.Count == CurrentCount )
+		// Uses >=, so a double step past the end (3 items, from 2 to 4) still ends the steps.
+		if( CurrentCount >= miniGameItems.Count )
 		{
 			bSuccessStep = true;
 

@@ -1,0 +1,251 @@
+// Tests of issue 15: the jobs of JOBS.md "Mini-games (6)", each run from its entry class as a scene joins
+// it, then the rules and error paths they rest on.
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// A scene object that the games send messages to: records each one it gets.
+public class Got6 : MonoBehaviour
+{
+	public List<string> got = new List<string>();
+	public void ActionStart() { got.Add("ActionStart"); }
+	public void SetIndex(int i) { got.Add("SetIndex " + i); }
+	public void SetSuccessCount(int n) { got.Add("SetSuccessCount " + n); }
+	public void TimerStart() { got.Add("TimerStart"); }
+	public void TimerStop() { got.Add("TimerStop"); }
+	public void Create() { got.Add("Create"); }
+	public void GameEnd() { got.Add("GameEnd"); }
+}
+
+public class MiniGames6Tests
+{
+	static GameObject Obj(string name, bool active = true, Transform parent = null)
+	{
+		var go = new GameObject(name);
+		if (parent != null) go.transform.parent = parent;
+		go.SetActive(active);
+		return go;
+	}
+
+	static GameObject[] Objs(string name, int n, bool active = false)
+	{
+		return Enumerable.Range(0, n).Select(i => Obj(name + i, active)).ToArray();
+	}
+
+	static Got6 Rec(string name) { return Obj(name).AddComponent<Got6>(); }
+
+	// A component added to an inactive object gets its fields before Awake, as a scene's do.
+	static T Wired<T>(GameObject go, System.Action<T> wire) where T : Component
+	{
+		bool was = go.activeSelf;
+		go.SetActive(false);
+		T c = go.AddComponent<T>();
+		wire(c);
+		go.SetActive(was);
+		return c;
+	}
+
+	static AudioSource Sound(string name)
+	{
+		var a = Obj(name).AddComponent<AudioSource>();
+		a.playOnAwake = false;
+		a.clip = AudioClip.Create(name, 4410, 1, 44100, false);
+		return a;
+	}
+
+	static Vector2 ScreenOf(Camera cam, Vector3 world) { Vector3 s = cam.WorldToScreenPoint(world); return new Vector2(s.x, s.y); }
+
+	static void Drag(Camera cam, GameObject go, Vector3 to, int frames = 10)
+	{
+		Vector2 a = Engine.ScreenPointOf(go, cam), b = ScreenOf(cam, to);
+		Engine.MouseDown(a);
+		Engine.Step();
+		for (int i = 1; i <= frames; i++) { Engine.MouseMove(Vector2.Lerp(a, b, i / (float)frames)); Engine.Step(); }
+	}
+
+	// ---------------------------------------------------------------- s107c1
+
+	[Fact]
+	public void job_s107c1()
+	{
+		Scene.Fresh();
+		Scene.MainCamera();
+		GameObject stepGo = Obj("StepManager");
+		GameObject eff = Obj("eff", false), dialog = Obj("dialog", false), ui = Obj("UImenu");
+		StepController_S107C1 step = Wired<StepController_S107C1>(stepGo, s =>
+		{
+			s.startHorse = Objs("startHorse", 4); s.index_rand = new int[2];
+			s.merryGoRoundCenter = Obj("center"); s.merryGoRoundpillar = Obj("pillar");
+			s.UImenu = ui; s.eff = eff; s.dialog = dialog; s.UpUISound = Sound("up");
+		});
+		GameObject[] items = Objs("item", 3, true);
+		Got6 success = Rec("success");
+		GameManager_S107C1 gm = Wired<GameManager_S107C1>(Obj("GameManager"), g =>
+		{
+			g.miniGameItems = items.ToList(); g.successInteractionItem = success.gameObject; g.stepManager = stepGo;
+		});
+		Engine.Run(0.3f);
+		Assert.True(step.startHorse[step.rand].activeSelf);
+		Assert.Equal(new[] { true, false, false }, items.Select(i => i.activeSelf));
+		Assert.Equal(new[] { 0f, 100f, 100f }, items.Select(i => i.transform.localPosition.y));
+
+		// rand 0: the step after item 0 skips item 1 (the horse's turn) and turns the merry-go-round.
+		step.rand = 0;
+		gm.SendMessage("GoToNextGameItem");
+		Assert.Equal(new[] { false, false, true }, items.Select(i => i.activeSelf));
+		Assert.Empty(success.got);
+		Engine.Run(2.5f);
+		Assert.True(eff.activeSelf && dialog.activeSelf);
+		Assert.Contains("up", Engine.SoundsPlayed);
+		gm.SendMessage("GoToNextGameItem");
+		Assert.Equal(new[] { "SetSuccessCount 0", "ActionStart" }, success.got);
+		Engine.Run(1.5f);
+		Assert.False(gm.gameObject.activeSelf);
+		Scene.NoErrors();
+	}
+
+	// The skip can carry the count past the last item (rand == the last index): the steps still end.
+	[Fact]
+	public void s107c1_skip_past_the_last_item_still_succeeds()
+	{
+		Scene.Fresh();
+		GameObject stepGo = Obj("StepManager");
+		StepController_S107C1 step = Wired<StepController_S107C1>(stepGo, s => { s.startHorse = Objs("h", 4); s.merryGoRoundCenter = Obj("c"); s.merryGoRoundpillar = Obj("p"); s.UImenu = Obj("u"); s.eff = Obj("e"); s.dialog = Obj("d"); s.UpUISound = Sound("up"); });
+		GameObject[] items = Objs("item", 3, true);
+		Got6 success = Rec("success");
+		GameManager_S107C1 gm = Wired<GameManager_S107C1>(Obj("GameManager"), g => { g.miniGameItems = items.ToList(); g.successInteractionItem = success.gameObject; g.stepManager = stepGo; });
+		Engine.Run(0.3f);
+		step.rand = 9;
+		gm.SendMessage("GoToNextGameItem");
+		gm.SendMessage("GoToNextGameItem");
+		Assert.Empty(success.got);
+		step.rand = 2;
+		gm.SendMessage("GoToNextGameItem");
+		Assert.Equal(new[] { "SetSuccessCount 0", "ActionStart" }, success.got);
+	}
+
+	static (CheckItem_S107C1 check, GameObject item, GameObject shown) DragSetup(Camera cam, int dragIndex)
+	{
+		GameObject item = Scene.Box("dragItem", new Vector3(-2f, 0f, 0f));
+		item.AddComponent<Rigidbody>().useGravity = false;
+		Got6 timer = Rec("timer");
+		Wired<DragItem_S107C1>(item, d => { d.cam = cam; d.indexDragItem = dragIndex; d.pressSound = Obj("pressSound", false); d.TimerChecker = timer.gameObject; });
+		GameObject checkGo = Scene.Box("checkItem", new Vector3(2f, 0f, 0f));
+		checkGo.GetComponent<BoxCollider>().isTrigger = true;
+		GameObject shown = Obj("enter", false);
+		CbGameItemBase game = Obj("game").AddComponent<CbGameItemBase>();
+		CheckItem_S107C1 check = Wired<CheckItem_S107C1>(checkGo, c => { c.indexCheckItem = 2; c.obj_CheckBoxEnter = new[] { shown }; c.sound_Fail = Sound("fail"); c.miniGameItemScript = game; });
+		return (check, item, shown);
+	}
+
+	[Fact]
+	public void s107c1_drag_onto_the_check_item()
+	{
+		Scene.Fresh();
+		Camera cam = Scene.MainCamera();
+		var (check, item, shown) = DragSetup(cam, 2);
+		Drag(cam, item, new Vector3(2f, 0f, 0f));
+		Assert.True(item.transform.position.x < -1.9f);   // no drag before "ClickProcess"
+		Engine.MouseUp(); Engine.Step();
+		item.SendMessage("ClickProcess");
+		Drag(cam, item, new Vector3(2f, 0f, 0f));
+		check.SendMessage("CheckProcess");
+		Assert.False(item.activeSelf);
+		Assert.True(shown.activeSelf);
+		Assert.False(check.GetComponent<Collider>().enabled);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void s107c1_wrong_index_fails_the_step()
+	{
+		Scene.Fresh();
+		Camera cam = Scene.MainCamera();
+		// bFailMode off: the target is reset for another try, with the fail sound.
+		var (check, item, shown) = DragSetup(cam, 1);
+		check.bFailMode = false;
+		item.SendMessage("ClickProcess");
+		Drag(cam, item, new Vector3(2f, 0f, 0f));
+		check.SendMessage("CheckProcess");
+		Assert.True(item.activeSelf && !shown.activeSelf && check.GetComponent<Collider>().enabled);
+		Assert.Contains("fail", Engine.SoundsPlayed);
+		Assert.False(check.bStopProcess);
+		// bFailMode on (no replay): the target stops.
+		check.bFailMode = true;
+		check.miniGameItemScript.bReplayModeOnFailure = false;
+		check.OnTriggerEnter(item.GetComponent<Collider>());
+		check.SendMessage("CheckProcess");
+		Assert.True(check.bStopProcess);
+		Assert.False(check.GetComponent<Collider>().enabled);
+		Assert.True(item.GetComponent<DragItem_S107C1>().bStopProcess);
+	}
+
+	static gameManager_S107C1_toy Toy(Camera cam, GameObject[] horses)
+	{
+		return Wired<gameManager_S107C1_toy>(Obj("toy"), t =>
+		{
+			t.targetCamera = cam; t.horses = horses; t.timer = Rec("timer").gameObject;
+			t.merryGoroundCenter = Obj("center"); t.bulbOn = Objs("on", 4); t.bulbOff = Objs("off", 4, true);
+			t.dialogfast = Objs("fast", 3); t.dialogSofast = Obj("sofast", false); t.dialogSlow = Obj("slow", false);
+			t.dialogwait = Obj("wait", false); t.dialogstart = Obj("start", false); t.dialogcomplete = Obj("complete", false);
+			t.dialogDora = Obj("dora", false); t.dialogBoots = Obj("boots", false);
+			t.endScene = Obj("end", false); t.Mgroff = Obj("mgr"); t.handEffDrag = Obj("hd"); t.DragLine = Obj("dl"); t.handEffTouch = Obj("ht");
+			t.horses_1 = Obj("h1"); t.horses_2 = Obj("h2"); t.dragSE = Sound("drag"); t.guageBar = Obj("guage"); t.camMoveScene = Obj("cam", false);
+			t.turnEff = Enumerable.Range(0, 6).Select(i => Rec("turn" + i).gameObject).ToArray();
+			t.delaytime = 10f; t.delaytime2 = 10f;
+		});
+	}
+
+	[Fact]
+	public void s107c1_toy_spin_horses_and_ending()
+	{
+		Scene.Fresh();
+		Camera cam = Scene.MainCamera();
+		GameObject horse = Scene.Box("horse_white01_bone", new Vector3(-3f, -2f, 0f));
+		horse.AddComponent<MoveCharacter_S107C1_toy>();
+		gameManager_S107C1_toy toy = Toy(cam, new[] { horse });
+		GameObject center = Scene.Box("collider_center", new Vector3(0f, 0f, 0f));
+		center.AddComponent<Rigidbody>().useGravity = false;
+		center.AddComponent<ontriggerEnter_S107C1_toy>().ActionItem = toy.gameObject;
+		Scene.Box("collider_right", new Vector3(3f, 0f, 0f)).GetComponent<Collider>().isTrigger = true;
+		Scene.Box("collider_left", new Vector3(-3f, 2f, 0f)).GetComponent<Collider>().isTrigger = true;
+		Engine.Step();
+		for (int i = 0; i < 3; i++)
+		{
+			Drag(cam, center, new Vector3(3f, 0f, 0f));
+			Engine.MouseUp(); Engine.Step(2);
+			Assert.Equal(Vector3.zero, center.transform.position);   // snaps back after the swipe
+		}
+		Assert.Equal(7f, toy.speed);
+		Assert.True(toy.dialogstart.activeSelf);
+		Assert.Equal(new[] { "TimerStop", "ActionStart" }, toy.timer.GetComponent<Got6>().got);
+		Drag(cam, center, new Vector3(3f, 0f, 0f)); Engine.MouseUp(); Engine.Step(2);
+		Assert.Equal(9f, toy.speed);
+		Assert.True(toy.bulbOn[3].activeSelf && !toy.bulbOff[3].activeSelf);
+		Drag(cam, center, new Vector3(-3f, 2f, 0f)); Engine.MouseUp(); Engine.Step(2);
+		Assert.Equal(7f, toy.speed);
+		Assert.True(toy.dialogSlow.activeSelf && !toy.bulbOn[3].activeSelf);
+
+		// A tapped horse hops 0.3 with input off until it lands.
+		Scene.Tap(horse);
+		Assert.True(toy.dialogDora.activeSelf);
+		Engine.Run(0.2f);
+		Assert.False(toy.canInput);
+		Assert.True(horse.transform.position.y > -2f);
+		Engine.Run(0.8f);
+		Assert.True(toy.canInput);
+		Assert.Equal(-2f, horse.transform.position.y, 2);
+
+		// The gauge fills (10 steps), then the finale and the end scene about 4.5 s later.
+		SetOnManager_S107C1_toy gauge = Wired<SetOnManager_S107C1_toy>(Obj("gauge"), g => { g.guage = Objs("g", 10); g.mgr = toy.gameObject; });
+		for (int i = 0; i < 10; i++) gauge.SendMessage("ActionStart");
+		Assert.True(gauge.guage[9].activeSelf && !gauge.guage[8].activeSelf);
+		Assert.True(toy.dialogcomplete.activeSelf && !toy.canInput);
+		Engine.Run(4f);
+		Assert.False(toy.endScene.activeSelf);
+		Engine.Run(1f);
+		Assert.True(toy.endScene.activeSelf && !toy.Mgroff.activeSelf);
+		Scene.NoErrors();
+	}
+}
