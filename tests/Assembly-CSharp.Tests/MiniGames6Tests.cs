@@ -248,4 +248,73 @@ public class MiniGames6Tests
 		Assert.True(toy.endScene.activeSelf && !toy.Mgroff.activeSelf);
 		Scene.NoErrors();
 	}
+
+	// ---------------------------------------------------------------- s108_c2
+
+	static int Count(string name) { return Object.FindObjectsOfType(typeof(Transform)).Count(t => t.name == name); }
+
+	static void Stroke(Camera cam, GameObject on, float seconds)
+	{
+		Engine.MouseDown(Engine.ScreenPointOf(on, cam));
+		Engine.Run(seconds);
+		Engine.MouseUp();
+		Engine.Step();
+	}
+
+	static CookieDecoratingCon_S108_C2 Cookies(Camera cam)
+	{
+		return Wired<CookieDecoratingCon_S108_C2>(Obj("con"), c =>
+		{
+			c.cam = cam; c.playNum = 2; c.touchNums = new[] { 2, 1 };
+			c.decoCookieCandidates = new[] { Scene.Box("cookie0", Vector3.zero), Scene.Box("cookie1", new Vector3(3f, 0f, 0f)) };
+			c.startActionItems = new[] { Rec("start0").gameObject, Rec("start1").gameObject };
+			c.decorations = new[] { Obj("deco") }; c.reactionCutScenes = Objs("reaction", 2);
+			c.decoGuides = Objs("guide", 2, true); c.actionItem = Rec("action").gameObject; c.endActionItem = Rec("end").gameObject;
+		});
+	}
+
+	[Fact]
+	public void job_s108_c2()
+	{
+		Scene.Fresh();
+		Camera cam = Scene.MainCamera();
+		CookieDecoratingCon_S108_C2 con = Cookies(cam);
+		Engine.Step();
+		Assert.Equal(new[] { "ActionStart" }, con.startActionItems[0].GetComponent<Got6>().got);
+		con.SendMessage("SetIsTouchEnable");
+		Stroke(cam, con.decoCookieCandidates[0], 0.5f);
+		Assert.Equal(1, con.reactionCutScenes.Count(r => r.activeSelf));
+		int dropped = Count("deco(Clone)");
+		Assert.InRange(dropped, 3, 6);   // one every 0.1 s while held
+		Stroke(cam, con.decoCookieCandidates[0], 6f);
+		Assert.InRange(Count("deco(Clone)") - dropped, 20, 31);   // for up to 3 s
+		Assert.Equal(1, con.reactionCutScenes.Count(r => r.activeSelf));
+		Got6 action = con.actionItem.GetComponent<Got6>();
+		Assert.Equal(new[] { "SetIndex 0", "ActionStart" }, action.got);
+		Assert.False(con.isTouchEnable || con.decoGuides[0].activeSelf);
+
+		con.SendMessage("GameSetting");
+		Assert.Equal(new[] { "ActionStart" }, con.startActionItems[1].GetComponent<Got6>().got);
+		con.SendMessage("SetIsTouchEnable");
+		Stroke(cam, con.decoCookieCandidates[1], 0.2f);
+		Assert.Equal(new[] { "SetIndex 0", "ActionStart", "SetIndex 1", "ActionStart" }, action.got);
+		con.SendMessage("GameSetting");
+		Assert.Equal(new[] { "ActionStart" }, con.endActionItem.GetComponent<Got6>().got);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void s108_c2_stroke_off_the_cookie_does_not_count()
+	{
+		Scene.Fresh();
+		Camera cam = Scene.MainCamera();
+		CookieDecoratingCon_S108_C2 con = Cookies(cam);
+		Engine.Step();
+		con.SendMessage("SetIsTouchEnable");
+		Stroke(cam, con.decoCookieCandidates[1], 0.3f);   // the next round's cookie
+		Engine.Click(new Vector2(10f, 10f));               // empty space
+		Assert.Equal(0, con.touchCnt);
+		Assert.Equal(0, Count("deco(Clone)"));
+		Assert.True(con.isTouchEnable);
+	}
 }
