@@ -317,4 +317,82 @@ public class MiniGames6Tests
 		Assert.Equal(0, Count("deco(Clone)"));
 		Assert.True(con.isTouchEnable);
 	}
+
+	// ---------------------------------------------------------------- s108c2
+
+	static S108C2_Touch Cutters(Camera cam)
+	{
+		GameObject shapes = Obj("CutterShapes");
+		string[] names = { "Heart", "Star", "Rabbit", "Fish" };
+		for (int i = 0; i < 4; i++) Scene.Box(names[i], new Vector3(-3f + 2f * i, 0f, 0f), shapes.transform);
+		GameObject before = Obj("cookiesBefore");
+		foreach (string n in names) Obj(n, false, before.transform);
+		GameObject go = Obj("touch");
+		AudioSource a = go.AddComponent<AudioSource>(); a.playOnAwake = false;
+		return Wired<S108C2_Touch>(go, t =>
+		{
+			t.viewTableCamera = cam; t.CutterShapes = shapes; t.CutterAnimals = Obj("CutterAnimals", false);
+			t.setActiveHeart = Obj("sHeart", false); t.setActiveStar = Obj("sStar", false); t.setActiveRabbit = Obj("sRabbit", false); t.setActiveFish = Obj("sFish", false);
+			t.TouchReaction = Objs("reaction", 2); t.ActiveNextScene = Obj("next", false);
+			t.parentCookiesBeforeObject = before.transform; t.parentCookiesObject = Obj("cookies").transform;
+			t.soundEffect01 = AudioClip.Create("stamp", 4410, 1, 44100, false); t.soundEffect02 = AudioClip.Create("pulse", 4410, 1, 44100, false);
+			t.soundEffect03 = AudioClip.Create("up", 4410, 1, 44100, false);
+		});
+	}
+
+	[Fact]
+	public void job_s108c2()
+	{
+		Scene.Fresh();
+		Camera cam = Scene.MainCamera();
+		S108C2_Touch touch = Cutters(cam);
+		Engine.Run(2f);
+		touch.SendMessage("EnableTouch");
+		string[] order = { "Star", "Heart", "Fish", "Rabbit" };
+		for (int n = 0; n < 4; n++)
+		{
+			GameObject cutter = GameObject.Find(order[n]);
+			Scene.Tap(cutter);
+			Assert.False(touch.TouchEnable);
+			Assert.True(GameObject.Find("s" + order[n]) != null);
+			Assert.Contains(touch.TouchReaction, r => r.activeSelf);
+			Engine.Run(1.3f);   // hovers above slot n, presses down: the cookie shows there
+			Transform cookie = touch.parentCookiesBeforeObject.Find(order[n]);
+			Assert.True(cookie.gameObject.activeSelf);
+			Assert.Equal((Vector3)touch.arrPosition[n], cookie.position);
+			Assert.Equal(n + 1, Engine.SoundsPlayed.Count(c => c == "stamp"));
+			Engine.Run(1.8f);   // lifts, then touch is back
+			Assert.Equal(n < 3, touch.TouchEnable);
+		}
+		Assert.Equal(order, touch.arrSelectedItems.Cast<object>().Select(e => e.ToString()));
+		Assert.False(touch.CutterShapes.activeSelf);
+		Assert.True(touch.ActiveNextScene.activeSelf);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void s108c2_taps_while_animating_or_paused_are_ignored_and_idle_pulse()
+	{
+		Scene.Fresh();
+		Camera cam = Scene.MainCamera();
+		S108C2_Touch touch = Cutters(cam);
+		Engine.Step();
+		Scene.Tap(GameObject.Find("Heart"));   // touch still off
+		Assert.Equal(0u, touch.endSelectCounter);
+		touch.SendMessage("EnableTouch");
+		Time.timeScale = 0f;
+		Scene.Tap(GameObject.Find("Heart"));
+		Time.timeScale = 1f;
+		Assert.Equal(0u, touch.endSelectCounter);
+		Scene.Tap(GameObject.Find("Heart"));
+		Scene.Tap(GameObject.Find("Star"));    // the heart is still stamping
+		Assert.Equal(1u, touch.endSelectCounter);
+		Engine.Run(3.2f);
+		// Idle: every 5 s the visible cutters pulse to 1.3, with a sound.
+		touch.chkTimer = true;
+		Engine.Run(2.6f);
+		Assert.True(GameObject.Find("Star").transform.localScale.x > 1.1f);
+		Engine.Run(0.6f);
+		Assert.Contains("pulse", Engine.SoundsPlayed);
+	}
 }
