@@ -145,7 +145,7 @@ public class s201C1_02GiftSelectManager : MonoBehaviour {
 					&& nowSelectObject.transform.position.x >= 99.6f
 					&& nowSelectObject.transform.position.x <= 100.05f
 					&& nowSelectObject.transform.position.y >= -100.0f
-					&& nowSelectObject.transform.position.y <= 99.3f
+					&& nowSelectObject.transform.position.y <= -99.3f
 					)
 					{
 						audio.PlayOneShot(O_feedback);

@@ -395,4 +395,139 @@ public class MiniGames6Tests
 		Engine.Run(0.6f);
 		Assert.Contains("pulse", Engine.SoundsPlayed);
 	}
+
+	// ---------------------------------------------------------------- s201c1
+
+	static AudioClip Clip(string name) { return AudioClip.Create(name, 4410, 1, 44100, false); }
+
+	static s201C1_02GiftSelectManager Gifts(Camera cam, s201C1_02GameManager houses)
+	{
+		GameObject[] boxes = new[] { "small", "medium", "big" }.Select(n =>
+		{
+			GameObject b = Scene.Box("box_" + n, new Vector3(100f, -101.38f, 5f));
+			b.transform.localScale = Vector3.one * 0.3f;
+			b.AddComponent<s201C1_02GiftBox>().myGiftBoxSize = (emMyGiftBoxSize)System.Enum.Parse(typeof(emMyGiftBoxSize), n);
+			return b;
+		}).ToArray();
+		GameObject go = Obj("select");
+		go.AddComponent<AudioSource>().playOnAwake = false;
+		return Wired<s201C1_02GiftSelectManager>(go, g =>
+		{
+			g.targetCamera = cam; g.giftBox = boxes; g.correctAnswer = s201C1_02GiftSelectManager.emGiftBoxSize.small;
+			g.successEffect = Obj("effect", false); g.successDialog = Obj("good", false); g.failerDialog = Obj("bad", false);
+			g.endingScene = Obj("ending", false); g.selectScene = Obj("selectScene", false); g.gameManager = houses.gameObject;
+			g.waitSelectSound = Obj("waitSound", false); g.O_feedback = Clip("O"); g.X_feedback = Clip("X"); g.touch_feedback = Clip("touch");
+		});
+	}
+
+	static s201C1_02GameManager Houses(Camera cam)
+	{
+		foreach (string n in new[] { "BennyHouseColl", "IsaHouseColl", "TicoHouseColl" }) Scene.Box(n, new Vector3(102f, -99f + (n[0] == 'B' ? 0 : n[0] == 'I' ? -1 : -2), 5f));
+		GameObject go = Obj("houses");
+		go.AddComponent<AudioSource>().playOnAwake = false;
+		return Wired<s201C1_02GameManager>(go, h =>
+		{
+			h.targetCamera = cam; h.touch_feedback = Clip("house"); h.waitDialog = Obj("wait", false); h.endDialog = Obj("end", false);
+			h.GoBennyHouseDialog = Obj("goBenny", false); h.GoIsaHouseDialog = Obj("goIsa", false); h.GoTicoHouseDialog = Obj("goTico", false);
+		});
+	}
+
+	static Camera GiftCamera()
+	{
+		Camera cam = Scene.MainCamera(true, 2.5f);
+		cam.transform.position = new Vector3(100.5f, -100.3f, -5f);
+		return cam;
+	}
+
+	[Fact]
+	public void job_s201c1()
+	{
+		Scene.Fresh();
+		// Setup: the gifts take the given places, in a random order.
+		GameObject gifts = Obj("gifts");
+		GameObject[] kids = Objs("gift", 3, true);
+		foreach (GameObject k in kids) k.transform.parent = gifts.transform;
+		GameObject[] places = Enumerable.Range(0, 3).Select(i => { GameObject p = Obj("place" + i); p.transform.position = new Vector3(i * 2f, 1f, 0f); return p; }).ToArray();
+		Wired<s201C1_Setup>(Obj("setup"), s => { s.giftObjects = gifts; s.arrGiftPosition = places; });
+
+		Camera cam = GiftCamera();
+		s201C1_02GameManager houses = Houses(cam);
+		s201C1_02GiftSelectManager select = Gifts(cam, houses);
+		Engine.Step();
+		Assert.Equal(new[] { 0f, 2f, 4f }, kids.Select(k => k.transform.position.x).OrderBy(x => x));
+		GameObject small = select.giftBox[0];
+		Assert.Equal(-101.38f, small.transform.position.y, 2);
+
+		Engine.MouseDown(Engine.ScreenPointOf(small, cam)); Engine.Step();
+		Assert.Equal(0.36f, small.transform.localScale.x, 3);   // a pressed box grows 1.2x
+		Engine.MouseMove(ScreenOf(cam, new Vector3(99.8f, -99.6f, 5f))); Engine.Step(2);
+		Engine.MouseUp(); Engine.Step();
+		Assert.Contains("O", Engine.SoundsPlayed);
+		Assert.False(small.activeSelf);
+		Assert.True(select.successEffect.activeSelf && select.successDialog.activeSelf);
+		Engine.Run(0.6f);
+		Assert.True(select.selectScene.activeSelf && !select.endingScene.activeSelf);
+
+		// The houses: each tap counts, hides its collider and shows where to go.
+		foreach (string n in new[] { "BennyHouseColl", "IsaHouseColl", "TicoHouseColl" })
+		{
+			GameObject h = GameObject.Find(n);
+			Scene.Tap(h);
+			Assert.False(h.activeSelf);
+		}
+		Assert.True(houses.GoBennyHouseDialog.activeSelf && houses.GoIsaHouseDialog.activeSelf && houses.GoTicoHouseDialog.activeSelf);
+		Assert.Equal(3, Engine.SoundsPlayed.Count(c => c == "house"));
+		Assert.True(houses.CheckEndingScene());
+		select.correctAnswer = s201C1_02GiftSelectManager.emGiftBoxSize.big;
+		GameObject big = select.giftBox[2];
+		Engine.MouseDown(Engine.ScreenPointOf(big, cam)); Engine.Step();
+		Engine.MouseMove(ScreenOf(cam, new Vector3(101.2f, -100.2f, 5f))); Engine.Step(2);
+		Engine.MouseUp(); Engine.Run(0.6f);
+		Assert.False(big.activeSelf);
+		Assert.True(select.endingScene.activeSelf);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void s201c1_wrong_size_or_outside_the_rectangle_goes_back()
+	{
+		Scene.Fresh();
+		Camera cam = GiftCamera();
+		s201C1_02GiftSelectManager select = Gifts(cam, Houses(cam));
+		Engine.Step();
+		// The medium box in the small box's rectangle; then the small box above it (y -99).
+		foreach (var (box, to) in new[] { (select.giftBox[1], new Vector3(99.8f, -99.6f, 5f)), (select.giftBox[0], new Vector3(99.8f, -99f, 5f)) })
+		{
+			Engine.MouseDown(Engine.ScreenPointOf(box, cam)); Engine.Step();
+			Engine.MouseMove(ScreenOf(cam, to)); Engine.Step(2);
+			Engine.MouseUp(); Engine.Step();
+			Assert.True(box.activeSelf);
+			Assert.True(select.failerDialog.activeSelf && !select.successDialog.activeSelf);
+			Engine.Run(1.6f);
+			Assert.Equal(-101.38f, box.transform.position.y, 2);   // back in the row
+		}
+		Assert.Equal(2, Engine.SoundsPlayed.Count(c => c == "X"));
+		Assert.DoesNotContain("O", Engine.SoundsPlayed);
+	}
+
+	[Fact]
+	public void s201c1_wait_dialogs_and_ending()
+	{
+		Scene.Fresh();
+		s201C1GameManager gm = Wired<s201C1GameManager>(Obj("gm"), g => { g.waitDialog = Objs("wait", 4); g.endDialog = Obj("end", false); });
+		gm.SendMessage("ReSetWaitTimer");
+		Engine.Run(10.1f);
+		Assert.True(gm.waitDialog[0].activeSelf);
+		gm.SendMessage("AddSuccessGiftCounter");
+		GameObject snow = Obj("eff_snow(Clone)");
+		Engine.Run(10.1f);
+		Assert.False(gm.waitDialog[1].activeSelf);   // snow falling resets the timer
+		Object.DestroyImmediate(snow);
+		Engine.Run(10.1f);
+		Assert.True(gm.waitDialog[1].activeSelf);
+		for (int i = 0; i < 3; i++) gm.SendMessage("AddSuccessGiftCounter");
+		Engine.Step();
+		Assert.True(gm.endDialog.activeSelf);
+		Assert.False(gm.gameObject.activeSelf);
+	}
 }
