@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// A cutscene object: its steps, in play order, as set in the inspector.
+/// </summary>
+public class CutsceneMgr : MonoBehaviour
+{
+	public CutsceneStep[] steps;
+}
