@@ -247,7 +247,7 @@ public class UiTouchAction_e105_w1_2_3 : MonoBehaviour
 					// Pulses between the saved scale and 1.1 times it until a candle is picked.
 					iTween.ScaleTo(candles[i], iTween.Hash("scale", scaleCandles[i] * SCALE_RATE, "time", 0.2f, 
 						"looptype", iTween.LoopType.pingPong,
-						"easytype", iTween.EaseType.linear));
+						"easetype", iTween.EaseType.linear));
 				}
 				else
 				{

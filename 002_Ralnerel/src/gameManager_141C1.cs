@@ -396,7 +396,7 @@ public class gameManager_141C1 : MonoBehaviour {
 	/// </summary>
 	void ReSetBugPos2(GameObject bug)
 	{
-		bug.transform.position = bugOriginPos[rNum].transform.position;
+		bug.transform.position = bugOriginPos[System.Array.IndexOf(bugs, bug)].transform.position;
 		bug.GetComponent<Collider>().enabled = true;
 		bugSpeed = 0;
 	}
