@@ -1,0 +1,638 @@
+// Tests of issue 14: the jobs of JOBS.md "Mini-games (5)", each run from its entry class as a scene
+// joins it, then the rules and error paths they rest on.
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// Stands in for the scene's objects whose scripts are not in the tree (action items, the painter, a
+// goal, a game controller): records each message it gets.
+public class MG5Log : MonoBehaviour
+{
+	public List<string> got = new List<string>();
+	public void ActionStart() { got.Add("ActionStart"); }
+	public void NextStage() { got.Add("NextStage"); }
+	public void SetEnableSuccessObject() { got.Add("SetEnableSuccessObject"); }
+	public void SetDisableGuideObject() { got.Add("SetDisableGuideObject"); }
+	public void SetPaintable(bool b) { got.Add("SetPaintable " + b); }
+	public void SetTargetObject(GameObject g) { got.Add("SetTargetObject " + g.name); }
+	public void SetTransform(Transform t) { got.Add("SetTransform " + t.name); }
+	public void TwinkleStart() { got.Add("TwinkleStart"); }
+	public void TwinkleStop() { got.Add("TwinkleStop"); }
+	public void PlayDisable() { got.Add("PlayDisable"); }
+}
+
+public class MiniGames5Tests
+{
+	static GameObject Obj(string name, bool active = true, Transform parent = null)
+	{
+		var go = new GameObject(name);
+		if (parent != null) go.transform.parent = parent;
+		go.SetActive(active);
+		return go;
+	}
+
+	static MG5Log Log(string name) { return new GameObject(name).AddComponent<MG5Log>(); }
+
+	static GameObject[] Objs(string name, int n, bool active = false)
+	{
+		return Enumerable.Range(0, n).Select(i => Obj(name + i, active)).ToArray();
+	}
+
+	// A component added to an inactive object gets its fields before Awake, as a scene's do.
+	static T Wired<T>(GameObject go, System.Action<T> wire) where T : Component
+	{
+		bool was = go.activeSelf;
+		go.SetActive(false);
+		T c = go.AddComponent<T>();
+		wire(c);
+		go.SetActive(was);
+		return c;
+	}
+
+	static AudioSource Sound(GameObject go, string clip)
+	{
+		AudioSource a = go.AddComponent<AudioSource>();
+		a.playOnAwake = false;
+		a.clip = AudioClip.Create(clip, 4410, 1, 44100, false);
+		return a;
+	}
+
+	static Vector2 ScreenOf(Camera cam, Vector3 world) { Vector3 s = cam.WorldToScreenPoint(world); return new Vector2(s.x, s.y); }
+
+	static void Near(Vector3 expected, Vector3 actual) { Assert.True(Vector3.Distance(expected, actual) < 0.01f, expected + " != " + actual); }
+
+	static int Alive(string name) { return Object.FindObjectsOfType(typeof(Transform)).Count(t => t.name == name); }
+
+	// ---------------------------------------------------------------- lv1_review_3rd_c2
+
+	static DragObject_lv1_Review_3rd_C2 Piece(MG5Log controller)
+	{
+		GameObject piece = Scene.Box("Piece", new Vector3(-3f, 0f, 0f));
+		var drag = piece.AddComponent<DragObject_lv1_Review_3rd_C2>();
+		drag.moveSpeed = 1f;
+		drag.basePosition = Obj("Base").transform;
+		drag.basePosition.position = new Vector3(-3f, -2f, 0f);
+		drag.gameController = controller.gameObject;
+		return drag;
+	}
+
+	[Fact]
+	public void job_lv1_review_3rd_c2()
+	{
+		Scene.Fresh();
+		MG5Log controller = Log("GameController"), goal = Log("Goal");
+		var drag = Piece(controller);
+		drag.SendMessage("SetSuccessPoint", goal.gameObject);
+		drag.SendMessage("GotoTargetPosition", new Vector3(2f, 1f, 0f));
+		Engine.Run(0.5f);
+		// Mid-glide: the piece can't be grabbed, and nothing is told yet.
+		Assert.False(drag.GetComponent<Collider>().enabled);
+		Assert.True(drag.gameObject.activeSelf);
+		Assert.InRange(drag.transform.position.x, -2.9f, 1.9f);
+		Assert.Empty(controller.got);
+		Engine.Run(0.6f);
+		Near(new Vector3(2f, 1f, 0f), drag.transform.position);
+		Assert.False(drag.gameObject.activeSelf);
+		Assert.Equal(new[] { "SetEnableSuccessObject", "SetDisableGuideObject" }, goal.got);
+		Assert.Equal(new[] { "NextStage" }, controller.got);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void lv1_review_3rd_c2_goal_without_point_and_going_back()
+	{
+		Scene.Fresh();
+		MG5Log controller = Log("GameController");
+		// Going back to base: a tween with no callback, the piece stays and nothing advances.
+		var drag = Piece(controller);
+		drag.GotoBasePosition();
+		Engine.Run(1.2f);
+		Near(new Vector3(-3f, -2f, 0f), drag.transform.position);
+		Assert.True(drag.gameObject.activeSelf);
+		Assert.Empty(controller.got);
+		// No success point: the game still advances.
+		drag.GotoTargetPosition(Vector3.zero);
+		Engine.Run(1.2f);
+		Assert.False(drag.gameObject.activeSelf);
+		Assert.Equal(new[] { "NextStage" }, controller.got);
+		Scene.NoErrors();
+	}
+
+	// ---------------------------------------------------------------- lv1_review_4th_c2
+
+	class Paint { public GameController_lv1_Review_4th_C2 game; public MG5Log painter; public GameObject board, panel; public Camera cam; }
+
+	static Paint PaintScene()
+	{
+		var p = new Paint();
+		p.cam = Scene.MainCamera();
+		p.panel = Obj("WaitingPanel", false);
+		var waiting = new GameObject("Waiting").AddComponent<WaitingMessage2>();
+		waiting.waitingPanel = p.panel; waiting.waitingTime = 2f;
+		p.painter = Log("Painter");
+		p.board = Obj("Board");
+		p.game = new GameObject("GameController").AddComponent<GameController_lv1_Review_4th_C2>();
+		p.game.waitingMessageObject = waiting; p.game.moveTargetObject = p.board; p.game.targetCamera = p.cam;
+		p.game.painter = p.painter.gameObject;
+		p.game.paintPlan = new[] { Obj("owl"), Obj("pig"), Obj("rabbit") };
+		p.game.completeAction = Objs("animal", 5);
+		p.game.endDialog = Obj("EndDialog", false);
+		Engine.Step();
+		return p;
+	}
+
+	[Fact]
+	public void job_lv1_review_4th_c2()
+	{
+		Scene.Fresh();
+		Paint p = PaintScene();
+		Assert.Equal(new[] { "SetPaintable False" }, p.painter.got);
+		p.game.gameObject.SendMessage("EnableInput");
+		p.game.gameObject.SendMessage("ChangePaintPlan", "pig");
+		Assert.Equal(new[] { "SetPaintable False", "SetPaintable True", "SetTargetObject pig" }, p.painter.got);
+		// Idle: the waiting panel shows; a press hides it and the board follows the mouse at z -1.
+		Engine.Run(2.1f);
+		Assert.True(p.panel.activeSelf);
+		Engine.MouseDown(ScreenOf(p.cam, new Vector3(1f, 1f, 0f))); Engine.Step();
+		Assert.False(p.panel.activeSelf);
+		Engine.MouseMove(ScreenOf(p.cam, new Vector3(3f, -2f, 0f))); Engine.Step();
+		Near(new Vector3(3f, -2f, -1f), p.board.transform.position);
+		Engine.MouseUp(); Engine.Step();
+		Engine.MouseMove(ScreenOf(p.cam, new Vector3(0f, 0f, 0f))); Engine.Step();
+		Near(new Vector3(3f, -2f, -1f), p.board.transform.position);
+		Engine.Run(2.1f);
+		Assert.True(p.panel.activeSelf);
+		// Pictures finished: each picture's dots all gone sends AddCompleteCount; counts 2..4 show animals.
+		for (int n = 0; n < 4; n++)
+		{
+			var picture = new GameObject("Picture" + n).AddComponent<GuideDotObject_lv1_Review_4th_C2>();
+			picture.gameController = p.game.gameObject;
+			picture.guideDot = new[] { Obj("dot", false).transform, Obj("dot", false).transform };
+			picture.SendMessage("IsComplete");
+		}
+		Assert.Equal(new[] { false, false, true, true, true }, p.game.completeAction.Select(a => a.activeSelf));
+		p.game.End();
+		Assert.True(p.game.endDialog.activeSelf);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void lv1_review_4th_c2_rules()
+	{
+		Scene.Fresh();
+		Paint p = PaintScene();
+		// Input off: a drag does not move the board.
+		Engine.Drag(ScreenOf(p.cam, Vector3.zero), ScreenOf(p.cam, new Vector3(2f, 2f, 0f)));
+		Near(Vector3.zero, p.board.transform.position);
+		// An unknown plan leaves the painter as it was.
+		p.painter.got.Clear();
+		p.game.ChangePaintPlan("cat");
+		Assert.Empty(p.painter.got);
+		// DisableInput stops a drag in progress.
+		p.game.EnableInput();
+		Engine.MouseDown(ScreenOf(p.cam, Vector3.zero)); Engine.Step();
+		p.game.DisableInput();
+		Engine.MouseMove(ScreenOf(p.cam, new Vector3(2f, 2f, 0f))); Engine.Step();
+		Assert.True(p.board.transform.position.x < 0.1f);
+		Engine.MouseUp(); Engine.Step();
+		// A picture with a dot still shown is not complete.
+		var picture = new GameObject("Picture").AddComponent<GuideDotObject_lv1_Review_4th_C2>();
+		picture.gameController = p.game.gameObject;
+		picture.guideDot = new[] { Obj("dot", false).transform, Obj("dot").transform };
+		for (int n = 0; n < 3; n++) picture.IsComplete();
+		Assert.DoesNotContain(p.game.completeAction, a => a.activeSelf);
+		Scene.NoErrors();
+	}
+
+	// ---------------------------------------------------------------- lv1_review_4th_c3
+
+	class Wheels { public GameController_lv1_Review_4th_C3 game; public QuestionManager_lv1_Review_4th_C3 questions; public AzzleBox_lv1_Review_4th_C3[] boards; public Camera cam; }
+
+	static Wheels WheelScene()
+	{
+		var w = new Wheels();
+		w.cam = Scene.MainCamera();
+		w.game = new GameObject("GameController").AddComponent<GameController_lv1_Review_4th_C3>();
+		w.game.distancePoint = Obj("AnswerSpot").transform;
+		w.game.distancePoint.position = new Vector3(0f, 3f, 0f);
+		w.game.DISTANCEVALUE = 1f;
+		w.game.failDialog = Obj("FailDialog", false);
+		w.game.soundFail = Obj("SoundFail", false);
+		w.game.successAction = Objs("Success", 3);
+		var touch = new GameObject("Touch").AddComponent<Touch_Controller_Multi>();
+		touch.game_Controller = w.game.gameObject; touch.targetCamera = w.cam;
+		w.boards = new AzzleBox_lv1_Review_4th_C3[3];
+		for (int i = 0; i < 3; i++)
+		{
+			GameObject board = Scene.Box("Board" + i, new Vector3(-3f + 3f * i, -2f, 0f));
+			board.tag = "Player";
+			GameObject loop = Obj("Loop", true, board.transform);
+			var scale = loop.AddComponent<ScaleLoopBox_lv1_Review_4th_C3>();
+			scale.box = new[] { Obj("Wheel", true, board.transform) };
+			scale.defaultScale = Vector3.one; scale.targetScale = Vector3.one * 1.5f; scale.playTime = 0.3f;
+			var box = w.boards[i] = board.AddComponent<AzzleBox_lv1_Review_4th_C3>();
+			box.alphabet = Enumerable.Range(0, 26).Select(n => Obj("Letter" + n, false, board.transform).transform).ToArray();
+			box.scaleLoop = loop; box.baseVector3 = board.transform.localPosition; box.moveSpeed = 0.5f;
+		}
+		w.questions = new GameObject("QuestionManager").AddComponent<QuestionManager_lv1_Review_4th_C3>();
+		w.questions.azzleBox = w.boards.Select(b => b.transform).ToArray();
+		Engine.Step();
+		return w;
+	}
+
+	static int[] Letters(AzzleBox_lv1_Review_4th_C3 b) { return Enumerable.Range(0, 26).Where(n => b.alphabet[n].gameObject.activeSelf).ToArray(); }
+
+	static void DropOn(Camera cam, GameObject board, Vector3 at, System.Action held = null)
+	{
+		Engine.MouseDown(Engine.ScreenPointOf(board)); Engine.Step();
+		Engine.MouseMove(ScreenOf(cam, at)); Engine.Step(6);
+		if (held != null) held();
+		Engine.MouseUp(); Engine.Step(2); // the ended touch still counts on its frame
+	}
+
+	[Fact]
+	public void job_lv1_review_4th_c3()
+	{
+		Scene.Fresh();
+		Wheels w = WheelScene();
+		w.questions.SendMessage("NextQuestion");
+		// One board shows the asked letter (D) and is the answer; the two others show one other letter each.
+		var right = w.boards.Single(b => b.GetIsCorrectAnswer());
+		Assert.Equal(new[] { 3 }, Letters(right));
+		foreach (var b in w.boards.Where(b => b != right))
+		{
+			Assert.Single(Letters(b));
+			Assert.NotEqual(3, Letters(b)[0]);
+		}
+		Assert.Equal(2, w.boards.Where(b => b != right).Select(b => Letters(b)[0]).Distinct().Count());
+		// Held over the answer spot, its wheel pulses; dropped there, it rises 10 and an animal comes.
+		Transform wheel = right.transform.Find("Wheel");
+		DropOn(w.cam, right.gameObject, new Vector3(0f, 3f, 0f), () => Assert.True(wheel.localScale.x > 1.05f));
+		Near(new Vector3(0f, 13f, 0f), right.transform.position);
+		Assert.True(w.game.successAction[0].activeSelf);
+		Assert.False(w.game.successAction[1].activeSelf);
+		Assert.False(w.game.soundFail.activeSelf);
+		Engine.Run(1f);
+		Assert.Equal(1f, wheel.localScale.x, 2);
+		// The next question asks I.
+		foreach (var b in w.boards) b.ReSet();
+		w.questions.NextQuestion();
+		Assert.Equal(new[] { 8 }, Letters(w.boards.Single(b => b.GetIsCorrectAnswer())));
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void lv1_review_4th_c3_wrong_or_out_of_range()
+	{
+		Scene.Fresh();
+		Wheels w = WheelScene();
+		w.questions.NextQuestion();
+		var right = w.boards.Single(b => b.GetIsCorrectAnswer());
+		var wrong = w.boards.First(b => b != right);
+		Vector3 home = wrong.transform.position;
+		// A wrong board on the spot: fail sound and dialog, and it glides home with its collider off.
+		DropOn(w.cam, wrong.gameObject, new Vector3(0f, 3f, 0f));
+		Assert.True(w.game.soundFail.activeSelf);
+		Assert.True(w.game.failDialog.activeSelf);
+		Assert.False(wrong.GetComponent<Collider>().enabled);
+		Engine.Run(0.6f);
+		Near(home, wrong.transform.position);
+		Assert.True(wrong.GetComponent<Collider>().enabled);
+		// The right board dropped out of range: the fail sound only, and back home.
+		w.game.failDialog.SetActive(false); w.game.soundFail.SetActive(false);
+		home = right.transform.position;
+		DropOn(w.cam, right.gameObject, new Vector3(2f, 0f, 0f));
+		Assert.True(w.game.soundFail.activeSelf);
+		Assert.False(w.game.failDialog.activeSelf);
+		Engine.Run(0.6f);
+		Near(home, right.transform.position);
+		Assert.DoesNotContain(w.game.successAction, a => a.activeSelf);
+		// A board not tagged Player is not judged.
+		w.game.soundFail.SetActive(false);
+		wrong.tag = "Untagged";
+		DropOn(w.cam, wrong.gameObject, new Vector3(0f, 3f, 0f));
+		Assert.False(w.game.soundFail.activeSelf);
+		Scene.NoErrors();
+	}
+
+	// ---------------------------------------------------------------- lv1_review_4th_c4
+
+	static Gimmick_lv1_Review_4th_C4 Band(Camera cam)
+	{
+		var gimmick = new GameObject("GameController").AddComponent<Gimmick_lv1_Review_4th_C4>();
+		gimmick.sound = new[] { Obj("cymbals_sound", false), Obj("guitar_sound", false), Obj("drum_sound", false) };
+		gimmick.effect = new[] { Obj("cymbals_effect", false), Obj("guitar_effect", false), Obj("drum_effect", false) };
+		var touch = new GameObject("Touch").AddComponent<Touch_Controller_Multi>();
+		touch.game_Controller = gimmick.gameObject; touch.targetCamera = cam;
+		return gimmick;
+	}
+
+	static Object_lv1_Review_4th_C4 Instrument(string name, float x)
+	{
+		GameObject go = Scene.Box(name, new Vector3(x, 0f, 0f));
+		go.tag = "UFO";
+		var o = go.AddComponent<Object_lv1_Review_4th_C4>();
+		o.orignalScale = Vector3.one; o.targetScale = Vector3.one * 1.5f;
+		return o;
+	}
+
+	[Fact]
+	public void job_lv1_review_4th_c4()
+	{
+		Scene.Fresh();
+		Camera cam = Scene.MainCamera();
+		var gimmick = Band(cam);
+		var drum = Instrument("gold_drum_03", 2f);
+		// A tap on the drum: it swells to its target size in 0.2 s, a new beat sound and effect come.
+		Scene.Tap(drum.gameObject); Engine.Step();
+		Assert.Equal(2, gimmick.touchNumber);
+		Assert.Equal(1, Alive("drum_sound(Clone)"));
+		Assert.Equal(1, Alive("drum_effect(Clone)"));
+		Engine.Run(0.15f);
+		Assert.True(drum.transform.localScale.x > 1.4f);
+		// A second tap while it pulses: another sound and effect, but the pulse is not restarted.
+		Scene.Tap(drum.gameObject); Engine.Step();
+		Assert.Equal(2, Alive("drum_sound(Clone)"));
+		Assert.Equal(2, Alive("drum_effect(Clone)"));
+		Assert.False(gimmick.sound[2].activeSelf);
+		Engine.Run(0.2f);
+		Assert.Equal(1f, drum.transform.localScale.x, 2);
+		Assert.False(drum.GetSelected());
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void lv1_review_4th_c4_scene_sounds_and_other_tags()
+	{
+		Scene.Fresh();
+		Camera cam = Scene.MainCamera();
+		var gimmick = Band(cam);
+		// The guitar plays its scene sound object; no copy of it is made.
+		var guitar = Instrument("gold_guitar_02", -2f);
+		Scene.Tap(guitar.gameObject); Engine.Step();
+		Assert.True(gimmick.sound[1].activeSelf);
+		Assert.Equal(0, Alive("guitar_sound(Clone)"));
+		Assert.Equal(1, Alive("guitar_effect(Clone)"));
+		// An instrument not tagged UFO is ignored.
+		var drum = Instrument("gold_drum_03", 2f);
+		drum.tag = "Untagged";
+		Scene.Tap(drum.gameObject); Engine.Step();
+		Engine.Step(3);
+		Assert.Equal(0, Alive("drum_sound(Clone)"));
+		Assert.Equal(1f, drum.transform.localScale.x);
+		Assert.Equal(1, gimmick.touchNumber);
+		Scene.NoErrors();
+	}
+
+	// ---------------------------------------------------------------- s101_c0
+
+	class Check { public CbGameItem_Main_S101_C0 game; public CbCheckItem02_S101_C0 item; public CbMiniGameMgr mgr; public MG5Log start, end, waiting, mgrEnd, mgrFail; public GameObject icon; }
+
+	static Check CheckScene()
+	{
+		var c = new Check();
+		Scene.MainCamera();
+		GameObject mgrGo = new GameObject("MiniGameMgr") { tag = "MiniGameMgr" };
+		c.mgr = mgrGo.AddComponent<CbMiniGameMgr>();
+		c.mgrEnd = Log("MgrEnd"); c.mgrFail = Log("MgrFail");
+		c.mgr.endActionItem = c.mgrEnd.gameObject; c.mgr.failActionItem = c.mgrFail.gameObject;
+		c.icon = Obj("Icon");
+		c.item = Wired<CbCheckItem02_S101_C0>(Scene.Box("CheckItem", Vector3.zero), i => { i.syncedIcon = c.icon; i.checkCollisionItems = new GameObject[0]; });
+		c.start = Log("Start"); c.end = Log("End"); c.waiting = Log("Waiting");
+		c.game = Wired<CbGameItem_Main_S101_C0>(new GameObject("GameItem"), g =>
+		{
+			g.checkItems.Add(c.item.gameObject);
+			g.startActionItem = c.start.gameObject; g.endActionItem = c.end.gameObject; g.waitingActionItem = c.waiting.gameObject;
+			g.startDelayTime = 0.5f; g.nextStepWaitingTime = 2f; g.waitingDelayTime = 1f; g.successStepDelayTime = 0.5f;
+		});
+		return c;
+	}
+
+	[Fact]
+	public void job_s101_c0()
+	{
+		Scene.Fresh();
+		Check c = CheckScene();
+		Assert.Equal(c.mgr, c.game.miniGameMgr);
+		Assert.Equal(new[] { "ActionStart" }, c.start.got);
+		// Idle: the waiting prompt comes after start delay + nextStepWaitingTime + waitingDelayTime.
+		Engine.Run(3.3f);
+		Assert.Empty(c.waiting.got);
+		Engine.Run(0.4f);
+		Assert.Equal(new[] { "ActionStart" }, c.waiting.got);
+		// Press: the icon grows; release on the item: it shrinks back and the item is done.
+		Engine.MouseDown(Engine.ScreenPointOf(c.item.gameObject)); Engine.Step();
+		Assert.Equal(1.3f, c.icon.transform.localScale.x, 3);
+		Engine.MouseUp(); Engine.Step();
+		Assert.Equal(1f, c.icon.transform.localScale.x, 3);
+		Assert.False(c.item.gameObject.activeSelf);
+		Assert.Empty(c.end.got);
+		Engine.Run(0.6f);
+		Assert.Equal(new[] { "ActionStart" }, c.end.got);
+		Assert.Equal(1, c.mgr.countSuccess);
+		Assert.Equal(new[] { "ActionStart" }, c.mgrEnd.got);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void s101_c0_slide_off_pause_and_failure()
+	{
+		Scene.Fresh();
+		Check c = CheckScene();
+		Engine.Run(0.6f);
+		// Pressed on the item, released elsewhere: no success.
+		Engine.MouseDown(Engine.ScreenPointOf(c.item.gameObject)); Engine.Step();
+		Engine.MouseMove(new Vector2(10f, 10f)); Engine.Step();
+		Engine.MouseUp(); Engine.Step();
+		Assert.True(c.item.gameObject.activeSelf);
+		Assert.Equal(1f, c.icon.transform.localScale.x, 3);
+		// While paused, a press is ignored.
+		Time.timeScale = 0f;
+		Scene.Tap(c.item.gameObject);
+		Time.timeScale = 1f;
+		Assert.True(c.item.gameObject.activeSelf);
+		Assert.Equal(1f, c.icon.transform.localScale.x, 3);
+		// A failure reaches the manager and, with replay on, the item comes back.
+		c.item.FailStep();
+		Assert.False(c.item.gameObject.activeSelf);
+		Engine.Run(1.1f);
+		Assert.Equal(1, c.mgr.countFail);
+		Assert.Equal(new[] { "ActionStart" }, c.mgrFail.got);
+		Assert.True(c.item.gameObject.activeSelf);
+		Assert.Equal(0, c.mgr.countSuccess);
+		Scene.NoErrors();
+	}
+
+	// ---------------------------------------------------------------- s104c2
+
+	static s104C2_controller_iceberg_break Iceberg(int items, out MG5Log[] found, out MG5Log start, out MG5Log end, out MG5Log touch)
+	{
+		found = Enumerable.Range(0, items).Select(i => Log(i < 3 ? "Key" + i : i == 3 ? "Box" : "Other" + i)).ToArray();
+		MG5Log s = start = Log("Start"), e = end = Log("End"), t = touch = Log("Touch");
+		MG5Log[] f = found;
+		return Wired<s104C2_controller_iceberg_break>(new GameObject("Controller"), c =>
+		{
+			c.successActionItem = f.Select(l => l.gameObject).ToArray();
+			c.itemTransform = Enumerable.Range(0, 6).Select(i => Obj("Spot" + i).transform).ToArray();
+			c.startActionItem = s.gameObject; c.endActionItem = e.gameObject; c.touchActionItem = t.gameObject;
+		});
+	}
+
+	[Fact]
+	public void job_s104c2()
+	{
+		Scene.Fresh();
+		var game = Iceberg(4, out MG5Log[] found, out MG5Log start, out MG5Log end, out MG5Log touch);
+		Engine.Step();
+		Assert.Equal(new[] { "ActionStart" }, start.got);
+		// Four finds reveal the three keys and the box, each once, at the spot of its find.
+		for (int i = 0; i < 4; i++)
+		{
+			game.SendMessage("SetSuccessStep", i);
+			Assert.Equal(i + 1, found.Count(f => f.got.Count > 0));
+			Assert.Equal(i == 3 ? 1 : 0, end.got.Count);
+		}
+		Assert.Equal(new[] { "SetTransform Spot0", "SetTransform Spot1", "SetTransform Spot2", "SetTransform Spot3" },
+			found.Select(f => f.got[0]).OrderBy(x => x));
+		Assert.All(found, f => Assert.Equal("ActionStart", f.got[1]));
+		// After the end, finds are ignored; a touch still plays its action.
+		game.SendMessage("SetSuccessStep", 4);
+		Assert.Equal(8, found.Sum(f => f.got.Count));
+		Assert.Single(end.got);
+		game.SendMessage("TouchEvent");
+		Assert.Equal(new[] { "ActionStart" }, touch.got);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void s104c2_ends_only_with_three_keys_and_the_box()
+	{
+		Scene.Fresh();
+		var game = Iceberg(6, out MG5Log[] found, out MG5Log start, out MG5Log end, out MG5Log touch);
+		Engine.Step();
+		for (int i = 0; i < 6 && end.got.Count == 0; i++)
+		{
+			// Before a find, the game has not ended; it ends on the find that completes keys + box.
+			game.SetSuccessStep(i);
+			bool all = found.Take(4).All(f => f.got.Count > 0);
+			Assert.Equal(all ? 1 : 0, end.got.Count);
+		}
+		Assert.Single(end.got);
+		Scene.NoErrors();
+	}
+
+	// ---------------------------------------------------------------- s104c3
+
+	class Ride { public s104C3_trigger_checker checker; public s104C3_background_manager road; public s104C3_game_manager manager; public s104C3_tunnel_select_game tunnels; public GameObject parent, cube, stop, effects; public MG5Log wait, tunnelStart, tunnelOk, tunnelFail; }
+
+	static Ride RideScene()
+	{
+		var r = new Ride();
+		Camera cam = Scene.MainCamera();
+		r.parent = Obj("Road");
+		r.cube = Scene.Box("icecube", new Vector3(2f, 0f, 10f), r.parent.transform);
+		r.stop = Scene.Box("stop", new Vector3(0f, 0f, 20f), r.parent.transform);
+		r.stop.transform.localScale = new Vector3(20f, 1f, 1f);
+		r.road = Wired<s104C3_background_manager>(new GameObject("Background"), b =>
+		{
+			b.backgroundParent = r.parent; b.backgroundChild = new[] { Obj("Ground0", true, r.parent.transform), Obj("Ground1", true, r.parent.transform) };
+			b.se_moving = Sound(b.gameObject, "moving"); b.bBackgroundChange = true;
+		});
+		r.manager = new GameObject("Manager").AddComponent<s104C3_game_manager>();
+		r.manager.backgroundMgr = r.road.gameObject;
+		r.manager.controller_game = new[] { Obj("TunnelGame", false), Obj("TunnelGame2", false) };
+		r.manager.icecube_obj = Objs("Reward", 3);
+		r.tunnelStart = Log("TunnelStart"); r.tunnelOk = Log("TunnelOk"); r.tunnelFail = Log("TunnelFail");
+		r.tunnels = Wired<s104C3_tunnel_select_game>(r.manager.controller_game[0], t =>
+		{
+			t.correctIndex = 1; t.cam = cam; t.manager = r.manager.gameObject;
+			t.checkItem = Enumerable.Range(0, 3).Select(i => Scene.Box("Tunnel" + i, new Vector3(-3f + 3f * i, 3f, 0f), t.transform)).ToArray();
+			t.startActionItem = r.tunnelStart.gameObject; t.successActionItem = r.tunnelOk.gameObject; t.failActionItem = r.tunnelFail.gameObject;
+		});
+		GameObject sled = Scene.Box("Snowmobile", Vector3.zero);
+		sled.GetComponent<BoxCollider>().isTrigger = true;
+		sled.AddComponent<Rigidbody>().isKinematic = true;
+		r.wait = Log("Wait");
+		r.effects = Obj("Effects");
+		r.checker = sled.AddComponent<s104C3_trigger_checker>();
+		r.checker.cam = cam; r.checker.snowmobile = sled; r.checker.manager = r.manager.gameObject; r.checker.waitActionItem = r.wait.gameObject;
+		r.checker.eff_touch = Obj("Spark", false); r.checker.eff_touch_parent = r.effects;
+		r.checker.stopCheckItemName = "stop"; r.checker.iceCheckItemName = "icecube";
+		r.checker.iceCubeSuccessSound = Sound(sled, "ice_ok"); r.checker.iceCubeFailSound = Sound(r.effects, "ice_fail");
+		Engine.Step();
+		return r;
+	}
+
+	[Fact]
+	public void job_s104c3()
+	{
+		Scene.Fresh();
+		Ride r = RideScene();
+		Assert.Contains("moving", Engine.SoundsPlayed);
+		r.checker.SendMessage("TimerStart");
+		// A tap on the ice cube: the success sound, the cube pulses, the snowmobile steers onto it.
+		Scene.Tap(r.cube);
+		Assert.Contains("ice_ok", Engine.SoundsPlayed);
+		Assert.True(r.cube.transform.localScale.x > 1.01f);
+		Engine.Run(0.3f);
+		Assert.Equal(1f, r.cube.transform.localScale.x, 3);
+		// The road scrolls the cube onto the snowmobile: it breaks with a spark left behind.
+		Engine.Run(2f);
+		Assert.Equal(2f, r.checker.transform.position.x, 2);
+		Assert.True(r.cube == null);
+		Assert.Equal(1, r.effects.transform.childCount);
+		Assert.True(r.effects.transform.GetChild(0).gameObject.activeSelf);
+		// At the stop marker: back to the start lane, the road stops and the tunnel game opens.
+		Engine.Run(2.2f);
+		Assert.True(r.stop == null);
+		Assert.True(r.tunnels.gameObject.activeSelf);
+		Assert.Equal(new[] { "ActionStart" }, r.tunnelStart.got);
+		Engine.Run(1f);
+		Assert.Equal(0f, r.checker.transform.position.x, 2);
+		float z = r.parent.transform.position.z;
+		Engine.Run(0.5f);
+		Assert.Equal(z, r.parent.transform.position.z);
+		// The right tunnel: the road goes on and the cube reward shows.
+		Scene.Tap(r.tunnels.checkItem[1]);
+		Assert.Equal(new[] { "ActionStart" }, r.tunnelOk.got);
+		Assert.True(r.manager.icecube_obj[1].activeSelf);
+		Engine.Run(0.5f);
+		Assert.True(r.parent.transform.position.z < z - 1f);
+		Assert.Empty(r.wait.got);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void s104c3_misses_and_repeats()
+	{
+		Scene.Fresh();
+		Ride r = RideScene();
+		r.road.AnimationStop();
+		r.checker.delayWait = 1f;
+		r.checker.TimerStart();
+		// A repeat tap on a pulsing cube only resets the idle timer.
+		Engine.Run(0.8f);
+		Scene.Tap(r.cube);
+		Scene.Tap(r.cube);
+		Assert.Equal(2, Engine.SoundsPlayed.Count(n => n == "ice_ok"));
+		Engine.Run(0.5f);
+		Assert.Empty(r.wait.got);
+		Engine.Run(0.6f);
+		Assert.Equal(new[] { "ActionStart" }, r.wait.got);
+		// With a mouse (not a phone), a tap on empty space plays the fail sound.
+		Application.platform = RuntimePlatform.WindowsPlayer;
+		Engine.Click(new Vector2(5f, 5f));
+		Assert.Contains("ice_fail", Engine.SoundsPlayed);
+		// A wrong tunnel first: the fail action, then the right one gives no cube reward.
+		r.manager.PlayNextStep();
+		Engine.Step();
+		Scene.Tap(r.tunnels.checkItem[2]);
+		Assert.Equal(new[] { "ActionStart" }, r.tunnelFail.got);
+		Scene.Tap(r.tunnels.checkItem[1]);
+		Assert.Equal(new[] { "ActionStart" }, r.tunnelOk.got);
+		Assert.DoesNotContain(r.manager.icecube_obj, c => c.activeSelf);
+		Assert.True(r.road.bBackgroundChange);
+		Scene.NoErrors();
+	}
+}
