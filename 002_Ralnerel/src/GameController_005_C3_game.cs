@@ -477,6 +477,7 @@ public class GameController_005_C3_game : MonoBehaviour
             TargetPoint[i].GetComponent<BoxCollider>().enabled = true;
         }
         SuccessCount = 0;
+        isClear_Point = false;
 
         selectIndex = objPictures.Length - 1;
         PaperIn(selectIndex);

@@ -364,13 +364,13 @@ public class MiniGames7Tests
 	}
 
 	// ---- _005_c3 ----
-	static GameController_005_C3_game Draw005(out GameObject[] points)
+	static GameController_005_C3_game Draw005(out GameObject[] points, int n = 6)
 	{
 		SanPainter_005 painter = Painter005(out GameObject panel, out GameController_005_C3_game g);
 		painter.objectToBePainted = panel;
 		g.DialogData = Hiddens("dlg", 10); g.ClearDialog = Hiddens("clear", 4);
 		g.GameCamera = Camera.main; g.EffHandTouch = Hidden("hand");
-		points = g.TargetPoint = Enumerable.Range(0, 6).Select(i => Tagged("point" + i, new Vector3(-3f + i, 3f, -1f), "TargetPoint")).ToArray();
+		points = g.TargetPoint = Enumerable.Range(0, n).Select(i => Tagged("point" + i, new Vector3(-3f + i, 3f, -1f), "TargetPoint")).ToArray();
 		g.magicPen = Hidden("magicPen");
 		painter.GuidePen = g.magicPen;
 		g.objPictures = Enumerable.Range(0, 4).Select(i => { var pic = Hidden("picture" + i); Panel("erase", Vector3.zero, 1f, pic.transform); return pic; }).ToArray();
@@ -466,6 +466,34 @@ public class MiniGames7Tests
 		Close(g.DialogData[7], 1.5f);                                     // the second replay clears the picture
 		Assert.False(g.objPictures[sel].transform.GetChild(0).gameObject.activeSelf);
 		Assert.True(g.DialogData[2 + sel].activeSelf);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void draw_005_c3_each_picture_needs_point_4()
+	{
+		Scene.Fresh();
+		GameController_005_C3_game g = Draw005(out GameObject[] points, 7);
+		GameObject[] without4 = points.Where((p, i) => i != 4).ToArray();
+		g.ActiveDialog(GameController_005_C3_game.SCENE_TYPE.Start01);
+		Engine.Step();
+		Close(g.DialogData[0]);
+		g.SendMessage("GameStart");
+		Engine.Step();
+		int sel = Enumerable.Range(0, 3).Single(i => g.objPictures[i].activeSelf);
+		Stroke(without4);                                                // six points, but not point 4
+		Engine.Run(0.3f);
+		Assert.True(g.objPictures[sel].transform.GetChild(0).gameObject.activeSelf);
+		Stroke(new[] { points[4] });
+		Engine.Run(0.3f);
+		Close(g.DialogData[2 + sel]);
+		Close(g.DialogData[1]);
+		g.SendMessage("GameStart_UserPhoto");                            // the user photo asks for point 4 again
+		Engine.Step();
+		Stroke(without4);
+		Engine.Run(0.3f);
+		Assert.True(g.objPictures[3].transform.GetChild(0).gameObject.activeSelf);
+		Assert.False(g.DialogData[5].activeSelf);
 		Scene.NoErrors();
 	}
 
