@@ -948,4 +948,249 @@ public class MiniGames5Tests
 		Assert.True(e.game.waitDialog.activeSelf);
 		Scene.NoErrors();
 	}
+
+	// ---------------------------------------------------------------- eps204c1
+
+	class Sled { public epS204C1_Game_Manager game; public epS204C1_Input_Manager input; public epS204C1_Collider_Listener catcher; public epS204C1_Object[] stars, snow; public GameObject map01, left, right; public GameObject[] numberSE; }
+
+	static readonly float[] LaneX = { -0.5f, 1f, 2.5f };
+
+	static epS204C1_Object Thing(string name, objectType type, int number, GameObject[] numberSE)
+	{
+		GameObject go = Scene.Box(name, new Vector3(1f, 0.7f, -200f));
+		var o = go.AddComponent<epS204C1_Object>();
+		o.myType = type; o.myNumber = number; o.number_SE = numberSE; o.snow_Move_SE = Obj("SnowMoveSE", false);
+		return o;
+	}
+
+	static GameObject[] Lanes(string name, float y, float z)
+	{
+		return LaneX.Select((x, i) => { GameObject g = Obj(name + i); g.transform.position = new Vector3(x, y, z); return g; }).ToArray();
+	}
+
+	static Sled SledScene()
+	{
+		var r = new Sled();
+		Camera cam = Scene.MainCamera();
+		GameObject dora = Obj("dora"), boots = Obj("boots");
+		dora.transform.position = new Vector3(1f, 0f, -216f); boots.transform.position = new Vector3(1f, 0f, -217f);
+		GameObject catcher = Scene.Box("t_collider", new Vector3(1f, 0.7f, -215f));
+		catcher.GetComponent<BoxCollider>().isTrigger = true;
+		catcher.AddComponent<Rigidbody>().isKinematic = true;
+		r.numberSE = Objs("NumberSE", 6);
+		r.stars = Enumerable.Range(0, 6).Select(i => Thing("star", objectType.eStar, i, r.numberSE)).ToArray();
+		r.snow = new[] { Thing("snow_lump", objectType.eSnow, 0, r.numberSE) };
+		r.left = Scene.Box("left_TouchPad", new Vector3(-4f, -3f, 0f)); r.right = Scene.Box("right_TouchPad", new Vector3(4f, -3f, 0f));
+		r.input = new GameObject("Input_Manager").AddComponent<epS204C1_Input_Manager>();
+		r.input.gameObject.AddComponent<AudioSource>();
+		r.input.dora = dora; r.input.boots = boots; r.input.t_collider = catcher; r.input.t_collider_Warning = Obj("t_collider_Warning");
+		r.input.doraPosition = Lanes("DoraLane", 0f, -216f); r.input.bootsPosition = Lanes("BootsLane", 0f, -217f);
+		r.input.ColliderPosition = Lanes("ColliderLane", 0.7f, -215f);
+		r.input.targetCamera = cam; r.input.touch_Button = new[] { r.left, r.right };
+		r.input.move_SE = AudioClip.Create("move", 4410, 1, 44100, false);
+		r.game = new GameObject("Game_Manager").AddComponent<epS204C1_Game_Manager>();
+		r.game.gameObject.AddComponent<AudioSource>();
+		r.game.dora = dora; r.game.boots = boots; r.game.t_collider = catcher;
+		r.game.snow_Object = r.snow.Select(o => o.gameObject).ToArray(); r.game.star_Object = r.stars.Select(o => o.gameObject).ToArray();
+		r.game.ui_Star_Number = Objs("UIStar", 6, true);
+		r.game.end_Position = Lanes("End", 0f, -150f);
+		r.game.guide_Dialog = Obj("GuideDialog", false); r.game.ending_Dialog = Obj("EndingDialog", false);
+		r.game.end_SE = AudioClip.Create("end", 4410, 1, 44100, false);
+		var map = new GameObject("Map_Manager").AddComponent<epS204C1_Map_Manager>();
+		r.map01 = Obj("Map01"); map.moveMap01 = r.map01; map.moveMap02 = Obj("Map02");
+		r.catcher = catcher.AddComponent<epS204C1_Collider_Listener>();
+		r.catcher.game_Manager = r.game.gameObject; r.catcher.map_Object = map.gameObject;
+		r.catcher.effect_Snow_Break = Obj("SnowBreak", false); r.catcher.effect_Star = Obj("StarEffect", false);
+		r.catcher.coll_Snow_SE = Obj("SnowSE", false); r.catcher.coll_Star_SE = Obj("StarSE", false); r.catcher.coll_Warning_SE = Obj("WarningSE", false);
+		r.catcher.dora_Coll_Action = Obj("DoraHit", false); r.catcher.boots_Coll_Action = Obj("BootsHit", false);
+		Engine.Step(2);
+		return r;
+	}
+
+	static int Lane(float x) { return System.Array.FindIndex(LaneX, l => Mathf.Abs(l - x) < 0.01f); }
+
+	// Plays until `done`: steers the sled into the lane of the nearest moving object of `things`,
+	// spawning one with `spawn` when none moves.
+	static void Chase(Sled r, epS204C1_Object[] things, System.Action spawn, System.Func<bool> done)
+	{
+		for (int f = 0; f < 900 && !done(); f++)
+		{
+			var next = things.Where(t => t.gameObject.activeSelf && t.Get_isMoving()).OrderBy(t => -t.transform.position.z).FirstOrDefault();
+			if (next == null) spawn();
+			else if (r.input.Get_Touch() && Lane(next.transform.position.x) != r.input.Get_nowPosition())
+			{
+				Scene.Tap(Lane(next.transform.position.x) > r.input.Get_nowPosition() ? r.right : r.left);
+				continue;
+			}
+			Engine.Step();
+		}
+	}
+
+	[Fact]
+	public void job_eps204c1_run()
+	{
+		Scene.Fresh();
+		Sled r = SledScene();
+		Assert.True(r.game.guide_Dialog.activeSelf);
+		r.game.SendMessage("Set_eStartInvokeRepeating");
+		r.input.SendMessage("Set_Touch_Enable");
+		// Lane changes: right moves the sled in 0.25 s with the pads hidden meanwhile; past the edge, nothing.
+		Scene.Tap(r.right);
+		Assert.False(r.right.activeSelf);
+		Engine.Run(0.3f);
+		Assert.True(r.right.activeSelf);
+		Near(new Vector3(2.5f, 0f, -216f), r.game.dora.transform.position);
+		Scene.Tap(r.right);
+		Assert.Equal(2, r.input.Get_nowPosition());
+		Assert.Equal(new[] { "move" }, Engine.SoundsPlayed);
+		// The first object starts at 4 s in a lane and comes down -z.
+		Engine.Run(3.7f);
+		var first = r.stars.Concat(r.snow).Single(o => o.Get_isMoving());
+		Assert.Contains(first.transform.position.x, LaneX);
+		Assert.InRange(first.transform.position.z, -207f, -205f);
+		// Catching stars: each is hidden, its number plays, its UI slot moves to z 30.
+		Chase(r, r.stars, r.game.Set_Start_Star, () => r.stars.Count(s => !s.gameObject.activeSelf) >= 1);
+		var caught = r.stars.Single(s => !s.gameObject.activeSelf);
+		Assert.True(r.catcher.coll_Star_SE.activeSelf);
+		Assert.True(r.numberSE[caught.myNumber].activeSelf);
+		Assert.Equal(30f, r.game.ui_Star_Number[caught.myNumber].transform.localPosition.z);
+		Assert.Equal(1, r.game.ui_Star_Number.Count(u => u.transform.localPosition.z == 30f));
+		// All six: dora and boots run to the end over 12 s, the ending dialog at 3 s.
+		Chase(r, r.stars, r.game.Set_Start_Star, () => r.stars.All(s => !s.gameObject.activeSelf));
+		Engine.Step();
+		Assert.Contains("end", Engine.SoundsPlayed);
+		Assert.False(r.left.activeSelf);
+		float z0 = r.game.dora.transform.position.z;
+		Engine.Run(2.9f);
+		Assert.False(r.game.ending_Dialog.activeSelf);
+		Engine.Run(0.2f);
+		Assert.True(r.game.ending_Dialog.activeSelf);
+		Assert.InRange(r.game.dora.transform.position.z - z0, 0.2f * (-150f - z0), 0.3f * (-150f - z0));
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void eps204c1_snow_warning_edges_and_hits()
+	{
+		Scene.Fresh();
+		Sled r = SledScene();
+		GameObject warn = Scene.Box("t_collider_Warning", new Vector3(1f, 0.7f, -210f));
+		warn.transform.localScale = new Vector3(10f, 1f, 1f);
+		warn.GetComponent<BoxCollider>().isTrigger = true;
+		warn.AddComponent<Rigidbody>().isKinematic = true;
+		var warning = warn.AddComponent<epS204C1_Collider_Listener>();
+		warning.warningCollider_Listener = true; warning.coll_Warning_SE = Obj("WarningSE2", false);
+		r.input.Set_Touch_Enable();
+		// The left edge: a second left is ignored.
+		Scene.Tap(r.left); Engine.Run(0.3f);
+		Scene.Tap(r.left); Engine.Run(0.3f);
+		Assert.Equal(0, r.input.Get_nowPosition());
+		Assert.Single(Engine.SoundsPlayed);
+		// A snow lump in another lane: only the warning sounds.
+		r.game.Set_Start_Snow();
+		var lump = r.snow[0];
+		if (Lane(lump.transform.position.x) == 0) { Scene.Tap(r.right); Engine.Run(0.3f); }
+		Engine.Run(1.5f);
+		Assert.True(warning.coll_Warning_SE.activeSelf);
+		Assert.False(r.catcher.dora_Coll_Action.activeSelf);
+		Engine.Run(2f);
+		Assert.False(lump.Get_isMoving());
+		// A snow lump in the sled's lane: the hit actions, the lump goes back, the map stops 0.6 s.
+		Chase(r, r.snow, r.game.Set_Start_Snow, () => r.catcher.dora_Coll_Action.activeSelf);
+		Assert.True(r.catcher.boots_Coll_Action.activeSelf);
+		Assert.True(r.catcher.coll_Snow_SE.activeSelf);
+		Assert.False(lump.Get_isMoving());
+		Near(new Vector3(1f, 0.7f, -200f), lump.transform.position);
+		Assert.Equal(1, Alive("SnowBreak(Clone)"));
+		float z = r.map01.transform.position.z;
+		Engine.Run(0.5f);
+		Assert.Equal(z, r.map01.transform.position.z);
+		Engine.Run(0.2f);
+		Assert.True(r.map01.transform.position.z < z);
+		Engine.Run(2.5f);
+		Assert.Equal(0, Alive("SnowBreak(Clone)"));
+		Assert.All(r.game.ui_Star_Number, u => Assert.Equal(0f, u.transform.localPosition.z));
+		Scene.NoErrors();
+	}
+
+	class Stairs { public epS204C1_JumpGame_Manager game; public epS204C1_JumpInput_Manager input; public GameObject[] stairs; }
+
+	static Stairs StairScene()
+	{
+		var j = new Stairs();
+		Camera cam = Scene.MainCamera();
+		j.input = new GameObject("Input_Manager").AddComponent<epS204C1_JumpInput_Manager>();
+		j.input.targetCamera = cam;
+		j.game = new GameObject("JumpGame_Manager").AddComponent<epS204C1_JumpGame_Manager>();
+		j.input.game_Manager = j.game.gameObject;
+		j.game.gameObject.AddComponent<AudioSource>();
+		j.game.create_Star_Stair_SE = AudioClip.Create("stairs", 4410, 1, 44100, false);
+		j.game.dora = Obj("dora"); j.game.dora.transform.position = new Vector3(-6f, -4f, 0f);
+		j.game.core = Obj("core", true, j.game.dora.transform);
+		j.game.core.transform.localPosition = Vector3.zero;
+		j.game.guide_Dialog = Obj("Guide", false); j.game.ending_Dialog = Obj("Ending", false); j.game.dora_Rot230 = Obj("Rot230", false);
+		j.game.jump_Start_Ani = Obj("JumpStart", false); j.game.jump_End_Ani = Obj("JumpEnd", false);
+		j.game.wait_Dialog = Objs("Wait", 2);
+		j.stairs = j.game.star_Stair = Enumerable.Range(1, 6).Select(i => { GameObject s = Scene.Box("star_number0" + i, new Vector3(-7.5f + 2f * i, -2f + 0.5f * i, 0f)); s.SetActive(false); return s; }).ToArray();
+		j.game.jumpPosition = j.stairs.Select(s => { GameObject g = Obj("Jump" + s.name); g.transform.position = s.transform.position + Vector3.up; return g; }).ToArray();
+		j.game.star_Dialog = Objs("StarDialog", 6); j.game.touch_Effect = Objs("TouchEffect", 6);
+		return j;
+	}
+
+	[Fact]
+	public void job_eps204c1_jump()
+	{
+		Scene.Fresh();
+		Stairs j = StairScene();
+		// The stairs come at 1.5 s and fly in over 5 s; the guide shows 1 s after they come.
+		Engine.Run(1.6f);
+		Assert.Equal(new[] { "stairs" }, Engine.SoundsPlayed);
+		Assert.All(j.stairs, s => Assert.True(s.activeSelf));
+		Engine.Run(1f);
+		Assert.True(j.game.guide_Dialog.activeSelf);
+		Engine.Run(5f);
+		Near(new Vector3(-5.5f, -1.5f, 0f), j.stairs[0].transform.position);
+		Assert.All(j.game.touch_Effect, e => Assert.True(e.activeSelf));
+		j.game.SendMessage("Set_ePlay");
+		Engine.Step();
+		Assert.Equal(new[] { true, false, false, false, false, false }, j.game.touch_Effect.Select(e => e.activeSelf));
+		// Stars in order: an arc jump onto each, its dialog, the next star lit; the last ends the game.
+		for (int i = 0; i < 6; i++)
+		{
+			Scene.Tap(j.stairs[i]);
+			Assert.True(j.game.star_Dialog[i].activeSelf);
+			Engine.Run(0.45f);
+			Assert.True(j.game.core.transform.localPosition.y > 1f);
+			Engine.Run(0.45f);
+			Near(j.game.jumpPosition[i].transform.position, j.game.dora.transform.position);
+			Assert.Equal(0f, j.game.core.transform.localPosition.y, 2);
+			if (i < 5) Assert.True(j.game.touch_Effect[i + 1].activeSelf);
+			Assert.False(j.game.touch_Effect[i].activeSelf);
+			Assert.Equal(i == 5, j.game.ending_Dialog.activeSelf);
+		}
+		Assert.True(j.game.dora_Rot230.activeSelf);
+		Assert.True(j.game.jump_End_Ani.activeSelf);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void eps204c1_jump_out_of_order_and_wait_dialog()
+	{
+		Scene.Fresh();
+		Stairs j = StairScene();
+		Engine.Run(8f);
+		j.game.Set_ePlay();
+		Engine.Step();
+		// A star other than the next one is ignored.
+		Scene.Tap(j.stairs[2]);
+		Engine.Run(1f);
+		Assert.DoesNotContain(j.game.star_Dialog, d => d.activeSelf);
+		Assert.Equal(new Vector3(-6f, -4f, 0f), j.game.dora.transform.position);
+		// Ten seconds of idling bring a wait dialog.
+		Engine.Run(8.8f);
+		Assert.DoesNotContain(j.game.wait_Dialog, d => d.activeSelf);
+		Engine.Run(0.3f);
+		Assert.Single(j.game.wait_Dialog, d => d.activeSelf);
+		Scene.NoErrors();
+	}
 }
