@@ -109,9 +109,11 @@ public class MiniGames7Tests
 		var used = (Texture2D)panel.renderer.sharedMaterial.mainTexture;
 		Assert.NotSame(painter.baseTexture_Tex, used);
 		Vector2 p = Engine.ScreenPointOf(panel);
+		game.EffHandTouch = new GameObject("hand");
 		painter.paintable = true;
 		Engine.MouseDown(p); Engine.Step(2);
 		Assert.True(game.effectDrawPen.activeSelf && game.drawSound.activeSelf);
+		Assert.False(game.EffHandTouch.activeSelf);                      // painting hides the hand hint
 		Color c = used.GetPixel(8, 8);
 		Assert.True(c.r > 0.9f && c.a > 0.9f && c.g < 0.1f);
 		Assert.Equal(0f, painter.baseTexture_Tex.GetPixel(8, 8).a);    // the asset is untouched
@@ -693,6 +695,8 @@ public class MiniGames7Tests
 		E105W1 s = Cake105();
 		GameObject[] d = s.g.DialogData;
 		Close(d[0], 1.2f);
+		Close(d[1], 10.1f);
+		Assert.True(d[1].activeSelf);                                      // idle 10 s: the question replays
 		Close(d[1]);
 		Scene.Tap(s.ui1.fruits[2]);                                        // the first fruit is asked
 		Assert.True(d[10].activeSelf);                                     // Fail01
@@ -745,6 +749,7 @@ public class MiniGames7Tests
 			Assert.True(painter.paintable);
 			Assert.Same(g.paintPanels[i], painter.objectToBePainted);
 			Assert.NotSame(painter.baseTexture_Tex, g.paintPanels[i].renderer.sharedMaterial.mainTexture);
+			if (i == 0) { Engine.Run(10f); Assert.True(g.DialogData[7].activeSelf); }  // idle 10 s: Wait
 			Drag(touches[i].targetPoints[0], touches[i].targetPoints[1]);
 			Assert.All(touches[i].targetPoints, s => Assert.True(!s.collider.enabled && s.animation.IsPlaying("star_rotate_01")));
 			Assert.False(painter.paintable);
