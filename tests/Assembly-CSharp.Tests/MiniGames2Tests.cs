@@ -1037,4 +1037,372 @@ public class MiniGames2Tests
 		Assert.Equal(3, seen.Count);
 		Scene.NoErrors();
 	}
+	// ---- 208c2: whack Swiper ----
+	[Fact]
+	public void job_208c2_tap_swiper_with_items()
+	{
+		Scene.Fresh();
+		var cam = Scene.MainCamera(true, 2f);
+		var gc = Add<Game_Contreller_208C2>("gc");
+		gc.targetCamera = cam;
+		gc.slot_position = new[] { -1.5f, 0f, 1.5f }.Select(x => { var g = new GameObject("slot"); g.transform.position = new Vector3(x, -0.75f, 0f); return g; }).ToArray();
+		gc.slot_effect = Many("slotFx", 3);
+		gc.swiper = Scene.Box("npc_swiper", new Vector3(0f, -0.75f, 0f)); gc.swiper.AddComponent<Animator>();
+		gc.rabbit = Scene.Box("npc_rabbit", new Vector3(5f, -0.75f, 0f));
+		gc.item = new[] { Hidden("apple"), Hidden("ball") };
+		foreach (var it in gc.item) it.transform.parent = gc.swiper.transform;
+		gc.item_UI = new[] { new GameObject("apple"), new GameObject("ball") };
+		gc.zoom_position = new[] { new GameObject("zoom0"), new GameObject("zoom1") };
+		gc.zoom_position[1].transform.position = new Vector3(2f, 2f, 0f);
+		gc.get_item_folder = new GameObject("got");
+		gc.number_counter_dialog = Many("counter", 2); gc.swiper_fail_dialog = Many("tease", 2); gc.swiper_fail2_dialog = Many("gone", 2);
+		gc.rabbit_fail_action = Hidden("rabbitFail"); gc.success_sound = Hidden("success"); gc.dust_sound = Hidden("dust");
+		gc.start_guide_dialog = Hidden("guide"); gc.end_dialog = Hidden("end");
+		Engine.Step(3);
+		Assert.True(gc.start_guide_dialog.activeSelf);
+		gc.SendMessage("Start_Random");
+		bool up = false, letGo = false, rabbitTapped = false, emptyTapped = false;
+		int caught = 0;
+		for (int f = 0; f < 30 * 90 && !gc.end_dialog.activeSelf; f++)
+		{
+			Engine.Step();
+			GameObject held = gc.item.FirstOrDefault(it => it.activeSelf && it.transform.parent == gc.swiper.transform);
+			if (gc.rabbit.transform.position.y > 0f && !up && !rabbitTapped)
+			{
+				up = rabbitTapped = true; Scene.Tap(gc.rabbit);
+				Assert.True(gc.rabbit_fail_action.activeSelf);
+			}
+			else if (gc.swiper.transform.position.y > 0f && !up)
+			{
+				up = true;
+				if (held == null && !emptyTapped)
+				{
+					emptyTapped = true; Scene.Tap(gc.swiper);
+					Assert.Equal(1, gc.swiper_fail_dialog.Count(d => d.activeSelf));
+					Assert.Equal(23f, gc.swiper.GetComponent<Animator>().GetFloat("ActionType"));
+				}
+				else if (held != null && !letGo) letGo = true;          // let this one sink with its item
+				else if (held != null)
+				{
+					Scene.Tap(gc.swiper);
+					Assert.True(gc.success_sound.activeSelf);
+					Assert.True(gc.number_counter_dialog[caught++].activeSelf);
+					GameObject ui = gc.item_UI.First(u => u.name == held.name);
+					Engine.Run(1.4f);
+					Assert.Equal(4f, ui.transform.position.z);
+					Assert.False(held.activeSelf);
+					Assert.Same(gc.get_item_folder.transform, held.transform.parent);
+				}
+			}
+			if (gc.swiper.transform.position.y < -0.5f && gc.rabbit.transform.position.y < -0.5f) up = false;
+		}
+		Assert.True(rabbitTapped && emptyTapped && letGo);
+		Assert.Equal(1, gc.swiper_fail2_dialog.Count(d => d.activeSelf));
+		Assert.Equal(2, caught);
+		Assert.True(gc.end_dialog.activeSelf);
+		Scene.NoErrors();
+	}
+	// ---- 101c1: drop the right item ----
+	// A reaction object: ActionStart on it shows `shown` (TurnOnRandom with both slots the same).
+	static GameObject Reaction(string name, out GameObject shown)
+	{
+		shown = Hidden(name + "Shown");
+		var go = new GameObject(name);
+		go.AddComponent<TurnOnRandom>().obj = new[] { shown, shown };
+		return go;
+	}
+
+	static CbMiniGameMgr Manager()
+	{
+		var mgr = new GameObject("MiniGameMgr") { tag = "MiniGameMgr" }.AddComponent<CbMiniGameMgr>();
+		return mgr;
+	}
+
+	// A drop target (trigger) with its wired drag item (kinematic body), side by side.
+	static CbCheckItem_101c1 Target(string name, float x, out GameObject drag)
+	{
+		var t = Scene.Box(name, new Vector3(x, 0f, 0f));
+		t.GetComponent<Collider>().isTrigger = true;
+		drag = Scene.Box(name + "Drag", new Vector3(x, -4f, 0f));
+		drag.AddComponent<Rigidbody>().isKinematic = true;
+		var c = t.AddComponent<CbCheckItem_101c1>();
+		c.dragItem = drag;
+		return c;
+	}
+
+	static void DropOn(GameObject drag, GameObject target) { drag.transform.position = target.transform.position; Engine.Step(2); }
+
+	[Fact]
+	public void job_101c1_drop_items_multi_answer()
+	{
+		Scene.Fresh();
+		Scene.MainCamera();
+		var mgr = Manager();
+		mgr.endActionItem = Reaction("praise", out var praise);
+		var a = Target("A", -2f, out var dragA); var b = Target("B", 2f, out var dragB);
+		var stray = Scene.Box("stray", new Vector3(0f, 4f, 0f)); stray.AddComponent<Rigidbody>().isKinematic = true;
+		var gameObj = new GameObject("game"); gameObj.SetActive(false);
+		var game = gameObj.AddComponent<GameItem_Main_101c1>();
+		game.bMultiAnswerMode = true;
+		game.checkItems = new List<GameObject> { a.gameObject, b.gameObject };
+		game.success_InteractionItems = new List<GameObject> { Reaction("sA", out var shownA), Reaction("sB", out var shownB) };
+		game.conditionActionItem = Reaction("more", out var more);
+		game.endActionItem = Reaction("end", out var end);
+		gameObj.SetActive(true);                                   // Awake: StartAction
+		Engine.Step();
+		Assert.Same(mgr, game.miniGameMgr);
+		DropOn(stray, a.gameObject);                               // not the wired drag item: ignored
+		Assert.True(a.gameObject.activeSelf);
+		Assert.False(shownA.activeSelf);
+		DropOn(dragA, a.gameObject);
+		Assert.True(shownA.activeSelf);
+		Assert.True(more.activeSelf);                              // one more to go
+		Assert.False(a.gameObject.activeSelf);
+		DropOn(dragB, b.gameObject);
+		Assert.True(shownB.activeSelf);
+		Assert.False(b.gameObject.activeSelf);
+		Assert.False(end.activeSelf);
+		Engine.Run(2.2f);                                          // next-count then success delays
+		Assert.True(end.activeSelf);
+		Assert.Equal(1, mgr.countSuccess);
+		Assert.True(praise.activeSelf);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void job_101c1_rules_order_mode()
+	{
+		Scene.Fresh();
+		Scene.MainCamera();
+		var mgr = Manager();
+		var a = Target("A", -2f, out var dragA); var b = Target("B", 2f, out var dragB);
+		var gameObj = new GameObject("game"); gameObj.SetActive(false);
+		var game = gameObj.AddComponent<CbGameItem_Main_101c1>();
+		game.bOrderMode = true;
+		game.checkItems = new List<GameObject> { a.gameObject, b.gameObject };
+		game.success_InteractionItems = new List<GameObject> { Reaction("ok", out var ok) };
+		game.fail_InteractionItems = new List<GameObject> { Reaction("oops", out var oops) };
+		game.wrongCheckItems = new List<GameObject> { new GameObject("hint") };
+		gameObj.SetActive(true);
+		game.SendMessage("StartAction");                            // from the scene
+		Engine.Step();
+		Assert.True(a.gameObject.activeSelf && b.gameObject.activeSelf);
+		DropOn(dragB, b.gameObject);                                // B before A: out of order
+		Assert.True(oops.activeSelf);
+		Assert.False(game.wrongCheckItems[0].activeSelf);
+		Assert.True(b.gameObject.activeSelf);
+		Engine.Run(1.2f);
+		Assert.Equal(1, mgr.countFail);
+		dragB.transform.position = new Vector3(2f, -4f, 0f); Engine.Step(2);
+		Assert.Null(b.dragItem);                                    // any exit clears the wired item
+		DropOn(dragA, a.gameObject);                                // A first: in order
+		Assert.True(ok.activeSelf);
+		Assert.False(a.gameObject.activeSelf || b.gameObject.activeSelf);
+		Engine.Run(1.2f);
+		Assert.Equal(1, mgr.countSuccess);
+		Scene.NoErrors();
+	}
+	// ---- 114c2: touch the listed objects (sub game item) ----
+	// The parent action item a scene wires: SuccessActionItem/FailActionItem have no receiver in
+	// the project, so this one records what reaches it.
+	class Parent114 : MonoBehaviour
+	{
+		public int success, fail;
+		void SuccessActionItem() { success++; }
+		void FailActionItem() { fail++; }
+	}
+
+	static GameObject Touchable(string name, float x)
+	{
+		var go = Scene.Box(name, new Vector3(x, 0f, 0f));
+		go.AddComponent<CbCheckItem_114c2>().checkCollisionItems = new[] { go };
+		return go;
+	}
+
+	[Fact]
+	public void job_114c2_touch_in_order()
+	{
+		Scene.Fresh();
+		Scene.MainCamera();
+		var parent = new GameObject("parent").AddComponent<Parent114>();
+		GameObject a = Touchable("A", -2f), b = Touchable("B", 2f);
+		var subObj = new GameObject("sub"); subObj.SetActive(false);
+		var sub = subObj.AddComponent<CbGameItem_Sub_114c2>();
+		sub.checkItems = new List<GameObject> { a, b };
+		sub.parentActionItem = parent.gameObject;
+		sub.success_InteractionItems = new List<GameObject> { Reaction("ok", out var ok) };
+		sub.fail_InteractionItems = new List<GameObject> { Reaction("oops", out var oops) };
+		subObj.SetActive(true);
+		Assert.False(a.activeSelf);                                 // waits for StartAction
+		subObj.SendMessage("StartAction");
+		Engine.Step();
+		Scene.Tap(b);                                               // B before A: wrong order
+		Assert.True(oops.activeSelf);
+		Assert.False(a.activeSelf || b.activeSelf);
+		Engine.Run(1.2f);                                           // replay mode: reset, parent not told
+		Assert.True(a.activeSelf && b.activeSelf);
+		Assert.Equal(0, parent.fail);
+		Scene.Tap(a);
+		Assert.True(ok.activeSelf);
+		Assert.False(a.activeSelf || b.activeSelf);
+		Engine.Run(1.2f);
+		Assert.Equal(1, parent.success);
+		// without replay the parent hears the failure
+		sub.bReplayModeOnFailure = false;
+		sub.StartAction(); Engine.Step();
+		Scene.Tap(b);
+		Engine.Run(2.2f);                                           // the pending next-count wait, then the fail delay
+		Assert.Equal(1, parent.fail);
+		Assert.False(a.activeSelf);
+		Scene.NoErrors();
+	}
+
+	// ---- 114c3: main item counting multi-answer hits ----
+	[Fact]
+	public void job_114c3_counts_hits_and_lobs_berries()
+	{
+		Scene.Fresh();
+		Scene.MainCamera();
+		var mgr = Manager();
+		var hearts = Enumerable.Range(0, 5).Select(k => { var g = new GameObject("heart" + k); g.transform.position = new Vector3(k, 4f, 0f); return g; }).ToArray();
+		parabolaMove_104c3 Berry(string n)
+		{
+			var go = new GameObject(n); var core = new GameObject(n + "Core"); core.transform.parent = go.transform;
+			var lob = go.AddComponent<parabolaMove_104c3>();
+			lob.parentObject = go; lob.core = core; lob.lobTime = 0.5f; lob.berrysPosHeart = hearts; lob.berrysPosSmile = hearts;
+			return lob;
+		}
+		var items = new[] { Touchable("A", -3f), Touchable("B", -1f), Touchable("C", 1f), Touchable("D", 3f) };
+		var gameObj = new GameObject("game"); gameObj.SetActive(false);
+		var game = gameObj.AddComponent<CbGameItem_Main_114c3>();
+		game.bMultiAnswerMode = true;
+		game.checkItems = items.ToList();
+		var berries = new[] { Berry("b0"), Berry("b1"), Berry("b2") };        // one short: D plays nothing
+		game.success_InteractionItems = berries.Select(x => x.gameObject).ToList();
+		game.endActionItem = Reaction("end", out var end);
+		gameObj.SetActive(true);
+		Assert.Same(mgr, game.miniGameMgr);
+		gameObj.SendMessage("StartAction");
+		Engine.Step();
+		foreach (var it in items.Take(3)) Scene.Tap(it);
+		Engine.Run(0.6f);
+		for (int k = 0; k < 3; k++)                                             // ActionStart(count): slot k+1
+		{
+			Assert.False(berries[k].gameObject.activeSelf);
+			Assert.Equal(k + 1f, berries[k].transform.position.x, 2);
+		}
+		Scene.Tap(items[3]);                                                    // past the list: still counts
+		Assert.False(items[3].activeSelf);
+		Engine.Run(1.4f);
+		Assert.Equal(0, mgr.countSuccess);                                      // 2 s pause after the 3rd hit
+		Engine.Run(1.8f);
+		Assert.True(end.activeSelf);
+		Assert.Equal(1, mgr.countSuccess);
+		// a wrong order: the manager hears the failure and the item replays
+		game.StartAction(); Engine.Step();
+		Scene.Tap(items[2]);
+		Engine.Run(1.2f);
+		Assert.Equal(1, mgr.countFail);
+		Assert.True(items.All(x => x.activeSelf));
+		Scene.NoErrors();
+	}
+	// ---- 140: saved "letter received" flag ----
+	[Fact]
+	public void job_140_letter_flag_per_episode()
+	{
+		Scene.Fresh();
+		new GameObject("_letterConfig").AddComponent<letterConfig>().episodeName = "ep140";
+		var data = Add<letterDataManager_new140207>("letterData");
+		Engine.Step();
+		data.GetData();                                            // first read creates the key as 0
+		Assert.True(PlayerPrefs.HasKey("ep140letter"));
+		Assert.Equal(0, PlayerPrefs.GetInt("ep140letter"));
+		Assert.False(data.DidYouGetTheLetter());
+		data.SetData(1);
+		data.GetData();
+		Assert.True(data.DidYouGetTheLetter());
+		PlayerPrefs.SetInt("ep140letter", 7);                      // other values leave the flag
+		data.GetData();
+		Assert.True(data.DidYouGetTheLetter());
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void job_140_rules_missing_config_or_episode()
+	{
+		Scene.Fresh();
+		Add<letterDataManager_new140207>("letterData");
+		Engine.Step();                                             // no "_letterConfig": logged, no throw
+		Assert.True(Scene.Logged("Not Find letterCfg"));
+		Scene.NoErrors();
+		new GameObject("_letterConfig").AddComponent<letterConfig>();
+		var data = Add<letterDataManager_new140207>("letterData2");
+		Engine.Step();
+		data.GetData();                                            // no episode name
+		Assert.True(Scene.Logged("데이터를 못가져옴..."));
+		Assert.False(PlayerPrefs.HasKey("letter"));
+		Scene.NoErrors();
+	}
+
+	// ---- 304: touch check item ----
+	static CbCheckItem02_304 Checker(GameObject go)
+	{
+		var c = go.AddComponent<CbCheckItem02_304>();
+		c.eff_touch = Hidden("spark"); c.checkCollisionItems = new GameObject[0];
+		return c;
+	}
+
+	[Fact]
+	public void job_304_touch_check_items()
+	{
+		Scene.Fresh();
+		Scene.MainCamera();
+		var mgr = Manager();
+		mgr.totalSuccessCount = 2;
+		GameObject x = Scene.Box("x", new Vector3(-2f, 0f, 0f)), y = Scene.Box("y", new Vector3(2f, 0f, 0f));
+		Checker(x); Checker(y);
+		var gameObj = new GameObject("game"); gameObj.SetActive(false);
+		var game = gameObj.AddComponent<CbGameItem_Main>();
+		game.bOrderMode = true;
+		game.checkItems = new List<GameObject> { x, y };
+		game.success_InteractionItems = new List<GameObject> { Reaction("ok", out var ok) };
+		game.fail_InteractionItems = new List<GameObject> { Reaction("f0", out var f0), Reaction("f1", out var f1) };
+		gameObj.SetActive(true);
+		Engine.Step();
+		Scene.Tap(y);                                               // order mode: y before x fails
+		Assert.True(f1.activeSelf);                                 // the fail reaction of y's index
+		Assert.Null(GameObject.Find("spark(Clone)"));
+		Engine.Run(1.2f);
+		Assert.Equal(1, mgr.countFail);
+		Assert.True(x.activeSelf);
+		Vector2 at = Engine.ScreenPointOf(x);
+		Scene.Tap(x);
+		Assert.True(ok.activeSelf);
+		var spark = GameObject.Find("spark(Clone)");
+		Assert.NotNull(spark);
+		Ray r = Camera.main.ScreenPointToRay(at);
+		Assert.Equal(r.origin + new Vector3(0f, 0f, 5f), spark.transform.position);
+		Engine.Run(1.2f);
+		Assert.Equal(1, mgr.countSuccess);
+		// multi mode: every listed object is hit once, then the checker succeeds
+		GameObject p = Scene.Box("p", new Vector3(-2f, 3f, 0f)), q = Scene.Box("q", new Vector3(2f, 3f, 0f));
+		var multi = Checker(new GameObject("multi"));
+		multi.bMultiMode = true; multi.checkCollisionItems = new[] { p, q };
+		var game2Obj = new GameObject("game2"); game2Obj.SetActive(false);
+		var game2 = game2Obj.AddComponent<CbGameItem_Main>();
+		game2.bSelectMode = true;
+		game2.checkItems = new List<GameObject> { multi.gameObject };
+		game2.success_InteractionItems = new List<GameObject> { Reaction("ok2", out var ok2) };
+		game2Obj.SetActive(true);
+		Engine.Step();
+		Scene.Tap(p);
+		Assert.False(p.activeSelf);
+		Scene.Tap(Scene.Box("other", new Vector3(0f, -3f, 0f)));   // not listed: ignored
+		Assert.False(ok2.activeSelf);
+		Scene.Tap(q);
+		Assert.True(ok2.activeSelf);
+		Engine.Run(1.2f);
+		Assert.Equal(2, mgr.countSuccess);
+		Scene.NoErrors();
+	}
 }

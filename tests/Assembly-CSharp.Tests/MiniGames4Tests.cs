@@ -528,4 +528,580 @@ public class MiniGames4Tests
 		Assert.True(gm.SE_Wait_Horn.activeSelf);
 		Scene.NoErrors();
 	}
+
+	// ---------------------------------------------------------------- e201w3g3
+
+	static e201w3g3_InputManager MakeAppleTree(int n, out e201w3g3_Shaker shaker)
+	{
+		Camera cam = Scene.MainCamera(true, 6f);
+		var im = new GameObject("input").AddComponent<e201w3g3_InputManager>();
+		im.targetCamera = cam;
+		im.apples = new GameObject[n];
+		im.positions = new GameObject[n];
+		for (int i = 0; i < n; i++)
+		{
+			im.apples[i] = Scene.Box("apple" + i, new Vector3(-5f + i, 2f, 0f));
+			im.apples[i].AddComponent<e201w3g3_Applebool>();
+			im.positions[i] = new GameObject("pos" + i);
+			im.positions[i].transform.position = new Vector3(-5f + i, -3f, 0f);
+		}
+		im.appleBool = new bool[n];
+		im.appleEff = Offs("appleEff", n);
+		im.numbers = Offs("number", n);
+		im.successAction = Ear("success").gameObject;
+		im.endCutscene = Off("end");
+		im.guideHand = Off("hand");
+		shaker = new GameObject("shaker").AddComponent<e201w3g3_Shaker>();
+		shaker.shakeObject = im.apples;
+		im.timeCheck = shaker.gameObject;
+		return im;
+	}
+
+	[Fact]
+	public void job_e201w3g3()
+	{
+		Scene.Fresh();
+		e201w3g3_InputManager im = MakeAppleTree(10, out e201w3g3_Shaker shaker);
+		Engine.Step();
+		Assert.True(im.guideHand.activeSelf);
+		Scene.Tap(im.apples[4]);
+		Assert.False(im.apples[4].GetComponent<e201w3g3_Applebool>().GetBool());
+		Assert.True(im.appleEff[4].activeSelf);
+		Assert.True(im.numbers[0].activeSelf);
+		Assert.Equal(im.positions[4].transform.position, im.numbers[0].transform.position);
+		Assert.Equal(1, im.successAction.GetComponent<Hear>().Count("ActionStart"));
+		Engine.Run(2.1f);                                    // idle: three apples on the tree rock
+		Assert.Equal(3, Engine.Log.FindAll(l => l == "shake success").Count);
+		Engine.Run(0.5f);
+		Assert.Contains(im.apples, a => a.transform.eulerAngles.x > 1f);
+		Assert.Equal(0f, im.apples[4].transform.eulerAngles.x, 3);   // picked: never shaken
+		for (int i = 0; i < 10; i++) if (i != 4) Scene.Tap(im.apples[i]);
+		Assert.Equal(10, im.count);
+		Assert.True(im.endCutscene.activeSelf);
+		Engine.Run(2.5f);                                    // nothing left to shake: no hang, no hint
+		Assert.Equal(3, Engine.Log.FindAll(l => l == "shake success").Count);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void e201w3g3_a_picked_apple_counts_once_and_paused_taps_are_ignored()
+	{
+		Scene.Fresh();
+		e201w3g3_InputManager im = MakeAppleTree(3, out _);
+		Time.timeScale = 0f;
+		Scene.Tap(im.apples[0]);
+		Time.timeScale = 1f;
+		Assert.Equal(0, im.count);
+		Scene.Tap(im.apples[0]);
+		Scene.Tap(im.apples[0]);
+		Assert.Equal(1, im.count);
+		Assert.False(im.numbers[1].activeSelf);
+		Scene.NoErrors();
+	}
+
+	// ---------------------------------------------------------------- e201w4
+
+	class Chests
+	{
+		public e201w4_match_Game_Manager gm;
+		public e201w4_match_SubGame01_Manager keys;
+		public e201w4_match_SubGame02_Manager locks;
+		public Camera keyCam, lockCam;
+		public GameObject[] spheres;
+	}
+
+	static Camera Cam(string name, float y)
+	{
+		var go = new GameObject(name);
+		go.transform.position = new Vector3(0f, y, -10f);
+		Camera c = go.AddComponent<Camera>();
+		c.orthographic = true; c.orthographicSize = 6f;
+		go.SetActive(false);
+		return c;
+	}
+
+	static Chests MakeChests()
+	{
+		var c = new Chests();
+		Camera cam = Scene.MainCamera(true, 6f);
+		c.keyCam = Cam("matchCam", -20f); c.lockCam = Cam("dragCam", 20f);
+		var gm = c.gm = new GameObject("GameManager").AddComponent<e201w4_match_Game_Manager>();
+		gm.targetCamera = cam; gm.matchGame_Camera = c.keyCam;
+		gm.treasure_Box = new GameObject[4]; gm.treasure_Positions = new GameObject[4]; gm.camera_Positions = new GameObject[5];
+		for (int i = 0; i < 5; i++)
+		{
+			gm.camera_Positions[i] = new GameObject("camPos" + i);
+			gm.camera_Positions[i].transform.position = new Vector3(i, 1f, -12f);
+			if (i == 4) break;
+			gm.treasure_Box[i] = Scene.Box("treasure_box_" + "ABCD"[i], Vector3.zero);
+			gm.treasure_Box[i].AddComponent<e201w4_match_Treasure>();
+			gm.treasure_Positions[i] = new GameObject("slot" + i);
+			gm.treasure_Positions[i].transform.position = new Vector3(-4.5f + 3f * i, 0f, 0f);
+		}
+		gm.touch_Wait_Effect = Offs("wait", 4); gm.success_Treasure_Effect = Offs("opened", 4);
+		gm.treasure_Box_Opened_Case = Offs("lid", 4);
+		gm.Intro_Dialog = Off("intro"); gm.ReIntro_Dialog = Off("reintro"); gm.good_Dialog = Off("good"); gm.ending_Dialog = Off("ending");
+
+		var k = c.keys = new GameObject("matchGame").AddComponent<e201w4_match_SubGame01_Manager>();
+		gm.matchGame_Controller = k.gameObject;
+		k.targetCamera = c.keyCam; k.Game_Manager = gm.gameObject;
+		k.key = new GameObject[4]; k.key_Positions = new GameObject[4];
+		for (int i = 0; i < 4; i++)
+		{
+			k.key[i] = Scene.Box("treasure_key_" + "abcd"[i], Vector3.zero);
+			var key = k.key[i].AddComponent<e201w4_match_Key>();
+			key.myAlphabet = "abcd"[i].ToString(); key.drag_SE = Off("dragSE" + i); key.touch_SE = Off("touchSE" + i);
+			k.key_Positions[i] = new GameObject("keyPos" + i);
+			k.key_Positions[i].transform.position = new Vector3(-4.5f + 2f * i, -20f, 0f);
+		}
+		k.Fail_Dialog = Offs("keyFail", 2); k.success_Alphabet_Dialog = Offs("letter", 4); k.Wait_Dialog = Offs("keyWait", 2);
+		k.success_Effect = Off("sparkle"); k.guide_Hand = Off("guide"); k.guide_Hand_Obect = new GameObject[0];
+		k.dragGame_Camera = c.lockCam;
+
+		var l = c.locks = new GameObject("dragGame").AddComponent<e201w4_match_SubGame02_Manager>();
+		k.dragGame_Controller = l.gameObject;
+		l.targetCamera = c.lockCam; l.Game_Manager = gm.gameObject; l.matchGame_Controller = k.gameObject;
+		l.lock_Object_Group = Off("lockGroup"); l.lock_Object = Offs("lock", 2); l.lock_Open_Animation_Dialog = Offs("lockOpen", 2);
+		l.alphabet = Offs("bigLetter", 4); l.Fail_Dialog = Offs("traceFail", 2); l.move_Guide_Hand = Offs("traceGuide", 2);
+		l.start_Dialog = Offs("traceStart", 1); l.success_Dialog = Offs("quarter", 2); l.end_Action = Off("endAction");
+		l.drag_Effect = Off("trail"); l.rotation_Key = new GameObject("turningKey");
+		GameObject point = l.mouseInputPoint = new GameObject("mouseInputPoint");
+		point.AddComponent<SphereCollider>().isTrigger = true;
+		point.GetComponent<SphereCollider>().radius = 0.1f;
+		point.AddComponent<Rigidbody>().isKinematic = true;
+		point.AddComponent<e201w4_match_Drag_Input_Object>().subGame02_Manager = l.gameObject;
+		c.spheres = new GameObject[12];
+		for (int i = 0; i < 12; i++)
+		{
+			c.spheres[i] = new GameObject("t_Sphere");
+			c.spheres[i].transform.position = new Vector3(-5.5f + i, 20f, 5f);
+			c.spheres[i].AddComponent<SphereCollider>().radius = 0.3f;
+			c.spheres[i].AddComponent<e201w4_match_t_Sphere>().myNumber = i;
+		}
+		return c;
+	}
+
+	// Press at a world point seen by cam, move there in small steps through the given points, keep holding.
+	static void Trace(Camera cam, params Vector3[] world)
+	{
+		Engine.MouseDown(cam.WorldToScreenPoint(world[0])); Engine.Step();
+		MoveThrough(cam, world);
+	}
+
+	static void MoveThrough(Camera cam, params Vector3[] world)
+	{
+		Vector2 at = Input.mousePosition;
+		foreach (Vector3 w in world)
+		{
+			Vector2 to = cam.WorldToScreenPoint(w);
+			for (int f = 1; f <= 4; f++) { Engine.MouseMove(Vector2.Lerp(at, to, f / 4f)); Engine.Step(); }
+			at = to;
+		}
+	}
+
+	[Fact]
+	public void job_e201w4()
+	{
+		Scene.Fresh();
+		Chests c = MakeChests();
+		Engine.Step(2);                                      // eSetup, eStart
+		Assert.True(c.gm.Intro_Dialog.activeSelf);
+		c.gm.SendMessage("Set_eTouchListner"); c.gm.SendMessage("Enable_Touch");   // from the scene
+		Assert.Equal(4, System.Array.FindAll(c.gm.touch_Wait_Effect, e => e.activeSelf).Length);
+		GameObject boxB = c.gm.treasure_Box[1];
+		int slot = boxB.GetComponent<e201w4_match_Treasure>().Get_myCamera_Number();
+		Assert.Equal(c.gm.treasure_Positions[slot].transform.position, boxB.transform.position);
+		Scene.Tap(boxB);
+		Assert.True(c.gm.good_Dialog.activeSelf);
+		Engine.Run(1.2f);                                    // the camera flies to the chest
+		Assert.Equal(c.gm.camera_Positions[slot].transform.position, Camera.main.transform.position);
+		Assert.True(c.keyCam.gameObject.activeSelf);          // Arrived_Treansure: the key game
+		Engine.Step(3);
+		c.keys.SendMessage("Enable_Touch");                  // from the scene
+		GameObject keyB = c.keys.key[1];
+		Trace(c.keyCam, keyB.transform.position, new Vector3(7f, -20f, 0f));
+		Engine.MouseUp(); Engine.Step();
+		Assert.True(c.keys.success_Alphabet_Dialog[1].activeSelf);
+		Assert.NotNull(GameObject.Find("sparkle(Clone)"));
+		Engine.Run(2.1f);                                    // Goto_Drag_Game
+		Assert.True(c.lockCam.gameObject.activeSelf);
+		Assert.False(c.keyCam.gameObject.activeSelf);
+		Engine.Run(3.5f);                                    // lock shown, guide, then tracing
+		Assert.True(c.locks.alphabet[1].activeSelf && c.locks.lock_Object[0].activeSelf);
+		var path = new Vector3[12];
+		for (int i = 0; i < 12; i++) path[i] = c.spheres[i].transform.position;
+		Trace(c.lockCam, path[0], path[1], path[2]);
+		Engine.Run(0.6f);
+		Assert.Equal(270f, c.locks.rotation_Key.transform.localEulerAngles.y, 0);   // a quarter turn
+		Assert.Contains(c.locks.success_Dialog, d => d.activeSelf);
+		MoveThrough(c.lockCam, path[3..]);                   // on through the rest in the same drag
+		Engine.Run(4f);
+		Assert.True(c.locks.lock_Open_Animation_Dialog[0].activeSelf);
+		Engine.MouseUp(); Engine.Run(1f);
+		Assert.True(c.locks.end_Action.activeSelf);
+		Assert.False(c.locks.alphabet[1].activeSelf);
+		c.gm.SendMessage("Return_Base_Camera_Position");     // from the scene
+		Engine.Run(1.2f);
+		Assert.True(c.gm.success_Treasure_Effect[1].activeSelf);
+		c.gm.SendMessage("Set_eReStart"); Engine.Step();
+		Assert.True(c.gm.ReIntro_Dialog.activeSelf);
+		var fade = new GameObject("fade").AddComponent<AlphaColorChange_E201w4_treasure>();   // the chest glow
+		fade.target = new GameObject("glow");
+		fade.target.AddComponent<MeshRenderer>();
+		fade.alphaValue = 0.4f; fade.greenValue = 0.5f;
+		Engine.Step();
+		Assert.Equal(new Color(1f, 0.5f, 1f, 0.4f), fade.target.renderer.material.color);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void e201w4_wrong_key_short_drag_bad_trace_and_opened_chest()
+	{
+		Scene.Fresh();
+		Chests c = MakeChests();
+		Engine.Step(2);
+		c.gm.SendMessage("Set_eTouchListner"); c.gm.SendMessage("Enable_Touch");
+		Scene.Tap(c.gm.treasure_Box[1]);                     // chest B
+		Engine.Run(1.2f);
+		c.keys.SendMessage("Enable_Touch");
+		Engine.Step(3);
+		GameObject keyA = c.keys.key[0], keyB = c.keys.key[1];
+		Vector3 baseA = keyA.transform.position, baseB = keyB.transform.position;
+		Trace(c.keyCam, baseA, new Vector3(7f, -20f, 0f));  // the wrong key, far enough
+		Engine.MouseUp(); Engine.Step();
+		Assert.Contains(c.keys.Fail_Dialog, d => d.activeSelf);
+		Assert.DoesNotContain(c.keys.success_Alphabet_Dialog, d => d.activeSelf);
+		Engine.Run(0.6f);
+		Assert.True(Vector3.Distance(baseA, keyA.transform.position) < 0.01f);   // gotoBackPosition
+		Trace(c.keyCam, baseB, baseB + new Vector3(2f, 0f, 0f));                 // the right key, short
+		Engine.MouseUp(); Engine.Step();
+		Assert.False(c.keys.success_Alphabet_Dialog[1].activeSelf);
+
+		c.locks.SendMessage("Set_eSetup");                   // straight to the lock game
+		Engine.Run(3.5f);
+		GameObject[] sp = c.spheres;
+		Trace(c.lockCam, sp[0].transform.position, sp[1].transform.position, sp[0].transform.position);   // back: wrong order
+		Assert.Contains(c.locks.Fail_Dialog, d => d.activeSelf);
+		Assert.Equal(-1, c.locks.mouseInputPoint.GetComponent<e201w4_match_Drag_Input_Object>().Get_complete_Trigger_Counter());
+		foreach (GameObject d in c.locks.Fail_Dialog) d.SetActive(false);
+		MoveThrough(c.lockCam, sp[1].transform.position, sp[2].transform.position, sp[3].transform.position);
+		Engine.MouseUp(); Engine.Step();                      // an early release
+		Assert.Contains(c.locks.Fail_Dialog, d => d.activeSelf);
+		Engine.Run(0.6f);
+		Assert.Equal(0f, c.locks.rotation_Key.transform.localEulerAngles.y, 0);   // rewound
+
+		c.gm.SendMessage("Return_Base_Camera_Position");
+		Engine.Run(1.2f);
+		c.gm.SendMessage("Set_eTouchListner"); c.gm.SendMessage("Enable_Touch");
+		c.gm.good_Dialog.SetActive(false);
+		Scene.Tap(c.gm.treasure_Box[1]);                     // already opened: skipped
+		Assert.False(c.gm.good_Dialog.activeSelf);
+		Scene.NoErrors();
+	}
+
+	// ---------------------------------------------------------------- e202w1
+
+	static e202w1_GameManager MakeFarm()
+	{
+		Camera cam = Scene.MainCamera(true, 6f);
+		var gm = new GameObject("GameManager").AddComponent<e202w1_GameManager>();
+		gm.targetCamera = cam;
+		gm.jumpPosition = new GameObject("jump");
+		gm.jumpPosition.transform.position = new Vector3(0f, 4f, 0f);
+		gm.landingPosition = new GameObject[4];
+		for (int i = 0; i < 4; i++)
+		{
+			Scene.Box("puzzle_" + new[] { "cow", "duck", "pig", "sheep" }[i] + "_3d_001_e202w1", new Vector3(-4.5f + 3f * i, -3f, 0f));
+			gm.landingPosition[i] = new GameObject("land" + i);
+			gm.landingPosition[i].transform.position = new Vector3(-4.5f + 3f * i, 3f, 5f);
+		}
+		gm.touchEffect = new[] { new GameObject("fx0"), new GameObject("fx1"), new GameObject("fx2"), new GameObject("fx3") };
+		gm.cow_Dialog = Off("cowSays"); gm.duck_Dialog = Off("duckSays"); gm.pig_Dialog = Off("pigSays"); gm.sheep_Dialog = Off("sheepSays");
+		gm.ending_Dialog = Off("ending");
+		return gm;
+	}
+
+	[Fact]
+	public void job_e202w1()
+	{
+		Scene.Fresh();
+		e202w1_GameManager gm = MakeFarm();
+		Engine.Step();
+		GameObject cow = GameObject.Find("puzzle_cow_3d_001_e202w1"), pig = GameObject.Find("puzzle_pig_3d_001_e202w1");
+		Scene.Tap(cow);
+		Assert.Equal(3, gm.CompleteCount);
+		Assert.True(gm.cow_Dialog.activeSelf);
+		Assert.False(gm.touchEffect[0].activeSelf);
+		Scene.Tap(pig);                                      // mid-jump: ignored
+		Assert.Equal(3, gm.CompleteCount);
+		Engine.Run(1.2f);
+		Assert.Equal(gm.landingPosition[3].transform.position, cow.transform.position);
+		Assert.Equal(0.6f, cow.transform.localScale.x, 3);
+		foreach (string a in new[] { "duck", "pig", "sheep" })
+		{
+			Scene.Tap(GameObject.Find("puzzle_" + a + "_3d_001_e202w1"));
+			Engine.Run(1.2f);
+		}
+		Assert.Equal(0, gm.CompleteCount);
+		Assert.True(gm.ending_Dialog.activeSelf);
+		Assert.True(gm.pig_Dialog.activeSelf);
+
+		// Drag an item onto its target (a check item of a game item).
+		GameObject target = Scene.Box("barn", new Vector3(3f, -20f, 0f));
+		target.GetComponent<BoxCollider>().isTrigger = true;
+		var check = target.AddComponent<CheckItem_e202w1>();
+		check.obj_CheckBoxEnter = new[] { Off("glow") };
+		check.dialog_Fail = Off("fail"); check.dialog_Success = Off("yes"); check.pressSound = Off("checkPress");
+		DragItem_e202w1 item = MakeDragItem("hay", new Vector3(-3f, -20f, 0f), 0);
+		MakeGameItem(target);
+		Camera.main.transform.position = new Vector3(0f, -20f, -10f);
+		Trace(Camera.main, item.transform.position, target.transform.position);
+		Assert.True(check.obj_CheckBoxEnter[0].activeSelf);   // over the target
+		Engine.MouseUp(); Engine.Step();
+		Assert.True(check.dialog_Success.activeSelf);
+		Assert.False(target.GetComponent<Collider>().enabled);
+		Engine.Run(1f);
+		Assert.True(Vector3.Distance(item.transform.position, new Vector3(3f, -20f, -0.05f)) < 0.01f);   // lobbed onto it
+		Scene.NoErrors();
+	}
+
+	static DragItem_e202w1 MakeDragItem(string name, Vector3 at, int index)
+	{
+		GameObject go = Scene.Box(name, at);
+		go.AddComponent<Rigidbody>().useGravity = false;
+		var item = go.AddComponent<DragItem_e202w1>();
+		item.indexDragItem = index; item.pressSound = Off(name + "Sound");
+		return item;
+	}
+
+	// A game item with two targets to fill (multi-answer): the first is the one played.
+	static CbGameItem_Main MakeGameItem(GameObject target)
+	{
+		var go = Off("gameItem");
+		var game = go.AddComponent<CbGameItem_Main>();
+		game.bMultiAnswerMode = true;
+		game.checkItems = new List<GameObject> { target, Off("otherTarget") };
+		go.SetActive(true);
+		return game;
+	}
+
+	[Fact]
+	public void e202w1_wrong_item_fails_and_unlocks_in_retry_mode()
+	{
+		Scene.Fresh();
+		Scene.MainCamera(true, 6f);
+		GameObject target = Scene.Box("barn", new Vector3(3f, 0f, 0f));
+		target.GetComponent<BoxCollider>().isTrigger = true;
+		var check = target.AddComponent<CheckItem_e202w1>();
+		check.obj_CheckBoxEnter = new GameObject[0];
+		check.dialog_Fail = Off("fail"); check.dialog_Success = Off("yes"); check.pressSound = Off("checkPress");
+		check.bFailMode = false;
+		DragItem_e202w1 wrong = MakeDragItem("egg", new Vector3(-3f, 0f, 0f), 5);
+		MakeGameItem(target);
+		Engine.Step();
+		Trace(Camera.main, wrong.transform.position, target.transform.position);
+		Engine.MouseUp(); Engine.Step();
+		Assert.True(check.dialog_Fail.activeSelf);
+		Assert.False(check.dialog_Success.activeSelf);
+		Assert.True(target.GetComponent<Collider>().enabled);   // bFailMode false: tried again
+		Assert.False(check.bStopProcess);
+		Engine.Step(2);
+		Assert.Equal(new Vector3(-3f, 0f, 0f), wrong.transform.position);   // back to its start
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void e202w1_helpers_wait_timer_step_count_look_at()
+	{
+		Scene.Fresh();
+		var wait = new GameObject("wait").AddComponent<WaitTimer_e202w1>();
+		wait.dialog = Off("hurry"); wait.dialogM = new GameObject[0];
+		var steps = new GameObject("steps").AddComponent<StepCount_e202w1>();
+		steps.nextScene = Off("next");
+		var look = new GameObject("look").AddComponent<LookAt_itween_e202w1>();
+		look.chracter = new GameObject("hero"); look.chracter2 = new GameObject("friend");
+		look.lookTarget = new GameObject("barn");
+		look.lookTarget.transform.position = new Vector3(5f, 0f, 0f);
+		look.delaytime = 0.5f;
+		look.SendMessage("ActionStart");                     // from an action sequence
+		for (int i = 0; i < 3; i++) steps.SendMessage("StepCount");
+		Engine.Run(9.5f);
+		Assert.False(wait.dialog.activeSelf);
+		Assert.False(steps.nextScene.activeSelf);
+		Assert.Equal(90f, look.chracter.transform.eulerAngles.y, 1);   // facing the barn
+		Assert.Equal(90f, look.chracter2.transform.eulerAngles.y, 1);
+		steps.SendMessage("StepCount");                      // the fourth
+		Engine.Run(0.7f);
+		Assert.True(wait.dialog.activeSelf);                 // 10 s idle
+		Assert.True(steps.nextScene.activeSelf);
+		Assert.False(steps.gameObject.activeSelf);
+		Scene.NoErrors();
+	}
+
+	// ---------------------------------------------------------------- e202w2
+
+	static void Set(object o, string field, object value) { o.GetType().GetField(field).SetValue(o, value); }
+	static T Get<T>(object o, string field) { return (T)o.GetType().GetField(field).GetValue(o); }
+
+	// The pig and sheep games share their fields; the hiding spots are named objects 0..3.
+	static MonoBehaviour MakeISpy<T>(string[] spots) where T : MonoBehaviour
+	{
+		Camera cam = Scene.MainCamera(true, 6f);
+		var gm = new GameObject("GameManager").AddComponent<T>();
+		var heroPos = new GameObject[4];
+		for (int i = 0; i < 4; i++)
+		{
+			Scene.Box(spots[i], new Vector3(-4.5f + 3f * i, 0f, 0f));
+			heroPos[i] = new GameObject("heroPos" + i);
+			heroPos[i].transform.position = new Vector3(-4.5f + 3f * i, 0f, 3f);
+		}
+		Set(gm, "heroPos", heroPos); Set(gm, "hero", new GameObject("hero")); Set(gm, "targetCamera", cam);
+		Set(gm, "startDialog", Off("start")); Set(gm, "waitTouchDialog", Offs("hint", 2));
+		Set(gm, "successDialog", Offs("yay", 1)); Set(gm, "successAction", Offs("found", 4));
+		Set(gm, "failDialog", Offs("nope", 2)); Set(gm, "touchEffect", Offs("sparkle", 4));
+		Set(gm, "object_Actions", Offs("objAct", 4)); Set(gm, "gotoDoraBoots", Offs("boots", 4));
+		Set(gm, "gotoCamera", Offs("view", 5)); Set(gm, "scaleInOutAction", new GameObject("twinkle"));
+		return gm;
+	}
+
+	static int HidingIndex(MonoBehaviour gm)
+	{
+		GameObject hero = Get<GameObject>(gm, "hero");
+		return System.Array.FindIndex(Get<GameObject[]>(gm, "heroPos"), p => p.transform.position == hero.transform.position);
+	}
+
+	// A pick, played through its scene callbacks (the boots walk, the camera view).
+	static void Pick(MonoBehaviour gm, string spot, int n)
+	{
+		Scene.Tap(GameObject.Find(spot));
+		Engine.Step(2);
+		Assert.True(Get<GameObject[]>(gm, "gotoDoraBoots")[n].activeSelf);
+		Assert.False(Get<GameObject[]>(gm, "touchEffect")[0].activeSelf);
+		gm.SendMessage("Finish_eEndDoraBoots"); Engine.Step();
+		Assert.True(Get<GameObject[]>(gm, "gotoCamera")[n].activeSelf);
+		gm.SendMessage("Finish_eGoCamera"); Engine.Step(3);
+	}
+
+	static void PlayISpy(MonoBehaviour gm, string[] spots)
+	{
+		int right = HidingIndex(gm);
+		Assert.True(right >= 0);
+		int wrong = (right + 1) % 4;
+		Pick(gm, spots[wrong], wrong);
+		Assert.Contains(Get<GameObject[]>(gm, "failDialog"), d => d.activeSelf);
+		Assert.True(Get<GameObject[]>(gm, "object_Actions")[wrong].activeSelf);
+		gm.SendMessage("Finish_eBad"); Engine.Step();
+		Assert.True(Get<GameObject[]>(gm, "gotoCamera")[4].activeSelf);   // the return view
+		gm.SendMessage("Finish_eBackCamera"); Engine.Step(3);
+		Assert.True(Get<GameObject[]>(gm, "touchEffect")[0].activeSelf);  // another guess
+		Pick(gm, spots[right], right);
+		Assert.True(Get<GameObject[]>(gm, "successAction")[right].activeSelf);
+		Assert.True(Get<GameObject[]>(gm, "object_Actions")[right].activeSelf);
+	}
+
+	static readonly string[] PigSpots = { "mud_clod", "fence_piece", "box_bundle_001", "woodblock_bundle" };
+	static readonly string[] SheepSpots = { "cottoncandy", "cottonflower", "fence_piece", "woodblock_bundle" };
+
+	[Fact]
+	public void job_e202w2()
+	{
+		Scene.Fresh();
+		MonoBehaviour pig = MakeISpy<e202w2_ispy_pig_GameManager>(PigSpots);
+		Engine.Step(3);
+		Assert.True(Get<GameObject>(pig, "startDialog").activeSelf);
+		PlayISpy(pig, PigSpots);
+		Scene.NoErrors();
+
+		Scene.Fresh();
+		MonoBehaviour sheep = MakeISpy<e202w2_ispy_sheep_GameManager>(SheepSpots);
+		Set(sheep, "SheepRot_Action", Off("sheepTurns"));
+		Engine.Step(2);
+		Assert.False(Get<GameObject[]>(sheep, "touchEffect")[0].activeSelf);   // waits for the start dialog
+		Assert.Equal(HidingIndex(sheep) >= 1, Get<GameObject>(sheep, "SheepRot_Action").activeSelf);
+		sheep.SendMessage("Finish_eSetup"); Engine.Step(2);
+		PlayISpy(sheep, SheepSpots);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void e202w2_idle_hint_other_collider_and_pause()
+	{
+		Scene.Fresh();
+		MonoBehaviour pig = MakeISpy<e202w2_ispy_pig_GameManager>(PigSpots);
+		GameObject tree = Scene.Box("tree", new Vector3(0f, 4f, 0f));
+		Engine.Step(3);
+		Engine.Run(14f);
+		Scene.Tap(tree);                                     // not a hiding spot: only the hint waits again
+		Assert.True(Get<GameObject[]>(pig, "touchEffect")[0].activeSelf);
+		Engine.Run(14f);
+		Assert.DoesNotContain(Get<GameObject[]>(pig, "waitTouchDialog"), d => d.activeSelf);
+		Engine.Run(1.2f);
+		Assert.Contains(Get<GameObject[]>(pig, "waitTouchDialog"), d => d.activeSelf);
+		Assert.True(Scene.Logged("TwinkleStart"));           // sent to the twinkle (no receiver in the project)
+		Time.timeScale = 0f;
+		Scene.Tap(GameObject.Find("mud_clod"));
+		Time.timeScale = 1f;
+		Engine.Step(2);
+		Assert.DoesNotContain(Get<GameObject[]>(pig, "gotoDoraBoots"), d => d.activeSelf);
+		Scene.NoErrors();
+	}
+
+	// ---------------------------------------------------------------- ep107c1
+
+	static GameObject[] Cakes()
+	{
+		var cakes = new GameObject[2];
+		for (int i = 0; i < 2; i++)
+		{
+			cakes[i] = Off(i == 0 ? "cake_choco" : "cake_berry");
+			foreach (string part in new[] { "cream_white", "cream_pink", "syrup_honey", "syrup_mint" }) Off(part, cakes[i].transform);
+		}
+		return cakes;
+	}
+
+	static void SaveCake(int step)
+	{
+		PlayerPrefs.SetString("ep107DATA_CakeName", "cake_berry");
+		PlayerPrefs.SetString("ep107DATA_Cream", "cream_pink");
+		PlayerPrefs.SetString("ep107DATA_Syrup", "syrup_mint");
+		PlayerPrefs.SetInt("ep107DATA_MadeCakeStep", step);
+	}
+
+	[Fact]
+	public void job_ep107c1()
+	{
+		Scene.Fresh();
+		SaveCake(4);                                         // the cake-making steps were finished
+		GameObject[] cakes = Cakes();
+		new GameObject("data").AddComponent<ep107C1_DATA>().cakeObject = cakes;
+		Engine.Step();
+		Assert.False(cakes[0].activeSelf);
+		Assert.True(cakes[1].activeSelf);
+		Assert.True(cakes[1].transform.Find("cream_pink").gameObject.activeSelf);
+		Assert.True(cakes[1].transform.Find("syrup_mint").gameObject.activeSelf);
+		Assert.False(cakes[1].transform.Find("cream_white").gameObject.activeSelf);
+		Assert.False(PlayerPrefs.HasKey("ep107DATA_CakeName"));   // shown once
+		Assert.False(PlayerPrefs.HasKey("ep107DATA_MadeCakeStep"));
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void ep107c1_unfinished_or_missing_cake_shows_nothing()
+	{
+		Scene.Fresh();
+		SaveCake(3);                                         // stopped before the last step
+		GameObject[] cakes = Cakes();
+		new GameObject("data").AddComponent<ep107C1_DATA>().cakeObject = cakes;
+		Engine.Step();
+		Assert.DoesNotContain(cakes, c => c.activeSelf);
+		Assert.False(PlayerPrefs.HasKey("ep107DATA_Cream"));
+
+		PlayerPrefs.SetInt("ep107DATA_MadeCakeStep", 4);     // finished, but no cake name saved
+		var data = new GameObject("data2").AddComponent<ep107C1_DATA>();
+		data.cakeObject = cakes;
+		Engine.Step();
+		Assert.Equal("NULL", data.cakeName);
+		Assert.DoesNotContain(cakes, c => c.activeSelf);
+		Scene.NoErrors();
+	}
 }

@@ -1,0 +1,533 @@
+// Tests of issue 15: the jobs of JOBS.md "Mini-games (6)", each run from its entry class as a scene joins
+// it, then the rules and error paths they rest on.
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// A scene object that the games send messages to: records each one it gets.
+public class Got6 : MonoBehaviour
+{
+	public List<string> got = new List<string>();
+	public void ActionStart() { got.Add("ActionStart"); }
+	public void SetIndex(int i) { got.Add("SetIndex " + i); }
+	public void SetSuccessCount(int n) { got.Add("SetSuccessCount " + n); }
+	public void TimerStart() { got.Add("TimerStart"); }
+	public void TimerStop() { got.Add("TimerStop"); }
+	public void Create() { got.Add("Create"); }
+	public void GameEnd() { got.Add("GameEnd"); }
+}
+
+public class MiniGames6Tests
+{
+	static GameObject Obj(string name, bool active = true, Transform parent = null)
+	{
+		var go = new GameObject(name);
+		if (parent != null) go.transform.parent = parent;
+		go.SetActive(active);
+		return go;
+	}
+
+	static GameObject[] Objs(string name, int n, bool active = false)
+	{
+		return Enumerable.Range(0, n).Select(i => Obj(name + i, active)).ToArray();
+	}
+
+	static Got6 Rec(string name) { return Obj(name).AddComponent<Got6>(); }
+
+	// A component added to an inactive object gets its fields before Awake, as a scene's do.
+	static T Wired<T>(GameObject go, System.Action<T> wire) where T : Component
+	{
+		bool was = go.activeSelf;
+		go.SetActive(false);
+		T c = go.AddComponent<T>();
+		wire(c);
+		go.SetActive(was);
+		return c;
+	}
+
+	static AudioSource Sound(string name)
+	{
+		var a = Obj(name).AddComponent<AudioSource>();
+		a.playOnAwake = false;
+		a.clip = AudioClip.Create(name, 4410, 1, 44100, false);
+		return a;
+	}
+
+	static Vector2 ScreenOf(Camera cam, Vector3 world) { Vector3 s = cam.WorldToScreenPoint(world); return new Vector2(s.x, s.y); }
+
+	static void Drag(Camera cam, GameObject go, Vector3 to, int frames = 10)
+	{
+		Vector2 a = Engine.ScreenPointOf(go, cam), b = ScreenOf(cam, to);
+		Engine.MouseDown(a);
+		Engine.Step();
+		for (int i = 1; i <= frames; i++) { Engine.MouseMove(Vector2.Lerp(a, b, i / (float)frames)); Engine.Step(); }
+	}
+
+	// ---------------------------------------------------------------- s107c1
+
+	[Fact]
+	public void job_s107c1()
+	{
+		Scene.Fresh();
+		Scene.MainCamera();
+		GameObject stepGo = Obj("StepManager");
+		GameObject eff = Obj("eff", false), dialog = Obj("dialog", false), ui = Obj("UImenu");
+		StepController_S107C1 step = Wired<StepController_S107C1>(stepGo, s =>
+		{
+			s.startHorse = Objs("startHorse", 4); s.index_rand = new int[2];
+			s.merryGoRoundCenter = Obj("center"); s.merryGoRoundpillar = Obj("pillar");
+			s.UImenu = ui; s.eff = eff; s.dialog = dialog; s.UpUISound = Sound("up");
+		});
+		GameObject[] items = Objs("item", 3, true);
+		Got6 success = Rec("success");
+		GameManager_S107C1 gm = Wired<GameManager_S107C1>(Obj("GameManager"), g =>
+		{
+			g.miniGameItems = items.ToList(); g.successInteractionItem = success.gameObject; g.stepManager = stepGo;
+		});
+		Engine.Run(0.3f);
+		Assert.True(step.startHorse[step.rand].activeSelf);
+		Assert.Equal(new[] { true, false, false }, items.Select(i => i.activeSelf));
+		Assert.Equal(new[] { 0f, 100f, 100f }, items.Select(i => i.transform.localPosition.y));
+
+		// rand 0: the step after item 0 skips item 1 (the horse's turn) and turns the merry-go-round.
+		step.rand = 0;
+		gm.SendMessage("GoToNextGameItem");
+		Assert.Equal(new[] { false, false, true }, items.Select(i => i.activeSelf));
+		Assert.Empty(success.got);
+		Engine.Run(2.5f);
+		Assert.True(eff.activeSelf && dialog.activeSelf);
+		Assert.Contains("up", Engine.SoundsPlayed);
+		gm.SendMessage("GoToNextGameItem");
+		Assert.Equal(new[] { "SetSuccessCount 0", "ActionStart" }, success.got);
+		Engine.Run(1.5f);
+		Assert.False(gm.gameObject.activeSelf);
+		Scene.NoErrors();
+	}
+
+	// The skip can carry the count past the last item (rand == the last index): the steps still end.
+	[Fact]
+	public void s107c1_skip_past_the_last_item_still_succeeds()
+	{
+		Scene.Fresh();
+		GameObject stepGo = Obj("StepManager");
+		StepController_S107C1 step = Wired<StepController_S107C1>(stepGo, s => { s.startHorse = Objs("h", 4); s.merryGoRoundCenter = Obj("c"); s.merryGoRoundpillar = Obj("p"); s.UImenu = Obj("u"); s.eff = Obj("e"); s.dialog = Obj("d"); s.UpUISound = Sound("up"); });
+		GameObject[] items = Objs("item", 3, true);
+		Got6 success = Rec("success");
+		GameManager_S107C1 gm = Wired<GameManager_S107C1>(Obj("GameManager"), g => { g.miniGameItems = items.ToList(); g.successInteractionItem = success.gameObject; g.stepManager = stepGo; });
+		Engine.Run(0.3f);
+		step.rand = 9;
+		gm.SendMessage("GoToNextGameItem");
+		gm.SendMessage("GoToNextGameItem");
+		Assert.Empty(success.got);
+		step.rand = 2;
+		gm.SendMessage("GoToNextGameItem");
+		Assert.Equal(new[] { "SetSuccessCount 0", "ActionStart" }, success.got);
+	}
+
+	static (CheckItem_S107C1 check, GameObject item, GameObject shown) DragSetup(Camera cam, int dragIndex)
+	{
+		GameObject item = Scene.Box("dragItem", new Vector3(-2f, 0f, 0f));
+		item.AddComponent<Rigidbody>().useGravity = false;
+		Got6 timer = Rec("timer");
+		Wired<DragItem_S107C1>(item, d => { d.cam = cam; d.indexDragItem = dragIndex; d.pressSound = Obj("pressSound", false); d.TimerChecker = timer.gameObject; });
+		GameObject checkGo = Scene.Box("checkItem", new Vector3(2f, 0f, 0f));
+		checkGo.GetComponent<BoxCollider>().isTrigger = true;
+		GameObject shown = Obj("enter", false);
+		CbGameItemBase game = Obj("game").AddComponent<CbGameItemBase>();
+		CheckItem_S107C1 check = Wired<CheckItem_S107C1>(checkGo, c => { c.indexCheckItem = 2; c.obj_CheckBoxEnter = new[] { shown }; c.sound_Fail = Sound("fail"); c.miniGameItemScript = game; });
+		return (check, item, shown);
+	}
+
+	[Fact]
+	public void s107c1_drag_onto_the_check_item()
+	{
+		Scene.Fresh();
+		Camera cam = Scene.MainCamera();
+		var (check, item, shown) = DragSetup(cam, 2);
+		Drag(cam, item, new Vector3(2f, 0f, 0f));
+		Assert.True(item.transform.position.x < -1.9f);   // no drag before "ClickProcess"
+		Engine.MouseUp(); Engine.Step();
+		item.SendMessage("ClickProcess");
+		Drag(cam, item, new Vector3(2f, 0f, 0f));
+		check.SendMessage("CheckProcess");
+		Assert.False(item.activeSelf);
+		Assert.True(shown.activeSelf);
+		Assert.False(check.GetComponent<Collider>().enabled);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void s107c1_wrong_index_fails_the_step()
+	{
+		Scene.Fresh();
+		Camera cam = Scene.MainCamera();
+		// bFailMode off: the target is reset for another try, with the fail sound.
+		var (check, item, shown) = DragSetup(cam, 1);
+		check.bFailMode = false;
+		item.SendMessage("ClickProcess");
+		Drag(cam, item, new Vector3(2f, 0f, 0f));
+		check.SendMessage("CheckProcess");
+		Assert.True(item.activeSelf && !shown.activeSelf && check.GetComponent<Collider>().enabled);
+		Assert.Contains("fail", Engine.SoundsPlayed);
+		Assert.False(check.bStopProcess);
+		// bFailMode on (no replay): the target stops.
+		check.bFailMode = true;
+		check.miniGameItemScript.bReplayModeOnFailure = false;
+		check.OnTriggerEnter(item.GetComponent<Collider>());
+		check.SendMessage("CheckProcess");
+		Assert.True(check.bStopProcess);
+		Assert.False(check.GetComponent<Collider>().enabled);
+		Assert.True(item.GetComponent<DragItem_S107C1>().bStopProcess);
+	}
+
+	static gameManager_S107C1_toy Toy(Camera cam, GameObject[] horses)
+	{
+		return Wired<gameManager_S107C1_toy>(Obj("toy"), t =>
+		{
+			t.targetCamera = cam; t.horses = horses; t.timer = Rec("timer").gameObject;
+			t.merryGoroundCenter = Obj("center"); t.bulbOn = Objs("on", 4); t.bulbOff = Objs("off", 4, true);
+			t.dialogfast = Objs("fast", 3); t.dialogSofast = Obj("sofast", false); t.dialogSlow = Obj("slow", false);
+			t.dialogwait = Obj("wait", false); t.dialogstart = Obj("start", false); t.dialogcomplete = Obj("complete", false);
+			t.dialogDora = Obj("dora", false); t.dialogBoots = Obj("boots", false);
+			t.endScene = Obj("end", false); t.Mgroff = Obj("mgr"); t.handEffDrag = Obj("hd"); t.DragLine = Obj("dl"); t.handEffTouch = Obj("ht");
+			t.horses_1 = Obj("h1"); t.horses_2 = Obj("h2"); t.dragSE = Sound("drag"); t.guageBar = Obj("guage"); t.camMoveScene = Obj("cam", false);
+			t.turnEff = Enumerable.Range(0, 6).Select(i => Rec("turn" + i).gameObject).ToArray();
+			t.delaytime = 10f; t.delaytime2 = 10f;
+		});
+	}
+
+	[Fact]
+	public void s107c1_toy_spin_horses_and_ending()
+	{
+		Scene.Fresh();
+		Camera cam = Scene.MainCamera();
+		GameObject horse = Scene.Box("horse_white01_bone", new Vector3(-3f, -2f, 0f));
+		horse.AddComponent<MoveCharacter_S107C1_toy>();
+		gameManager_S107C1_toy toy = Toy(cam, new[] { horse });
+		GameObject center = Scene.Box("collider_center", new Vector3(0f, 0f, 0f));
+		center.AddComponent<Rigidbody>().useGravity = false;
+		center.AddComponent<ontriggerEnter_S107C1_toy>().ActionItem = toy.gameObject;
+		Scene.Box("collider_right", new Vector3(3f, 0f, 0f)).GetComponent<Collider>().isTrigger = true;
+		Scene.Box("collider_left", new Vector3(-3f, 2f, 0f)).GetComponent<Collider>().isTrigger = true;
+		Engine.Step();
+		for (int i = 0; i < 3; i++)
+		{
+			Drag(cam, center, new Vector3(3f, 0f, 0f));
+			Engine.MouseUp(); Engine.Step(2);
+			Assert.Equal(Vector3.zero, center.transform.position);   // snaps back after the swipe
+		}
+		Assert.Equal(7f, toy.speed);
+		Assert.True(toy.dialogstart.activeSelf);
+		Assert.Equal(new[] { "TimerStop", "ActionStart" }, toy.timer.GetComponent<Got6>().got);
+		Drag(cam, center, new Vector3(3f, 0f, 0f)); Engine.MouseUp(); Engine.Step(2);
+		Assert.Equal(9f, toy.speed);
+		Assert.True(toy.bulbOn[3].activeSelf && !toy.bulbOff[3].activeSelf);
+		Drag(cam, center, new Vector3(-3f, 2f, 0f)); Engine.MouseUp(); Engine.Step(2);
+		Assert.Equal(7f, toy.speed);
+		Assert.True(toy.dialogSlow.activeSelf && !toy.bulbOn[3].activeSelf);
+
+		// A tapped horse hops 0.3 with input off until it lands.
+		Scene.Tap(horse);
+		Assert.True(toy.dialogDora.activeSelf);
+		Engine.Run(0.2f);
+		Assert.False(toy.canInput);
+		Assert.True(horse.transform.position.y > -2f);
+		Engine.Run(0.8f);
+		Assert.True(toy.canInput);
+		Assert.Equal(-2f, horse.transform.position.y, 2);
+
+		// The gauge fills (10 steps), then the finale and the end scene about 4.5 s later.
+		SetOnManager_S107C1_toy gauge = Wired<SetOnManager_S107C1_toy>(Obj("gauge"), g => { g.guage = Objs("g", 10); g.mgr = toy.gameObject; });
+		for (int i = 0; i < 10; i++) gauge.SendMessage("ActionStart");
+		Assert.True(gauge.guage[9].activeSelf && !gauge.guage[8].activeSelf);
+		Assert.True(toy.dialogcomplete.activeSelf && !toy.canInput);
+		Engine.Run(4f);
+		Assert.False(toy.endScene.activeSelf);
+		Engine.Run(1f);
+		Assert.True(toy.endScene.activeSelf && !toy.Mgroff.activeSelf);
+		Scene.NoErrors();
+	}
+
+	// ---------------------------------------------------------------- s108_c2
+
+	static int Count(string name) { return Object.FindObjectsOfType(typeof(Transform)).Count(t => t.name == name); }
+
+	static void Stroke(Camera cam, GameObject on, float seconds)
+	{
+		Engine.MouseDown(Engine.ScreenPointOf(on, cam));
+		Engine.Run(seconds);
+		Engine.MouseUp();
+		Engine.Step();
+	}
+
+	static CookieDecoratingCon_S108_C2 Cookies(Camera cam)
+	{
+		return Wired<CookieDecoratingCon_S108_C2>(Obj("con"), c =>
+		{
+			c.cam = cam; c.playNum = 2; c.touchNums = new[] { 2, 1 };
+			c.decoCookieCandidates = new[] { Scene.Box("cookie0", Vector3.zero), Scene.Box("cookie1", new Vector3(3f, 0f, 0f)) };
+			c.startActionItems = new[] { Rec("start0").gameObject, Rec("start1").gameObject };
+			c.decorations = new[] { Obj("deco") }; c.reactionCutScenes = Objs("reaction", 2);
+			c.decoGuides = Objs("guide", 2, true); c.actionItem = Rec("action").gameObject; c.endActionItem = Rec("end").gameObject;
+		});
+	}
+
+	[Fact]
+	public void job_s108_c2()
+	{
+		Scene.Fresh();
+		Camera cam = Scene.MainCamera();
+		CookieDecoratingCon_S108_C2 con = Cookies(cam);
+		Engine.Step();
+		Assert.Equal(new[] { "ActionStart" }, con.startActionItems[0].GetComponent<Got6>().got);
+		con.SendMessage("SetIsTouchEnable");
+		Stroke(cam, con.decoCookieCandidates[0], 0.5f);
+		Assert.Equal(1, con.reactionCutScenes.Count(r => r.activeSelf));
+		int dropped = Count("deco(Clone)");
+		Assert.InRange(dropped, 3, 6);   // one every 0.1 s while held
+		Stroke(cam, con.decoCookieCandidates[0], 6f);
+		Assert.InRange(Count("deco(Clone)") - dropped, 20, 31);   // for up to 3 s
+		Assert.Equal(1, con.reactionCutScenes.Count(r => r.activeSelf));
+		Got6 action = con.actionItem.GetComponent<Got6>();
+		Assert.Equal(new[] { "SetIndex 0", "ActionStart" }, action.got);
+		Assert.False(con.isTouchEnable || con.decoGuides[0].activeSelf);
+
+		con.SendMessage("GameSetting");
+		Assert.Equal(new[] { "ActionStart" }, con.startActionItems[1].GetComponent<Got6>().got);
+		con.SendMessage("SetIsTouchEnable");
+		Stroke(cam, con.decoCookieCandidates[1], 0.2f);
+		Assert.Equal(new[] { "SetIndex 0", "ActionStart", "SetIndex 1", "ActionStart" }, action.got);
+		con.SendMessage("GameSetting");
+		Assert.Equal(new[] { "ActionStart" }, con.endActionItem.GetComponent<Got6>().got);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void s108_c2_stroke_off_the_cookie_does_not_count()
+	{
+		Scene.Fresh();
+		Camera cam = Scene.MainCamera();
+		CookieDecoratingCon_S108_C2 con = Cookies(cam);
+		Engine.Step();
+		con.SendMessage("SetIsTouchEnable");
+		Stroke(cam, con.decoCookieCandidates[1], 0.3f);   // the next round's cookie
+		Engine.Click(new Vector2(10f, 10f));               // empty space
+		Assert.Equal(0, con.touchCnt);
+		Assert.Equal(0, Count("deco(Clone)"));
+		Assert.True(con.isTouchEnable);
+	}
+
+	// ---------------------------------------------------------------- s108c2
+
+	static S108C2_Touch Cutters(Camera cam)
+	{
+		GameObject shapes = Obj("CutterShapes");
+		string[] names = { "Heart", "Star", "Rabbit", "Fish" };
+		for (int i = 0; i < 4; i++) Scene.Box(names[i], new Vector3(-3f + 2f * i, 0f, 0f), shapes.transform);
+		GameObject before = Obj("cookiesBefore");
+		foreach (string n in names) Obj(n, false, before.transform);
+		GameObject go = Obj("touch");
+		AudioSource a = go.AddComponent<AudioSource>(); a.playOnAwake = false;
+		return Wired<S108C2_Touch>(go, t =>
+		{
+			t.viewTableCamera = cam; t.CutterShapes = shapes; t.CutterAnimals = Obj("CutterAnimals", false);
+			t.setActiveHeart = Obj("sHeart", false); t.setActiveStar = Obj("sStar", false); t.setActiveRabbit = Obj("sRabbit", false); t.setActiveFish = Obj("sFish", false);
+			t.TouchReaction = Objs("reaction", 2); t.ActiveNextScene = Obj("next", false);
+			t.parentCookiesBeforeObject = before.transform; t.parentCookiesObject = Obj("cookies").transform;
+			t.soundEffect01 = AudioClip.Create("stamp", 4410, 1, 44100, false); t.soundEffect02 = AudioClip.Create("pulse", 4410, 1, 44100, false);
+			t.soundEffect03 = AudioClip.Create("up", 4410, 1, 44100, false);
+		});
+	}
+
+	[Fact]
+	public void job_s108c2()
+	{
+		Scene.Fresh();
+		Camera cam = Scene.MainCamera();
+		S108C2_Touch touch = Cutters(cam);
+		Engine.Run(2f);
+		touch.SendMessage("EnableTouch");
+		string[] order = { "Star", "Heart", "Fish", "Rabbit" };
+		for (int n = 0; n < 4; n++)
+		{
+			GameObject cutter = GameObject.Find(order[n]);
+			Scene.Tap(cutter);
+			Assert.False(touch.TouchEnable);
+			Assert.True(GameObject.Find("s" + order[n]) != null);
+			Assert.Contains(touch.TouchReaction, r => r.activeSelf);
+			Engine.Run(1.3f);   // hovers above slot n, presses down: the cookie shows there
+			Transform cookie = touch.parentCookiesBeforeObject.Find(order[n]);
+			Assert.True(cookie.gameObject.activeSelf);
+			Assert.Equal((Vector3)touch.arrPosition[n], cookie.position);
+			Assert.Equal(n + 1, Engine.SoundsPlayed.Count(c => c == "stamp"));
+			Engine.Run(1.8f);   // lifts, then touch is back
+			Assert.Equal(n < 3, touch.TouchEnable);
+		}
+		Assert.Equal(order, touch.arrSelectedItems.Cast<object>().Select(e => e.ToString()));
+		Assert.False(touch.CutterShapes.activeSelf);
+		Assert.True(touch.ActiveNextScene.activeSelf);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void s108c2_taps_while_animating_or_paused_are_ignored_and_idle_pulse()
+	{
+		Scene.Fresh();
+		Camera cam = Scene.MainCamera();
+		S108C2_Touch touch = Cutters(cam);
+		Engine.Step();
+		Scene.Tap(GameObject.Find("Heart"));   // touch still off
+		Assert.Equal(0u, touch.endSelectCounter);
+		touch.SendMessage("EnableTouch");
+		Time.timeScale = 0f;
+		Scene.Tap(GameObject.Find("Heart"));
+		Time.timeScale = 1f;
+		Assert.Equal(0u, touch.endSelectCounter);
+		Scene.Tap(GameObject.Find("Heart"));
+		Scene.Tap(GameObject.Find("Star"));    // the heart is still stamping
+		Assert.Equal(1u, touch.endSelectCounter);
+		Engine.Run(3.2f);
+		// Idle: every 5 s the visible cutters pulse to 1.3, with a sound.
+		touch.chkTimer = true;
+		Engine.Run(2.6f);
+		Assert.True(GameObject.Find("Star").transform.localScale.x > 1.1f);
+		Engine.Run(0.6f);
+		Assert.Contains("pulse", Engine.SoundsPlayed);
+	}
+
+	// ---------------------------------------------------------------- s201c1
+
+	static AudioClip Clip(string name) { return AudioClip.Create(name, 4410, 1, 44100, false); }
+
+	static s201C1_02GiftSelectManager Gifts(Camera cam, s201C1_02GameManager houses)
+	{
+		GameObject[] boxes = new[] { "small", "medium", "big" }.Select(n =>
+		{
+			GameObject b = Scene.Box("box_" + n, new Vector3(100f, -101.38f, 5f));
+			b.transform.localScale = Vector3.one * 0.3f;
+			b.AddComponent<s201C1_02GiftBox>().myGiftBoxSize = (emMyGiftBoxSize)System.Enum.Parse(typeof(emMyGiftBoxSize), n);
+			return b;
+		}).ToArray();
+		GameObject go = Obj("select");
+		go.AddComponent<AudioSource>().playOnAwake = false;
+		return Wired<s201C1_02GiftSelectManager>(go, g =>
+		{
+			g.targetCamera = cam; g.giftBox = boxes; g.correctAnswer = s201C1_02GiftSelectManager.emGiftBoxSize.small;
+			g.successEffect = Obj("effect", false); g.successDialog = Obj("good", false); g.failerDialog = Obj("bad", false);
+			g.endingScene = Obj("ending", false); g.selectScene = Obj("selectScene", false); g.gameManager = houses.gameObject;
+			g.waitSelectSound = Obj("waitSound", false); g.O_feedback = Clip("O"); g.X_feedback = Clip("X"); g.touch_feedback = Clip("touch");
+		});
+	}
+
+	static s201C1_02GameManager Houses(Camera cam)
+	{
+		foreach (string n in new[] { "BennyHouseColl", "IsaHouseColl", "TicoHouseColl" }) Scene.Box(n, new Vector3(102f, -99f + (n[0] == 'B' ? 0 : n[0] == 'I' ? -1 : -2), 5f));
+		GameObject go = Obj("houses");
+		go.AddComponent<AudioSource>().playOnAwake = false;
+		return Wired<s201C1_02GameManager>(go, h =>
+		{
+			h.targetCamera = cam; h.touch_feedback = Clip("house"); h.waitDialog = Obj("wait", false); h.endDialog = Obj("end", false);
+			h.GoBennyHouseDialog = Obj("goBenny", false); h.GoIsaHouseDialog = Obj("goIsa", false); h.GoTicoHouseDialog = Obj("goTico", false);
+		});
+	}
+
+	static Camera GiftCamera()
+	{
+		Camera cam = Scene.MainCamera(true, 2.5f);
+		cam.transform.position = new Vector3(100.5f, -100.3f, -5f);
+		return cam;
+	}
+
+	[Fact]
+	public void job_s201c1()
+	{
+		Scene.Fresh();
+		// Setup: the gifts take the given places, in a random order.
+		GameObject gifts = Obj("gifts");
+		GameObject[] kids = Objs("gift", 3, true);
+		foreach (GameObject k in kids) k.transform.parent = gifts.transform;
+		GameObject[] places = Enumerable.Range(0, 3).Select(i => { GameObject p = Obj("place" + i); p.transform.position = new Vector3(i * 2f, 1f, 0f); return p; }).ToArray();
+		Wired<s201C1_Setup>(Obj("setup"), s => { s.giftObjects = gifts; s.arrGiftPosition = places; });
+
+		Camera cam = GiftCamera();
+		s201C1_02GameManager houses = Houses(cam);
+		s201C1_02GiftSelectManager select = Gifts(cam, houses);
+		Engine.Step();
+		Assert.Equal(new[] { 0f, 2f, 4f }, kids.Select(k => k.transform.position.x).OrderBy(x => x));
+		GameObject small = select.giftBox[0];
+		Assert.Equal(-101.38f, small.transform.position.y, 2);
+
+		Engine.MouseDown(Engine.ScreenPointOf(small, cam)); Engine.Step();
+		Assert.Equal(0.36f, small.transform.localScale.x, 3);   // a pressed box grows 1.2x
+		Engine.MouseMove(ScreenOf(cam, new Vector3(99.8f, -99.6f, 5f))); Engine.Step(2);
+		Engine.MouseUp(); Engine.Step();
+		Assert.Contains("O", Engine.SoundsPlayed);
+		Assert.False(small.activeSelf);
+		Assert.True(select.successEffect.activeSelf && select.successDialog.activeSelf);
+		Engine.Run(0.6f);
+		Assert.True(select.selectScene.activeSelf && !select.endingScene.activeSelf);
+
+		// The houses: each tap counts, hides its collider and shows where to go.
+		foreach (string n in new[] { "BennyHouseColl", "IsaHouseColl", "TicoHouseColl" })
+		{
+			GameObject h = GameObject.Find(n);
+			Scene.Tap(h);
+			Assert.False(h.activeSelf);
+		}
+		Assert.True(houses.GoBennyHouseDialog.activeSelf && houses.GoIsaHouseDialog.activeSelf && houses.GoTicoHouseDialog.activeSelf);
+		Assert.Equal(3, Engine.SoundsPlayed.Count(c => c == "house"));
+		Assert.True(houses.CheckEndingScene());
+		select.correctAnswer = s201C1_02GiftSelectManager.emGiftBoxSize.big;
+		GameObject big = select.giftBox[2];
+		Engine.MouseDown(Engine.ScreenPointOf(big, cam)); Engine.Step();
+		Engine.MouseMove(ScreenOf(cam, new Vector3(101.2f, -100.2f, 5f))); Engine.Step(2);
+		Engine.MouseUp(); Engine.Run(0.6f);
+		Assert.False(big.activeSelf);
+		Assert.True(select.endingScene.activeSelf);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void s201c1_wrong_size_or_outside_the_rectangle_goes_back()
+	{
+		Scene.Fresh();
+		Camera cam = GiftCamera();
+		s201C1_02GiftSelectManager select = Gifts(cam, Houses(cam));
+		Engine.Step();
+		// The medium box in the small box's rectangle; then the small box above it (y -99).
+		foreach (var (box, to) in new[] { (select.giftBox[1], new Vector3(99.8f, -99.6f, 5f)), (select.giftBox[0], new Vector3(99.8f, -99f, 5f)) })
+		{
+			Engine.MouseDown(Engine.ScreenPointOf(box, cam)); Engine.Step();
+			Engine.MouseMove(ScreenOf(cam, to)); Engine.Step(2);
+			Engine.MouseUp(); Engine.Step();
+			Assert.True(box.activeSelf);
+			Assert.True(select.failerDialog.activeSelf && !select.successDialog.activeSelf);
+			Engine.Run(1.6f);
+			Assert.Equal(-101.38f, box.transform.position.y, 2);   // back in the row
+		}
+		Assert.Equal(2, Engine.SoundsPlayed.Count(c => c == "X"));
+		Assert.DoesNotContain("O", Engine.SoundsPlayed);
+	}
+
+	[Fact]
+	public void s201c1_wait_dialogs_and_ending()
+	{
+		Scene.Fresh();
+		s201C1GameManager gm = Wired<s201C1GameManager>(Obj("gm"), g => { g.waitDialog = Objs("wait", 4); g.endDialog = Obj("end", false); });
+		gm.SendMessage("ReSetWaitTimer");
+		Engine.Run(10.1f);
+		Assert.True(gm.waitDialog[0].activeSelf);
+		gm.SendMessage("AddSuccessGiftCounter");
+		GameObject snow = Obj("eff_snow(Clone)");
+		Engine.Run(10.1f);
+		Assert.False(gm.waitDialog[1].activeSelf);   // snow falling resets the timer
+		Object.DestroyImmediate(snow);
+		Engine.Run(10.1f);
+		Assert.True(gm.waitDialog[1].activeSelf);
+		for (int i = 0; i < 3; i++) gm.SendMessage("AddSuccessGiftCounter");
+		Engine.Step();
+		Assert.True(gm.endDialog.activeSelf);
+		Assert.False(gm.gameObject.activeSelf);
+	}
+}
