@@ -944,4 +944,84 @@ public class MiniGames3Tests
 		Assert.Equal(x, map.map1.transform.position.x);
 		Physics.gravity = new Vector3(0, -9.81f, 0);
 	}
+
+	static GameController_227C3 Dragon227C3()
+	{
+		var cam = Scene.MainCamera();
+		var gc = new GameObject("Game").AddComponent<GameController_227C3>();
+		gc.targetCamera = cam; gc.CameraWrap = new GameObject("wrap");
+		gc.doraCarpet = Scene.Box("carpet", Vector3.zero); gc.doraCarpet.collider.isTrigger = true;
+		var body = gc.doraCarpet.AddComponent<Rigidbody>(); body.isKinematic = true; body.useGravity = false;
+		var carpet = gc.doraCarpet.AddComponent<Carpet_227C3>(); carpet.gameController = gc; carpet.wrongAni = Off("wrongAni");
+		gc.doraPosition = Enumerable.Range(0, 3).Select(i => { var t = new GameObject("lane" + i).transform; t.position = new Vector3(i * 2 - 2, 0, 0); return t; }).ToArray();
+		var core = new GameObject("cameraCore").AddComponent<Camera>();
+		gc.dragonFoot = Enumerable.Range(0, 3).Select(i =>
+		{
+			var f = new GameObject("dragonFoot" + i); f.transform.position = new Vector3(i * 2 - 2, 0, 6);
+			var df = f.AddComponent<DragonFoot_227C3>();
+			df.gameController = gc; df.timeSpeed = 1; df.cameraCore = core; df.footSound = Off("stomp"); df.footEffect = Off("dust");
+			df.shadow = Off("shadow"); df.shadow.transform.parent = f.transform; df.shadow.AddComponent<MeshRenderer>();
+			df.foot = Scene.Box("foot", Vector3.zero, f.transform); df.foot.transform.localPosition = new Vector3(0, 0, 2.27f);
+			f.SetActive(false);
+			return f;
+		}).ToArray();
+		gc.dialogFail = Offs("fail", 2); gc.dialogSuccess = Offs("good", 2); gc.effectFail = Off("effectFail"); gc.completeCount = 3; gc.endScene = Off("end");
+		foreach (var (name, x) in new[] { ("LeftButton", -3f), ("RightButton", 3f) })
+		{
+			var b = Scene.Box(name, new Vector3(x, -3, -5)); b.AddComponent<MeshRenderer>();
+			var ui = b.AddComponent<UiButton_227C3>(); ui.gameController = gc;
+		}
+		Engine.Step();
+		gc.EnableTouchInput();
+		gc.CreateDragonFoot();
+		Engine.Step();
+		return gc;
+	}
+
+	static int BlankLane227C3() { return Enumerable.Range(0, 3).First(i => GameObject.Find("dragonFoot" + i + "(Clone)") == null); }
+
+	[Fact]
+	public void job_227c3_dodge_dragon_feet()
+	{
+		Scene.Fresh();
+		var gc = Dragon227C3();
+		for (int wave = 0; wave < 3; wave++)
+		{
+			int blank = BlankLane227C3(), now = Mathf.RoundToInt(gc.doraCarpet.transform.position.x / 2 + 1);
+			Assert.True(Mathf.Abs(blank - now) <= 1);
+			if (blank != now)
+			{
+				Scene.Tap(GameObject.Find(blank < now ? "LeftButton" : "RightButton"));
+				Assert.Equal(1f, GameObject.Find(blank < now ? "LeftButton" : "RightButton").renderer.material.color.a);
+			}
+			Engine.Run(1.2f);
+			Assert.Equal(gc.doraPosition[blank].position, gc.doraCarpet.transform.position);
+			Assert.Contains(gc.dialogSuccess, d => d.activeSelf);
+			foreach (var d in gc.dialogSuccess) d.SetActive(false);
+			Engine.Run(0.85f);
+		}
+		Assert.True(gc.endScene.activeSelf);
+		Assert.DoesNotContain(gc.dialogFail, d => d.activeSelf);
+		Engine.Run(1f);
+		Assert.Equal(gc.doraPosition[1].position, gc.doraCarpet.transform.position);
+		Assert.Null(GameObject.Find("dragonFoot0(Clone)"));
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void job_227c3_stomped_carpet_moves_to_safe_lane()
+	{
+		Scene.Fresh();
+		var gc = Dragon227C3();
+		int blank = BlankLane227C3();
+		if (blank == 1) { Scene.Tap(GameObject.Find("LeftButton")); Engine.Run(0.6f); }
+		Engine.Run(1.1f);
+		Assert.Contains(gc.dialogFail, d => d.activeSelf);
+		Assert.True(gc.effectFail.activeSelf);
+		Assert.True(gc.doraCarpet.GetComponent<Carpet_227C3>().wrongAni.activeSelf);
+		Assert.DoesNotContain(gc.dialogSuccess, d => d.activeSelf);
+		Engine.Run(1f);
+		Assert.False(gc.effectFail.activeSelf);
+		Assert.Equal(gc.doraPosition[blank].position, gc.doraCarpet.transform.position);
+	}
 }
