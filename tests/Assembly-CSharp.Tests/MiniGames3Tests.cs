@@ -1024,4 +1024,73 @@ public class MiniGames3Tests
 		Assert.False(gc.effectFail.activeSelf);
 		Assert.Equal(gc.doraPosition[blank].position, gc.doraCarpet.transform.position);
 	}
+
+	static GameController_227C2 River227C2(float heroY, out Create_227C2 create)
+	{
+		Scene.MainCamera();
+		var gc = new GameObject("Game").AddComponent<GameController_227C2>();
+		gc.hero = new GameObject("hero"); gc.hero.transform.position = new Vector3(0, heroY, 0);
+		var carpet = Scene.Box("npc_carpet", Vector3.zero, gc.hero.transform); carpet.transform.localPosition = Vector3.zero; carpet.collider.isTrigger = true;
+		var face = new GameObject("face"); face.AddComponent<MeshRenderer>();
+		gc.faceAnimaiton = face.AddComponent<FaceAnimation_227C2>();
+		gc.faceAnimaiton.face = Enumerable.Range(0, 4).Select(i => new Material(Shader.Find("Diffuse")) { name = "face" + i }).ToArray();
+		gc.sMap = new GameObject("river").AddComponent<ScrollMap_222C1>();
+		gc.sMap.map1 = new GameObject("map1"); gc.sMap.map2 = new GameObject("map2");
+		gc.waitMessage = Waiting();
+		gc.dialogSuccess = Offs("good", 2); gc.dialogFailUpstream = Offs("upstream", 3); gc.dialogFailWaterbomb = Offs("bomb", 2); gc.dialogFailRock = Offs("rock", 3); gc.dialogHot = Off("hot");
+		var upstream = new GameObject("upstream"); upstream.transform.position = new Vector3(50, 50, 0);
+		upstream.AddComponent<SphereCollider>(); var body = upstream.AddComponent<Rigidbody>(); body.isKinematic = true; body.useGravity = false;
+		var move = upstream.AddComponent<Move_227C2>(); move.GameController = gc; move.speed = 7;
+		create = new GameObject("Create").AddComponent<Create_227C2>();
+		create.startPoint = new GameObject("start").transform; create.startPoint.position = new Vector3(5, heroY < 1.5f ? 1 : 0.3f, 0);
+		create.obstacle = new[] { upstream, upstream, upstream }; create.soundCreate = Offs("splash", 3); create.endingScene = Off("ending"); create.completeCount = 2;
+		Engine.Step();
+		return gc;
+	}
+
+	[Fact]
+	public void job_227c2_carpet_river_ride()
+	{
+		Scene.Fresh();
+		var gc = River227C2(2, out var create);
+		gc.EnablePlayMode(); gc.EnableTouchListener();
+		Engine.Run(1f);
+		Assert.Equal(1.75f, gc.hero.transform.position.y, 1);
+		Assert.Equal(5f, gc.sMap.speed);
+		Assert.True(gc.sMap.map1.transform.position.x < -4f);
+		Engine.Click(new Vector2(500, 300));
+		Engine.Click(new Vector2(500, 300));
+		Engine.Run(0.4f);
+		Assert.Equal(2.2f, gc.hero.transform.position.y, 1);
+		Engine.Run(5f);
+		Assert.Equal(1f, gc.hero.transform.position.y);
+		Assert.True(gc.dialogHot.activeSelf);
+		Assert.Equal(2f, gc.sMap.speed);
+		create.StartCreateObstacle();
+		Engine.Run(3.5f);
+		Assert.True(gc.dialogFailUpstream[0].activeSelf);
+		Assert.False(gc.dialogFailUpstream[1].activeSelf || gc.dialogFailUpstream[2].activeSelf);
+		Engine.Run(3.5f);
+		Assert.True(gc.dialogFailUpstream[1].activeSelf || gc.dialogFailUpstream[2].activeSelf);
+		Assert.True(create.endingScene.activeSelf);
+		Assert.Contains(create.soundCreate, o => o.activeSelf);
+		Engine.Run(1f);
+		Assert.Empty(GameObject.FindGameObjectsWithTag("UFO"));
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void job_227c2_hop_over_is_praised_once()
+	{
+		Scene.Fresh();
+		var gc = River227C2(2.4f, out var create);
+		Scene.Box("isSuccessCollider", new Vector3(-1, 0.3f, 0)).collider.isTrigger = true;
+		create.StartCreateObstacle();
+		Engine.Run(3.4f);
+		Assert.True(gc.dialogSuccess[1].activeSelf);
+		Assert.Equal("face1", gc.faceAnimaiton.renderer.sharedMaterial.name);
+		Assert.DoesNotContain(gc.dialogFailUpstream, d => d.activeSelf);
+		Engine.Run(0.6f);
+		Assert.Equal("face0", gc.faceAnimaiton.renderer.sharedMaterial.name);
+	}
 }
