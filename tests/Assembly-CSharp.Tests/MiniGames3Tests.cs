@@ -944,4 +944,153 @@ public class MiniGames3Tests
 		Assert.Equal(x, map.map1.transform.position.x);
 		Physics.gravity = new Vector3(0, -9.81f, 0);
 	}
+
+	static GameController_227C3 Dragon227C3()
+	{
+		var cam = Scene.MainCamera();
+		var gc = new GameObject("Game").AddComponent<GameController_227C3>();
+		gc.targetCamera = cam; gc.CameraWrap = new GameObject("wrap");
+		gc.doraCarpet = Scene.Box("carpet", Vector3.zero); gc.doraCarpet.collider.isTrigger = true;
+		var body = gc.doraCarpet.AddComponent<Rigidbody>(); body.isKinematic = true; body.useGravity = false;
+		var carpet = gc.doraCarpet.AddComponent<Carpet_227C3>(); carpet.gameController = gc; carpet.wrongAni = Off("wrongAni");
+		gc.doraPosition = Enumerable.Range(0, 3).Select(i => { var t = new GameObject("lane" + i).transform; t.position = new Vector3(i * 2 - 2, 0, 0); return t; }).ToArray();
+		var core = new GameObject("cameraCore").AddComponent<Camera>();
+		gc.dragonFoot = Enumerable.Range(0, 3).Select(i =>
+		{
+			var f = new GameObject("dragonFoot" + i); f.transform.position = new Vector3(i * 2 - 2, 0, 6);
+			var df = f.AddComponent<DragonFoot_227C3>();
+			df.gameController = gc; df.timeSpeed = 1; df.cameraCore = core; df.footSound = Off("stomp"); df.footEffect = Off("dust");
+			df.shadow = Off("shadow"); df.shadow.transform.parent = f.transform; df.shadow.AddComponent<MeshRenderer>();
+			df.foot = Scene.Box("foot", Vector3.zero, f.transform); df.foot.transform.localPosition = new Vector3(0, 0, 2.27f);
+			f.SetActive(false);
+			return f;
+		}).ToArray();
+		gc.dialogFail = Offs("fail", 2); gc.dialogSuccess = Offs("good", 2); gc.effectFail = Off("effectFail"); gc.completeCount = 3; gc.endScene = Off("end");
+		foreach (var (name, x) in new[] { ("LeftButton", -3f), ("RightButton", 3f) })
+		{
+			var b = Scene.Box(name, new Vector3(x, -3, -5)); b.AddComponent<MeshRenderer>();
+			var ui = b.AddComponent<UiButton_227C3>(); ui.gameController = gc;
+		}
+		Engine.Step();
+		gc.EnableTouchInput();
+		gc.CreateDragonFoot();
+		Engine.Step();
+		return gc;
+	}
+
+	static int BlankLane227C3() { return Enumerable.Range(0, 3).First(i => GameObject.Find("dragonFoot" + i + "(Clone)") == null); }
+
+	[Fact]
+	public void job_227c3_dodge_dragon_feet()
+	{
+		Scene.Fresh();
+		var gc = Dragon227C3();
+		for (int wave = 0; wave < 3; wave++)
+		{
+			int blank = BlankLane227C3(), now = Mathf.RoundToInt(gc.doraCarpet.transform.position.x / 2 + 1);
+			Assert.True(Mathf.Abs(blank - now) <= 1);
+			if (blank != now)
+			{
+				Scene.Tap(GameObject.Find(blank < now ? "LeftButton" : "RightButton"));
+				Assert.Equal(1f, GameObject.Find(blank < now ? "LeftButton" : "RightButton").renderer.material.color.a);
+			}
+			Engine.Run(1.2f);
+			Assert.Equal(gc.doraPosition[blank].position, gc.doraCarpet.transform.position);
+			Assert.Contains(gc.dialogSuccess, d => d.activeSelf);
+			foreach (var d in gc.dialogSuccess) d.SetActive(false);
+			Engine.Run(0.85f);
+		}
+		Assert.True(gc.endScene.activeSelf);
+		Assert.DoesNotContain(gc.dialogFail, d => d.activeSelf);
+		Engine.Run(1f);
+		Assert.Equal(gc.doraPosition[1].position, gc.doraCarpet.transform.position);
+		Assert.Null(GameObject.Find("dragonFoot0(Clone)"));
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void job_227c3_stomped_carpet_moves_to_safe_lane()
+	{
+		Scene.Fresh();
+		var gc = Dragon227C3();
+		int blank = BlankLane227C3();
+		if (blank == 1) { Scene.Tap(GameObject.Find("LeftButton")); Engine.Run(0.6f); }
+		Engine.Run(1.1f);
+		Assert.Contains(gc.dialogFail, d => d.activeSelf);
+		Assert.True(gc.effectFail.activeSelf);
+		Assert.True(gc.doraCarpet.GetComponent<Carpet_227C3>().wrongAni.activeSelf);
+		Assert.DoesNotContain(gc.dialogSuccess, d => d.activeSelf);
+		Engine.Run(1f);
+		Assert.False(gc.effectFail.activeSelf);
+		Assert.Equal(gc.doraPosition[blank].position, gc.doraCarpet.transform.position);
+	}
+
+	static GameController_227C2 River227C2(float heroY, out Create_227C2 create)
+	{
+		Scene.MainCamera();
+		var gc = new GameObject("Game").AddComponent<GameController_227C2>();
+		gc.hero = new GameObject("hero"); gc.hero.transform.position = new Vector3(0, heroY, 0);
+		var carpet = Scene.Box("npc_carpet", Vector3.zero, gc.hero.transform); carpet.transform.localPosition = Vector3.zero; carpet.collider.isTrigger = true;
+		var face = new GameObject("face"); face.AddComponent<MeshRenderer>();
+		gc.faceAnimaiton = face.AddComponent<FaceAnimation_227C2>();
+		gc.faceAnimaiton.face = Enumerable.Range(0, 4).Select(i => new Material(Shader.Find("Diffuse")) { name = "face" + i }).ToArray();
+		gc.sMap = new GameObject("river").AddComponent<ScrollMap_222C1>();
+		gc.sMap.map1 = new GameObject("map1"); gc.sMap.map2 = new GameObject("map2");
+		gc.waitMessage = Waiting();
+		gc.dialogSuccess = Offs("good", 2); gc.dialogFailUpstream = Offs("upstream", 3); gc.dialogFailWaterbomb = Offs("bomb", 2); gc.dialogFailRock = Offs("rock", 3); gc.dialogHot = Off("hot");
+		var upstream = new GameObject("upstream"); upstream.transform.position = new Vector3(50, 50, 0);
+		upstream.AddComponent<SphereCollider>(); var body = upstream.AddComponent<Rigidbody>(); body.isKinematic = true; body.useGravity = false;
+		var move = upstream.AddComponent<Move_227C2>(); move.GameController = gc; move.speed = 7;
+		create = new GameObject("Create").AddComponent<Create_227C2>();
+		create.startPoint = new GameObject("start").transform; create.startPoint.position = new Vector3(5, heroY < 1.5f ? 1 : 0.3f, 0);
+		create.obstacle = new[] { upstream, upstream, upstream }; create.soundCreate = Offs("splash", 3); create.endingScene = Off("ending"); create.completeCount = 2;
+		Engine.Step();
+		return gc;
+	}
+
+	[Fact]
+	public void job_227c2_carpet_river_ride()
+	{
+		Scene.Fresh();
+		var gc = River227C2(2, out var create);
+		gc.EnablePlayMode(); gc.EnableTouchListener();
+		Engine.Run(1f);
+		Assert.Equal(1.75f, gc.hero.transform.position.y, 1);
+		Assert.Equal(5f, gc.sMap.speed);
+		Assert.True(gc.sMap.map1.transform.position.x < -4f);
+		Engine.Click(new Vector2(500, 300));
+		Engine.Click(new Vector2(500, 300));
+		Engine.Run(0.4f);
+		Assert.Equal(2.2f, gc.hero.transform.position.y, 1);
+		Engine.Run(5f);
+		Assert.Equal(1f, gc.hero.transform.position.y);
+		Assert.True(gc.dialogHot.activeSelf);
+		Assert.Equal(2f, gc.sMap.speed);
+		create.StartCreateObstacle();
+		Engine.Run(3.5f);
+		Assert.True(gc.dialogFailUpstream[0].activeSelf);
+		Assert.False(gc.dialogFailUpstream[1].activeSelf || gc.dialogFailUpstream[2].activeSelf);
+		Engine.Run(3.5f);
+		Assert.True(gc.dialogFailUpstream[1].activeSelf || gc.dialogFailUpstream[2].activeSelf);
+		Assert.True(create.endingScene.activeSelf);
+		Assert.Contains(create.soundCreate, o => o.activeSelf);
+		Engine.Run(1f);
+		Assert.Empty(GameObject.FindGameObjectsWithTag("UFO"));
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void job_227c2_hop_over_is_praised_once()
+	{
+		Scene.Fresh();
+		var gc = River227C2(2.4f, out var create);
+		Scene.Box("isSuccessCollider", new Vector3(-1, 0.3f, 0)).collider.isTrigger = true;
+		create.StartCreateObstacle();
+		Engine.Run(3.4f);
+		Assert.True(gc.dialogSuccess[1].activeSelf);
+		Assert.Equal("face1", gc.faceAnimaiton.renderer.sharedMaterial.name);
+		Assert.DoesNotContain(gc.dialogFailUpstream, d => d.activeSelf);
+		Engine.Run(0.6f);
+		Assert.Equal("face0", gc.faceAnimaiton.renderer.sharedMaterial.name);
+	}
 }
