@@ -1104,4 +1104,104 @@ public class MiniGames4Tests
 		Assert.DoesNotContain(cakes, c => c.activeSelf);
 		Scene.NoErrors();
 	}
+
+	// ---------------------------------------------------------------- ep201c0
+
+	static ep201C0_Giftbox_minigame MakeGiftbox(Camera cam)
+	{
+		var mg = new GameObject("giftbox").AddComponent<ep201C0_Giftbox_minigame>();
+		mg.gameObject.AddComponent<AudioSource>().playOnAwake = false;
+		mg.targetCamera = cam;
+		mg.cutScenes = Offs("cut", 2);
+		mg.giftBox = new[] { new GameObject("box0"), new GameObject("box1") };
+		mg.effect01 = Off("stars");
+		mg.dragStartSE = AudioClip.Create("pick", 4410, 1, 44100, false);
+		mg.dragEndSE = AudioClip.Create("drop", 4410, 1, 44100, false);
+		Scene.Box("Guiter", new Vector3(-3f, -2f, 0f)).AddComponent<ep201C0_gift>();
+		Scene.Box("HatFlower", new Vector3(3f, -2f, 0f)).AddComponent<ep201C0_gift>();
+		return mg;
+	}
+
+	[Fact]
+	public void job_ep201c0()
+	{
+		Scene.Fresh();
+		Camera cam = Scene.MainCamera(true, 4f);
+		// Dress: tap the dress.
+		var dress = new GameObject("dress").AddComponent<ep201C0_Dress>();
+		dress.targetCamera = cam;
+		dress.nextCutScene = Off("nextCut"); dress.waitCutScene = Off("waitCut"); dress.touchEffect = new GameObject("dressFx");
+		GameObject selectDress = Scene.Box("SelectDress", new Vector3(0f, 3f, 0f));
+		Engine.Step();
+		dress.SendMessage("StartWaitTouch");                 // from the scene
+		Engine.Run(10.1f);
+		Assert.True(dress.waitCutScene.activeSelf);          // idle prompt every 10 s
+		Scene.Tap(selectDress);
+		Assert.True(dress.nextCutScene.activeSelf);
+		Assert.False(dress.gameObject.activeSelf || dress.touchEffect.activeSelf);
+		Object.Destroy(selectDress);
+
+		// Gifts: drop one into the box.
+		ep201C0_Giftbox_minigame mg = MakeGiftbox(cam);
+		Engine.Step();
+		mg.SendMessage("EnableTouch");                       // from the scene
+		GameObject guitar = GameObject.Find("Guiter");
+		Trace(cam, guitar.transform.position, new Vector3(0f, 0.35f, 0f));
+		Engine.Run(0.8f);                                    // (after the shrink tween from outside the zone)
+		Assert.True(mg.giftBox[0].transform.localScale.x >= 1.3f);   // the box grows under the gift
+		Engine.MouseUp(); Engine.Step();
+		Assert.True(mg.cutScenes[0].activeSelf);
+		Assert.Equal(1, mg.cutSceneIter);
+		Assert.NotNull(GameObject.Find("stars(Clone)"));
+		Engine.Run(0.4f);
+		Assert.False(guitar.activeSelf);
+		Assert.Contains("pick", Engine.SoundsPlayed);
+
+		// Gift boxes: green, then blue.
+		var mgr = new GameObject("touchMgr").AddComponent<ep201C0_TouchMgr>();
+		mgr.targetCamera = cam;
+		mgr.goodReAction = Off("good"); mgr.badReAction = Off("bad");
+		mgr.doraGiftBoxNext = Off("doraNext"); mgr.bootsGiftBoxNext = Off("bootsNext");
+		mgr.doraTouchEffectParticlePrefab = new GameObject("doraFx");
+		GameObject green = Scene.Box("box_greenribbon", new Vector3(-2f, 2f, 0f)), blue = Scene.Box("box_blueribbon", new Vector3(2f, 2f, 0f));
+		mg.SendMessage("DisableTouch");
+		Scene.Tap(green);
+		Assert.True(mgr.goodReAction.activeSelf && mgr.doraGiftBoxNext.activeSelf);
+		Assert.False(mgr.doraTouchEffectParticlePrefab.activeSelf);
+		Scene.Tap(blue);
+		Assert.True(mgr.bootsGiftBoxNext.activeSelf);
+		Assert.False(mgr.badReAction.activeSelf);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void ep201c0_drop_outside_goes_back_and_wrong_box_order_is_bad()
+	{
+		Scene.Fresh();
+		Camera cam = Scene.MainCamera(true, 4f);
+		ep201C0_Giftbox_minigame mg = MakeGiftbox(cam);
+		Engine.Step();
+		GameObject hat = GameObject.Find("HatFlower");
+		Trace(cam, hat.transform.position, new Vector3(1f, 1f, 0f));   // touch still off
+		Engine.MouseUp(); Engine.Step();
+		Assert.Equal(new Vector3(3f, -2f, 0f), hat.transform.position);
+		mg.SendMessage("EnableTouch");
+		Trace(cam, hat.transform.position, new Vector3(1f, 1f, 0f));   // outside the zone
+		Engine.MouseUp(); Engine.Step();
+		Assert.Contains("drop", Engine.SoundsPlayed);
+		Assert.False(mg.cutScenes[0].activeSelf);
+		Engine.Run(0.6f);
+		Assert.Equal(new Vector3(3f, -2f, 0f), hat.transform.position);   // gotoBackPosition
+
+		var mgr = new GameObject("touchMgr").AddComponent<ep201C0_TouchMgr>();
+		mgr.targetCamera = cam;
+		mgr.goodReAction = Off("good"); mgr.badReAction = Off("bad");
+		mgr.doraGiftBoxNext = Off("doraNext"); mgr.bootsGiftBoxNext = Off("bootsNext");
+		mgr.doraTouchEffectParticlePrefab = new GameObject("doraFx");
+		mg.SendMessage("DisableTouch");
+		Scene.Tap(Scene.Box("box_blueribbon", new Vector3(2f, 2f, 0f)));   // blue before green
+		Assert.True(mgr.badReAction.activeSelf);
+		Assert.False(mgr.bootsGiftBoxNext.activeSelf);
+		Scene.NoErrors();
+	}
 }
