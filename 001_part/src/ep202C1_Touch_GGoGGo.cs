@@ -26,7 +26,7 @@ public class ep202C1_Touch_GGoGGo : MonoBehaviour
 	    	onMouseDrag = true;
 	    	touch_Icon.SetActive(true);
 	    	// Starts at once and repeats every 2 seconds; the release branch's CancelInvoke is
-	    	// what stops it.
+	    	// what stops it, also after a press that hit nothing.
 	    	InvokeRepeating("Make_Effect", 0, 2);
 	
 	    	if(Physics.Raycast(ray, out hit, 50.0f))
@@ -42,7 +42,7 @@ public class ep202C1_Touch_GGoGGo : MonoBehaviour
 	    		if( UnityEngine.Random.Range( 0, 80 ) == 0 ) touch_Effect_Heart.SetActive(true);
 	    	}
 	    }
-	    else if(target && Input.GetMouseButtonUp(0))			// 마우스를 떼면 moving에 false로 하여 다시 입력을 받을 준비를 한다.
+	    else if(onMouseDrag && Input.GetMouseButtonUp(0))			// 마우스를 떼면 moving에 false로 하여 다시 입력을 받을 준비를 한다.
 	    {
 	    	onMouseDrag = false;
 	    	touch_Icon.SetActive(false);

@@ -1204,4 +1204,56 @@ public class MiniGames4Tests
 		Assert.False(mgr.bootsGiftBoxNext.activeSelf);
 		Scene.NoErrors();
 	}
+
+	// ---------------------------------------------------------------- ep202c1
+
+	static ep202C1_Touch_GGoGGo MakeChick(out GameObject chick)
+	{
+		Camera cam = Scene.MainCamera(true, 6f);
+		var g = new GameObject("ggoggo").AddComponent<ep202C1_Touch_GGoGGo>();
+		g.targetCamera = cam;
+		g.touch_Icon = Off("icon"); g.touch_Effect_Heart = Off("heart");
+		chick = Scene.Box("chick", new Vector3(-2f, 0f, 0f));
+		var t = chick.AddComponent<ep202C1_Touch_Object>();
+		t.success_Action = Off("yay");
+		return g;
+	}
+
+	[Fact]
+	public void job_ep202c1()
+	{
+		Scene.Fresh();
+		ep202C1_Touch_GGoGGo g = MakeChick(out GameObject chick);
+		Engine.Step();
+		Trace(Camera.main, chick.transform.position, new Vector3(0f, 1f, 0f));
+		Assert.True(g.touch_Icon.activeSelf);
+		Assert.True(Vector3.Distance(new Vector3(0f, 1f, 1f), g.touch_Icon.transform.position) < 0.01f);   // the icon follows the finger
+		Assert.True(Vector3.Distance(new Vector3(0f, 1f, 0f), chick.transform.position) < 0.01f);          // the chick too
+		GameObject heart = GameObject.Find("heart(Clone)");
+		Assert.Equal(new Vector3(-2.5f, -33.3f, 0f), heart.transform.position);
+		Engine.MouseUp(); Engine.Step();
+		Assert.False(g.touch_Icon.activeSelf);
+		Assert.True(chick.GetComponent<ep202C1_Touch_Object>().success_Action.activeSelf);
+		Engine.Run(2.1f);
+		Assert.Null(GameObject.Find("heart(Clone)"));         // the repeat stopped at the release
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void ep202c1_short_drag_no_success_and_a_missed_press_is_released()
+	{
+		Scene.Fresh();
+		ep202C1_Touch_GGoGGo g = MakeChick(out GameObject chick);
+		Engine.Step();
+		Trace(Camera.main, chick.transform.position, chick.transform.position + new Vector3(0.3f, 0.3f, 0f));
+		Engine.MouseUp(); Engine.Step();
+		Assert.False(chick.GetComponent<ep202C1_Touch_Object>().success_Action.activeSelf);
+		Trace(Camera.main, new Vector3(4f, 4f, 0f));          // a press on nothing shows the icon
+		Assert.True(g.touch_Icon.activeSelf);
+		Engine.MouseUp(); Engine.Step();
+		Assert.False(g.touch_Icon.activeSelf);                // and the release hides it again
+		Engine.Run(2.1f);
+		Assert.Null(GameObject.Find("heart(Clone)"));
+		Scene.NoErrors();
+	}
 }
