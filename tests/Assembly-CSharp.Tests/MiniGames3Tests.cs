@@ -1,0 +1,947 @@
+// Mini-games (3): one test per job of JOBS.md, then the rules and mistakes they rest on.
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class MiniGames3Tests
+{
+	static GameObject Off(string name) { var g = new GameObject(name); g.SetActive(false); return g; }
+	static GameObject[] Offs(string name, int n) { return Enumerable.Range(0, n).Select(i => Off(name + i)).ToArray(); }
+	static Touch_Controller Touch(GameObject controller, Camera cam)
+	{
+		var t = new GameObject("Touch").AddComponent<Touch_Controller>();
+		t.game_Controller = controller; t.targetCamera = cam;
+		return t;
+	}
+	static void DragTo(GameObject what, Vector3 world)
+	{
+		Engine.Drag(Engine.ScreenPointOf(what), Camera.main.WorldToScreenPoint(world));
+	}
+
+	[Fact]
+	public void job_210c0_save_dress()
+	{
+		Scene.Fresh();
+		var save = new GameObject("Save").AddComponent<SaveDress_210C0>();
+		save.DoraDress1(); save.BootsDress0();
+		Assert.Equal(1, PlayerPrefs.GetInt("DoraDress_ep210", -1));
+		Assert.Equal(0, PlayerPrefs.GetInt("BootsDress_ep210", -1));
+		save.DoraDress0();
+		Assert.Equal(0, PlayerPrefs.GetInt("DoraDress_ep210", -1));
+	}
+
+	static Game_Controller_210C1 Shelf210C1()
+	{
+		var cam = Scene.MainCamera();
+		var go = new GameObject("Game");
+		var gc = go.AddComponent<Game_Controller_210C1>();
+		gc.touch_Controller = Touch(go, cam);
+		gc.waiting_Dialog = Offs("wait", 2); gc.waiting_sound = Off("waitSound");
+		gc.success_sound = Off("ok"); gc.complete_dialog = Off("complete"); gc.find_daisy_shoes_scene = Off("daisy");
+		gc.shoes = new GameObject[24];
+		for (int i = 0; i < 24; i++)
+		{
+			var shoe = Scene.Box("shoe" + i, new Vector3(100 + i * 2, 0, 0));
+			shoe.AddComponent<MeshRenderer>(); shoe.collider.enabled = false;
+			var item = shoe.AddComponent<Item_Controller_210C1>();
+			item.game_controller = go; item.success_sound = gc.success_sound; item.fail_sound = Off("fail" + i);
+			item.my_point = new GameObject("point" + i).transform; item.my_point.position = new Vector3(-4 + (i / 2) * 0.7f, 3, 0);
+			item.shelf_position = new GameObject("shelf" + i).transform; item.shelf_position.position = item.my_point.position + Vector3.up * 0.5f;
+			item.pairOfShoes = new GameObject("pair" + i);
+			gc.shoes[i] = shoe;
+		}
+		gc.shoes_position = Enumerable.Range(0, 12).Select(i => { var t = new GameObject("pos" + i).transform; t.position = new Vector3(-4 + i * 0.7f, -3, 0); return t; }).ToArray();
+		var dp = new GameObject("dp").AddComponent<Shoes_Distance_Point_210C1>(); dp.shoes = gc.shoes;
+		gc.distance_point = new[] { dp.transform };
+		Engine.Step(2);
+		gc.SetIsPlayGameEnable();
+		return gc;
+	}
+
+	[Fact]
+	public void job_210c1_shoes_on_shelf()
+	{
+		Scene.Fresh();
+		var gc = Shelf210C1();
+		var picked = gc.shoes.Where(s => s.collider.enabled).ToList();
+		Assert.Equal(12, picked.Count);
+		foreach (var shoe in picked)
+			DragTo(shoe, shoe.GetComponent<Item_Controller_210C1>().my_point.position);
+		Assert.True(gc.success_sound.activeSelf);
+		Engine.Run(1.5f);
+		Assert.True(gc.complete_dialog.activeSelf);
+		Assert.True(gc.find_daisy_shoes_scene.activeSelf);
+		foreach (var shoe in picked)
+		{
+			Assert.False(shoe.collider.enabled);
+			Assert.True(Vector3.Distance(shoe.transform.position, shoe.GetComponent<Item_Controller_210C1>().shelf_position.position) < 0.01f);
+		}
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void job_210c1_miss_returns_and_hint_repeats()
+	{
+		Scene.Fresh();
+		var gc = Shelf210C1();
+		var shoe = gc.shoes.First(s => s.collider.enabled);
+		var item = shoe.GetComponent<Item_Controller_210C1>();
+		Vector3 home = shoe.transform.position;
+		DragTo(shoe, new Vector3(0, 0, 0));
+		Assert.True(item.fail_sound.activeSelf);
+		Assert.False(shoe.collider.enabled);
+		Engine.Run(1.2f);
+		Assert.True(Vector3.Distance(home, shoe.transform.position) < 0.01f);
+		Assert.True(shoe.collider.enabled);
+		Assert.DoesNotContain(gc.waiting_Dialog, d => d.activeSelf);
+		Engine.Run(9f);
+		Assert.Contains(gc.waiting_Dialog, d => d.activeSelf);
+		Assert.False(gc.complete_dialog.activeSelf);
+	}
+
+	static Game_Controller_210C2 Elevator210C2()
+	{
+		var cam = Scene.MainCamera(true, 40);
+		var go = new GameObject("Game");
+		var gc = go.AddComponent<Game_Controller_210C2>();
+		gc.touchController = Touch(go, cam);
+		gc.touchController.raycastDistance = 100;
+		gc.waitingDialog = Offs("wait", 1); gc.failDialog = Offs("fail", 2); gc.failTenDialog = Off("fail10");
+		gc.questionDialog = Offs("question", 10); gc.successDialog = Offs("success", 1);
+		gc.completeDialog = Off("complete"); gc.endSound = Off("endSound"); gc.successSound = Off("ok"); gc.failSound = Off("no"); gc.endEffect = Off("effect");
+		var objects = new GameObject("Objects");
+		gc.number = new GameObject("Number"); gc.number.transform.parent = objects.transform;
+		var position = new GameObject("Position");
+		var slots = new GameObject[5][];
+		for (int s = 1; s <= 5; s++)
+		{
+			slots[s - 1] = new GameObject[10];
+			for (int f = 1; f <= 10; f++)
+			{
+				var b = Scene.Box((s * 100 + f).ToString(), new Vector3(s * 3, f * 1.5f, 0), gc.number.transform);
+				b.AddComponent<NumberItem_210C2>();
+				slots[s - 1][f - 1] = b;
+				new GameObject((s * 100 + f).ToString()).transform.parent = position.transform;
+				position.transform.Find((s * 100 + f).ToString()).position = new Vector3(s * 0.1f, f * 0.1f, -10);
+			}
+		}
+		gc.slot100 = slots[0]; gc.slot200 = slots[1]; gc.slot300 = slots[2]; gc.slot400 = slots[3]; gc.slot500 = slots[4];
+		var mc = new GameObject("Movements").AddComponent<Movements_Controller_210C2>();
+		mc.elevator = new GameObject("Elevator").AddComponent<ElevatorItem_210C2>();
+		mc.elevator.rightPanel = Off("right"); mc.elevator.leftPanel = Off("left");
+		gc.movementsController = mc;
+		Engine.Step();
+		gc.CreateQuestion();
+		Engine.Step();
+		return gc;
+	}
+
+	static GameObject Answer210C2() { return Object.FindObjectsOfType(typeof(NumberItem_210C2)).Cast<NumberItem_210C2>().First(n => n.GetIsGoodAnswer()).gameObject; }
+
+	[Fact]
+	public void job_210c2_elevator_floors()
+	{
+		Scene.Fresh();
+		var gc = Elevator210C2();
+		var answer = Answer210C2();
+		int floor = answer.GetComponent<NumberItem_210C2>().GetMyNumber();
+		Assert.True(floor == 3 || floor == 4);
+		Assert.True(gc.questionDialog[floor - 1].activeSelf);
+		Scene.Tap(answer);
+		Assert.True(gc.successSound.activeSelf);
+		Assert.False(gc.touchController.isTouchEnable);
+		Engine.Run(2.5f);
+		var elevator = gc.movementsController.elevator;
+		Assert.True(elevator.rightPanel.activeSelf || elevator.leftPanel.activeSelf);
+		Engine.Run(2f);
+		Assert.Equal(answer.transform.position.y, elevator.transform.position.y, 2);
+		for (int round = 0; round < 20 && !gc.completeDialog.activeSelf; round++)
+		{
+			Engine.Run(round == 0 ? 5.1f : 7.6f);
+			if (gc.completeDialog.activeSelf) break;
+			Assert.NotEqual(Vector3.zero, Camera.main.transform.position);
+			gc.touchController.Enable_Touch();
+			Scene.Tap(Answer210C2());
+			Engine.Run(2f);
+		}
+		Assert.True(gc.completeDialog.activeSelf);
+		Assert.True(gc.endEffect.activeSelf);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void job_210c2_wrong_or_untouchable_floor()
+	{
+		Scene.Fresh();
+		var gc = Elevator210C2();
+		var wrong = Object.FindObjectsOfType(typeof(NumberItem_210C2)).Cast<NumberItem_210C2>().First(n => n.GetOnTouchable() && !n.GetIsGoodAnswer());
+		var untouchable = GameObject.Find("Objects/Number/209");
+		Scene.Tap(untouchable);
+		Assert.DoesNotContain(gc.failDialog, d => d.activeSelf);
+		Scene.Tap(wrong.gameObject);
+		Assert.Contains(gc.failDialog, d => d.activeSelf);
+		Assert.False(gc.successSound.activeSelf);
+		wrong.gameObject.name = "210";
+		gc.HitObject(wrong.transform);
+		Assert.True(gc.failTenDialog.activeSelf);
+	}
+
+	static WaitingMessage Waiting() { var w = new GameObject("Waiting").AddComponent<WaitingMessage>(); w.waitingDialog = Offs("waitDialog", 1); return w; }
+
+	static GameController_222C2 Web222C2()
+	{
+		var cam = Scene.MainCamera();
+		var go = new GameObject("Game");
+		var gc = go.AddComponent<GameController_222C2>();
+		gc.touchController = Touch(go, cam);
+		gc.waitingMessageObject = Waiting();
+		gc.dotLine = Offs("dot", 4); gc.okIcon = Offs("ok", 4); gc.dialogFail = Offs("fail", 2); gc.dialogSuccess = Offs("good", 2);
+		gc.dialogEnd = Off("end"); gc.successSound = Off("s"); gc.failSound = Off("f"); gc.completeSound = Off("c");
+		string[] colours = { "Blue", "Pink", "Red", "Yellow" };
+		gc.guideHand = colours.Select(c => Off("GuideHand_Ver3_" + c)).ToArray();
+		for (int i = 0; i < 4; i++) Scene.Box(colours[i] + "Collider", new Vector3(-3 + i * 2, 0, 0));
+		Engine.Step();
+		return gc;
+	}
+
+	[Fact]
+	public void job_222c2_spider_web_pairs()
+	{
+		Scene.Fresh();
+		var gc = Web222C2();
+		foreach (var c in new[] { "Blue", "Pink", "Red", "Yellow" }) Scene.Tap(GameObject.Find(c + "Collider"));
+		Assert.All(gc.dotLine.Concat(gc.okIcon), d => Assert.True(d.activeSelf));
+		Assert.All(gc.guideHand, h => Assert.Equal("Completed", h.name));
+		Assert.True(gc.dialogEnd.activeSelf && gc.completeSound.activeSelf);
+		Assert.DoesNotContain(gc.dialogFail, d => d.activeSelf);
+		Scene.NoErrors();
+		// the zoomable object goes to its zoom-in place, and back after 2 s
+		var zoom = Scene.Box("web", new Vector3(4, -3, 0)).AddComponent<ZoomInOut_222C2>();
+		zoom.startPosition = new GameObject("start").transform; zoom.startPosition.position = zoom.transform.position;
+		zoom.zoomInPosition = new GameObject("in").transform;
+		Scene.Tap(zoom.gameObject);
+		Engine.Run(0.8f);
+		Assert.Equal(Vector3.zero, zoom.transform.position);
+		Assert.Equal(1.8f, zoom.transform.localScale.x, 2);
+		Engine.Run(2f);
+		Assert.Equal(new Vector3(4, -3, 0), zoom.transform.position);
+	}
+
+	[Fact]
+	public void job_222c2_done_colour_or_empty_tap_fails()
+	{
+		Scene.Fresh();
+		var gc = Web222C2();
+		var blue = GameObject.Find("BlueCollider");
+		Scene.Tap(blue);
+		Assert.DoesNotContain(gc.dialogFail, d => d.activeSelf);
+		Scene.Tap(blue);
+		Assert.Contains(gc.dialogFail, d => d.activeSelf);
+		foreach (var d in gc.dialogFail) d.SetActive(false);
+		Engine.Click(new Vector2(10, 10));
+		Assert.Contains(gc.dialogFail, d => d.activeSelf);
+		Assert.False(gc.dialogEnd.activeSelf);
+	}
+
+	[Fact]
+	public void job_222c3_rhythm_stars()
+	{
+		Scene.Fresh();
+		Scene.MainCamera();
+		var gc = new GameObject("Game").AddComponent<GameController_222C3>();
+		gc.waitMessage = Waiting();
+		gc.rightPoint = Enumerable.Range(0, 4).Select(i => { var t = new GameObject("r" + i).transform; t.position = new Vector3(3, i - 2, 0); return t; }).ToArray();
+		gc.leftPoint = Enumerable.Range(0, 4).Select(i => { var t = new GameObject("l" + i).transform; t.position = new Vector3(-3, i - 2, 0); return t; }).ToArray();
+		var star = Scene.Box("star", Vector3.zero);
+		var button = star.AddComponent<StarButton_222C3>();
+		button.outline = Off("outline"); button.outline.transform.parent = star.transform;
+		button.waitMessage = gc.waitMessage; button.drumSoundEffect = Offs("drum", 2);
+		button.successText = new GameObject[3];
+		for (int i = 0; i < 3; i++) { button.successText[i] = Off("text" + i); button.successText[i].AddComponent<SuccessText_222C3>(); }
+		star.SetActive(false);
+		gc.touchStarButton = star;
+		Engine.Step();
+		gc.PlaySong();
+		Engine.Run(1.3f);
+		var clone = GameObject.Find("star(Clone)");
+		Assert.NotNull(clone);
+		Assert.Equal(3f, Mathf.Abs(clone.transform.position.x));
+		Scene.Tap(clone);
+		Assert.Contains(button.drumSoundEffect, d => d.activeSelf);
+		Assert.False(clone.GetComponent<BoxCollider>().enabled);
+		Assert.True(clone.GetComponent<StarButton_222C3>().outline.activeSelf);
+		var text = GameObject.Find("text0(Clone)");
+		Assert.NotNull(text);
+		float y = text.transform.position.y;
+		Engine.Run(0.5f);
+		Assert.True(clone == null);
+		Engine.Run(0.4f);
+		Assert.True(text.transform.position.y > y + 0.3f);
+		Engine.Run(0.3f);
+		Assert.True(text == null);
+		Scene.NoErrors();
+	}
+
+	static GameController_227C1 Stairs227C1()
+	{
+		var cam = Scene.MainCamera();
+		var gc = new GameObject("Game").AddComponent<GameController_227C1>();
+		gc.targetCamera = cam;
+		gc.dora = new GameObject("dora"); gc.core = new GameObject("core"); gc.lamp = new GameObject("lamp"); gc.lampCore = new GameObject("lampCore");
+		gc.step = new GameObject("step");
+		var st = gc.step.AddComponent<Step_227C1>();
+		st.jumpPos = new[] { new GameObject("d").transform, new GameObject("l").transform };
+		foreach (var t in st.jumpPos) { t.parent = gc.step.transform; t.localPosition = Vector3.up; }
+		var points = new System.Collections.Generic.List<GameObject>();
+		for (int ten = 30; ten <= 180; ten += 10)
+			for (int one = 1; one <= 8; one++) { var p = new GameObject((ten + one).ToString()); p.transform.position = new Vector3(50 + one, ten / 10, 0); points.Add(p); }
+		gc.stepPoints = points.ToArray();
+		gc.jump_Start_Ani = Off("jumpStart"); gc.jump_End_Ani = Off("jumpEnd");
+		gc.cameraParent = new GameObject("cameraParent");
+		gc.cameraCore = new GameObject("cameraCore").AddComponent<Camera>();
+		gc.carpet = new GameObject("carpet");
+		gc.carpetFrontPosition = new[] { new GameObject("cf0").transform, new GameObject("cf1").transform };
+		gc.dialogSuccess = Offs("good", 2); gc.dialogFail = Offs("fail", 2); gc.dialogComplete = Off("complete");
+		gc.tutSoundJump = Off("tutJump");
+		gc.tutDoraJumpPos = new[] { new GameObject("td0").transform, new GameObject("td1").transform };
+		gc.tutLampJumpPos = new[] { new GameObject("tl0").transform, new GameObject("tl1").transform };
+		gc.waitMessage = Waiting(); gc.touchSound = Off("touch");
+		foreach (var (name, x) in new[] { ("LeftButton", -3f), ("RightButton", 3f) })
+		{
+			var b = Scene.Box(name, new Vector3(x, -3, 0));
+			b.AddComponent<MeshRenderer>();
+			b.AddComponent<UiButton_227C1>().gameController = gc;
+		}
+		Engine.Step();
+		gc.tutJumpStep2();
+		Engine.Run(1.3f);
+		return gc;
+	}
+
+	[Fact]
+	public void job_227c1_magic_stairs()
+	{
+		Scene.Fresh();
+		var gc = Stairs227C1();
+		int now = 2;
+		var left = GameObject.Find("LeftButton");
+		foreach (object o in gc.stepNumberCollection)
+		{
+			int next = (int)o % 10;
+			bool goLeft = next == now - 1 || (now == 1 && next == 8);
+			Scene.Tap(goLeft ? left : GameObject.Find("RightButton"));
+			Assert.True(gc.dialogSuccess[goLeft ? 0 : 1].activeSelf);
+			Assert.Equal(1f, GameObject.Find(goLeft ? "LeftButton" : "RightButton").renderer.material.color.a);
+			now = next;
+			Engine.Run(1.2f);
+		}
+		Assert.DoesNotContain(gc.dialogFail, d => d.activeSelf);
+		Engine.Run(1f);
+		Assert.Equal(gc.carpetFrontPosition[0].position, gc.dora.transform.position);
+		Assert.True(gc.dialogComplete.activeSelf);
+		Assert.Equal(0.4f, left.renderer.material.color.a, 2);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void job_227c1_wrong_way_shakes()
+	{
+		Scene.Fresh();
+		var gc = Stairs227C1();
+		int next = (int)gc.stepNumberCollection[0] % 10;
+		Scene.Tap(GameObject.Find(next == 1 ? "RightButton" : "LeftButton"));
+		Assert.Contains(gc.dialogFail, d => d.activeSelf);
+		Assert.DoesNotContain(gc.dialogSuccess, d => d.activeSelf);
+		Scene.Tap(GameObject.Find(next == 1 ? "LeftButton" : "RightButton"));
+		Assert.DoesNotContain(gc.dialogSuccess, d => d.activeSelf);
+		Engine.Run(0.4f);
+		Scene.Tap(GameObject.Find(next == 1 ? "LeftButton" : "RightButton"));
+		Assert.Contains(gc.dialogSuccess, d => d.activeSelf);
+	}
+
+	[Fact]
+	public void job_227c3g2_break_banana_rocks()
+	{
+		Scene.Fresh();
+		var cam = Scene.MainCamera();
+		var gc = new GameObject("Game").AddComponent<GameController_227C3G2>();
+		gc.completeScene = Off("complete"); gc.waitMessage = Waiting(); gc.soundFail = Off("fail");
+		gc.targetCamera = cam; gc.UICamera = cam; gc.doraHand = Off("hand");
+		var rocks = Enumerable.Range(1, 4).Select(i =>
+		{
+			var r = Scene.Box("magic_banana_rock0" + i, new Vector3(-4.5f + i * 2, 1, 0)).AddComponent<BananaRock_227C3G2>();
+			r.GameController = gc; r.waitMessage = gc.waitMessage; r.stonbombEffect = Off("bomb" + i); r.dustEffect = Off("dust" + i);
+			r.dialogSuccess = Offs("good", 2); r.breakRockSound = Off("break" + i);
+			return r;
+		}).ToArray();
+		var failZone = Scene.Box("failZoon", new Vector3(0, -3, 0));
+		Engine.Step();
+		Scene.Tap(rocks[0].gameObject);
+		Assert.DoesNotContain(rocks[0].dialogSuccess, d => d.activeSelf);
+		gc.EnableTouchInput();
+		Scene.Tap(failZone);
+		Assert.True(gc.soundFail.activeSelf);
+		Scene.Tap(rocks[0].gameObject);
+		Assert.Contains(rocks[0].dialogSuccess, d => d.activeSelf);
+		Assert.NotNull(GameObject.Find("hand(Clone)"));
+		Assert.NotNull(GameObject.Find("dust1(Clone)"));
+		Engine.Run(0.5f);
+		Assert.Null(GameObject.Find("hand(Clone)"));
+		Assert.True(rocks[0] != null);
+		foreach (var r in rocks)
+			for (int hit = 0; hit < 3 && r != null; hit++) Scene.Tap(r.gameObject);
+		Assert.All(rocks, r => Assert.True(r == null));
+		Assert.True(gc.completeScene.activeSelf);
+		Assert.False(gc.GetTouchInput());
+		Scene.NoErrors();
+	}
+
+	static GameController_242C2 Shapes242C2()
+	{
+		var cam = Scene.MainCamera();
+		var go = new GameObject("Game");
+		var gc = go.AddComponent<GameController_242C2>();
+		gc.touchController = Touch(go, cam); gc.touchController.dragFeedback = true;
+		gc.waitingMessageObject = Waiting();
+		gc.sceneEnd = Off("end"); gc.dialogSuccess = Offs("good", 2); gc.dialogFail = Offs("fail", 2);
+		gc.ObjectParent = new GameObject("Objects").transform;
+		string[] names = { "BigQuadrilateral", "Hexagon", "SmallQuadrilateral", "Triangle" };
+		gc.successPoint = new Transform[4]; gc.borderEffectObject = Offs("border", 4);
+		for (int i = 0; i < 4; i++)
+		{
+			var shape = Scene.Box(names[i], new Vector3(-3 + i * 2, -3, 0), gc.ObjectParent);
+			var o = shape.AddComponent<Object_242C2>();
+			o.basePosition = new GameObject("base" + i).transform; o.basePosition.position = shape.transform.position;
+			o.targetPoint = gc.successPoint[i] = new GameObject("target" + i).transform;
+			o.targetPoint.position = new Vector3(-3 + i * 2, 2, 0);
+			o.guideHand = Off("hand" + i);
+		}
+		Engine.Step();
+		return gc;
+	}
+
+	[Fact]
+	public void job_242c2_shape_puzzle()
+	{
+		Scene.Fresh();
+		var gc = Shapes242C2();
+		var shapes = gc.successPoint.Select((p, i) => gc.ObjectParent.GetChild(i).gameObject).ToArray();
+		Engine.MouseDown(Engine.ScreenPointOf(shapes[0])); Engine.Step();
+		Engine.MouseMove(Camera.main.WorldToScreenPoint(gc.successPoint[0].position)); Engine.Step(2);
+		Assert.True(gc.borderEffectObject[0].activeSelf);
+		Engine.MouseUp(); Engine.Step();
+		Assert.False(gc.borderEffectObject[0].activeSelf);
+		Assert.Contains(gc.dialogSuccess, d => d.activeSelf);
+		Assert.False(shapes[0].collider.enabled);
+		for (int i = 1; i < 4; i++) DragTo(shapes[i], gc.successPoint[i].position);
+		Engine.Run(1f);
+		Assert.Equal(10.65f, shapes[3].transform.position.z, 2);
+		Assert.False(gc.sceneEnd.activeSelf);
+		Engine.Run(1.1f);
+		Assert.True(gc.sceneEnd.activeSelf);
+		Assert.DoesNotContain(gc.dialogFail, d => d.activeSelf);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void job_242c2_wrong_outline_goes_home()
+	{
+		Scene.Fresh();
+		var gc = Shapes242C2();
+		var hex = gc.ObjectParent.GetChild(1).gameObject;
+		DragTo(hex, gc.successPoint[0].position);
+		Assert.Contains(gc.dialogFail, d => d.activeSelf);
+		Assert.False(hex.collider.enabled);
+		Engine.Run(0.5f);
+		Assert.True(hex.collider.enabled);
+		Assert.Equal(new Vector3(-1, -3, 0), hex.transform.position);
+		gc.WaitingBrodcast();
+		Assert.True(hex.GetComponent<Object_242C2>().guideHand.activeSelf);
+	}
+
+	[Fact]
+	public void job_242c2_2_hammer_nails()
+	{
+		Scene.Fresh();
+		var cam = Scene.MainCamera();
+		var go = new GameObject("Game");
+		var gc = go.AddComponent<GameController_242C2_2>();
+		gc.touchController = Touch(go, cam); gc.waitingMessageObject = Waiting();
+		var hammer = new GameObject("Hammer").AddComponent<Hammer_242C2_2>();
+		hammer.gameController = gc; hammer.moveSpeed = 0.1f; hammer.soundHammer = Off("bang"); hammer.soundMove = Off("whoosh");
+		gc.hammer = hammer.gameObject; gc.Ladder = new GameObject("Ladder");
+		gc.sceneEnd = Off("end"); gc.sceneHalf = Off("half"); gc.tutorialNail = new GameObject("tut");
+		gc.NailParent = new GameObject[2];
+		for (int stage = 0; stage < 2; stage++)
+		{
+			gc.NailParent[stage] = new GameObject("Nails" + stage);
+			for (int i = 0; i < 4 - stage; i++)
+			{
+				var nail = Scene.Box("Nail", new Vector3(-3 + i * 2, stage * 2 - 1, 0), gc.NailParent[stage].transform).AddComponent<Nail_242C2_2>();
+				nail.touchEffect = Off("effect"); nail.myPoint = new GameObject("point").transform; nail.myPoint.position = nail.transform.position + Vector3.up;
+			}
+		}
+		var other = Scene.Box("Board", new Vector3(0, -3, 0));
+		Engine.Step();
+		var first = gc.NailParent[0].transform.GetChild(0).gameObject;
+		Assert.False(first.collider.enabled);
+		gc.EnableTouchInput();
+		Scene.Tap(other);
+		Assert.False(hammer.soundMove.activeSelf);
+		Scene.Tap(first);
+		Assert.Equal(gc.Ladder.transform, first.transform.parent);
+		Assert.False(gc.NailParent[0].transform.GetChild(0).collider.enabled);
+		Engine.Run(0.7f);
+		Assert.Equal(first.GetComponent<Nail_242C2_2>().myPoint.position, hammer.transform.position);
+		Assert.Equal(-1.1f, first.transform.position.y, 3);
+		Assert.True(hammer.soundHammer.activeSelf);
+		Assert.True(gc.NailParent[0].transform.GetChild(0).collider.enabled);
+		Assert.False(first.collider.enabled);
+		for (int stage = 0; stage < 2; stage++)
+		{
+			while (gc.NailParent[stage].transform.childCount > 0)
+			{
+				Scene.Tap(gc.NailParent[stage].transform.GetChild(0).gameObject);
+				Engine.Run(0.7f);
+			}
+			if (stage == 0) { Assert.True(gc.sceneHalf.activeSelf); Assert.False(gc.sceneEnd.activeSelf); gc.FinishRotateLadder(); }
+		}
+		Assert.True(gc.sceneEnd.activeSelf);
+		Assert.All(gc.Ladder.GetComponentsInChildren<Nail_242C2_2>(), n => Assert.True(n.GetSuccessBoolean()));
+		Scene.NoErrors();
+	}
+
+	static GameController_242C3 Wall242C3()
+	{
+		var cam = Scene.MainCamera();
+		var go = new GameObject("Game");
+		var gc = go.AddComponent<GameController_242C3>();
+		gc.touchController = Touch(go, cam); gc.touchController.dragFeedback = true;
+		gc.waitingMessageObject = Waiting();
+		gc.sceneEnd = Off("end"); gc.pile = new[] { new GameObject("pile") }; gc.makeParent = new[] { new GameObject("wall") };
+		gc.dialogSuccess = Offs("good", 2); gc.dialogFail = Offs("fail", 2);
+		var sm = gc.slotManager = new GameObject("Slots").AddComponent<SlotManager_242C3>();
+		sm.gameController = gc;
+		sm.stageSlot = Enumerable.Range(0, 8).Select(f => new BrickSlotArrayClass { Floor = Enumerable.Range(0, f == 0 ? 2 : 1).Select(i =>
+		{
+			var slot = new GameObject("slot" + f + i);
+			slot.transform.position = new Vector3(i * 1.5f, f * 0.5f - 1, 0);
+			slot.AddComponent<DotLineObject_242C3>().dotMesh = new GameObject("dots");
+			slot.SetActive(f == 0);
+			return slot.transform;
+		}).ToArray() }).ToArray();
+		var brick = Scene.Box("brick", new Vector3(-4, -3, 0), gc.pile[0].transform).AddComponent<Object_242C3>();
+		brick.baseTransform = new GameObject("brickBase").transform; brick.baseTransform.position = brick.transform.position;
+		Engine.Step();
+		return gc;
+	}
+
+	static GameObject PileBrick(GameController_242C3 gc) { return gc.pile[0].GetComponentsInChildren<Object_242C3>().First(o => o.collider.enabled).gameObject; }
+
+	[Fact]
+	public void job_242c3_build_the_wall()
+	{
+		Scene.Fresh();
+		var gc = Wall242C3();
+		var slot = gc.slotManager.stageSlot[0].Floor[1];
+		var brick = PileBrick(gc);
+		Engine.MouseDown(Engine.ScreenPointOf(brick)); Engine.Step();
+		Engine.MouseMove(Camera.main.WorldToScreenPoint(slot.position)); Engine.Step(2);
+		Assert.True(slot.GetComponent<DotLineObject_242C3>().GetIsPlayBoolean());
+		Engine.MouseUp(); Engine.Step();
+		Assert.False(slot.gameObject.activeSelf);
+		Assert.Equal(gc.makeParent[0].transform, brick.transform.parent);
+		Assert.Contains(gc.dialogSuccess, d => d.activeSelf);
+		Engine.Run(0.5f);
+		Assert.Equal(1.875f, brick.transform.position.x, 3);
+		Assert.Equal(0.9f, brick.transform.localScale.x, 3);
+		Assert.Equal(new Vector3(-4, -3, 0), PileBrick(gc).transform.position);
+		for (int f = 0; f < 8; f++)
+		{
+			var s = gc.slotManager.stageSlot[f].Floor[0];
+			Assert.True(s.gameObject.activeSelf);
+			DragTo(PileBrick(gc), s.position);
+			Assert.False(s.gameObject.activeSelf);
+			Engine.Run(1.1f);
+			Assert.Equal(f == 7, gc.sceneEnd.activeSelf);
+		}
+		Assert.DoesNotContain(gc.dialogFail, d => d.activeSelf);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void job_242c3_drop_off_slot_goes_back()
+	{
+		Scene.Fresh();
+		var gc = Wall242C3();
+		var brick = PileBrick(gc);
+		DragTo(brick, new Vector3(3, 3, 0));
+		Assert.Contains(gc.dialogFail, d => d.activeSelf);
+		Assert.Equal(gc.pile[0].transform, brick.transform.parent);
+		Engine.Run(0.5f);
+		Assert.Equal(new Vector3(-4, -3, 0), brick.transform.position);
+		Assert.True(brick.collider.enabled);
+		Assert.True(gc.slotManager.stageSlot[0].Floor[0].gameObject.activeSelf);
+	}
+
+	class ActionProbe : MonoBehaviour { public int started; public void ActionStart() { started++; } }
+
+	[Fact]
+	public void job__304_c2_fish_pop_out()
+	{
+		Scene.Fresh();
+		var fish = new GameObject("Fish").AddComponent<Fish_appear_event_304_C2>();
+		var probes = Enumerable.Range(0, 13).Select(i => new GameObject("fish" + i).AddComponent<ActionProbe>()).ToArray();
+		fish.appearActionItem = probes.Select(p => p.gameObject).ToArray();
+		fish.waitingTime = 1;
+		Engine.Step();
+		fish.SendMessage("ActionStart");
+		Engine.Step(2);
+		Assert.Equal(1, probes[0].started);
+		fish.SetCheckedIndex(0);
+		Assert.False(probes[0].gameObject.activeSelf);
+		fish.TimerStart(); Engine.Step(2);
+		Assert.Equal(1, probes[1].started);
+		fish.SetCheckedIndex(1); fish.SetCheckedIndex(2);
+		fish.TimerStart(); Engine.Step(2);
+		Assert.Equal(0, probes[2].started);
+		Assert.Equal(1, probes[3].started);
+		// stopped: a start request waits for TimerRestart
+		fish.TimerStop(); fish.TimerStart(); Engine.Step(2);
+		Assert.Equal(0, probes[4].started);
+		fish.TimerRestart(); Engine.Step(2);
+		Assert.Equal(1, probes[4].started);
+		for (int i = 3; i < 13; i++) fish.SetCheckedIndex(i);
+		fish.TimerStart(); Engine.Step(2);
+		Assert.True(Scene.Logged("====== end"));
+		Assert.Equal(4, probes.Sum(p => p.started));
+		Scene.NoErrors();
+	}
+
+	static GameController_e109W2G1 Bingo109()
+	{
+		var cam = Scene.MainCamera();
+		var go = new GameObject("Game");
+		var gc = go.AddComponent<GameController_e109W2G1>();
+		gc.touchController = new GameObject("Touch").AddComponent<Touch_Controller_Multi>();
+		gc.touchController.game_Controller = go; gc.touchController.targetCamera = cam;
+		GameObject[] Cells(string owner, float x0) => Enumerable.Range(0, 9).Select(i =>
+		{
+			var c = Scene.Box(owner + i, new Vector3(x0, 4, 0)); c.tag = "UFO";
+			var cell = c.AddComponent<CellItem_e109W2G1>();
+			cell.owner = owner; cell.id = i < 5 ? i : -1; cell.moveSpeed = 0.1f; cell.star = Off("star");
+			return c;
+		}).ToArray();
+		Transform[] Slots(float x0) => Enumerable.Range(0, 9).Select(i =>
+		{
+			var t = new GameObject("slot").AddComponent<SlotPoint_e109W2G1>().transform;
+			t.position = new Vector3(x0 + i % 3 * 1.2f, 1 - i / 3 * 1.2f, 0);
+			return t;
+		}).ToArray();
+		gc.userItem = Cells("user", -3); gc.roosterItem = Cells("rooster", 3);
+		gc.userPosition = Slots(-4.5f); gc.roosterPosition = Slots(2);
+		var qm = gc.questionManager = new GameObject("Questions").AddComponent<QuestionManager_e109W2G1>();
+		qm.gameObject.AddComponent<AudioSource>().playOnAwake = false;
+		qm.soundSpin = AudioClip.Create("spin", 100, 1, 44100, false); qm.soundEndSpin = AudioClip.Create("endSpin", 100, 1, 44100, false);
+		qm.item = Enumerable.Range(0, 5).Select(i => { var q = Off("card" + i).AddComponent<QuestionItem_e109W2G1>(); q.id = i; q.dialog = Off("say" + i); return q.gameObject; }).ToArray();
+		qm.playTime = 0.5f; qm.startSpinScene = Off("startSpin"); qm.endSpinScene = Off("endSpin");
+		gc.stamp = Enumerable.Range(0, 2).Select(i => { var st = new GameObject("stamp" + i).AddComponent<Stamp_e109W2G1>(); st.moveSpeed = 0.1f; st.baseTransform = new GameObject("stampBase").transform; return st.gameObject; }).ToArray();
+		gc.dialogSuccess = Off("good"); gc.dialogFail = Offs("fail", 2); gc.dialogEnd = Off("end");
+		gc.line = Offs("line", 6); gc.guideHand = Enumerable.Range(0, 9).Select(i => new GameObject("hand" + i).transform).ToArray();
+		gc.guideHandParent = Off("hands"); gc.backPlane = new GameObject("backPlane"); gc.soundStartCard = Off("startCard");
+		Engine.Step();
+		gc.CreateQuestion();
+		Engine.Run(1.3f);
+		return gc;
+	}
+
+	static void Spin109(GameController_e109W2G1 gc) { gc.questionManager.ReSetSpinTimer(); gc.questionManager.Spin(); Engine.Run(0.8f); }
+
+	static int FullLines(System.Func<int, int> idAt)
+	{
+		int[][] lines = { new[] { 0, 1, 2 }, new[] { 3, 4, 5 }, new[] { 6, 7, 8 }, new[] { 0, 3, 6 }, new[] { 1, 4, 7 }, new[] { 2, 5, 8 } };
+		return lines.Count(l => l.All(i => idAt(i) >= 0));
+	}
+
+	[Fact]
+	public void job_e109w2g1_bingo()
+	{
+		Scene.Fresh();
+		var gc = Bingo109();
+		Assert.True(gc.soundStartCard.activeSelf);
+		Assert.Equal(1, FullLines(i => gc.userPosition[i].GetComponent<SlotPoint_e109W2G1>().GetID()));
+		Assert.Equal(0, FullLines(i => gc.roosterPosition[i].GetComponent<SlotPoint_e109W2G1>().GetID()));
+		var cells = gc.userItem.Select(c => c.GetComponent<CellItem_e109W2G1>()).ToArray();
+		Assert.All(cells, c => Assert.Equal(c.GetBasePosition().position, c.transform.position));
+		int rounds = 0;
+		while (!gc.dialogEnd.activeSelf && rounds < 5)
+		{
+			Spin109(gc);
+			int answer = gc.questionManager.nowCorrectAnswer();
+			Assert.True(gc.questionManager.item[answer].GetComponent<QuestionItem_e109W2G1>().dialog.activeSelf);
+			Assert.True(gc.questionManager.endSpinScene.activeSelf);
+			var cell = cells.First(c => c.GetID() == answer);
+			Scene.Tap(cell.gameObject); Engine.Step();
+			Assert.True(gc.dialogSuccess.activeSelf);
+			Assert.False(gc.backPlane.activeSelf);
+			Engine.Run(0.6f);
+			Assert.True(cell.star.activeSelf);
+			Assert.True(gc.roosterItem.First(r => r.GetComponent<CellItem_e109W2G1>().GetID() == answer).GetComponent<CellItem_e109W2G1>().star.activeSelf);
+			rounds++;
+			if (!gc.dialogEnd.activeSelf) { Engine.Run(1.5f); Assert.True(gc.questionManager.startSpinScene.activeSelf); gc.touchController.Enable_Touch(); }
+		}
+		Assert.True(rounds >= 4 && rounds <= 5);
+		Engine.Run(0.5f);
+		Assert.Single(gc.line, l => l.activeSelf);
+		Assert.Contains("endSpin", Engine.SoundsPlayed);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void job_e109w2g1_rules_and_wrong_cells()
+	{
+		Scene.Fresh();
+		var gc = Bingo109();
+		for (int k = 0; k < 20; k++)
+		{
+			gc.CreateQuestion();
+			// the first three questions never complete the user's line on their own
+			var first = Enumerable.Range(0, 3).Select(i => gc.questionManager.ReturnQuestion(i)).ToList();
+			Assert.Equal(0, FullLines(i => first.Contains(gc.userPosition[i].GetComponent<SlotPoint_e109W2G1>().GetID()) ? 0 : -1));
+		}
+		Engine.Run(1.2f);
+		Spin109(gc);
+		int answer = gc.questionManager.nowCorrectAnswer();
+		Scene.Tap(gc.userItem.First(c => c.GetComponent<CellItem_e109W2G1>().GetID() == (answer + 1) % 5)); Engine.Step();
+		Assert.Contains(gc.dialogFail, d => d.activeSelf);
+		foreach (var d in gc.dialogFail) d.SetActive(false);
+		Scene.Tap(gc.roosterItem.First(c => c.GetComponent<CellItem_e109W2G1>().GetID() == answer)); Engine.Step();
+		Assert.Contains(gc.dialogFail, d => d.activeSelf);
+		Assert.False(gc.dialogSuccess.activeSelf);
+	}
+
+	static (e102w2_GameManager, e102w2_InputManager, Stepcontroller_e102w2) Acorn102()
+	{
+		var cam = Scene.MainCamera();
+		var mgrGo = new GameObject("Manager"); mgrGo.SetActive(false);
+		var gm = mgrGo.AddComponent<e102w2_GameManager>();
+		var acorn = new GameObject("acorn"); acorn.transform.localScale = Vector3.one * 0.2f; acorn.transform.position = new Vector3(0, -0.81f, 0);
+		acorn.AddComponent<SphereCollider>().isTrigger = true;
+		var body = acorn.AddComponent<Rigidbody>(); body.useGravity = false; body.isKinematic = true;
+		var im = new GameObject("InputManager").AddComponent<e102w2_InputManager>();
+		var translate = new GameObject("translate").AddComponent<e102w2_actionTranslate>();
+		translate.acorn = acorn; translate.yTrans = 0.01f;
+		gm.acorn = acorn; gm.acornSpeed = 0.02f; gm.FailActionItem = new GameObject("fail"); gm.TimeWaitActionItem = new GameObject("timeWait");
+		gm.f_sound = Off("fSound"); gm.endScene = Off("end"); gm.mgrOff = new GameObject("mgrOff"); gm.InputSoundscene = Off("soundScene");
+		im.targetCamera = cam; im.tico = new GameObject("tico"); im.tico.transform.position = new Vector3(0, -1.8f, 0);
+		im.ticoPosition = new[] { -3f, 0f, 3f }.Select(x => { var p = new GameObject("pos"); p.transform.position = new Vector3(x, -1.8f, 0); return p; }).ToArray();
+		im.ticocollider = Scene.Box("collider_tico", Vector3.zero, im.tico.transform); im.ticocollider.transform.localScale = Vector3.one * 0.4f; im.ticocollider.transform.localPosition = Vector3.zero;
+		im.SuccessActionItem = translate.gameObject; im.TimeWaitActionItem = gm.TimeWaitActionItem; im.InputSoundscene = gm.InputSoundscene;
+		im.mgr = mgrGo; im.acorn = acorn; im.cutscene = Offs("cut", 3); im.m_sound = Off("mSound");
+		im.TouchScreenActionItem = new GameObject("touchScreen");
+		Scene.Box("Cube", new Vector3(0, -2.6f, 0)).transform.localScale = new Vector3(20, 0.4f, 1);
+		var listen = acorn.AddComponent<e102w2_ColliderListener>();
+		listen.Mgr = mgrGo; listen.TimeWaitActionItem = gm.TimeWaitActionItem; listen.InputSoundCutscene = gm.InputSoundscene; listen.originSpeedActionItem = translate.gameObject; listen.InputMgr = im.gameObject;
+		var step = new GameObject("Step").AddComponent<Stepcontroller_e102w2>();
+		step.cam = cam; step.myCollider = Scene.Box("start", new Vector3(0, 3, 0)); step.controller = mgrGo;
+		step.successActionItem = new GameObject("story"); step.dialog = Off("hint"); step.time = 1;
+		Engine.Run(3.2f);
+		Scene.Tap(step.myCollider);
+		Engine.Step(3);
+		return (gm, im, step);
+	}
+
+	[Fact]
+	public void job_e102w2_acorn_dodge()
+	{
+		Scene.Fresh();
+		var (gm, im, step) = Acorn102();
+		Assert.True(gm.gameObject.activeSelf);
+		Assert.Equal(im.tico.transform.position.x, gm.acorn.transform.position.x);
+		Assert.True(gm.InputSoundscene.activeSelf);
+		for (int round = 1; round <= 5; round++)
+		{
+			im.soundInputOn();
+			Engine.Run(0.2f);
+			Assert.Contains(im.cutscene, c => c.activeSelf);
+			Assert.False(im.ticocollider.collider.enabled);
+			Assert.True(im.GetComponent<e102w2_InputManager>().moveEnable);
+			Engine.Run(1.5f);
+			Assert.False(gm.acorn.activeSelf);
+			Assert.False(gm.f_sound.activeSelf);
+			if (round < 5) { Engine.Run(1.5f); for (int k = 0; k < 30 && !gm.acorn.activeSelf; k++) Engine.Step(); Assert.True(gm.acorn.activeSelf); Assert.True(im.m_sound.activeSelf); foreach (var c in im.cutscene) c.SetActive(false); }
+		}
+		Engine.Run(0.6f);
+		Assert.True(gm.endScene.activeSelf);
+		Assert.False(gm.mgrOff.activeSelf);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void job_e102w2_acorn_hits_tico()
+	{
+		Scene.Fresh();
+		var (gm, im, step) = Acorn102();
+		Engine.Run(1f);
+		Assert.True(gm.f_sound.activeSelf);
+		Assert.False(gm.acorn.activeSelf);
+		Assert.False(gm.InputSoundscene.activeSelf);
+		Assert.False(im.moveEnable);
+		im.soundInputOn();
+		Engine.Run(0.2f);
+		Assert.DoesNotContain(im.cutscene, c => c.activeSelf);
+		Engine.Run(2f);
+		Assert.True(gm.acorn.activeSelf);
+		Assert.False(gm.f_sound.activeSelf);
+	}
+
+	static e106_w2_game1_painter Painter106(out GameObject plane)
+	{
+		var cam = Scene.MainCamera();
+		var painter = cam.gameObject.AddComponent<e106_w2_game1_painter>();
+		var baseTex = new Texture2D(64, 64, TextureFormat.RGBA32, false);
+		baseTex.SetPixels(Enumerable.Repeat(Color.white, 64 * 64).ToArray()); baseTex.Apply();
+		plane = new GameObject("paper"); plane.transform.localScale = new Vector3(8, 8, 0.1f);
+		plane.AddComponent<MeshCollider>(); plane.AddComponent<MeshRenderer>();
+		painter.baseTex = baseTex; painter.obj_PaintPlane = plane; painter.obj_LinkPaintPlanes = new GameObject[0]; painter.obj_ClearPlanes = new GameObject[0];
+		painter.clearTex = new Texture2D(4, 4, TextureFormat.RGBA32, false);
+		painter.obj_ClearPlane = new GameObject("clear"); painter.obj_ClearPlane.AddComponent<MeshRenderer>();
+		painter.drawColors = new[] { Color.red, Color.blue }; painter.textures = new Texture2D[1];
+		painter.brush = new BrushTool_e106 { width = 3 }; painter.eraser = new EraserTool_e106();
+		painter.sound_Touch = cam.gameObject.AddComponent<AudioSource>(); painter.sound_Touch.playOnAwake = false;
+		painter.sound_Touch.clip = AudioClip.Create("scribble", 44100, 1, 44100, false);
+		painter.effect_Touch = new GameObject("sparkle").transform;
+		Engine.Step();
+		return painter;
+	}
+
+	[Fact]
+	public void job_e106_w2_finger_painting()
+	{
+		Scene.Fresh();
+		var painter = Painter106(out var plane);
+		var tex = (Texture2D)plane.renderer.material.mainTexture;
+		Assert.NotSame(painter.baseTex, tex);
+		var firstClear = painter.obj_ClearPlane.renderer.material.mainTexture;
+		// before PaintStart nothing is painted
+		Engine.Drag(Camera.main.WorldToScreenPoint(new Vector3(-2, 0, 0)), Camera.main.WorldToScreenPoint(new Vector3(2, 0, 0)));
+		Assert.Equal(Color.white, tex.GetPixel(32, 32));
+		painter.SendMessage("PaintStart");
+		Engine.Drag(Camera.main.WorldToScreenPoint(new Vector3(-2, 0, 0)), Camera.main.WorldToScreenPoint(new Vector3(2, 0, 0)));
+		// the press moved to the second colour; the stroke runs from u 0.25 to 0.75 across the middle
+		Assert.True(tex.GetPixel(24, 32).b > 0.9f && tex.GetPixel(24, 32).r < 0.2f);
+		Assert.True(tex.GetPixel(40, 32).b > 0.9f && tex.GetPixel(40, 32).r < 0.2f);
+		Assert.Equal(Color.white, tex.GetPixel(32, 45));
+		Assert.Equal(Color.white, tex.GetPixel(5, 32));
+		Assert.Contains("scribble", Engine.SoundsPlayed);
+		Assert.NotNull(GameObject.Find("sparkle(Clone)"));
+		Assert.NotSame(firstClear, painter.obj_ClearPlane.renderer.material.mainTexture);
+		Engine.Drag(Camera.main.WorldToScreenPoint(new Vector3(0, 2, 0)), Camera.main.WorldToScreenPoint(new Vector3(0, 2.5f, 0)));
+		Assert.True(tex.GetPixel(32, 48).r > 0.9f && tex.GetPixel(32, 48).b < 0.2f);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void job_e106_w2_off_paper_and_paused()
+	{
+		Scene.Fresh();
+		var painter = Painter106(out var plane);
+		var tex = (Texture2D)plane.renderer.material.mainTexture;
+		painter.SendMessage("PaintStart");
+		// a stroke that leaves the paper does not join the old point when it comes back
+		Engine.MouseDown(Camera.main.WorldToScreenPoint(new Vector3(-3, -3, 0))); Engine.Step();
+		Engine.MouseMove(Camera.main.WorldToScreenPoint(new Vector3(-6, 0, 0))); Engine.Step();
+		Engine.MouseMove(Camera.main.WorldToScreenPoint(new Vector3(3, 3, 0))); Engine.Step();
+		Engine.MouseUp(); Engine.Step();
+		Assert.Equal(Color.white, tex.GetPixel(32, 32));
+		Assert.NotEqual(Color.white, tex.GetPixel(56, 56));
+		Time.timeScale = 0;
+		Engine.Drag(Camera.main.WorldToScreenPoint(new Vector3(-2, -1, 0)), Camera.main.WorldToScreenPoint(new Vector3(2, -1, 0)));
+		Time.timeScale = 1;
+		Assert.Equal(Color.white, tex.GetPixel(32, 24));
+		// a texture that is not RGBA32/ARGB32 is skipped
+		var rgb = new Texture2D(64, 64, TextureFormat.RGB24, false);
+		plane.renderer.material.mainTexture = rgb;
+		Engine.Drag(Camera.main.WorldToScreenPoint(new Vector3(-2, -1, 0)), Camera.main.WorldToScreenPoint(new Vector3(2, -1, 0)));
+		Assert.Equal(rgb.GetPixel(32, 24), rgb.GetPixel(0, 0));
+		Scene.NoErrors();
+	}
+
+	static Meteorite_223C3 Meteor223(GameController_223C3 gc, float y)
+	{
+		var m = new GameObject("meteor"); m.transform.position = new Vector3(-30, y, 0);
+		m.AddComponent<SphereCollider>(); m.AddComponent<Rigidbody>();
+		var met = m.AddComponent<Meteorite_223C3>();
+		met.rocket = gc.rocket; met.GameController = gc; met.dodgeSound = Off("dodge");
+		return met;
+	}
+
+	[Fact]
+	public void job_223c3_rocket_dodges_meteorites()
+	{
+		Scene.Fresh();
+		var cam = Scene.MainCamera(true, 20); cam.transform.position = new Vector3(-40, -9, -10);
+		var gc = new GameObject("Game").AddComponent<GameController_223C3>();
+		var input = gc.touchInputManager = new GameObject("Input").AddComponent<TouchInput_223C3>();
+		input.waitingMessageObject = Waiting(); input.targetCamera = cam;
+		gc.rocket = input.moveTargetObject = Scene.Box("Big_rocket_001", new Vector3(-46, 0, 0));
+		gc.startScrollMap = Off("startScroll"); gc.stopScrollMap = Off("stopScroll"); gc.createMeteorite = Off("spawner");
+		gc.successDialog = Offs("good", 2); gc.failDialog = Offs("fail", 2); gc.completeDialog = Off("complete");
+		gc.moon = new GameObject("moon"); gc.moonPosition = new GameObject("moonPos").transform; gc.playTime = 8;
+		var good = Scene.Box("GoodZone", new Vector3(-56, 0, 0)); good.transform.localScale = new Vector3(1, 100, 10); good.collider.isTrigger = true;
+		Engine.Step();
+		gc.StartGame();
+		Assert.True(gc.startScrollMap.activeSelf);
+		Engine.Run(1.1f);
+		Assert.True(gc.createMeteorite.activeSelf);
+		// drag: the rocket follows the pointer's y, x stays at -46, y is clamped to 8
+		Engine.MouseDown(Engine.ScreenPointOf(gc.rocket)); Engine.Step();
+		Engine.MouseMove(cam.WorldToScreenPoint(new Vector3(-30, 5, 0))); Engine.Step();
+		Assert.Equal(new Vector3(-46, 5, 0), gc.rocket.transform.position);
+		Engine.MouseMove(cam.WorldToScreenPoint(new Vector3(-30, 10.5f, 0))); Engine.Step();
+		Assert.Equal(8f, gc.rocket.transform.position.y);
+		Engine.MouseMove(cam.WorldToScreenPoint(new Vector3(-30, 0, 0))); Engine.Step();
+		Engine.MouseUp(); Engine.Step();
+		// a meteorite on the rocket's line: fail dialog and a shake
+		var hit = Meteor223(gc, 0);
+		Engine.Run(1.3f);
+		Assert.Contains(gc.failDialog, d => d.activeSelf);
+		Engine.Run(1f);
+		Assert.DoesNotContain(gc.successDialog, d => d.activeSelf);
+		Assert.Equal(-46f, gc.rocket.transform.position.x, 2);
+		// one that passes 6 units away is dodged: sound, then praise at the good zone
+		var miss = Meteor223(gc, -6);
+		Engine.Run(1.6f);
+		Assert.True(miss.dodgeSound.activeSelf);
+		Assert.Contains(gc.successDialog, d => d.activeSelf);
+		Engine.Run(3f);
+		Assert.Equal(new Vector3(12, -8, -7), gc.moon.transform.position);
+		Assert.True(gc.completeDialog.activeSelf);
+		Assert.Equal(new Vector3(0, -1, 0), Physics.gravity);
+		Physics.gravity = new Vector3(0, -9.81f, 0);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void job_223c3_scroll_map_leapfrogs()
+	{
+		Scene.Fresh();
+		var scroll = Scene.Box("scroll", Vector3.zero); scroll.collider.isTrigger = true;
+		var body = scroll.AddComponent<Rigidbody>(); body.isKinematic = true; body.useGravity = false;
+		var map = scroll.AddComponent<ScrollMap_223C3>(); map.speed = 10;
+		map.map1 = new GameObject("map1"); map.map2 = new GameObject("map2"); map.map2.transform.position = new Vector3(100, 0, 0);
+		map.map1EndPoint = new GameObject("end1").transform; map.map1EndPoint.parent = map.map1.transform; map.map1EndPoint.localPosition = new Vector3(20, 0, 0);
+		map.map2EndPoint = new GameObject("end2").transform; map.map2EndPoint.parent = map.map2.transform; map.map2EndPoint.localPosition = new Vector3(20, 0, 0);
+		map.map1Data = Off("data");
+		Scene.Box("c_SwapPoint01", new Vector3(3, 0, 0), map.map1.transform);
+		Engine.Step();
+		map.StartScrollMap();
+		Engine.Run(0.5f);
+		Assert.Equal(map.map1EndPoint.position.x, map.map2.transform.position.x, 0);
+		map.StopScrollMap();
+		float x = map.map1.transform.position.x;
+		Engine.Run(0.2f);
+		Assert.Equal(x, map.map1.transform.position.x);
+		Physics.gravity = new Vector3(0, -9.81f, 0);
+	}
+}
