@@ -38,8 +38,8 @@ public class s203C3_controller_grow_tree : MonoBehaviour {
 		StartCoroutine ("TimeCheck");
 	}
 	/// <summary>
-	/// Runs until the game ends, calling AnimationStart once a second. The loop yields only inside
-	/// the bActionStart branch, so that flag must be true whenever the loop comes round.
+	/// Runs until the game ends, calling AnimationStart once a second. While bActionStart is false
+	/// (an ActionStart came during the wait) it waits a frame at a time instead of spinning.
 	/// </summary>
 	public virtual IEnumerator TimeCheck ()
 	{
@@ -70,6 +70,7 @@ public class s203C3_controller_grow_tree : MonoBehaviour {
 
 				bActionStart = true;
 			}
+			else yield return null;
 			
 		}
 	}

@@ -530,4 +530,132 @@ public class MiniGames6Tests
 		Assert.True(gm.endDialog.activeSelf);
 		Assert.False(gm.gameObject.activeSelf);
 	}
+
+	// ---------------------------------------------------------------- s203c3
+
+	static GameObject[] Clouds() { return Object.FindObjectsOfType(typeof(Transform)).Cast<Transform>().Where(t => t.name == "cloud(Clone)" && t.gameObject.activeInHierarchy).Select(t => t.gameObject).ToArray(); }
+
+	[Fact]
+	public void job_s203c3()
+	{
+		Scene.Fresh();
+		Camera cam = Scene.MainCamera();
+		GameObject cloud = Scene.Box("cloud", Vector3.zero);
+		cloud.AddComponent<MeshRenderer>();
+		cloud.SetActive(false);
+		s203C3_controller_grow_tree tree = Wired<s203C3_controller_grow_tree>(Obj("tree"), t =>
+		{
+			t.guideCount = 1; t.guideFellDownIndex = new[] { 0 }; t.successStepCount = new[] { 1, 1 };
+			t.successActionItem = new[] { Rec("step0").gameObject, Rec("step1").gameObject }; t.endActionItem = Rec("end").gameObject;
+			t.itemScriptName = "s203C3_creator_sunlight";
+		});
+		tree.prefab_lights = Enumerable.Range(0, 4).Select(i =>
+		{
+			GameObject sun = Obj("sun" + i); sun.transform.position = new Vector3(-3f + 2f * i, 4f, 0f);
+			GameObject step = Obj("step" + i); step.transform.position = new Vector3(-3f + 2f * i, 1f, 0f);
+			GameObject place = Obj("place" + i); place.transform.position = new Vector3(-3f + 2f * i, -2f, 0f);
+			return Wired<s203C3_creator_sunlight>(Obj("light" + i), l =>
+			{
+				l.cam = cam; l.prefab_cloud = cloud; l.prefab_cloud_eff = Obj("pang", false); l.eff_success = Obj("eff", false);
+				l.transform_cloud = new[] { place.transform }; l.sunlight_step = new[] { step.transform }; l.sunlight_success = sun; l.controller = tree.gameObject;
+			}).gameObject;
+		}).ToArray();
+		tree.SendMessage("ActionStart");
+		Engine.Run(0.5f);
+		// The guide: light 0 only. Its cloud fades in with its collider off; the sunlight comes down to its step.
+		GameObject first = Clouds().Single();
+		Assert.False(first.GetComponent<Collider>().enabled);
+		Assert.Equal(-3f, first.transform.position.x, 2);
+		Scene.Tap(first);   // half faded: no collider
+		Assert.True(first.activeSelf);
+		Engine.Run(1.5f);
+		Assert.Equal(1f, tree.prefab_lights[0].GetComponent<s203C3_creator_sunlight>().sunlight_success.transform.position.y, 2);
+		Assert.Single(Clouds());
+		Assert.True(first.GetComponent<Collider>().enabled);
+		Scene.Tap(first);
+		Assert.False(first.activeSelf);
+		Engine.Run(1.1f);   // the sunlight went back: SetSuccess(true)
+		Assert.Equal(4f, tree.prefab_lights[0].GetComponent<s203C3_creator_sunlight>().sunlight_success.transform.position.y, 2);
+		Assert.Equal(new[] { "ActionStart" }, tree.successActionItem[0].GetComponent<Got6>().got);
+		// After the guide, 2 to 4 lights at once.
+		Engine.Run(3f);
+		GameObject[] clouds = Clouds();
+		Assert.InRange(clouds.Length, 1, 4);
+		Scene.Tap(clouds.First(c => c.GetComponent<Collider>().enabled));
+		Engine.Run(2.2f);
+		Assert.Equal(new[] { "ActionStart" }, tree.successActionItem[1].GetComponent<Got6>().got);
+		Assert.Equal(new[] { "ActionStart" }, tree.endActionItem.GetComponent<Got6>().got);
+		// GameEnd sends the lights still showing a cloud back up.
+		var busy = tree.prefab_lights.Select(l => l.GetComponent<s203C3_creator_sunlight>()).Where(l => l.bAnimationStart).ToArray();
+		Engine.Run(1.5f);
+		Assert.All(busy, l => Assert.Equal(4f, l.sunlight_success.transform.position.y, 2));
+		Scene.NoErrors();
+	}
+
+	// An ActionStart during the 1 s wait no longer freezes the loop; the game ends once and stays ended.
+	[Fact]
+	public void s203c3_second_action_start_does_not_spin()
+	{
+		Scene.Fresh();
+		Got6 light = Rec("light");
+		s203C3_controller_grow_tree tree = Wired<s203C3_controller_grow_tree>(Obj("tree"), t => { t.guideFellDownIndex = new[] { 0 }; t.prefab_lights = new[] { light.gameObject }; t.successStepCount = new[] { 1 }; t.successActionItem = new[] { Rec("s").gameObject }; t.endActionItem = Rec("end").gameObject; });
+		tree.SendMessage("ActionStart");
+		Engine.Step(5);
+		tree.SendMessage("ActionStart");
+		Engine.Run(1f);
+		Assert.Equal(new[] { "Create" }, light.got);
+		tree.SendMessage("SetSuccess", true);
+		Engine.Run(0.5f);
+		Assert.Equal(new[] { "Create", "GameEnd" }, light.got);
+		tree.SendMessage("ActionStart");
+		Engine.Run(2f);
+		Assert.Equal(new[] { "ActionStart" }, tree.endActionItem.GetComponent<Got6>().got);
+	}
+
+	[Fact]
+	public void s203c3_ispy_and_quiz()
+	{
+		Scene.Fresh();
+		Scene.MainCamera();
+		GameObject[] answers = Enumerable.Range(0, 2).Select(i => { GameObject a = Scene.Box("answer" + i, new Vector3(-2f + 4f * i, 0f, 0f)); a.tag = "CollisionBox"; return a; }).ToArray();
+		GameObject other = Scene.Box("tree", new Vector3(0f, 3f, 0f));
+		Got6 moveCam = Rec("moveCam");
+		s203C3_controller_ispy_move spy = Wired<s203C3_controller_ispy_move>(Obj("spy"), s =>
+		{
+			s.actionItem_MoveCam = moveCam.gameObject; s.answerItems = answers; s.interactionItems = new GameObject[0]; s.temp_CamPos = Obj("camPos");
+			s.actionItem_FindItem = new[] { Rec("find0").gameObject, Rec("find1").gameObject }; s.actionItem_FindEndItem = new[] { Rec("end0").gameObject, Rec("end1").gameObject };
+			s.actionItem_Ending = Obj("ending", false); s.actionItem_Ending.AddComponent<Got6>();
+		});
+		Scene.Tap(other);   // anything else clears the target
+		spy.SendMessage("SetTargetCamera");
+		Assert.Empty(moveCam.got);
+		Scene.Tap(answers[1]);
+		Scene.Tap(answers[0]);   // one find at a time, until ActionStart
+		spy.SendMessage("SetTargetCamera");
+		Assert.Equal(new[] { "SetIndex 1", "ActionStart" }, spy.actionItem_FindItem[1].GetComponent<Got6>().got);
+		Assert.False(answers[1].GetComponent<Collider>().enabled);
+		Assert.Equal(new Vector3(2f, 1.5f, -5f), spy.temp_CamPos.transform.position);
+		spy.SendMessage("ActionStart");
+		Scene.Tap(answers[0]);
+		spy.SendMessage("SetTargetCamera");
+		Assert.Equal(new[] { "SetIndex 0", "ActionStart" }, spy.actionItem_FindEndItem[0].GetComponent<Got6>().got);
+		Assert.True(spy.actionItem_Ending.activeSelf);
+		Assert.Equal(new[] { "ActionStart", "ActionStart" }, moveCam.got);
+
+		// The quiz: right → successActionItem, wrong → that item's failActionItem.
+		GameObject[] items = Enumerable.Range(0, 3).Select(i => Scene.Box("pick" + i, new Vector3(-3f + 3f * i, -3f, 0f))).ToArray();
+		s203C3_controller_simple_ui_game quiz = Wired<s203C3_controller_simple_ui_game>(Obj("quiz"), q =>
+		{
+			q.cam = Camera.main; q.checkItems = items; q.correctIndex = 1; q.startActionItem = Rec("qstart").gameObject;
+			q.successActionItem = Rec("qgood").gameObject; q.failActionItem = new[] { Rec("f0").gameObject, Rec("f1").gameObject, Rec("f2").gameObject };
+		});
+		Engine.Step();
+		Scene.Tap(items[2]);
+		Assert.Equal(new[] { "ActionStart" }, quiz.failActionItem[2].GetComponent<Got6>().got);
+		Assert.Empty(quiz.successActionItem.GetComponent<Got6>().got);
+		Scene.Tap(items[1]);
+		Assert.Equal(new[] { "ActionStart" }, quiz.successActionItem.GetComponent<Got6>().got);
+		Assert.Empty(quiz.failActionItem[1].GetComponent<Got6>().got);
+		Scene.NoErrors();
+	}
 }
