@@ -16,6 +16,8 @@ public class Got6 : MonoBehaviour
 	public void TimerStop() { got.Add("TimerStop"); }
 	public void Create() { got.Add("Create"); }
 	public void GameEnd() { got.Add("GameEnd"); }
+	public List<Vector3> moved = new List<Vector3>();
+	public void Move(Vector3 by) { moved.Add(by); }   // a leaf of the s204c2 scene
 }
 
 public class MiniGames6Tests
@@ -656,6 +658,60 @@ public class MiniGames6Tests
 		Scene.Tap(items[1]);
 		Assert.Equal(new[] { "ActionStart" }, quiz.successActionItem.GetComponent<Got6>().got);
 		Assert.Empty(quiz.failActionItem[1].GetComponent<Got6>().got);
+		Scene.NoErrors();
+	}
+
+	// ---------------------------------------------------------------- s204c2
+
+	static s204C2_controller_collect_leaf Sweeper(Camera cam, out Got6 leaf, out Got6 rock)
+	{
+		GameObject go = Scene.Box("sweeper", Vector3.zero);
+		go.GetComponent<Collider>().isTrigger = true;
+		go.AddComponent<Rigidbody>().useGravity = false;
+		leaf = Scene.Box("leaf", new Vector3(3f, 0f, 0f)).AddComponent<Got6>();
+		rock = Scene.Box("rock", new Vector3(3f, 2f, 0f)).AddComponent<Got6>();
+		rock.tag = "CollisionBox";
+		return Wired<s204C2_controller_collect_leaf>(go, c => { c.cam = cam; c.successTotalCount = 2; c.endActionItem = Rec("end").gameObject; });
+	}
+
+	[Fact]
+	public void job_s204c2()
+	{
+		Scene.Fresh();
+		Camera cam = Scene.MainCamera();
+		s204C2_controller_collect_leaf sweep = Sweeper(cam, out Got6 leaf, out Got6 rock);
+		Engine.Step();
+		Drag(cam, sweep.gameObject, new Vector3(3f, 0.5f, 0f), 20);
+		Assert.True(Vector3.Distance(new Vector3(3f, 0.5f, 0f), sweep.transform.position) < 0.01f);   // follows the pointer
+		Assert.NotEmpty(leaf.moved);                                           // the leaf inside is swept along
+		Assert.All(leaf.moved, m => Assert.True(m.x > 0f && m.z == 0f));
+		Assert.Empty(rock.moved);                                              // CollisionBox objects are not
+		int n = leaf.moved.Count;
+		Engine.MouseMove(ScreenOf(cam, new Vector3(3f, 0.5f, 0f)) + new Vector2(3f, 0f)); Engine.Step();
+		Assert.Equal(new Vector3(15f, 0f, 0f), leaf.moved.Last());             // a short move counts 5 times
+		Engine.MouseMove(ScreenOf(cam, new Vector3(3f, 0.5f, 0f)) + new Vector2(3.5f, 0.5f)); Engine.Step();
+		Assert.Equal(n + 1, leaf.moved.Count);                                 // 1 px or less sends nothing
+		Engine.MouseMove(new Vector2(-5f, 300f)); Engine.Step();
+		Assert.Equal(n + 1, leaf.moved.Count);                                 // off the screen: the frame is skipped
+		Assert.True(sweep.transform.position.x > 2f);
+		Engine.MouseUp(); Engine.Step();
+
+		sweep.SendMessage("SuccessStep");
+		Assert.Empty(sweep.endActionItem.GetComponent<Got6>().got);
+		sweep.SendMessage("SuccessStep");
+		Assert.Equal(new[] { "ActionStart" }, sweep.endActionItem.GetComponent<Got6>().got);
+		Drag(cam, sweep.gameObject, new Vector3(-3f, 0f, 0f));
+		Assert.True(sweep.transform.position.x > 2f);   // drag off
+		Scene.NoErrors();
+
+		// The snow drop: the second object first, the first 0.25 s later.
+		GameObject[] snow = Enumerable.Range(1, 2).Select(i => { GameObject g = Obj("snow" + i); Animation a = g.AddComponent<Animation>(); a.AddClip(new AnimationClip("snow_drop0" + (3 - i), 1f), "snow_drop0" + (3 - i)); return g; }).ToArray();
+		s204C2_Animation_Snow ani = Wired<s204C2_Animation_Snow>(Obj("snowAni"), a => { a.targetObject_01 = snow[0]; a.targetObject_02 = snow[1]; });
+		ani.StartCoroutine("playAni");
+		Assert.True(snow[1].GetComponent<Animation>().IsPlaying("snow_drop01"));
+		Assert.False(snow[0].GetComponent<Animation>().IsPlaying("snow_drop02"));
+		Engine.Run(0.3f);
+		Assert.True(snow[0].GetComponent<Animation>().IsPlaying("snow_drop02"));
 		Scene.NoErrors();
 	}
 }
