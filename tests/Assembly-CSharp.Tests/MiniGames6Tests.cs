@@ -714,4 +714,110 @@ public class MiniGames6Tests
 		Assert.True(snow[0].GetComponent<Animation>().IsPlaying("snow_drop02"));
 		Scene.NoErrors();
 	}
+
+	// ---------------------------------------------------------------- s208_c2
+
+	static Camera CakeCamera()
+	{
+		Camera cam = Scene.MainCamera();
+		cam.transform.position = new Vector3(0f, 10f, -10f);
+		return cam;
+	}
+
+	static s208_C2_CakeObject CakeItem(string name, string type, int id, float x)
+	{
+		GameObject go = Scene.Box(name, new Vector3(x, 9.155f, 0f));
+		go.transform.localScale = Vector3.one * 0.5f;
+		return Wired<s208_C2_CakeObject>(go, c => { c.myType = type; c.myID = id; c.myEffect = Obj(name + "Eff", false); c.drag_SE = Obj(name + "Drag", false); });
+	}
+
+	static s208_C2_GameManager CakeGame(Camera cam)
+	{
+		GameObject go = Obj("cakeGame");
+		go.AddComponent<AudioSource>().playOnAwake = false;
+		return Wired<s208_C2_GameManager>(go, g =>
+		{
+			g.targetCamera = cam; g.drop_Position = Obj("drop"); g.drop_Position.transform.position = new Vector3(0f, 12f, 0f);
+			g.cake_Shape = Objs("shape", 3); g.cake_Cream_Ani = Objs("creamAni", 3); g.cake_Syrup_Ani = Objs("syrupAni", 3); g.cake_Fruit_Ani = Objs("fruitAni", 3);
+			g.cake_Cream_01 = Objs("cream1_", 2); g.cake_Cream_02 = Objs("cream2_", 2); g.cake_Cream_03 = Objs("cream3_", 2);
+			g.cake_Syrup_01 = Objs("syrup1_", 2); g.cake_Syrup_02 = Objs("syrup2_", 2); g.cake_Syrup_03 = Objs("syrup3_", 2);
+			g.cake_Kiwi = Objs("kiwi", 2); g.cake_Orange = Objs("orange", 2); g.cake_Strawberry = Objs("strawberry", 2);
+			g.step_Scene = Objs("stepScene", 5); g.Wait_Dialog = Objs("waitDialog", 5); g.ending_Dialog = Obj("endingDialog", false);
+			g.drop_ItemBackPlane = Obj("backPlane", false); g.success_Effect = Obj("cakeEff", false); g.ending_Effect = Obj("endingEff", false);
+			g.hidden_Plane = Obj("hidden", false); g.bad_SE = Clip("bad");
+		});
+	}
+
+	static void DropAt(Camera cam, GameObject item, Vector3 at)
+	{
+		Drag(cam, item, at, 5);
+		Engine.MouseUp(); Engine.Step();
+	}
+
+	[Fact]
+	public void job_s208_c2()
+	{
+		Scene.Fresh();
+		Camera cam = CakeCamera();
+		s208_C2_GameManager game = CakeGame(cam);
+		var items = new[] { CakeItem("shape1", "shape", 1, -4f), CakeItem("cream2", "cream", 2, -2f), CakeItem("syrup0", "syrup", 0, 0f), CakeItem("fruit2", "fruit", 2, 2f), CakeItem("shape0", "shape", 0, 4f) };
+		Engine.Step();
+		game.SendMessage("Set_eSetup");
+		Engine.Run(10.1f);
+		Assert.True(game.Wait_Dialog[0].activeSelf);   // every 10 s while idle
+		game.SendMessage("Enable_Touch");
+		for (int n = 0; n < 5; n++)
+		{
+			DropAt(cam, items[n].gameObject, new Vector3(0.2f, 12f, 0f));
+			Assert.False(items[n].gameObject.activeSelf);
+			Assert.False(game.Get_Touch());
+			Engine.Run(1.6f);
+			if (n < 4) Assert.True(game.step_Scene[n + 1].activeSelf && game.Get_Touch());
+		}
+		Assert.Equal(8, Count("cakeEff(Clone)"));   // one per layer object shown: 1 + 2 + 2 + 2 + 1
+		Assert.Equal(new[] { 0, 2, 0, 2 }, new[] { "Shape", "Cream", "Syrup", "Fruit" }.Select(k => PlayerPrefs.GetInt("s208C2_Cake_" + k)));
+		Assert.True(game.cake_Shape[1].activeSelf && game.cake_Shape[0].activeSelf && game.cake_Cream_Ani[2].activeSelf);
+		Assert.True(game.cake_Cream_03.All(o => o.activeSelf) && game.cake_Syrup_01.All(o => o.activeSelf) && game.cake_Strawberry.All(o => o.activeSelf));
+		Assert.False(game.cake_Cream_01.Any(o => o.activeSelf) || game.cake_Kiwi.Any(o => o.activeSelf));
+		Assert.True(game.drop_ItemBackPlane.activeSelf && game.ending_Effect.activeSelf && game.ending_Dialog.activeSelf);
+		Assert.Equal(5, new[] { "shape1", "cream2", "syrup0", "fruit2", "shape0" }.Sum(n => Count(n + "Eff(Clone)")));
+
+		// A later scene rebuilds the cake from the saved keys.
+		s208_C2_Load_Cake load = Wired<s208_C2_Load_Cake>(Obj("load"), l =>
+		{
+			l.isAutoLoad = true; l.cake_Shape = Objs("lshape", 3); l.cake_Cream01 = Objs("lc1", 1); l.cake_Cream02 = Objs("lc2", 1); l.cake_Cream03 = Objs("lc3", 1);
+			l.cake_Syrup01 = Objs("ls1", 1); l.cake_Syrup02 = Objs("ls2", 1); l.cake_Syrup03 = Objs("ls3", 1); l.cake_Fruit01 = Objs("lf1", 1); l.cake_Fruit02 = Objs("lf2", 1); l.cake_Fruit03 = Objs("lf3", 1);
+		});
+		Engine.Step();
+		Assert.Equal(new[] { true, false, false }, load.cake_Shape.Select(o => o.activeSelf));
+		Assert.True(load.cake_Cream03[0].activeSelf && load.cake_Syrup01[0].activeSelf && load.cake_Fruit03[0].activeSelf);
+		Assert.False(load.cake_Cream01[0].activeSelf || load.cake_Syrup02[0].activeSelf || load.cake_Fruit01[0].activeSelf);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void s208_c2_far_drop_goes_back_and_no_keys_loads_defaults()
+	{
+		Scene.Fresh();
+		Camera cam = CakeCamera();
+		s208_C2_GameManager game = CakeGame(cam);
+		s208_C2_CakeObject item = CakeItem("cream1", "cream", 1, -2f);
+		Engine.Step();
+		game.SendMessage("Set_eSetup"); Engine.Step(3);
+		game.SendMessage("Enable_Touch");
+		DropAt(cam, item.gameObject, new Vector3(0.5f, 12f, 0f));   // 0.5 away
+		Assert.Contains("bad", Engine.SoundsPlayed);
+		Engine.Run(0.6f);
+		Assert.True(item.gameObject.activeSelf);
+		Assert.Equal(new Vector3(-2f, 9.155f, 0f), item.transform.position);
+		Assert.False(PlayerPrefs.HasKey("s208C2_Cake_Cream"));
+		Assert.True(game.Get_Touch());
+		s208_C2_Load_Cake load = Wired<s208_C2_Load_Cake>(Obj("load"), l =>
+		{
+			l.isAutoLoad = true; l.cake_Shape = Objs("lshape", 3); l.cake_Cream01 = Objs("lc1", 1); l.cake_Cream02 = Objs("lc2", 1); l.cake_Cream03 = Objs("lc3", 1);
+			l.cake_Syrup01 = Objs("ls1", 1); l.cake_Syrup02 = Objs("ls2", 1); l.cake_Syrup03 = Objs("ls3", 1); l.cake_Fruit01 = Objs("lf1", 1); l.cake_Fruit02 = Objs("lf2", 1); l.cake_Fruit03 = Objs("lf3", 1);
+		});
+		Engine.Step();
+		Assert.True(load.cake_Shape[0].activeSelf && load.cake_Cream01[0].activeSelf && load.cake_Syrup01[0].activeSelf && load.cake_Fruit01[0].activeSelf);
+	}
 }
