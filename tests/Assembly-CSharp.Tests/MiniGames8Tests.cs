@@ -12,6 +12,11 @@ public class Heard8 : MonoBehaviour
 	void SetIndex(int i) { got.Add("SetIndex" + i); }
 	void PlaySound() { got.Add("PlaySound"); }
 	void DestoryRecordingSound() { got.Add("DestoryRecordingSound"); }
+	void SuccessCleanning() { got.Add("SuccessCleanning"); }
+	void CleanningComplete() { got.Add("CleanningComplete"); }
+	void ShowNumber() { got.Add("ShowNumber"); }
+	void HarvestBerry(GameObject g) { got.Add("HarvestBerry " + g.name); }
+	void StartBlueBerryGame(int n) { got.Add("StartBlueBerryGame" + n); }
 	public float speed;
 	void SetSpeed(float v) { speed = v; }
 }
@@ -311,6 +316,296 @@ public class MiniGames8Tests
 		go.SetActive(false); go.SetActive(true);
 		Engine.Run(2.5f);
 		Assert.Equal(0f, go.renderer.material.color.a);
+		Scene.NoErrors();
+	}
+
+	// ---- ep213_c1 ----
+	class Forest { public EP213_C1_Game02_GameManager gm; public GameObject dora, tree, berry, star, ground; public Heard8 basket; public EP213_C2_DialogManager dialogs; public Camera cam; }
+	static Forest Berries()
+	{
+		var f = new Forest();
+		f.cam = Scene.MainCamera(true, 10f);
+		f.cam.transform.position = new Vector3(0, 20, 0); f.cam.transform.rotation = Quaternion.Euler(90, 0, 0);
+		f.ground = Scene.Box("ground", Vector3.zero); f.ground.transform.localScale = new Vector3(40, 0.2f, 40); f.ground.tag = "TouchAble";
+		f.tree = Scene.Box("tree0", new Vector3(6, 1, 0)); f.tree.tag = "CollisionBox";
+		f.berry = Scene.Box("berry0", new Vector3(6, 1, 3)); f.berry.tag = "CollisionBox"; f.berry.collider.enabled = false;
+		var tree = f.tree.AddComponent<EP213_C1_Game02_Tree>(); tree.TreeObj = f.tree; tree.Berrys = new[] { f.berry }; tree.Eff_Touch = Hidden("treeFx");
+		f.star = Scene.Box("star_ep105", new Vector3(-6, 1, 6)); f.star.AddComponent<Animator>();
+		var star = f.star.AddComponent<EP213_C1_Game02_StarBerry>();
+		star.StarBerry = f.star; star.HarvestPosition = new GameObject("harvest"); star.DefaultPosition = new GameObject("starHome");
+		star.DefaultPosition.transform.position = f.star.transform.position;
+		star.SE_ActionTypes = Enumerable.Range(0, 4).Select(i => { var g = new GameObject("se" + i); Source(g, "starSe"); return g; }).ToArray();
+		f.dialogs = new GameObject("dialogs").AddComponent<EP213_C2_DialogManager>();
+		f.dialogs.CS_Hints = new[] { Hidden("hint") }; f.dialogs.CS_ReadyCount = Hidden("ready");
+		f.basket = Heard("basket");
+		f.gm = new GameObject("GameManager").AddComponent<EP213_C1_Game02_GameManager>();
+		f.dora = new GameObject("dora"); f.dora.transform.position = new Vector3(0, 0.1f, 0);
+		f.dora.AddComponent<Animator>(); f.dora.AddComponent<ActorChar>(); f.dora.AddComponent<NavMeshAgent>().speed = 10f;
+		var agent = f.dora.AddComponent<EP213_C1_Game02_DoraAgent>();
+		agent.particle = new GameObject("touchFx"); agent.ReciveMessageTarget = f.gm.gameObject; agent.StarBerry = f.star;
+		agent.TreeObjs = new[] { f.tree }; agent.StandPosition = new[] { new GameObject("stand0") };
+		agent.StandPosition[0].transform.position = new Vector3(4, 0.1f, 0);
+		agent.CameraPositionObjs = new[] { new GameObject("cp0"), new GameObject("cp1") };
+		agent.SE_Land = new GameObject("land"); Source(agent.SE_Land, "land");
+		agent.SE_Tree = new GameObject("treeSe"); Source(agent.SE_Tree, "treeSe");
+		f.gm.DialogManager = f.dialogs.gameObject; f.gm.DoraObj = f.dora; f.gm.TreeObjs = new[] { f.tree };
+		f.gm.CS_CameraMove = Hiddens("camMove", 2); f.gm.BasketObj = f.basket.gameObject;
+		f.gm.DefaultDoraPosition = new GameObject("home"); f.gm.DefaultDoraPosition.transform.position = new Vector3(0, 0.1f, -2);
+		f.gm.TouchHand = Hidden("hand"); f.gm.TouchCamera = f.cam; f.gm.nClearCount = 3;
+		Engine.Step();
+		return f;
+	}
+	static void TapAt(Forest f, Vector3 world) { Engine.Click(f.cam.WorldToScreenPoint(world)); }
+
+	[Fact]
+	public void job_ep213_c1()
+	{
+		Scene.Fresh();
+		Forest f = Berries();
+		f.gm.SendMessage("GameStart");
+		Assert.True(f.gm.TouchHand.activeSelf && GameObject.Find("treeFx").activeSelf);
+		Scene.Tap(f.star); Scene.Tap(f.star);                           // locked for 0.5 s
+		Assert.Single(Engine.SoundsPlayed, c => c == "starSe");
+		Assert.Contains(f.star.GetComponent<Animator>().GetFloat("ActionType"), new[] { 1f, 2f, 3f, 5f });
+		Engine.Run(0.5f); Scene.Tap(f.star);
+		Assert.Equal(2, Engine.SoundsPlayed.Count(c => c == "starSe"));
+		TapAt(f, new Vector3(-4, 0.1f, -4));                            // the ground: walk there
+		Assert.NotNull(GameObject.Find("touchFx(Clone)"));
+		Assert.Contains("land", Engine.SoundsPlayed);
+		Assert.False(f.dora.GetComponent<ActorChar>().enabled);
+		Engine.Run(1f);
+		Assert.Equal(-4f, f.dora.transform.position.x, 2); Assert.Equal(-4f, f.dora.transform.position.z, 2);
+		Assert.Null(GameObject.Find("touchFx(Clone)"));
+		Assert.True(f.dora.GetComponent<ActorChar>().enabled);
+		Scene.Tap(f.tree);                                              // a tree: walk to its stand spot
+		Assert.Contains("treeSe", Engine.SoundsPlayed);
+		Engine.Run(1.5f);
+		Assert.Equal(4f, f.dora.transform.position.x, 2); Assert.Equal(0f, f.dora.transform.position.z, 2);
+		Assert.True(f.gm.CS_CameraMove[1].activeSelf);
+		Assert.False(f.gm.isTouchEnable);
+		Assert.False(f.tree.collider.enabled || f.tree.GetComponent<EP213_C1_Game02_Tree>().Eff_Touch.activeSelf);
+		f.gm.SendMessage("StartBlueBerryGame", "3");
+		Assert.True(f.gm.isPlaying && f.berry.collider.enabled);
+		Assert.Equal(0, f.gm.nClearCount);
+		Scene.Tap(f.berry);                                             // harvest
+		Scene.Tap(f.berry);                                             // touch off until SetTouchAble
+		Assert.Equal(new[] { "StartBlueBerryGame3", "HarvestBerry berry0" }, f.basket.got);
+		f.gm.SendMessage("ClearBlueBerryGame");
+		Assert.True(f.tree.GetComponent<EP213_C1_Game02_Tree>().isClear);
+		Assert.True(f.gm.isClear && f.dialogs.CS_ReadyCount.activeSelf);
+		Assert.False(f.gm.TouchHand.activeSelf);
+		Engine.Run(1f);
+		Assert.Equal(-2f, f.dora.transform.position.z, 1);              // home
+		f.gm.SendMessage("GameStart");                                  // cleared: touch stays off
+		Assert.False(f.gm.isTouchEnable);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void ep213_c1_hint_pause_and_cleared_tree()
+	{
+		Scene.Fresh();
+		Forest f = Berries();
+		f.gm.fHintWaitTime = 1f;
+		f.gm.SendMessage("SetTouchAble");
+		Engine.Run(0.7f);
+		Scene.Tap(f.ground);                                            // a tap resets the hint timer
+		Engine.Run(0.7f);
+		Assert.False(f.dialogs.CS_Hints[0].activeSelf);
+		Engine.Run(0.4f);
+		Assert.True(f.dialogs.CS_Hints[0].activeSelf && f.gm.TouchHand.activeSelf);
+		Time.timeScale = 0f;
+		TapAt(f, new Vector3(5, 0.1f, 5));                              // paused: dropped
+		Time.timeScale = 1f;
+		Engine.Run(1f);
+		Assert.True(f.dora.transform.position.x < 1f);
+		f.gm.nClearCount = 6;
+		Scene.Tap(f.tree); Engine.Run(1.5f);
+		f.gm.SendMessage("StartBlueBerryGame", "3");
+		f.gm.SendMessage("ClearBlueBerryGame");                         // 3 left: back to the overview camera
+		Assert.True(f.gm.CS_CameraMove[0].activeSelf);
+		Assert.False(f.gm.isClear);
+		f.tree.SendMessage("EnableTree");                               // a cleared tree stays off
+		f.tree.SendMessage("StartBlueBerryGame");
+		Assert.False(f.tree.collider.enabled || f.berry.collider.enabled);
+		var count = new GameObject("count").AddComponent<EP213_C1_Game02_CountManager>();
+		count.BerryPositionObj = new[] { new GameObject("b1"), new GameObject("b2") };
+		count.CountPositions = new[] { new GameObject("c1"), new GameObject("c2") };
+		count.CountPositions[1].transform.position = new Vector3(3, 2, 1);
+		count.NumberObjs = new[] { Heard("n1").gameObject, Heard("n2").gameObject };
+		count.SendMessage("CountNumber", "2");
+		Engine.Run(0.6f);
+		Assert.Equal(new Vector3(3, 2, 1), count.BerryPositionObj[1].transform.position);
+		Assert.Equal(new Vector3(2, 2, 2), count.BerryPositionObj[1].transform.localScale);
+		Assert.Equal(new[] { "ShowNumber" }, count.NumberObjs[1].GetComponent<Heard8>().got);
+		Scene.NoErrors();
+	}
+
+	// ---- ep213_c2 ----
+	static GameObject At(string name, Vector3 pos) { var g = new GameObject(name); g.transform.position = pos; return g; }
+
+	[Fact]
+	public void job_ep213_c2()
+	{
+		Scene.Fresh();
+		Scene.MainCamera();
+		var bird = new GameObject("birdCtl").AddComponent<EP213_C2_Bird>();
+		bird.ActionObj = new GameObject("bird"); Animator anim = bird.ActionObj.AddComponent<Animator>();
+		bird.PathPosition = At("path", new Vector3(0, 2, 0));
+		bird.MovePosition = new[] { At("mp0", new Vector3(3, 0.5f, 0)), At("mp1", new Vector3(-3, 0.5f, 0)) };
+		bird.PeckPosition = new[] { Scene.Box("food0", new Vector3(3, 0, 0)), Scene.Box("food1", new Vector3(-3, 0, 0)) };
+		bird.DefaultPosition = At("nest", Vector3.zero); bird.LastPosition = At("last", new Vector3(0, 0, 5));
+		bird.CameraObj = At("cam", new Vector3(0, 0, -10)); bird.LastCameraPosition = At("lastCam", new Vector3(0, 0, -5));
+		bird.SE_Fly = new GameObject("fly"); Source(bird.SE_Fly, "fly");
+		bird.SE_Peak = new GameObject("peck"); Source(bird.SE_Peak, "peck");
+		bird.Eff_Success = new GameObject("flap");
+		Heard8 cb = Heard("cleaning"); bird.CallBackObj = cb.gameObject; bird.MoveSpeed = 10f;
+		Engine.Step();
+		bird.SendMessage("PlayCleanningAction", "0");
+		Assert.True(anim.GetBool("LoopAction") && bird.SE_Fly.audio.loop);
+		Assert.Contains("fly", Engine.SoundsPlayed);
+		Engine.Run(0.8f);                                                // there, waiting to peck
+		Assert.Equal(new Vector3(3, 0.5f, 0), bird.ActionObj.transform.position);
+		Assert.False(anim.GetBool("LoopAction"));
+		Engine.Run(0.5f);
+		Assert.Equal(13f, anim.GetFloat("ActionType"));
+		Assert.Contains("peck", Engine.SoundsPlayed);
+		Engine.Run(0.5f);
+		Assert.False(bird.PeckPosition[0].activeSelf);
+		Assert.Equal(new Vector3(3, 0, 0), GameObject.Find("flap(Clone)").transform.position);
+		Assert.Equal(new[] { "SuccessCleanning" }, cb.got);
+		Assert.False(bird.isClear);
+		Engine.Run(1f);
+		Assert.Equal(Vector3.zero, bird.ActionObj.transform.position);   // home
+		Assert.Equal(new[] { "SuccessCleanning", "CleanningComplete" }, cb.got);
+		bird.PlayCleanningAction("1");
+		Engine.Run(3f);
+		Assert.True(bird.isClear);
+		Assert.Equal(new Vector3(0, 0, 5), bird.ActionObj.transform.position); // the last food gone: the last spot
+		Assert.Equal(4, cb.got.Count);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void ep213_c2_crocodile_food_pulse_and_dialogs()
+	{
+		Scene.Fresh();
+		var croc = new GameObject("croc").AddComponent<EP213_C2_Crocodile>();
+		croc.CrocodileObj = new GameObject("crocBody"); Animator a = croc.CrocodileObj.AddComponent<Animator>();
+		croc.OpenAction();
+		Assert.True(a.GetBool("LoopAction")); Assert.Equal(11f, a.GetFloat("LoopActionType"));
+		croc.CloseAction();
+		Assert.False(a.GetBool("LoopAction"));
+		var food = new GameObject("foods").AddComponent<EP213_C2_FoodGrounds>();
+		food.ScaleObj = new GameObject("plate"); food.ScaleObj.transform.localScale = new Vector3(2, 2, 2);
+		Engine.Step();
+		food.StartScale();
+		float max = 0f;
+		for (int i = 0; i < 30; i++) { Engine.Step(); max = Mathf.Max(max, food.ScaleObj.transform.localScale.x); }
+		Assert.InRange(max, 2.3f, 2.4f);                                 // ping-pong up to x1.2
+		food.StopScale(); Engine.Run(0.6f);
+		Assert.Equal(new Vector3(2, 2, 2), food.ScaleObj.transform.localScale);
+		var d = new GameObject("dialogs").AddComponent<EP213_C2_DialogManager>();
+		d.CS_Guide = Hiddens("guide", 2); d.CS_Count = new GameObject[0]; d.CS_Success = Hiddens("ok", 3);
+		d.Play_CS_Guide("2"); d.Play_CS_Count("0");                      // out of range, empty: ignored
+		Assert.DoesNotContain(d.CS_Guide, g => g.activeSelf);
+		d.Play_CS_Guide("1"); d.Play_CS_Success();
+		Assert.True(d.CS_Guide[1].activeSelf);
+		Assert.Single(d.CS_Success, g => g.activeSelf);
+		Scene.NoErrors();
+	}
+
+	// ---- ep221_c3 ----
+	static EP221_C3_1_Scar Spot(string name, Vector3 pos, params string[] children)
+	{
+		var go = At(name, pos);
+		foreach (string c in children)
+		{
+			var ch = new GameObject(c); ch.transform.parent = go.transform; ch.transform.localPosition = Vector3.zero;
+			if (c.Contains("scar")) ch.AddComponent<Animator>().enabled = false;
+		}
+		return go.AddComponent<EP221_C3_1_Scar>();
+	}
+
+	[Fact]
+	public void job_ep221_c3()
+	{
+		Scene.Fresh();
+		Scene.MainCamera();
+		var cut = new GameObject("Cutscene").AddComponent<EP221_C3_1_CutScenes>();
+		cut.effectCure = Hidden("cureFx"); cut.effectSyringe = Hidden("syringeFx"); cut.awayAction = Hidden("ouch");
+		var gm = new GameObject("GameManager").AddComponent<EP221_C3_1_GameManager>();
+		gm.clearCount = 3; gm.clearObj = Hidden("allCured");
+		EP221_C3_1_Scar scar = Spot("scar01", new Vector3(-2, 0, 0), "scar");
+		EP221_C3_1_Scar thorn = Spot("thorn01", new Vector3(0, 0, 0), "scar", "thorn");
+		EP221_C3_1_Scar syringe = Spot("syringe01", new Vector3(2, 0, 0), "eff", "eff2");
+		Engine.Step();
+		scar.Cure();
+		Transform scarChild = scar.transform.Find("scar");
+		Assert.True(scarChild.GetComponent<Animator>().enabled);
+		Assert.Equal("cureFx(Clone)", scar.transform.GetChild(1).name);  // the effect on the spot
+		Assert.True(scar.transform.GetChild(1).gameObject.activeSelf);
+		Engine.Run(2.1f);
+		Assert.False(scar.gameObject.activeSelf || scarChild.gameObject.activeSelf);
+		thorn.Cure();
+		Transform t = thorn.transform.Find("thorn");
+		Engine.Run(0.9f);
+		Assert.False(cut.awayAction.activeSelf);
+		Assert.InRange(t.localPosition.y, 0.45f, 0.55f);                 // pulled 0.5 up
+		Engine.Run(0.9f);
+		Assert.True(cut.awayAction.activeSelf);
+		Assert.InRange(t.localPosition.y, 5.4f, 5.6f);                   // flung away
+		Assert.Equal(-10f, t.localEulerAngles.z - 360f, 1);
+		Engine.Run(1.3f);
+		Assert.False(thorn.gameObject.activeSelf || t.gameObject.activeSelf);
+		Assert.False(gm.clearObj.activeSelf);
+		syringe.Cure();
+		Assert.False(syringe.transform.Find("eff").gameObject.activeSelf);
+		Assert.True(syringe.transform.Find("eff2").gameObject.activeSelf);   // only the first
+		Assert.Equal(new Vector3(2, 0, 0), GameObject.Find("syringeFx(Clone)").transform.position);
+		Engine.Run(2.1f);
+		Assert.False(syringe.gameObject.activeSelf);
+		Assert.True(gm.clearObj.activeSelf);                              // three cures counted
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void ep221_c3_without_a_game_manager_the_syringe_stays()
+	{
+		Scene.Fresh();
+		var cut = new GameObject("Cutscene").AddComponent<EP221_C3_1_CutScenes>();
+		cut.effectSyringe = Hidden("syringeFx");
+		EP221_C3_1_Scar syringe = Spot("syringe01", Vector3.zero, "eff");
+		Engine.Step();
+		syringe.Cure();
+		Engine.Run(2.1f);
+		Assert.True(syringe.gameObject.activeSelf);
+		Scene.NoErrors();
+	}
+
+	// ---- medal_quiz111 ----
+	[Fact]
+	public void job_medal_quiz111()
+	{
+		Scene.Fresh();
+		Scene.MainCamera();
+		PlayerPrefs.SetInt("SuccessCount_quiz111", 2);
+		var medals = Hiddens("medal", 3);
+		foreach (var m in medals) m.AddComponent<quiz111_medal_quiz111>().effSound = Hidden("ding");
+		var gc = new GameObject("medals").AddComponent<GameController_medal_quiz111>();
+		gc.medals = medals; gc.effect = Hidden("effect"); gc.nextScene = Hidden("next");
+		Engine.Run(0.8f);
+		Assert.True(medals[0].activeSelf && !medals[1].activeSelf);
+		Assert.Equal(0.015f, medals[0].transform.localScale.x, 4);       // bounced to size
+		Assert.True(medals[0].GetComponent<quiz111_medal_quiz111>().effSound.activeSelf);
+		Engine.Run(0.7f);
+		Assert.True(medals[1].activeSelf);
+		Assert.False(gc.nextScene.activeSelf);
+		Engine.Run(0.7f);
+		Assert.True(gc.effect.activeSelf && gc.nextScene.activeSelf);
+		Assert.False(medals[2].activeSelf);                              // one medal per right answer
+		Engine.Run(1.5f);
+		Assert.False(medals[2].activeSelf);                              // the ticks stopped
 		Scene.NoErrors();
 	}
 }
