@@ -91,11 +91,12 @@ namespace UnityEngine
 		public GameObject(string name, params Type[] components)
 		{
 			this.name = name;
-			tr = new Transform();
+			// A UI object made with typeof(RectTransform) gets that in place of its Transform, as in Unity.
+			tr = Array.IndexOf(components, typeof(RectTransform)) >= 0 ? new RectTransform() : new Transform();
 			tr.Attach(this);
 			this.components.Add(tr);
 			Engine.Register(this);
-			foreach (Type t in components) AddComponent(t);
+			foreach (Type t in components) if (t != typeof(RectTransform)) AddComponent(t);
 		}
 
 		public Transform transform { get { return tr; } }

@@ -742,4 +742,134 @@ public class MiniGames8Tests
 		World.langCaptionIdx = -1;
 		Scene.NoErrors();
 	}
+
+	// ---- quiz111 ----
+	static QuestionManager_quiz111 Quiz111()
+	{
+		Scene.MainCamera();
+		var gc = new GameObject("gc").AddComponent<GameController_quiz111>();
+		gc.isTouchEnable = Hidden("touchOn"); gc.backGround = Hiddens("bg", 2);
+		var tm = new GameObject("tm").AddComponent<TimeManager_quiz111>();
+		var qm = new GameObject("qm").AddComponent<QuestionManager_quiz111>();
+		var hearts = new GameObject("hearts").AddComponent<HeartIconManager_quiz111>();
+		hearts.heartOn = Enumerable.Range(0, 5).Select(i => { var h = new GameObject("heart" + i); h.AddComponent<Heart_quiz111>().id = i; return h; }).ToArray();
+		gc.timeMng = tm; gc.questionMng = qm; gc.heartMng = hearts; tm.gc = gc; tm.questionMng = qm; qm.gc = gc; qm.tm = tm; qm.heartMng = hearts;
+		tm.timeIcon = Hiddens("icon", 4);
+		tm.clockObj = At("clock", new Vector3(0, 10, 0)); tm.clockObj.AddComponent<Shaker_quiz111>().shakeObject = new[] { tm.clockObj };
+		tm.clockInPos = At("clockIn", new Vector3(4, 4, 0)).transform; tm.clockOutPos = At("clockOut", new Vector3(4, 10, 0)).transform;
+		tm.clockSound = Hidden("tick"); tm.clockSpeedUpSound = Hidden("fast"); tm.clockEndSound = Hidden("end1"); tm.clockEndSound2 = Hidden("end2");
+		qm.stars = Enumerable.Range(0, 5).Select(i =>
+		{
+			var st = Card<Star_quiz111>("star" + i, i, new Vector3(-4 + i, 6, 0));
+			st.ActivePos = At("starOn" + i, new Vector3(-4 + i, 3, 0)).transform; st.cardBasePos = st.BasePos; return st;
+		}).ToArray();
+		qm.cards = Enumerable.Range(0, 5).Select(i => { var c = Card<Card_quiz111>("card" + i, i, new Vector3(-4 + 2 * i, -10, 0)); c.qm = qm; c.checkUI = Hidden("check" + i); return c; }).ToArray();
+		qm.cardActivePos = new[] { At("left", new Vector3(-2, 0, 0)).transform, At("right", new Vector3(2, 0, 0)).transform };
+		qm.successCardMoveLeftPos = Enumerable.Range(0, 5).Select(i => At("sl" + i, new Vector3(-2, 1.5f + 0.2f * i, 0)).transform).ToArray();
+		qm.successCardMoveRightPos = Enumerable.Range(0, 5).Select(i => At("sr" + i, new Vector3(2, 1.5f + 0.2f * i, 0)).transform).ToArray();
+		qm.questionDialog = Enumerable.Range(0, 5).Select(i => Dialogs("q" + i)).ToArray();
+		qm.touchDialog = Enumerable.Range(0, 5).Select(i => new touchDialogArray_quiz111 { dialogData = Hiddens("say" + i, 2) }).ToArray();
+		qm.successDialog = Hiddens("ok", 1); qm.failDialog = Hiddens("ng", 1); qm.nextDialog = Hiddens("next", 1);
+		qm.endDialog = Hidden("end"); qm.goodAnswerDialog = Hidden("goodAnswer"); qm.timeOverFailDialog = Hidden("timeOver");
+		qm.successEffect = new[] { Hidden("fxL"), Hidden("fxR") };
+		qm.questionStartSound = Hidden("qs"); qm.questionEndSound = Hidden("qe"); qm.successSound = Hidden("okSnd"); qm.failSound = Hidden("ngSnd"); qm.endSound = Hidden("endSnd");
+		Engine.Step();
+		return qm;
+	}
+	static Card_quiz111 Shown111(QuestionManager_quiz111 qm, bool right, int round)
+	{
+		return qm.cards.First(c => c.transform.position.y > -5f && (c.id == round) == right);
+	}
+
+	[Fact]
+	public void job_quiz111()
+	{
+		Scene.Fresh();
+		QuestionManager_quiz111 qm = Quiz111();
+		GameController_quiz111 gc = qm.gc;
+		Assert.Single(gc.backGround, b => b.activeSelf);
+		Assert.Equal(0, PlayerPrefs.GetInt("SuccessCount_quiz111", -1));
+		for (int round = 0; round < 5; round++)
+		{
+			gc.ActionQuestion();
+			Assert.Equal(round + 1, PlayerPrefs.GetInt("TotalQuestionCount_quiz111"));
+			int type = PlayerPrefs.GetInt("QuestionType_quiz111_" + round);
+			Assert.True(qm.questionDialog[round].dialogData[type].activeSelf);
+			Engine.Run(0.4f);
+			Assert.Equal(3f, qm.stars[round].transform.position.y, 2);       // stars up to this round come in
+			if (round < 4) Assert.Equal(6f, qm.stars[round + 1].transform.position.y, 2);
+			gc.EnalbeTouch(); qm.tm.SendMessage("StartTimer"); qm.StartZoomCard();
+			Card_quiz111 right = Shown111(qm, true, round);
+			Scene.Tap(right.gameObject);
+			Assert.True(qm.heartMng.heartOn[round].activeSelf);
+			Assert.Equal(round + 1, PlayerPrefs.GetInt("SuccessCount_quiz111"));
+			Assert.True(right.checkUI.activeSelf && qm.touchDialog[round].dialogData[type].activeSelf && qm.successDialog[0].activeSelf);
+			Engine.Run(0.6f);
+			Assert.Equal(1.2f, right.transform.localScale.x, 3);
+			Transform[] side = right.transform.position.x < 0 ? qm.successCardMoveLeftPos : qm.successCardMoveRightPos;
+			Assert.Equal(side[round].position, qm.stars[round].transform.position);   // stars beside the right card
+			qm.SendMessage("ReSet");
+			Engine.Run(1.1f);
+			Assert.Equal(-10f, right.transform.position.y, 2);
+			Assert.False(right.checkUI.activeSelf);
+			Assert.Equal(6f, qm.stars[0].transform.position.y, 2);
+		}
+		Assert.True(qm.endDialog.activeSelf);
+		Assert.Equal(1, PlayerPrefs.GetInt("GameTurn_quiz111"));
+		var result = new GameObject("result");
+		result.SetActive(false);
+		var gauge = result.AddComponent<GuageManager_quiz111_result>();
+		gauge.bar = new GameObject("bar", typeof(RectTransform));
+		gauge.guageText = new GameObject("gt").AddComponent<UnityEngine.UI.Text>(); gauge.scoreText = new GameObject("st").AddComponent<UnityEngine.UI.Text>();
+		var next = result.AddComponent<Result_quiz111_result2>(); next.popupWindow = Hidden("popup"); next.clickSound = Hidden("click");
+		result.SetActive(true); Engine.Step();
+		Assert.Equal(303f, gauge.bar.GetComponent<RectTransform>().anchoredPosition.x);
+		Assert.Equal("5/5", gauge.guageText.text); Assert.Equal("100", gauge.scoreText.text);
+		next.ViewPopup(); Assert.True(next.popupWindow.activeSelf);
+		next.PopupClose(); Assert.False(next.popupWindow.activeSelf);
+		next.GotoNextScene(); Engine.Step();
+		Assert.Equal(1, PlayerPrefs.GetInt("Complete_quiz111"));
+		Assert.Equal("GoToStart", Application.loadedLevelName);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void quiz111_wrong_card_shows_the_right_one_then_a_timeout()
+	{
+		Scene.Fresh();
+		PlayerPrefs.SetInt("GameTurn_quiz111", 1); PlayerPrefs.SetInt("QuestionType_quiz111_0", 1);
+		QuestionManager_quiz111 qm = Quiz111();
+		GameController_quiz111 gc = qm.gc;
+		gc.ActionQuestion();
+		Assert.True(qm.questionDialog[0].dialogData[0].activeSelf);           // the saved variant flipped
+		Engine.Run(0.4f);
+		Card_quiz111 wrong = Shown111(qm, false, 0), right = Shown111(qm, true, 0);
+		Scene.Tap(right.gameObject);                                          // touch off: ignored
+		Assert.False(right.checkUI.activeSelf);
+		gc.EnalbeTouch();
+		Scene.Tap(wrong.gameObject);
+		Assert.True(qm.failSound.activeSelf && qm.touchDialog[wrong.id].dialogData[0].activeSelf);
+		Assert.False(gc.GetTouchState() || qm.failDialog[0].activeSelf);
+		Engine.Run(0.5f);
+		Assert.True(qm.failDialog[0].activeSelf);
+		Assert.False(qm.goodAnswerDialog.activeSelf);
+		Engine.Run(1.6f);
+		Assert.True(qm.goodAnswerDialog.activeSelf && right.checkUI.activeSelf);
+		Engine.Run(0.3f); Assert.Equal(1.2f, right.transform.localScale.x, 3);
+		Assert.False(qm.heartMng.heartOn[0].activeSelf);
+		Assert.Equal(0, PlayerPrefs.GetInt("SuccessCount_quiz111"));
+		qm.SendMessage("ReSet"); Engine.Run(1.1f);
+		gc.ActionQuestion(); gc.EnalbeTouch(); qm.tm.SendMessage("StartTimer");
+		Engine.Run(2.2f);
+		Assert.True(qm.tm.clockObj.activeSelf && !qm.tm.IsInvoking("MinusTimeBar"));   // asked again
+		qm.tm.SendMessage("StartTimer");
+		Engine.Run(4.2f);
+		Assert.True(qm.timeOverFailDialog.activeSelf);
+		Assert.False(gc.GetTouchState());
+		Engine.Run(0.5f);
+		Assert.False(qm.tm.clockObj.activeSelf);
+		qm.SendMessage("ReSet"); Engine.Run(1.1f);
+		Assert.True(qm.nextDialog[0].activeSelf);
+		Scene.NoErrors();
+	}
 }
