@@ -21,6 +21,22 @@ public class Heard8 : MonoBehaviour
 	void SetSpeed(float v) { speed = v; }
 }
 
+// A dialog asset of the quiz scenes: it shows, speaks for `life` seconds and hides itself.
+public class Dialog8 : MonoBehaviour
+{
+	public float life = 0.2f;
+	float t;
+	void OnEnable() { t = 0f; }
+	void Update() { t += Time.deltaTime; if (t >= life) gameObject.SetActive(false); }
+}
+
+// The remind scene of the space warp: its animation ends by showing the warp's end-check object.
+public class Remind8 : MonoBehaviour
+{
+	public GameObject endCheck;
+	void Update() { endCheck.SetActive(true); }
+}
+
 public class MiniGames8Tests
 {
 	static GameObject Hidden(string name, Transform parent = null)
@@ -870,6 +886,133 @@ public class MiniGames8Tests
 		Assert.False(qm.tm.clockObj.activeSelf);
 		qm.SendMessage("ReSet"); Engine.Run(1.1f);
 		Assert.True(qm.nextDialog[0].activeSelf);
+		Scene.NoErrors();
+	}
+
+	// ---- quiz118 ----
+	static bool Until(System.Func<bool> done, float seconds = 15f)
+	{
+		for (int i = 0; i < seconds * 30 && !done(); i++) Engine.Step();
+		return done();
+	}
+	static GameObject Said(string name) { var g = Hidden(name); g.AddComponent<Dialog8>(); return g; }
+	static SecondStepArray Row(string name, int n) { return new SecondStepArray { Obj = Enumerable.Range(0, n).Select(i => Said(name + i)).ToArray() }; }
+	static SecondStepArray_Int Ints(params int[] no) { return new SecondStepArray_Int { no = no }; }
+	static ShowSpaceWarp_CameraBlur Warp(GameObject gc)
+	{
+		var fly = Hidden("warp");
+		var w = fly.AddComponent<ShowSpaceWarp_CameraBlur>();
+		w.GameContoller = gc; w.moveCamera = new GameObject("flyCam"); w.motionBlur = w.moveCamera; w.moveCamera.AddComponent<MotionBlur>();
+		w.zoomInPoint = At("zoomIn", new Vector3(0, 0, -10)).transform; w.zoomOutPoint = At("zoomOut", new Vector3(0, 3, -15)).transform;
+		w.effMotionBlurStart = new[] { Hidden("stars") }; w.effMotionBlurEnd = Hidden("starEnd");
+		w.remindScene = Hidden("remind"); w.remindScene_endCheck = Hidden("remindEnd");
+		w.remindScene.AddComponent<Remind8>().endCheck = w.remindScene_endCheck;
+		w.Ufo = new GameObject("ufo"); w.ufoQuizPoint = At("ufoQuiz", Vector3.zero).transform; w.ufoBlurPoint = At("ufoBlur", Vector3.up).transform;
+		w.moveTime = 0.2f; w.Blur_MoveTime = 0.2f; w.effMotionBlurEnd_DelayTime = 0.1f;
+		fly.SetActive(true);
+		return w;
+	}
+	static GameController_Quiz118 Quiz118()
+	{
+		Camera cam = Scene.MainCamera();
+		var go = Hidden("Quiz118");
+		var gc = go.AddComponent<GameController_Quiz118>();
+		gc.quizDialog = new[] { Row("quizA", 4), Row("quizB", 4) };
+		gc.waitDialog = new[] { Row("waitA", 8), Row("waitB", 8) };
+		gc.selectedDialog = new[] { Row("selA", 8), Row("selB", 8) };
+		gc.successDialog = new[] { Row("okA", 6), Row("okB", 6) };
+		gc.failDialog = new[] { Row("ngA", 6), Row("ngB", 6) };
+		gc.nextDialog = new[] { Row("nextA", 1), Row("nextB", 1) };
+		gc.timeoverDialog = new[] { Row("lateA", 1), Row("lateB", 1) };
+		gc.usedQuiz = new[] { Ints(0, 0, 0, 0), Ints(0, 0, 0, 0) };
+		gc.answerQuiz = new[] { Ints(0, 3, 4, 3), Ints(0, 3, 4, 3) };
+		gc.touchItemIndex = new[] { Ints(0, 2, 4, 2), Ints(0, 2, 4, 2) };
+		gc.quizTypeIndex = new[] { Ints(0, 2, 4, 2), Ints(0, 2, 4, 2) };
+		gc.mainScene = new GameObject("mainScene");
+		gc.quizScene = new[] { new SecondStepArray { Obj = new GameObject[4] }, new SecondStepArray { Obj = new GameObject[4] } };
+		for (int q = 0; q < 2; q++)
+			for (int r = 0; r < 4; r++)
+			{
+				var sc = Hidden("scene" + q + r); var a = sc.AddComponent<AnswerAction_Quiz118_01_01>();
+				a.GameContoller = go; a.quizItem = Hidden("quizItem" + q + r); a.answerItem = new[] { Said("answer" + q + r + "a"), Said("answer" + q + r + "b") };
+				gc.quizScene[q].Obj[r] = sc;
+			}
+		gc.GameCamera = cam; gc.EffHandTouch = Hidden("hand"); gc.EffTouchWait = Hiddens("touchWait", 1);
+		gc.touchItems = Enumerable.Range(0, 6).Select(i => { var t = Scene.Box("item" + i, new Vector3(i % 2 == 0 ? -2 : 2, 0, 0)); t.tag = "TargetPoint"; t.SetActive(false); return t; }).ToArray();
+		gc.touchSubItems = new[] { new SecondStepArray { Obj = Hiddens("sub3_", 2) }, new SecondStepArray { Obj = Hiddens("sub5_", 2) } };
+		gc.effectSelected = Hiddens("picked", 6);
+		gc.uiPanel = Hidden("panel");
+		var shaker = new GameObject("shaker").AddComponent<Smooth_Shaker>(); shaker.shaker = cam.gameObject; shaker.Axis = "z"; shaker.cycleTime = 0.05f; shaker.rotateValue = 2f;
+		gc.shakeCamera = shaker.gameObject;
+		gc.spaceWarp = Warp(go).gameObject;
+		var clock = Hidden("clock"); var c = clock.AddComponent<ActiveTimeOverClock>(); c.GameController = go;
+		gc.timeOverClock = clock;
+		gc.DialogData = new GameObject[17];
+		go.SetActive(true);
+		Engine.Step();
+		return gc;
+	}
+
+	[Fact]
+	public void job_quiz118()
+	{
+		Scene.Fresh();
+		GameController_Quiz118 gc = Quiz118();
+		Engine.Run(0.5f);
+		Assert.Equal(GameController_Quiz118.SCENE_TYPE.Non, gc.sceneType);   // waits for TouchStart
+		gc.SendMessage("TouchStart");
+		for (int r = 0; r < 4; r++)
+		{
+			Assert.True(Until(() => gc.sceneType == GameController_Quiz118.SCENE_TYPE.TouchWait && gc.isInputUser));
+			GameObject scene = gc.quizScene[gc.quizIndex].Obj[r];
+			Assert.True(scene.activeSelf && scene.GetComponent<AnswerAction_Quiz118_01_01>().quizItem.activeSelf);
+			Assert.False(gc.mainScene.activeSelf);
+			Assert.True(gc.uiPanel.activeSelf && gc.EffHandTouch.activeSelf);
+			int first = gc.touchItemIndex[gc.quizIndex].no[r];
+			Assert.True(gc.touchItems[first].activeSelf && gc.touchItems[first + 1].activeSelf);
+			if (first == 2 || first == 4) Assert.Single(gc.touchSubItems[first / 2 - 1].Obj, o => o.activeSelf); // one random sub-item
+			int pick = r == 1 ? 2 : gc.answerQuiz[gc.quizIndex].no[r];                       // round 1 wrong
+			Scene.Tap(gc.touchItems[pick]);
+			Assert.Equal(GameController_Quiz118.SCENE_TYPE.Touched, gc.sceneType);
+			Assert.True(Until(() => gc.sceneType == (r == 1 ? GameController_Quiz118.SCENE_TYPE.Failed : GameController_Quiz118.SCENE_TYPE.Successed)));
+			Assert.True(Until(() => !gc.uiPanel.activeSelf));
+			if (r == 1) Assert.Null(GameObject.Find("picked2(Clone)"));
+			else Assert.NotNull(GameObject.Find("picked" + pick + "(Clone)"));
+			Assert.True(Until(() => gc.isEndAnswer));                                       // answer items played one by one
+			Assert.DoesNotContain(scene.GetComponent<AnswerAction_Quiz118_01_01>().answerItem, a => a.activeSelf);
+		}
+		Assert.True(Until(() => gc.sceneType == GameController_Quiz118.SCENE_TYPE.GameEnd));
+		Assert.True(gc.mainScene.activeSelf);
+		Assert.False(gc.quizScene[gc.quizIndex].Obj[3].activeSelf);
+		Assert.Equal(3, gc.rightAnswerCount);
+		Assert.Equal(4, gc.successCount);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void quiz118_idle_replays_the_question_then_times_out()
+	{
+		Scene.Fresh();
+		GameController_Quiz118 gc = Quiz118();
+		gc.NEXT_WAITTIME = 2f; gc.TIMEOVER_WARNING = 0.5f; gc.timerMoveTime = 0.2f;
+		gc.SendMessage("TouchStart");
+		Assert.True(Until(() => gc.sceneType == GameController_Quiz118.SCENE_TYPE.TouchWait && gc.isInputUser));
+		var stray = Scene.Box("stray", new Vector3(0, 3, 0)); stray.tag = "TargetPoint";
+		Scene.Tap(stray);                                                   // a TargetPoint not in touchItems
+		Assert.Equal(GameController_Quiz118.SCENE_TYPE.TouchWait, gc.sceneType);
+		GameObject question = gc.quizDialog[gc.quizIndex].Obj[0];
+		Assert.True(Until(() => question.activeSelf, 2.5f));                 // first timeout: asked again
+		Assert.Equal(GameController_Quiz118.SCENE_TYPE.Wait01, gc.sceneType);
+		Assert.False(gc.timeOverClock.activeSelf);
+		Assert.True(Until(() => gc.sceneType == GameController_Quiz118.SCENE_TYPE.TouchWait && gc.isInputUser));
+		Assert.True(Until(() => gc.timeOverClock.activeSelf, 1.6f));         // the clock on the second wait
+		Assert.True(Until(() => gc.sceneType == GameController_Quiz118.SCENE_TYPE.TimeOver, 1f));
+		Assert.True(gc.timeoverDialog[gc.quizIndex].Obj[0].activeSelf);
+		Assert.False(gc.isInputUser);
+		Assert.True(Until(() => gc.sceneType == GameController_Quiz118.SCENE_TYPE.NextStart));
+		Assert.False(gc.uiPanel.activeSelf || gc.timeOverClock.activeSelf);
+		Assert.Equal(1, gc.successCount);
+		Assert.Equal(0, gc.rightAnswerCount);
 		Scene.NoErrors();
 	}
 }
