@@ -1015,4 +1015,91 @@ public class MiniGames8Tests
 		Assert.Equal(0, gc.rightAnswerCount);
 		Scene.NoErrors();
 	}
+
+	// ---- quizs109 ----
+	[Fact]
+	public void job_quizs109()
+	{
+		Scene.Fresh();
+		GameController_Quiz118 gc = Quiz118();                              // a controller that takes the replies
+		var a1 = Hidden("s109_01").AddComponent<AnswerAction_QuizS109_01_01>();
+		a1.GameContoller = gc.gameObject; a1.quizItem = Hidden("quiz1"); a1.answerItem = Said("answer1");
+		a1.gameObject.SetActive(true); Engine.Step();
+		a1.SendMessage("ActionQuizStart");
+		Assert.True(a1.quizItem.activeSelf);
+		a1.SendMessage("ActionAnswerStart");
+		Assert.True(a1.answerItem.activeSelf);
+		Engine.Run(0.3f);
+		Assert.False(gc.isEndAnswer || a1.answerItem.activeSelf);
+		Engine.Run(0.3f);
+		Assert.True(gc.isEndAnswer);                                        // EndAnswer after the answer hides
+		gc.isEndAnswer = false;
+		var a2 = Hidden("s109_02").AddComponent<AnswerAction_QuizS109_01_02>();
+		a2.GameContoller = gc.gameObject; a2.answerItem = Hidden("answer2"); a2.answerItemWaitTime = 0.5f; a2.moveTime = 0.6f;
+		a2.moveCamera = new GameObject("cam2"); a2.moveCameraPoint = At("camPoint", new Vector3(1, 2, -5)).transform;
+		a2.moveCameraPoint.rotation = Quaternion.Euler(0, 30, 0);
+		a2.gameObject.SetActive(true); Engine.Step();
+		a2.SendMessage("ActionAnswerStart");
+		Engine.Run(0.25f);
+		Assert.False(a2.answerItem.activeSelf);
+		Engine.Run(0.1f);
+		Assert.True(a2.answerItem.activeSelf);                               // at half the move
+		Engine.Run(0.4f);
+		Assert.Equal(new Vector3(1, 2, -5), a2.moveCamera.transform.position);
+		Assert.Equal(30f, a2.moveCamera.transform.eulerAngles.y, 1);
+		Engine.Run(0.2f);
+		Assert.False(a2.answerItem.activeSelf);                              // forced off after the wait
+		Engine.Run(0.35f);
+		Assert.True(gc.isEndAnswer);
+		Scene.NoErrors();
+	}
+
+	static AnswerAction_QuizS109_01_04 Puzzle(GameController_Quiz118 gc)
+	{
+		var a = Hidden("s109_04").AddComponent<AnswerAction_QuizS109_01_04>();
+		a.GameContoller = gc.gameObject; a.GameCamera = gc.GameCamera; a.answerItem = Said("answer4");
+		a.touchItems = new[] { Scene.Box("pieceA", new Vector3(-3, 3, 0)), Scene.Box("pieceB", new Vector3(0, 3, 0)) };
+		foreach (var t in a.touchItems) t.tag = "TargetPoint";
+		a.dragItems = new[] { At("dragA", new Vector3(-3, 3, 1)), At("dragB", new Vector3(0, 3, 1)) };
+		a.completeItems = new[] { Scene.Box("slot0", new Vector3(3, -3, 0)), Scene.Box("slot1", new Vector3(-3, -3, 0)) };
+		foreach (var c in a.completeItems) c.tag = "Player";
+		a.effSelected = Hiddens("glow", 2); a.rightAnswer_TouchIndex = 1; a.rightAnswer_CompleteIndex = 0;
+		a.maxPlayTime = 4f; a.timeOverClock = Hidden("clock4"); a.sndFail = Source(a.gameObject, "fail"); a.sndDrag = Hidden("dragSnd");
+		a.gameObject.SetActive(true); Engine.Step();
+		a.SendMessage("TouchAndDragStart");
+		return a;
+	}
+
+	[Fact]
+	public void quizs109_drag_puzzle_wrong_right_and_timeout()
+	{
+		Scene.Fresh();
+		GameController_Quiz118 gc = Quiz118();
+		AnswerAction_QuizS109_01_04 a = Puzzle(gc);
+		Vector2 slot0 = Engine.ScreenPointOf(a.completeItems[0]);
+		Engine.MouseDown(Engine.ScreenPointOf(a.touchItems[0])); Engine.Step();
+		Assert.True(a.sndDrag.activeSelf);
+		for (int i = 1; i <= 6; i++) { Engine.MouseMove(Vector2.Lerp(Engine.ScreenPointOf(a.touchItems[0]), slot0, i / 6f)); Engine.Step(); }
+		Assert.True(a.effSelected[0].activeSelf);                            // over a slot: highlighted
+		Assert.True(a.dragItems[0].transform.position.x > 0f);               // the piece follows
+		Engine.MouseUp(); Engine.Step();
+		Assert.Contains("fail", Engine.SoundsPlayed);                        // wrong piece
+		Assert.Equal(new Vector3(-3, 3, 1), a.dragItems[0].transform.position);
+		Assert.False(a.effSelected[0].activeSelf);
+		Engine.Drag(Engine.ScreenPointOf(a.touchItems[1]), slot0);
+		Assert.Equal(GameController_Quiz118.SCENE_TYPE.Successed, gc.sceneType);
+		Assert.True(a.answerItem.activeSelf);
+		Assert.Equal(new Vector3(0, 3, 1), a.dragItems[1].transform.position);
+		Assert.True(Until(() => gc.isEndAnswer, 1f));                          // EndAnswer_Right
+		Assert.Equal(1, gc.rightAnswerCount);
+		Engine.Run(1f);
+		a.SendMessage("TouchAndDragStart");
+		Engine.Run(1.1f);
+		Assert.True(a.timeOverClock.activeSelf);                             // the last 3 s
+		Engine.Run(3f);
+		Assert.False(a.timeOverClock.activeSelf);
+		Assert.Equal(GameController_Quiz118.SCENE_TYPE.TimeOver, gc.sceneType);
+		Assert.Equal(1, gc.rightAnswerCount);
+		Scene.NoErrors();
+	}
 }
