@@ -1102,4 +1102,131 @@ public class MiniGames8Tests
 		Assert.Equal(1, gc.rightAnswerCount);
 		Scene.NoErrors();
 	}
+
+	// ---- quizs104 ----
+	static GameObject Acting(string name, Vector3 pos) { var g = At(name, pos); g.AddComponent<Animator>(); return g; }
+	static GameController_QuizS104 QuizS104()
+	{
+		Camera cam = Scene.MainCamera();
+		var go = Hidden("QuizS104");
+		var gc = go.AddComponent<GameController_QuizS104>();
+		gc.quizDialog = new[] { Row("quizA", 4), Row("quizB", 4) };
+		gc.waitDialog = new[] { Row("waitA", 8), Row("waitB", 8) };
+		gc.selectedDialog = new[] { Row("selA", 8), Row("selB", 8) };
+		gc.successDialog = new[] { Row("okA", 6), Row("okB", 6) };
+		gc.failDialog = new[] { Row("ngA", 6), Row("ngB", 6) };
+		gc.nextDialog = new[] { Row("nextA", 1), Row("nextB", 1) };
+		gc.usedQuiz = new[] { Ints(0, 0, 0, 0), Ints(0, 0, 0, 0) };
+		gc.answerQuiz = new[] { Ints(0, 3, 4, 7), Ints(0, 3, 4, 7) };
+		gc.quizTypeIndex = new[] { Ints(0, 2, 4, 6), Ints(0, 2, 4, 6) };
+		gc.mainScene = new GameObject("mainScene");
+		gc.quizScene = new[] { new SecondStepArray { Obj = new GameObject[4] }, new SecondStepArray { Obj = new GameObject[4] } };
+		for (int q = 0; q < 2; q++)
+		{
+			var r0 = Hidden("path" + q).AddComponent<AnswerAction_QuizS104_02_01>();
+			r0.GameCamera = cam; r0.answerItem = At("rocket" + q, new Vector3(-3, -3, 0)); r0.pathMoveTime = 1f; r0.effTrail = Hidden("trail");
+			r0.answerItemPath = new GameObject("lcPath" + q);
+			r0.answerItemPath.AddComponent<LcPath>().forms = new[] { At("n0", new Vector3(-3, -3, 0)).transform, At("n1", new Vector3(0, 2, 0)).transform, At("n2", new Vector3(3, -3, 0)).transform };
+			var r1 = Hidden("spin" + q).AddComponent<AnswerAction_QuizS104_01_02>();
+			r1.quizItem = Acting("fish" + q, Vector3.zero); r1.quizItem_movePoint = At("fishSpot", new Vector3(0, 1, 0)).transform;
+			r1.answerItems = new[] { new GameObject("ans1a"), new GameObject("ans1b") }; r1.rotateAngle = new Vector3(0, 0, 90); r1.effAnswerItem = Hidden("spinFx");
+			var r2 = Hidden("fx" + q).AddComponent<AnswerAction_QuizS104_01_03>();
+			r2.answerItem = Acting("dancer" + q, Vector3.zero); r2.effAnswerItem = Hidden("pop" + q); r2.effAnswerItemTimes = new[] { 0.1f, 0.2f }; r2.completeItem = new GameObject("done2");
+			var r3 = Hidden("size" + q).AddComponent<AnswerAction_QuizS104_01_04>();
+			r3.GameContoller = go; r3.quizItem = Acting("ball" + q, Vector3.zero); r3.quizItem_movePoint = At("ballSpot", Vector3.up).transform;
+			r3.answerItem = Acting("answerBall" + q, new Vector3(0, -3, 0)); r3.answerItem_actionIndexes = new[] { 1, 2 };
+			r3.answerItem_movePoint = new[] { At("smallSpot", new Vector3(-2, 0, 0)).transform, At("bigSpot", new Vector3(2, 0, 0)).transform };
+			r3.answerItem_moveTime = 0.5f; r3.effAnswerItem = new[] { Hidden("effSmall"), Hidden("effBig") }; r3.effAnswerItemTimes = new[] { 0.1f };
+			r3.completeItem = new[] { new GameObject("done3") }; r3.successCircle = Hiddens("circle" + q, 2);
+			gc.quizScene[q].Obj = new[] { r0.gameObject, r1.gameObject, r2.gameObject, r3.gameObject };
+		}
+		gc.GameCamera = cam; gc.EffHandTouch = Hidden("hand"); gc.EffTouchWait = Hiddens("touchWait", 1);
+		gc.touchItems = Enumerable.Range(0, 8).Select(i => { var t = Scene.Box("item" + i, new Vector3(-3.5f + i, 3, 0)); t.tag = "TargetPoint"; t.SetActive(false); return t; }).ToArray();
+		gc.effectSelected = Hiddens("picked", 8);
+		gc.uiPanel = Hidden("panel"); gc.panelMoveTime = 0.1f;                 // down before the next round counts
+		var shaker = new GameObject("shaker").AddComponent<Smooth_Shaker>(); shaker.shaker = cam.gameObject; shaker.Axis = "z"; shaker.cycleTime = 0.05f; shaker.rotateValue = 2f;
+		shaker.sndShake = Source(shaker.gameObject, "shake");
+		gc.shakeCamera = shaker.gameObject;
+		gc.spaceWarp = Warp(go).gameObject;
+		gc.DialogData = new GameObject[17];
+		go.SetActive(true);
+		Engine.Step();
+		return gc;
+	}
+	static void Pick104(GameController_QuizS104 gc, int round, int item)
+	{
+		Assert.True(Until(() => gc.sceneType == GameController_QuizS104.SCENE_TYPE.TouchWait && gc.isInputUser));
+		Assert.Equal(round, gc.successCount);
+		Assert.True(gc.touchItems[2 * round].activeSelf && gc.touchItems[2 * round + 1].activeSelf && gc.uiPanel.activeSelf);
+		Scene.Tap(gc.touchItems[item]);
+		Assert.True(Until(() => gc.sceneType == GameController_QuizS104.SCENE_TYPE.Successed || gc.sceneType == GameController_QuizS104.SCENE_TYPE.Failed));
+	}
+
+	[Fact]
+	public void job_quizs104()
+	{
+		Scene.Fresh();
+		for (int i = 0; i < 4; i++) PlayerPrefs.SetInt("Used Quiz S104_1_" + i, 1);   // quiz 1 used: quiz 0 plays
+		GameController_QuizS104 gc = QuizS104();
+		var saved = new GameObject("saved").AddComponent<SavedGoodAnswerCount_QuizS104>(); saved.saveKeyName = "S104Good";
+		Engine.Step();
+		gc.SendMessage("TouchStart");
+		Pick104(gc, 0, 0);
+		Assert.Equal(0, gc.quizIndex);
+		Assert.True(gc.successDialog[0].Obj[0].activeSelf);                 // Successed: this round's line
+		Assert.NotNull(GameObject.Find("picked0(Clone)"));
+		saved.AddRightAnswerCount();
+		Pick104(gc, 1, 2);                                                   // wrong
+		Assert.Equal(GameController_QuizS104.SCENE_TYPE.Failed, gc.sceneType);
+		Assert.Contains("shake", Engine.SoundsPlayed);
+		var spin = gc.quizScene[0].Obj[1].GetComponent<AnswerAction_QuizS104_01_02>();
+		Assert.Equal(90f, spin.answerItems[0].transform.eulerAngles.z, 1);     // answers rotate
+		Pick104(gc, 2, 4);
+		saved.AddRightAnswerCount();
+		Assert.True(Until(() => GameObject.Find("pop0(Clone)") != null, 1f));
+		Pick104(gc, 3, 7);
+		saved.AddRightAnswerCount();
+		var size = gc.quizScene[0].Obj[3].GetComponent<AnswerAction_QuizS104_01_04>();
+		Assert.True(Until(() => size.successCircle[0].activeSelf && size.answerItem.GetComponent<Animator>().GetBool("Action"), 3f));
+		Assert.Equal(new Vector3(-2, 0, 0), size.answerItem.transform.position);   // quiz 0: the small answer
+		Assert.False(size.successCircle[1].activeSelf);
+		Assert.True(Until(() => GameObject.Find("effSmall(Clone)") != null, 1f));
+		Assert.True(Until(() => gc.sceneType == GameController_QuizS104.SCENE_TYPE.GameEnd));
+		Assert.True(gc.mainScene.activeSelf);
+		Assert.Equal(3, gc.rightAnswerCount);
+		Assert.Equal(3, PlayerPrefs.GetInt("S104Good"));
+		var go = new GameObject("goto").AddComponent<GotoScene_QuizS104>();
+		go.saveKeyName = "S104Good"; go.successCount = 3; go.SuccessScene = Hidden("win"); go.FailScene = Hidden("lose");
+		go.GotoScene();
+		Assert.True(go.SuccessScene.activeSelf && !go.FailScene.activeSelf);
+		Assert.False(PlayerPrefs.HasKey("S104Good"));
+		go.GotoScene();                                                       // count gone: the fail scene
+		Assert.True(go.FailScene.activeSelf);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void quizs104_quiz1_path_answer_and_idle_timeout()
+	{
+		Scene.Fresh();
+		for (int i = 0; i < 4; i++) PlayerPrefs.SetInt("Used Quiz S104_0_" + i, 1);   // quiz 0 used: quiz 1 plays
+		GameController_QuizS104 gc = QuizS104();
+		gc.NEXT_WAITTIME = 1f;
+		gc.SendMessage("TouchStart");
+		Pick104(gc, 0, 0);
+		Assert.Equal(1, gc.quizIndex);
+		var path = gc.quizScene[1].Obj[0].GetComponent<AnswerAction_QuizS104_02_01>();
+		Engine.Run(0.5f);
+		Assert.True(path.answerItem.transform.position.y > 0f);             // along the LcPath, over the top node
+		Assert.True(path.answerItem.transform.localScale.x > 1f);            // growing
+		Assert.NotNull(GameObject.Find("trail(Clone)"));
+		Assert.True(Until(() => gc.successCount == 1 && gc.sceneType == GameController_QuizS104.SCENE_TYPE.TouchWait && gc.isInputUser));
+		Assert.True(Until(() => gc.quizDialog[1].Obj[1].activeSelf, 1.5f));   // idle: the question again
+		Assert.DoesNotContain("shake", Engine.SoundsPlayed);
+		Assert.True(Until(() => gc.successCount == 2, 4f));                    // second timeout: TimeOver, next round
+		Assert.Contains("shake", Engine.SoundsPlayed);
+		Assert.Equal(GameController_QuizS104.SCENE_TYPE.NextStart, gc.sceneType);
+		Assert.Equal(1, gc.rightAnswerCount);
+		Scene.NoErrors();
+	}
 }
