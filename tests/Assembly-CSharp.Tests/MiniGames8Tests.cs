@@ -1229,4 +1229,127 @@ public class MiniGames8Tests
 		Assert.Equal(1, gc.rightAnswerCount);
 		Scene.NoErrors();
 	}
+
+	// ---- quiz135 ----
+	static SecondStepArray Rows(params GameObject[] objs) { return new SecondStepArray { Obj = objs }; }
+	static GameObject[] Answers(string name, Transform parent, int n)
+	{
+		return Enumerable.Range(0, n).Select(i => { var g = Said(name + i); g.transform.parent = parent; return g; }).ToArray();
+	}
+	static AnswerAction_Quiz135_04 DragRound(GameObject ctl, Camera cam, GameObject[] pieces)
+	{
+		var go = Hidden("drag");
+		var a = go.AddComponent<AnswerAction_Quiz135_04>();
+		a.GameContoller = ctl; a.GameCamera = cam; a.touchItems = pieces;
+		a.dragItems = Enumerable.Range(0, 12).Select(i => At("piece" + i, pieces[i / 6].transform.position + Vector3.back)).ToArray();
+		a.completeItems = new[] { Scene.Box("slot0", new Vector3(2, -3, 0)), Scene.Box("slot1", new Vector3(4.5f, -3, 0)) };
+		foreach (var c in a.completeItems) c.tag = "CollisionBox";
+		a.completeSubItems = new[] { Rows(Hiddens("holeA", 3)), Rows(Hiddens("holeB", 3)) };
+		a.answerItems = Hiddens("filled", 2); a.effSelected = Hiddens("slotGlow", 2);
+		a.sndFail = Source(go, "fail"); a.sndDrag = Hidden("dragSnd"); a.maxPlayTime = 30f;
+		go.SetActive(true);
+		return a;
+	}
+	static void DragTo(GameObject from, GameObject to)
+	{
+		Vector2 a = Engine.ScreenPointOf(from), b = Engine.ScreenPointOf(to);
+		Engine.MouseDown(a); Engine.Step();
+		for (int i = 1; i <= 6; i++) { Engine.MouseMove(Vector2.Lerp(a, b, i / 6f)); Engine.Step(); }
+		Engine.MouseUp(); Engine.Step();
+	}
+
+	[Fact]
+	public void job_quiz135()
+	{
+		Scene.Fresh();
+		Camera cam = Scene.MainCamera();
+		var go = Hidden("Quiz135");
+		var gc = go.AddComponent<GameController_Quiz135>();
+		gc.SUCCESS_MAX = 5;
+		gc.quizDialog = new[] { Row("quiz", 5) }; gc.waitDialog = new[] { Row("wait", 4) }; gc.selectedDialog = new[] { Row("sel", 4) };
+		gc.successDialog = Enumerable.Range(0, 5).Select(i => Row("ok" + i, 2)).ToArray();
+		gc.failDialog = Enumerable.Range(0, 5).Select(i => Row("ng" + i, 2)).ToArray();
+		gc.nextDialog = new[] { Row("next", 4) }; gc.timeoverDialog = new[] { Row("late", 1) };
+		gc.usedQuiz = new[] { Ints(0, 0, 0, 0, 0) }; gc.answerQuiz = new[] { Ints(0, 0, 0, 0, 0) };
+		gc.touchItemIndex = new[] { Ints(0, 0, 0, 2, 4) }; gc.quizTypeIndex = new[] { Ints(0, 0, 0, 0, 0) };
+		gc.subItems_rightIndex = Enumerable.Range(0, 5).Select(i => Ints(1)).ToArray();
+		gc.touchSubItems = Enumerable.Range(0, 5).Select(i => Rows(i < 4 ? Hiddens("sub" + i + "_", 4) : new GameObject[0])).ToArray();
+		gc.mainScene = new GameObject("mainScene");
+		gc.touchItems = new[] { Scene.Box("monitorL", new Vector3(-2, 2, 0)), Scene.Box("monitorR", new Vector3(2, 2, 0)),
+			Scene.Box("panelL", new Vector3(-2, -1, 0)), Scene.Box("panelR", new Vector3(2, -1, 0)),
+			Scene.Box("dragL", new Vector3(-4, -3, 0)), Scene.Box("dragR", new Vector3(-2, -3, 0)) };
+		foreach (var t in gc.touchItems) t.tag = "TargetPoint";
+		for (int i = 2; i < 6; i++) gc.touchItems[i].SetActive(false);
+		gc.touchItems_GuideHand = Hiddens("guideHand", 4);
+		gc.uiMonitor = Hiddens("monitor", 2); gc.uiMonitorEffect = Hiddens("noise", 4);
+		gc.GameCamera = cam; gc.EffHandTouch = Hidden("hand"); gc.EffTouchWait = Hiddens("touchWait", 1);
+		gc.effectSelected = Hiddens("picked", 6); gc.uiPanel = Hidden("panel"); gc.panelMoveTime = 0.1f;
+		var shaker = new GameObject("shaker").AddComponent<Smooth_Shaker>(); shaker.shaker = cam.gameObject; shaker.Axis = "z"; shaker.cycleTime = 0.05f; shaker.rotateValue = 2f;
+		shaker.sndShake = Source(shaker.gameObject, "shake");
+		gc.shakeCamera = shaker.gameObject;
+		ShowSpaceWarp_CameraBlur warp = Warp(go); warp.warpMaxCount = 4; gc.spaceWarp = warp.gameObject;
+		gc.DialogData = new GameObject[17];
+		var r0 = new GameObject("round0").AddComponent<AnswerAction_Quiz135_01_01>();
+		r0.GameContoller = go; r0.quizItem = Hidden("q0"); r0.answerItem = Answers("a0_", r0.transform, 2);
+		var r1 = new GameObject("round1").AddComponent<AnswerAction_Quiz135_01_02>();
+		r1.GameContoller = go; r1.quizItem = Hidden("q1"); r1.answerItem = Answers("a1_", r1.transform, 2);
+		var r2 = Hidden("round2").AddComponent<AnswerAction_Quiz135_02>();
+		r2.GameContoller = go; r2.quizItem = Hidden("q2"); r2.answerItem = Answers("a2_", r2.transform, 2);
+		var r3 = Hidden("round3").AddComponent<AnswerAction_Quiz135_03>();
+		r3.GameContoller = go; r3.quizItems = Hiddens("q3_", 2); r3.answerItems = Hiddens("a3_", 3);
+		AnswerAction_Quiz135_04 r4 = DragRound(go, cam, new[] { gc.touchItems[4], gc.touchItems[5] });
+		r4.gameObject.SetActive(false);
+		gc.quizScene = new[] { Rows(r0.gameObject, r1.gameObject, r2.gameObject, r3.gameObject, r4.gameObject) };
+		go.SetActive(true);
+		Engine.Step();
+		gc.SendMessage("TouchStart");
+		for (int r = 0; r < 4; r++)
+		{
+			Assert.True(Until(() => gc.sceneType == GameController_Quiz135.SCENE_TYPE.TouchWait && gc.isInputUser && gc.successCount == r));
+			if (r < 3) Assert.True(gc.uiMonitor[0].activeSelf && gc.uiMonitor[1].activeSelf);
+			int row = gc.rightAnswerRow;
+			Assert.True(gc.touchSubItems[r].Obj[1 + row * gc.subitem_typeCount].activeSelf);   // the right sub-item on its row
+			int pick = (r == 1 ? 1 - row : row) + (r == 3 ? 2 : 0);                              // round 1 wrong
+			Scene.Tap(gc.touchItems[pick]);
+			Assert.True(Until(() => gc.sceneType == (r == 1 ? GameController_Quiz135.SCENE_TYPE.Failed : GameController_Quiz135.SCENE_TYPE.Successed)));
+			Assert.True(Until(() => gc.isEndAnswer));
+			Assert.True(Until(() => GameObject.Find("picked" + (row + (r == 3 ? 2 : 0)) + "(Clone)") != null, 2f)); // the right item lit
+		}
+		Assert.True(Until(() => gc.sceneType == GameController_Quiz135.SCENE_TYPE.TouchWait && gc.successCount == 4));
+		Assert.True(gc.touchItems_GuideHand.All(h => h.activeSelf));
+		for (int t = 0; t < 2; t++)
+		{
+			DragTo(r4.touchItems[t], r4.completeItems[r4.SubItems_answerDragType[t]]);
+			Assert.True(r4.answerItems[r4.SubItems_answerDragType[t]].activeSelf);
+		}
+		Assert.DoesNotContain("fail", Engine.SoundsPlayed);                  // right drops: no fail sound
+		Assert.True(Until(() => gc.sceneType == GameController_Quiz135.SCENE_TYPE.GameEnd));
+		Assert.True(gc.mainScene.activeSelf);
+		Assert.Equal(4, gc.rightAnswerCount);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void quiz135_drag_off_its_slot_resets_the_pieces()
+	{
+		Scene.Fresh();
+		Camera cam = Scene.MainCamera();
+		var pieces = new[] { Scene.Box("dragL", new Vector3(-4, -3, 0)), Scene.Box("dragR", new Vector3(-2, -3, 0)) };
+		foreach (var t in pieces) t.tag = "TargetPoint";
+		AnswerAction_Quiz135_04 a = DragRound(null, cam, pieces);
+		Engine.Step();
+		a.SendMessage("SetQuiz"); a.SendMessage("TouchAndDragStart");
+		Assert.Equal(2, a.dragItems.Count(d => d.activeSelf));               // one piece per touch item
+		int wrongSlot = 1 - a.SubItems_answerDragType[0];
+		GameObject piece = a.dragItems.First(d => d.activeSelf);
+		Vector3 home = piece.transform.position;
+		DragTo(pieces[0], a.completeItems[wrongSlot]);
+		Assert.Contains("fail", Engine.SoundsPlayed);
+		Assert.Equal(home, piece.transform.position);
+		Assert.False(a.answerItems[wrongSlot].activeSelf);
+		DragTo(pieces[0], a.completeItems[1 - wrongSlot]);
+		Assert.Single(Engine.SoundsPlayed, c => c == "fail");               // a right drop is no fail
+		Assert.False(piece.activeSelf || pieces[0].collider.enabled);
+		Scene.NoErrors();
+	}
 }
