@@ -857,7 +857,7 @@ public class GameController_QuizS104 : MonoBehaviour
 			case 3:
 				if(quizIndex == 0)
 				{
-					quizScene[quizIndex].Obj[successCount].SendMessage("SetAnswerBig", SendMessageOptions.DontRequireReceiver);
+					quizScene[quizIndex].Obj[successCount].SendMessage("SetAnswerSmall", SendMessageOptions.DontRequireReceiver);
 				}
 				else
 				{

@@ -13,6 +13,26 @@ public class Replies17 : MonoBehaviour
 	void EndAnswer_Wrong() { got.Add("EndAnswer_Wrong"); }
 	void DisableTouch_TimeOver() { got.Add("DisableTouch_TimeOver"); }
 	void DisableTouch_Successed() { got.Add("DisableTouch_Successed"); }
+	void ActionStartSmall() { got.Add("ActionStartSmall"); }
+	void ActionStartBig() { got.Add("ActionStartBig"); }
+	void ButtonDown() { got.Add("ButtonDown"); }
+	void ActionStartShaker() { got.Add("ActionStartShaker"); }
+}
+
+// A scene dialog or animation: it plays for a while, then turns itself off (and may switch on the next object).
+public class Timed17 : MonoBehaviour
+{
+	public float life = 0.2f;
+	public GameObject then;
+	float t;
+	void OnEnable() { t = 0f; }
+	void Update()
+	{
+		t += Time.deltaTime;
+		if (t < life) return;
+		if (then != null) then.SetActive(true);
+		gameObject.SetActive(false);
+	}
 }
 
 public class Quizzes8Tests
@@ -32,6 +52,74 @@ public class Quizzes8Tests
 		return s;
 	}
 	static Replies17 Replies() { return new GameObject("GameController").AddComponent<Replies17>(); }
+	static T Wired<T>(GameObject go, System.Action<T> wire) where T : Component
+	{
+		go.SetActive(false);
+		T c = go.AddComponent<T>();
+		wire(c);
+		go.SetActive(true);
+		return c;
+	}
+	static bool Until(System.Func<bool> done, float seconds = 8f)
+	{
+		for (int i = 0; i < seconds * 30; i++) { if (done()) return true; Engine.Step(); }
+		return done();
+	}
+	static GameObject[] Dialogs(string name, int n, float life = 0.2f)
+	{
+		return Enumerable.Range(0, n).Select(i => { var g = Hidden(name + i); g.AddComponent<Timed17>().life = life; return g; }).ToArray();
+	}
+	static SecondStepArray Row(GameObject[] o) { return new SecondStepArray { Obj = o }; }
+	static SecondStepArray_Int Nums(params int[] n) { return new SecondStepArray_Int { no = n }; }
+	static GameObject Animated(string name) { var g = new GameObject(name); g.AddComponent<Animator>(); return g; }
+	static Transform Point(string name, Vector3 at) { var t = new GameObject(name).transform; t.position = at; return t; }
+
+	// The camera flight between quiz scenes, as the S104/118/135 scenes wire it; the remind scene plays 0.2 s.
+	static ShowSpaceWarp_CameraBlur Warp(GameObject controller)
+	{
+		var cam = new GameObject("WarpCamera");
+		cam.AddComponent<Camera>();
+		cam.AddComponent<MotionBlur>().enabled = false;
+		cam.transform.position = new Vector3(0, 1, -5);
+		var remindEnd = Hidden("remindEnd");
+		var remind = Hidden("remindScene");
+		remind.AddComponent<Timed17>().then = remindEnd;
+		var end = Hidden("effMotionBlurEnd");
+		return Wired<ShowSpaceWarp_CameraBlur>(new GameObject("SpaceWarp"), b => {
+			b.GameContoller = controller; b.moveCamera = cam; b.motionBlur = cam;
+			b.zoomInPoint = Point("zoomIn", new Vector3(0, 1, -5)); b.zoomOutPoint = Point("zoomOut", new Vector3(0, 3, -15));
+			b.effMotionBlurStart = new GameObject[0]; b.effMotionBlurEnd = end; b.remindScene = remind; b.remindScene_endCheck = remindEnd;
+			b.Ufo = new GameObject("Ufo"); b.ufoQuizPoint = Point("ufoQuiz", Vector3.zero); b.ufoBlurPoint = Point("ufoBlur", Vector3.up);
+			b.moveTime = 0.5f; b.Blur_MoveTime = 0.5f; b.effMotionBlurEnd_DelayTime = 0.2f; });
+	}
+
+	// The dialogs, items and scenes every two-item quiz controller of this family is wired with
+	// (S104, 118, 135 share the field names). Successed/Failed lines outlast the panel's 0.8 s drop.
+	static void WireQuiz(dynamic c, Camera cam, GameObject[][] scenes, int[] answers, int items = 2)
+	{
+		int rounds = answers.Length;
+		System.Func<string, int, float, SecondStepArray[]> rows = (n, k, life) => new[] { Row(Dialogs(n + "a", k, life)), Row(Dialogs(n + "b", k, life)) };
+		c.quizDialog = rows("question", rounds, 0.2f); c.waitDialog = rows("touchMsg", items, 0.2f);
+		c.selectedDialog = rows("selected", items, 0.2f); c.successDialog = rows("success", rounds + 2, 1f);
+		c.failDialog = rows("fail", rounds + 2, 1f); c.nextDialog = rows("next", 1, 0.2f);
+		c.usedQuiz = new[] { Nums(new int[rounds]), Nums(new int[rounds]) };
+		c.answerQuiz = new[] { Nums(answers), Nums(answers) };
+		c.quizTypeIndex = new[] { Nums(new int[rounds]), Nums(new int[rounds]) };
+		c.mainScene = new GameObject("mainScene");
+		c.quizScene = new[] { Row(scenes[0]), Row(scenes[1]) };
+		c.GameCamera = cam; c.EffHandTouch = Hidden("hand"); c.EffTouchWait = new GameObject[0];
+		c.shakeCamera = new GameObject("shake").AddComponent<Replies17>().gameObject;
+		c.effectSelected = new[] { Hidden("effSelected0"), Hidden("effSelected1") };
+		var panel = Hidden("uiPanel"); panel.transform.position = new Vector3(0, -2, 0);
+		c.uiPanel = panel;
+		c.touchItems = Enumerable.Range(0, items).Select(i => {
+			var b = Scene.Box("item" + i, new Vector3(i % 2 == 0 ? -2 : 2, -2, 0), panel.transform);
+			b.AddComponent<Replies17>(); b.SetActive(false); return b; }).ToArray();
+		c.DialogData = new GameObject[18];
+		c.spaceWarp = Warp(((Component)c).gameObject).gameObject;
+	}
+	static GameObject[] Scenes(string name, int n) { return Enumerable.Range(0, n).Select(i => Hidden(name + i)).ToArray(); }
+	static List<string> Got(GameObject go) { return go.GetComponent<Replies17>().got; }
 
 	// ---- quizs109 ----
 	static AnswerAction_QuizS109_01_04 DragStep(Camera cam, Replies17 ctl)
@@ -140,5 +228,118 @@ public class Quizzes8Tests
 		Scene.Tap(s4.touchItems[1]);                                // no more input
 		Assert.False(s4.sndDrag.activeSelf);
 		Scene.NoErrors();
+	}
+
+	// ---- quizs104 ----
+	static GameController_QuizS104 S104(Camera cam, int variant, GameObject[][] scenes, int[] answers)
+	{
+		for (int i = 0; i < answers.Length; i++) PlayerPrefs.SetInt("Used Quiz S104_" + (1 - variant) + "_" + i, 1);
+		return Wired<GameController_QuizS104>(new GameObject("GameController"), c => WireQuiz(c, cam, scenes, answers));
+	}
+
+	[Fact]
+	public void job_quizs104()
+	{
+		Scene.Fresh();
+		Camera cam = Scene.MainCamera();
+		GameObject[][] scenes = { Scenes("quiz0_", 4), Scenes("quiz1_", 4) };
+		var ctl = S104(cam, 0, scenes, new[] { 1, 0, 1, 0 });
+		var a12 = scenes[0][1].AddComponent<AnswerAction_QuizS104_01_02>();
+		a12.quizItem = Animated("drum"); a12.quizItem_movePoint = Point("drumPoint", new Vector3(0, 2, 0));
+		a12.answerItems = new[] { new GameObject("stick") }; a12.rotateAngle = new Vector3(0, 0, 90);
+		var a13 = scenes[0][2].AddComponent<AnswerAction_QuizS104_01_03>();
+		a13.answerItem = Animated("bell"); a13.effAnswerItem = Hidden("ring"); a13.effAnswerItemTimes = new[] { 0.1f, 0.3f };
+		a13.completeItem = new GameObject("bellDone");
+		var a14 = scenes[0][3].AddComponent<AnswerAction_QuizS104_01_04>();
+		a14.GameContoller = ctl.gameObject; a14.quizItem = Animated("ball"); a14.quizItem_movePoint = Point("ballPoint", Vector3.zero);
+		a14.answerItem = Animated("rocket"); a14.answerItem_actionIndexes = new[] { 1, 2 }; a14.answerItem_moveTime = 0.5f;
+		a14.answerItem_movePoint = new[] { Point("small", new Vector3(-1, 1, 0)), Point("big", new Vector3(1, 1, 0)) };
+		a14.effAnswerItem = new[] { Hidden("effSmall"), Hidden("effBig") }; a14.effAnswerItemTimes = new[] { 0.1f, 0.2f };
+		a14.completeItem = new[] { new GameObject("done") }; a14.successCircle = new[] { Hidden("circleSmall"), Hidden("circleBig") };
+		Engine.Step();
+		ctl.SendMessage("GameStart");
+		int[] answers = { 1, 0, 1, 0 };
+		for (int r = 0; r < 4; r++)
+		{
+			if (r == 1) Assert.True(Until(() => a12.quizItem.GetComponent<Animator>().GetBool("LoopAction"))); // loops during the question
+			Assert.True(Until(() => ctl.isInputUser));
+			Assert.True(scenes[0][r].activeSelf && ctl.EffHandTouch.activeSelf);
+			if (r == 3) Assert.True(a14.successCircle[0].activeSelf);      // SetQuizSmall
+			Scene.Tap(ctl.touchItems[answers[r]]);
+			Assert.Equal("ButtonDown", Got(ctl.touchItems[answers[r]]).Last());
+			Assert.True(Until(() => ctl.successDialog[0].Obj[r].activeSelf));  // that round's line
+			Assert.NotNull(GameObject.Find("effSelected" + answers[r] + "(Clone)"));
+		}
+		Assert.Equal(new Vector3(0, 0, 90), a12.answerItems[0].transform.eulerAngles);
+		Assert.Equal(2, Object.FindObjectsOfType(typeof(GameObject)).Count(g => g.name == "ring(Clone)"));
+		Assert.False(a13.completeItem.activeSelf);
+		Assert.True(Until(() => ctl.sceneType == GameController_QuizS104.SCENE_TYPE.GameEnd, 12f));
+		Assert.Equal(new Vector3(-1, 1, 0), a14.answerItem.transform.position);   // the small answer for quiz 0
+		Assert.True(a14.successCircle[0].activeSelf && !a14.successCircle[1].activeSelf);
+		Assert.NotNull(GameObject.Find("effSmall(Clone)"));
+		Assert.Equal(4, ctl.rightAnswerCount);
+		Assert.True(ctl.mainScene.activeSelf);
+		Assert.False(scenes[0][3].activeSelf);
+		Assert.Empty(ctl.shakeCamera.GetComponent<Replies17>().got);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void quizs104_wrong_item_fails_and_idle_times_out()
+	{
+		Scene.Fresh();
+		Camera cam = Scene.MainCamera();
+		GameObject[][] scenes = { Scenes("quiz0_", 4), Scenes("quiz1_", 4) };
+		var ctl = S104(cam, 1, scenes, new[] { 1, 0, 1, 0 });
+		ctl.NEXT_WAITTIME = 2f;
+		var a21 = scenes[1][0].AddComponent<AnswerAction_QuizS104_02_01>();
+		a21.GameCamera = cam; a21.answerItem = new GameObject("star"); a21.effTrail = Hidden("trail");
+		a21.effMovingSound = Hidden("whoosh"); a21.pathMoveTime = 1f;
+		a21.answerItemPath = new GameObject("path");
+		a21.answerItemPath.AddComponent<LcPath>().forms = new[] { Point("p0", Vector3.zero), Point("p1", new Vector3(2, 1, 0)), Point("p2", new Vector3(4, 0, 0)) };
+		Engine.Step();
+		ctl.SendMessage("GameStart");
+		Assert.True(Until(() => ctl.isInputUser));
+		Assert.Equal(1, ctl.quizIndex);
+		Scene.Tap(ctl.touchItems[0]);                                   // wrong
+		Assert.True(Until(() => ctl.failDialog[1].Obj[0].activeSelf));
+		Assert.Contains("ActionStartSmall", Got(ctl.touchItems[0]));
+		Assert.Equal(new[] { "ActionStartShaker" }, Got(ctl.shakeCamera));
+		Assert.True(Until(() => a21.effMovingSound.activeSelf));         // quiz 1 round 0: the answer flies its path
+		Assert.True(Until(() => !a21.effMovingSound.activeSelf, 2f));
+		Assert.True(Vector3.Distance(new Vector3(4, 0, 0), a21.answerItem.transform.position) < 0.5f);
+		Assert.True(a21.answerItem.transform.localScale.x > 1.05f);
+		Assert.NotNull(GameObject.Find("trail(Clone)"));
+		Assert.Equal(0, ctl.rightAnswerCount);
+		// round 1: no touch; after NEXT_WAITTIME the question replays, after the second the round times out
+		Assert.True(Until(() => ctl.isInputUser && ctl.successCount == 1));
+		Assert.True(Until(() => ctl.quizDialog[1].Obj[1].activeSelf, 3f));
+		Assert.True(Until(() => Got(ctl.shakeCamera).Count == 2, 6f));   // TimeOver shakes
+		Assert.False(ctl.isInputUser);
+		Assert.Equal(2, ctl.successCount);                              // the round is counted
+		Assert.True(Until(() => !ctl.uiPanel.activeSelf, 1f));
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void quizs104_saved_count_picks_the_end_scene()
+	{
+		Scene.Fresh();
+		var saver = new GameObject("saver").AddComponent<SavedGoodAnswerCount_QuizS104>();
+		saver.saveKeyName = "S104Good";
+		PlayerPrefs.SetInt("S104Good", 9);
+		Engine.Step();
+		Assert.Equal(0, PlayerPrefs.GetInt("S104Good"));                // fresh tally at scene start
+		saver.AddRightAnswerCount(); saver.AddRightAnswerCount(); saver.AddRightAnswerCount();
+		var go = new GameObject("goto").AddComponent<GotoScene_QuizS104>();
+		go.saveKeyName = "S104Good"; go.successCount = 3; go.SuccessScene = Hidden("win"); go.FailScene = Hidden("lose");
+		go.GotoScene();
+		Assert.True(go.SuccessScene.activeSelf && !go.FailScene.activeSelf);
+		Assert.False(PlayerPrefs.HasKey("S104Good"));
+		go.SuccessScene.SetActive(false);
+		saver.AddRightAnswerCount();                                    // 4 of 5 needed
+		go.successCount = 5;
+		go.GotoScene();
+		Assert.True(go.FailScene.activeSelf && !go.SuccessScene.activeSelf);
 	}
 }
