@@ -228,8 +228,7 @@ public class AnswerAction_Quiz135_04 : MonoBehaviour {
 		}
 	}
 	/// <summary>
-	/// A wrong drop, or a right one that does not finish the set, resets every piece to its start
-	/// position and plays the fail sound.
+	/// A wrong drop resets every piece to its start position and plays the fail sound.
 	/// </summary>
 	void IsSelected(bool isSelected)
 	{
@@ -239,11 +238,11 @@ public class AnswerAction_Quiz135_04 : MonoBehaviour {
 		{
 			Debug.Log("AnswerAction_Quiz135_04-IsSelected :: isSelected="+isSelected+" touchIndex="+touchIndex+" SubItems_answerDragType="+SubItems_answerDragType[touchIndex]);
 			ActionAnswerStart();
+			isReset=false;
 			// The step ends as right once answerCountMax correct drops are made.
 			if((++answerCount)==answerCountMax)
 			{
 				isTouch = false;	
-				isReset=false;
 				endIndex = 0;
 				if (GameContoller != null)
 				{

@@ -342,4 +342,97 @@ public class Quizzes8Tests
 		go.GotoScene();
 		Assert.True(go.FailScene.activeSelf && !go.SuccessScene.activeSelf);
 	}
+
+	// ---- quiz135 ----
+	static GameObject AnswerPair(string name)
+	{
+		var parent = new GameObject(name);
+		var a = Hidden(name + "_answer", parent.transform);
+		a.AddComponent<Timed17>().life = 0.3f;                         // the answer animation ends by itself
+		return a;
+	}
+
+	static GameController_Quiz135 Q135(Camera cam, out AnswerAction_Quiz135_04 drag, out GameObject[] scenes)
+	{
+		var sc = scenes = new[] { new GameObject("round0"), new GameObject("round1"), Hidden("round2"), Hidden("round3"), Hidden("round4") };
+		AnswerAction_Quiz135_04 d = null;
+		var ctl = Wired<GameController_Quiz135>(new GameObject("GameController"), c => {
+			WireQuiz(c, cam, new[] { sc, Scenes("unused", 5) }, new int[5]);
+			System.Func<string, float, SecondStepArray[]> perRound = (n, life) => Enumerable.Range(0, 5).Select(r => Row(Dialogs(n + r + "_", 2, life))).ToArray();
+			c.successDialog = perRound("success", 1f); c.failDialog = perRound("fail", 1f); c.timeoverDialog = perRound("timeover", 0.2f);
+			c.nextDialog = new[] { Row(Dialogs("next", 5)) };
+			c.SUCCESS_MAX = 5; c.isAwakeActiveScene = true;
+			c.touchItemIndex = new[] { Nums(0, 0, 0, 2, 4) };
+			c.touchSubItems = Enumerable.Range(0, 5).Select(r => Row(r == 4 ? new GameObject[0] : Scenes("sub" + r + "_", 4))).ToArray();
+			c.subItems_rightIndex = Enumerable.Range(0, 5).Select(r => Nums(r % 2)).ToArray();
+			c.uiMonitor = new[] { Hidden("monitor0"), Hidden("monitor1") };
+			c.uiMonitorEffect = Scenes("monitorEff", 4);
+			c.touchItems_GuideHand = Scenes("guide", 4);
+			c.effectSelected = Scenes("effSelected", 6);                 // one per touch item
+			var items = new List<GameObject>();
+			for (int i = 0; i < 6; i++)
+			{
+				var b = Scene.Box("item" + i, new Vector3(i % 2 == 0 ? -3 : 3, i < 2 ? 0 : -2, 0), i < 2 ? null : c.uiPanel.transform);
+				b.AddComponent<Replies17>(); b.SetActive(i < 2); items.Add(b);
+			}
+			c.touchItems = items.ToArray();
+			var shaker = c.shakeCamera.AddComponent<Smooth_Shaker>();
+			shaker.shaker = new GameObject("shaken"); shaker.Axis = "z"; shaker.cycleTime = 0.1f; shaker.rotateValue = 2f;
+			c.spaceWarp.GetComponent<ShowSpaceWarp_CameraBlur>().warpMaxCount = 4;
+			GameObject me = c.gameObject;
+			var a0 = sc[0].AddComponent<AnswerAction_Quiz135_01_01>(); a0.GameContoller = me; a0.answerItem = new[] { AnswerPair("a0x"), AnswerPair("a0y") };
+			var a1 = sc[1].AddComponent<AnswerAction_Quiz135_01_02>(); a1.GameContoller = me; a1.answerItem = new[] { AnswerPair("a1x"), AnswerPair("a1y") };
+			var a2 = sc[2].AddComponent<AnswerAction_Quiz135_02>(); a2.GameContoller = me; a2.answerItem = new[] { AnswerPair("a2x"), AnswerPair("a2y") };
+			var a3 = sc[3].AddComponent<AnswerAction_Quiz135_03>(); a3.GameContoller = me;
+			a3.quizItems = Scenes("q3_", 2); a3.answerItems = Scenes("a3_", 3); a3.answerItems_delayTime = 0.2f;
+			d = sc[4].AddComponent<AnswerAction_Quiz135_04>();
+			d.GameContoller = me; d.GameCamera = cam; d.touchItems = new[] { items[4], items[5] }; d.maxPlayTime = 6f;
+			d.completeItems = new[] { Scene.Box("slot0", new Vector3(-3, 2, 0)), Scene.Box("slot1", new Vector3(3, 2, 0)) };
+			foreach (var slot in d.completeItems) slot.tag = "CollisionBox";
+			d.completeSubItems = new[] { Row(Scenes("slot0sub", 2)), Row(Scenes("slot1sub", 2)) };
+			d.dragItems_Max = 4;
+			d.dragItems = Enumerable.Range(0, 8).Select(i => { var g = new GameObject("piece" + i); g.transform.position = items[4 + i / 4].transform.position; return g; }).ToArray();
+			d.effSelected = new[] { Hidden("slotEff0"), Hidden("slotEff1") }; d.answerItems = new[] { Hidden("filled0"), Hidden("filled1") };
+			d.sndFail = Source(d.gameObject, "fail"); d.sndDrag = Hidden("dragSound");
+		});
+		drag = d;
+		return ctl;
+	}
+
+	[Fact]
+	public void job_quiz135()
+	{
+		Scene.Fresh();
+		Camera cam = Scene.MainCamera();
+		var ctl = Q135(cam, out AnswerAction_Quiz135_04 drag, out GameObject[] scenes);
+		for (int r = 0; r < 4; r++)
+		{
+			Assert.True(Until(() => ctl.isInputUser && ctl.successCount == r, 10f));
+			int right = ctl.subItems_rightIndex[r].no[0];
+			Assert.True(ctl.touchSubItems[r].Obj[right + ctl.rightAnswerRow * 2].activeSelf);  // the right picture on its row
+			if (r < 3) Assert.True(ctl.uiMonitor[0].activeSelf && ctl.uiMonitor[1].activeSelf);
+			else Assert.True(ctl.uiPanel.activeSelf);
+			GameObject pick = ctl.touchItems[ctl.rightAnswerRow + (r == 3 ? 2 : 0)];
+			Scene.Tap(pick);
+			Assert.Equal("ActionStartBig", Got(pick).Last());
+			Assert.True(Until(() => ctl.successDialog[r].Obj[right].activeSelf));
+		}
+		var a3 = scenes[3].GetComponent<AnswerAction_Quiz135_03>();
+		Assert.True(a3.quizItems[a3.rightIndex].activeSelf);
+		Assert.True(Until(() => a3.answerItems[a3.rightIndex].activeSelf && a3.answerItems[2].activeSelf, 1f));
+		// the last round: drag both pieces to their slots
+		Assert.True(Until(() => ctl.isInputUser && ctl.successCount == 4, 10f));
+		for (int t = 0; t < 2; t++)
+		{
+			int slot = drag.SubItems_answerDragType[t];
+			Engine.Drag(Engine.ScreenPointOf(drag.touchItems[t]), Engine.ScreenPointOf(drag.completeItems[slot]), 8);
+			Assert.True(drag.answerItems[slot].activeSelf);
+			Assert.DoesNotContain("fail", Engine.SoundsPlayed);          // a right drop is not a fail
+		}
+		Assert.True(Until(() => ctl.sceneType == GameController_Quiz135.SCENE_TYPE.GameEnd, 15f));
+		Assert.Equal(5, ctl.rightAnswerCount);
+		Assert.True(ctl.mainScene.activeSelf);
+		Assert.False(scenes[4].activeSelf);
+		Scene.NoErrors();
+	}
 }
