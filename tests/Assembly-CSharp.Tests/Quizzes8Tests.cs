@@ -435,4 +435,74 @@ public class Quizzes8Tests
 		Assert.False(scenes[4].activeSelf);
 		Scene.NoErrors();
 	}
+
+	[Fact]
+	public void quiz135_wrong_taps_fail_show_the_right_item_and_idle_times_out()
+	{
+		Scene.Fresh();
+		Camera cam = Scene.MainCamera();
+		var ctl = Q135(cam, out AnswerAction_Quiz135_04 drag, out GameObject[] scenes);
+		ctl.NEXT_WAITTIME = 4f;
+		var clock = Hidden("clock");
+		clock.AddComponent<ActiveTimeOverClock>().GameController = ctl.gameObject;
+		ctl.timeOverClock = clock;
+		var shaker = ctl.shakeCamera.GetComponent<Smooth_Shaker>();
+		// round 0: the wrong monitor
+		Assert.True(Until(() => ctl.isInputUser));
+		GameObject wrong = ctl.touchItems[1 - ctl.rightAnswerRow], right = ctl.touchItems[ctl.rightAnswerRow];
+		Scene.Tap(wrong);
+		Assert.True(Until(() => ctl.failDialog[0].Obj[0].activeSelf, 3f));
+		Assert.Contains("ActionStartSmall", Got(wrong));
+		Assert.True(Until(() => Got(right).Contains("ActionStartBig"), 2f));      // the right one is shown
+		Assert.NotNull(GameObject.Find("effSelected" + ctl.rightAnswerRow + "(Clone)"));
+		Assert.Equal(0, ctl.rightAnswerCount);
+		// round 1: no tap; the question replays, the clock comes on the 2nd wait, then time over
+		Assert.True(Until(() => ctl.isInputUser && ctl.successCount == 1, 10f));
+		Assert.True(Until(() => ctl.quizDialog[0].Obj[1].activeSelf, 5f));
+		Assert.True(Until(() => clock.activeSelf, 5f));
+		Assert.True(Until(() => ctl.timeoverDialog[0].Obj.Any(o => o.activeSelf), 6f));
+		Assert.False(ctl.isInputUser);
+		// round 2: a wrong tap ends in the big shake
+		Assert.True(Until(() => ctl.isInputUser && ctl.successCount == 2, 10f));
+		Scene.Tap(ctl.touchItems[1 - ctl.rightAnswerRow]);
+		Assert.True(Until(() => ctl.sceneType == GameController_Quiz135.SCENE_TYPE.Failed_SpaceMsg, 6f));
+		Assert.Equal(6f, shaker.rotateValue);
+		Assert.True(Until(() => ctl.successCount == 3, 3f));
+		Assert.Equal(0, ctl.rightAnswerCount);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void quiz135_drag_off_the_slot_resets_and_time_runs_out()
+	{
+		Scene.Fresh();
+		Camera cam = Scene.MainCamera();
+		var ctl = Q135(cam, out AnswerAction_Quiz135_04 drag, out GameObject[] scenes);
+		ctl.enabled = false;
+		Replies17 replies = ctl.gameObject.AddComponent<Replies17>();
+		scenes[4].SetActive(true);
+		ctl.uiPanel.SetActive(true); drag.touchItems[0].SetActive(true); drag.touchItems[1].SetActive(true);
+		foreach (var t in drag.touchItems) t.tag = "TargetPoint";
+		Engine.Step();
+		scenes[4].SendMessage("SetQuiz");
+		Assert.Equal(2, drag.dragItems.Count(p => p.activeSelf));           // one piece per touch item
+		Assert.Equal(1, drag.completeSubItems[0].Obj.Count(o => !o.activeSelf)); // one gap per slot
+		scenes[4].SendMessage("TouchAndDragStart");
+		int slot = drag.SubItems_answerDragType[0];
+		GameObject piece = drag.dragItems.First(p => p.activeSelf);
+		Vector3 home = piece.transform.position;
+		Engine.Drag(Engine.ScreenPointOf(drag.touchItems[0]), Engine.ScreenPointOf(drag.completeItems[1 - slot]), 8); // the other slot
+		Assert.Equal(home, piece.transform.position);
+		Assert.Contains("fail", Engine.SoundsPlayed);
+		Assert.False(drag.answerItems[slot].activeSelf);
+		Engine.MouseDown(Engine.ScreenPointOf(drag.touchItems[0])); Engine.Step();
+		Engine.MouseMove(new Vector2(512, 700)); Engine.Step(3);
+		Assert.NotEqual(home, piece.transform.position);
+		Engine.MouseUp(); Engine.Step();                                  // dropped on nothing
+		Assert.Equal(home, piece.transform.position);
+		Assert.Equal(2, Engine.SoundsPlayed.Count(s => s == "fail"));
+		Engine.Run(6.5f);
+		Assert.Equal(new[] { "EndAnswer_Wrong" }, replies.got);
+		Scene.NoErrors();
+	}
 }
