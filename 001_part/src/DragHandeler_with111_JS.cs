@@ -54,10 +54,10 @@ public class DragHandeler_with111_JS : MonoBehaviour
 		{		
 			if (Physics.Raycast(ray, out hit, 50.0f))
 			{
-				// target is set before the name check, so the release branch still clears it.
 				target = hit.transform;
+				// A press off the map drops the target, so its release runs no page test.
 				if(Time.timeScale==0 || target.name == "Background_Alpha" || target.name != "Map_Object")
-					return;
+				{ target = null; return; }
 				
 					onMouseDrag = true;
 					startXposition = map_object.gameObject.transform.position.x;
