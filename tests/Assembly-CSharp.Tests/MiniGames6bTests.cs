@@ -241,4 +241,121 @@ public class MiniGames6bTests
 		Assert.Equal(x, star.transform.position.x);
 		Scene.NoErrors();
 	}
+
+	// ---------------------------------------------------------------- s210c1
+
+	static readonly string[] PairNames = { "pumpkin_daisy_01", "pumpkin_daisy_03", "pumpkin_farmer_01", "pumpkin_farmer_03", "pumpkin_tico_01", "pumpkin_tico_03" };
+
+	static Pumpkin_s210C1 Pumpkin(string name, Vector3 pos)
+	{
+		return Wired<Pumpkin_s210C1>(Scene.Box(name, pos), p => p.effect = Obj(name + "_eff", false));
+	}
+
+	// The pumpkin quiz as its scene wires it: three question pairs of pumpkins in a row, pumpkin_02 and
+	// the three ghost pumpkins, a ghost that carries the characters.
+	static CameController_s210C1 PumpkinQuiz(Camera cam)
+	{
+		return Wired<CameController_s210C1>(Obj("GameController"), g =>
+		{
+			g.targetCamera = cam;
+			g.pumpkin = PairNames.Select((n, i) => Pumpkin(n, new Vector3(i * 1.5f - 4f, 0f, 0f)).gameObject).Append(Pumpkin("pumpkin_02", new Vector3(0f, -3f, 0f)).gameObject).ToArray();
+			foreach (var (n, i) in new[] { "boots", "dora", "ghost" }.Select((n, i) => (n, i))) Scene.Box("pumpkin_ghost_" + n, new Vector3(i * 2f - 2f, 3f, 0f));
+			g.questionDialog = Objs("question", 6);
+			g.successDialog = Objs("success", 6);
+			g.failDialog = Objs("fail", 2);
+			g.finalSuccessDialog = Objs("final", 3);
+			g.pickupPosition = Enumerable.Range(0, 6).Select(i => Obj("pickup" + i, true, new Vector3(i, 9f, 5f + i)).transform).ToArray();
+			g.ghost = Obj("ghost", true, new Vector3(0f, 2f, -20f));
+			g.ghostDirect = Obj("ghostDirect", true, new Vector3(1f, 2f, 3f));
+			g.ghostPickupHierarchy = Obj("ghostPickup").transform;
+			g.ghostPickupHierarchy.parent = g.ghost.transform;
+		});
+	}
+
+	[Fact]
+	public void job_s210c1()
+	{
+		Scene.Fresh();
+		Camera cam = Scene.MainCamera();
+		CameController_s210C1 gc = PumpkinQuiz(cam);
+		Pumpkin_s210C1[] pumpkins = gc.pumpkin.Select(p => p.GetComponent<Pumpkin_s210C1>()).ToArray();
+		Engine.Step();
+		Scene.Tap(gc.pumpkin[0]);   // input is off until InputEnable
+		Assert.DoesNotContain(gc.failDialog.Concat(gc.successDialog), d => d.activeSelf);
+
+		gc.SendMessage("CreateQuestion");
+		gc.SendMessage("InputEnable");
+		Pumpkin_s210C1 right = pumpkins.Single(p => p.GetRightAnswer());
+		int good = System.Array.IndexOf(pumpkins, right);
+		Assert.InRange(good, 0, 1);   // the first pair
+		Assert.True(gc.questionDialog[good].activeSelf && !gc.questionDialog[1 - good].activeSelf);
+		Assert.All(pumpkins, p => Assert.True(p.effect.activeSelf));   // the pumpkins glow
+
+		Scene.Tap(right.gameObject);
+		Assert.True(gc.successDialog[0].activeSelf || gc.successDialog[1].activeSelf);
+		Assert.All(pumpkins, p => Assert.False(p.effect.activeSelf));
+		Assert.DoesNotContain(gc.failDialog, d => d.activeSelf);
+		Scene.Tap(gc.pumpkin[6]);   // input is off now
+		Assert.DoesNotContain(gc.failDialog, d => d.activeSelf);
+
+		// The ghost flies to the pair's pickup point, keeping its height, and picks the pumpkin up.
+		gc.SendMessage("MovePickupPosition");
+		Engine.Run(2f);
+		Assert.Equal(new Vector3(good, 2f, 5f + good), gc.ghost.transform.position);
+		gc.SendMessage("PickupGhost");
+		Assert.Same(gc.ghostPickupHierarchy, right.transform.parent);
+
+		// The next question takes the next pair.
+		gc.SendMessage("CreateQuestion");
+		gc.SendMessage("InputEnable");
+		Assert.InRange(System.Array.FindIndex(pumpkins, p => p.GetRightAnswer() && p != right), 2, 3);
+		Assert.Contains(gc.questionDialog.Skip(2).Take(2), d => d.activeSelf);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void s210c1_wrong_pumpkins_ghost_pumpkins_and_the_camera()
+	{
+		Scene.Fresh();
+		Camera cam = Scene.MainCamera();
+		CameController_s210C1 gc = PumpkinQuiz(cam);
+		Pumpkin_s210C1[] pumpkins = gc.pumpkin.Select(p => p.GetComponent<Pumpkin_s210C1>()).ToArray();
+		Engine.Step();
+		gc.SendMessage("CreateQuestion");
+		gc.SendMessage("InputEnable");
+		// A wrong pumpkin of the pair, and pumpkin_02: a fail dialog, that pumpkin stops glowing for
+		// good, input stays on.
+		Pumpkin_s210C1 wrong = pumpkins.Take(2).Single(p => !p.GetRightAnswer());
+		foreach (Pumpkin_s210C1 p in new[] { wrong, pumpkins[6] })
+		{
+			foreach (GameObject d in gc.failDialog) d.SetActive(false);
+			Scene.Tap(p.gameObject);
+			Assert.Contains(gc.failDialog, d => d.activeSelf);
+			Assert.False(p.effect.activeSelf);
+		}
+		Assert.DoesNotContain(gc.successDialog, d => d.activeSelf);
+		Assert.True(pumpkins.Single(p => p.GetRightAnswer()).effect.activeSelf);
+		gc.SendMessage("InputEnable");
+		Assert.False(wrong.effect.activeSelf);
+
+		// The ghost pumpkins each open their own final dialog.
+		for (int i = 0; i < 3; i++)
+		{
+			Scene.Tap(GameObject.Find("pumpkin_ghost_" + new[] { "boots", "dora", "ghost" }[i]));
+			Assert.Equal(i + 1, gc.finalSuccessDialog.Count(d => d.activeSelf));
+		}
+
+		// The ghost takes the place of the one in the scene; the camera follows it and comes back.
+		gc.SendMessage("SwapGhost");
+		Assert.Equal(new Vector3(1f, 2f, 3f), gc.ghost.transform.position);
+		Assert.False(gc.ghostDirect.activeSelf);
+		var rig = Obj("CameraHierarchy").transform;
+		var follow = Wired<Camera_s210C1>(cam.gameObject, c => { c.ghostHierarchy = gc.ghost.transform; c.CameraHierarchy = rig; });
+		follow.SendMessage("SetFollowGhost");
+		gc.ghost.transform.position += Vector3.right;
+		Assert.Equal(1f, cam.transform.position.x, 3);
+		follow.SendMessage("UnSetFollowGhost");
+		Assert.Same(rig, cam.transform.parent);
+		Scene.NoErrors();
+	}
 }
