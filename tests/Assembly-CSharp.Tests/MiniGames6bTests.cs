@@ -358,4 +358,152 @@ public class MiniGames6bTests
 		Assert.Same(rig, cam.transform.parent);
 		Scene.NoErrors();
 	}
+
+	// ---------------------------------------------------------------- s208c3
+
+	static AudioClip Clip(string name) { return AudioClip.Create(name, 4410, 1, 44100, false); }
+
+	// A scene manager on its own root, with its AudioSource, dialogs and the common fields.
+	static T PartyScene<T>(string name, Camera cam, GameObject next, GameObject ui, bool active = false) where T : Component
+	{
+		GameObject root = Obj(name, false);
+		AudioSource a = root.AddComponent<AudioSource>();
+		a.playOnAwake = false;
+		T m = root.AddComponent<T>();
+		foreach (var (f, v) in new (string, object)[] { ("targetCamera", cam), ("start_Dialog", Obj(name + "_start", false)), ("Wait_Dialog", Obj(name + "_wait", false)),
+			("next_GameScene", next), ("ui_Object", ui), ("success_SE", Clip("success")), ("bad_SE", Clip("bad")), ("moveCameraScene", Obj(name + "_camMove", false)),
+			("pressMe", Obj(name + "_pressMe", false)), ("check_button", Scene.Box("check_Button", new Vector3(5f, -3f, 0f), root.transform)) })
+		{
+			var field = typeof(T).GetField(f);
+			if (field != null) field.SetValue(m, v);
+		}
+		Transform check = root.transform.Find("check_Button");
+		if (typeof(T).GetField("check_button") == null) Object.DestroyImmediate(check.gameObject); else check.gameObject.SetActive(false);
+		root.SetActive(active);
+		return m;
+	}
+
+	static s208C3_Object Item(string name, int id, Vector3 pos, Component scene)
+	{
+		return Wired<s208C3_Object>(Scene.Box(name, pos, scene.transform), o => { o.myID = id; o.myEffect = Obj(name + "_fx", false); o.drag_SE = Obj(name + "_se", false); });
+	}
+
+	static void DragTo(Camera cam, GameObject go, Vector3 to)
+	{
+		Vector2 a = Engine.ScreenPointOf(go, cam), b = ScreenOf(cam, to);
+		Engine.MouseDown(a); Engine.Step();
+		for (int i = 1; i <= 5; i++) { Engine.MouseMove(Vector2.Lerp(a, b, i / 5f)); Engine.Step(); }
+		Engine.MouseUp(); Engine.Step();
+	}
+
+	static s208C3_PosPoint Point(string name, int id, string place, float x, float y, Component scene)
+	{
+		GameObject go = Obj(name, true, new Vector3(x, y, 0f));
+		go.transform.parent = scene.transform;
+		return Wired<s208C3_PosPoint>(go, p => { p.myID = id; p.myPlace = place; });
+	}
+
+	class Party
+	{
+		public s208C3_01_table_Scene_Manager table;
+		public s208C3_02_food_Scene_Manager food;
+		public s208C3_03_flower_Scene_Manager flower;
+		public s208C3_04_balloon_Scene_Manager balloon;
+		public s208C3_05_cake_Scene_Manager cake;
+		public GameObject ui, end;
+	}
+
+	// The five party scenes as the scene chains them; only the table scene is on at first.
+	static Party PartyPrep(Camera cam)
+	{
+		var p = new Party { ui = Obj("UI"), end = Obj("end", false) };
+		p.cake = PartyScene<s208C3_05_cake_Scene_Manager>("cake", cam, p.end, p.ui);
+		p.cake.cake = Obj("cake_final", false, new Vector3(0f, 3f, 0f));
+		p.cake.dont_Destroy_Object = Obj("keep");
+		Item("Cake_UI", 0, new Vector3(0f, -3f, 0f), p.cake);
+		p.balloon = PartyScene<s208C3_04_balloon_Scene_Manager>("balloon", cam, p.cake.gameObject, p.ui);
+		p.balloon.balloon_room = Objs("room", 8);
+		for (int i = 0; i < 8; i++) Item("balloon", i, new Vector3(i * 1.2f - 4.5f, -3f, 0f), p.balloon);
+		p.flower = PartyScene<s208C3_03_flower_Scene_Manager>("flower", cam, p.balloon.gameObject, p.ui);
+		p.flower.flower_Left = Objs("left", 3);
+		p.flower.flower_Right = Objs("right", 3);
+		p.flower.vase_Pos = new[] { Obj("vase_Left", true, new Vector3(-2f, 1f, 0f)), Obj("vase_Right", true, new Vector3(2f, 1f, 0f)) };
+		for (int i = 0; i < 3; i++) Item("flower_0" + (i + 1), i, new Vector3(i * 1.5f - 1.5f, -3f, 0f), p.flower);
+		p.food = PartyScene<s208C3_02_food_Scene_Manager>("food", cam, p.flower.gameObject, p.ui);
+		// Points 0 and 1 hold the food in the tray; points 2 and 3 are the dishes.
+		p.food.object_Position = new[] { Point("tray0", 0, "ui", -3f, -3f, p.food), Point("tray1", 1, "ui", -1.5f, -3f, p.food),
+			Point("dish0", 2, "dish", 0f, 1f, p.food), Point("dish1", 3, "dish", 2f, 1f, p.food) }.Select(q => q.gameObject).ToArray();
+		p.food.dish = p.food.object_Position.Skip(2).ToArray();
+		p.food.food = new[] { Item("cookie", 0, new Vector3(-3f, -3f, 0f), p.food).gameObject, Item("fruit", 1, new Vector3(-1.5f, -3f, 0f), p.food).gameObject };
+		p.table = PartyScene<s208C3_01_table_Scene_Manager>("table", cam, p.food.gameObject, p.ui, true);
+		p.table.tableCloth = Objs("cloth", 2);
+		Item("icon_tablecloth", 1, new Vector3(3f, 2f, 0f), p.table);
+		return p;
+	}
+
+	static GameObject Child(Component scene, string name) { return scene.transform.Find(name).gameObject; }
+
+	[Fact]
+	public void job_s208c3()
+	{
+		Scene.Fresh();
+		Camera cam = Scene.MainCamera();
+		Party p = PartyPrep(cam);
+		Engine.Step(2);
+		p.table.SendMessage("Enable_Touch");
+		Assert.True(p.table.start_Dialog.activeSelf);
+		DragTo(cam, Child(p.table, "icon_tablecloth"), new Vector3(0f, -1f, 0f));
+		Assert.True(p.table.tableCloth[1].activeSelf && !p.table.tableCloth[0].activeSelf);
+		Assert.Equal(new Vector3(3f, 2f, 0f), Child(p.table, "icon_tablecloth").transform.position);
+		Scene.Tap(p.table.check_button);
+		Assert.Contains("success", Engine.SoundsPlayed);
+		Engine.Run(0.8f);
+		Assert.True(p.food.gameObject.activeSelf && !p.table.gameObject.activeSelf && !p.ui.activeSelf);
+
+		// Food: the camera moves for 2 s; each food snaps onto a dish; both full shows the check button.
+		Assert.True(p.food.moveCameraScene.activeSelf);
+		Engine.Run(2.1f);
+		p.food.SendMessage("Enable_Touch");
+		DragTo(cam, p.food.food[0], new Vector3(0f, 0.95f, 0f));
+		DragTo(cam, p.food.food[1], new Vector3(2f, 0.95f, 0f));
+		Engine.Run(0.3f);
+		Assert.Equal(new Vector3(2f, 1f, 0f), p.food.food[1].transform.position);
+		Assert.True(p.food.check_button.activeSelf && p.food.pressMe.activeSelf);
+		Scene.Tap(p.food.check_button);
+		Engine.Run(0.8f);
+		Assert.True(p.flower.gameObject.activeSelf && !p.food.gameObject.activeSelf);
+
+		// Flowers: one in each vase.
+		Engine.Run(2.1f);
+		p.flower.SendMessage("Enable_Touch");
+		DragTo(cam, Child(p.flower, "flower_02"), new Vector3(-2f, 1f, 0f));
+		Assert.True(p.flower.flower_Left[1].activeSelf && !p.flower.check_button.activeSelf);
+		DragTo(cam, Child(p.flower, "flower_03"), new Vector3(2f, 1f, 0f));
+		Assert.True(p.flower.flower_Right[2].activeSelf && p.flower.check_button.activeSelf);
+		Scene.Tap(p.flower.check_button);
+		Engine.Run(0.8f);
+		Assert.True(p.balloon.gameObject.activeSelf && !p.flower.gameObject.activeSelf);
+
+		// Balloons: eight drops above y 0 fill the room, and the scene moves on by itself.
+		Engine.Run(2.1f);
+		p.balloon.SendMessage("Enable_Touch");
+		foreach (Transform b in p.balloon.transform.Cast<Transform>().Where(t => t.name == "balloon").ToArray()) { DragTo(cam, b.gameObject, new Vector3(2.45f, 0.8f, 0f)); Engine.Run(0.5f); }
+		Assert.All(p.balloon.balloon_room, r => Assert.True(r.activeSelf));
+		Engine.Run(0.8f);
+		Assert.Equal(new Vector3(3.8f, 1.55f, 1.95f), p.balloon.balloon_room[0].transform.position);
+		Assert.True(p.cake.gameObject.activeSelf && !p.balloon.gameObject.activeSelf);
+
+		// Cake: a drop at y 0.6 or above shows the cake and ends the party prep.
+		Engine.Run(2.1f);
+		p.cake.SendMessage("Enable_Touch");
+		DragTo(cam, Child(p.cake, "Cake_UI"), new Vector3(0f, 1f, 0f));
+		Assert.True(p.cake.cake.activeSelf && !Child(p.cake, "Cake_UI").activeSelf);
+		Engine.Run(0.8f);
+		Assert.Equal(0.57f, p.cake.cake.transform.position.y, 2);
+		Assert.True(p.end.activeSelf && !p.cake.gameObject.activeSelf);
+		Application.LoadLevel("next"); Engine.Step(2);
+		Assert.True(p.cake.dont_Destroy_Object != null && p.end == null);   // kept across the load
+		Assert.Equal(4, Engine.SoundsPlayed.Count(c => c == "success"));   // table, food, flowers, balloons
+		Scene.NoErrors();
+	}
 }
