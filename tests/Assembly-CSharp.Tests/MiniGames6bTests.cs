@@ -506,4 +506,91 @@ public class MiniGames6bTests
 		Assert.Equal(4, Engine.SoundsPlayed.Count(c => c == "success"));   // table, food, flowers, balloons
 		Scene.NoErrors();
 	}
+
+	static void Only(Party p, Component scene)
+	{
+		foreach (Component c in new Component[] { p.table, p.food, p.flower, p.balloon, p.cake }) c.gameObject.SetActive(c == scene);
+		Engine.Run(2.3f);   // the camera move
+		scene.SendMessage("Enable_Touch");
+	}
+
+	[Fact]
+	public void s208c3_drops_outside_go_back_food_swaps_and_the_check_waits()
+	{
+		Scene.Fresh();
+		Camera cam = Scene.MainCamera();
+		Party p = PartyPrep(cam);
+		Engine.Step(2);
+		// Each scene: a drop outside its target goes back with the bad sound and shows nothing.
+		var misses = new (Component scene, string item, Vector3 to, GameObject[] shown)[] {
+			(p.table, "icon_tablecloth", new Vector3(0f, 1f, 0f), p.table.tableCloth),
+			(p.flower, "flower_01", new Vector3(-1.5f, 1f, 0f), p.flower.flower_Left),   // 0.5 from the left vase
+			(p.balloon, "balloon", new Vector3(0f, -0.5f, 0f), p.balloon.balloon_room),
+			(p.cake, "Cake_UI", new Vector3(0f, 0.5f, 0f), new[] { p.cake.cake }) };
+		int bad = 0;
+		foreach (var (scene, item, to, shown) in misses)
+		{
+			Only(p, scene);
+			GameObject it = Child(scene, item);
+			Vector3 home = it.transform.position;
+			DragTo(cam, it, to);
+			Assert.Equal(++bad, Engine.SoundsPlayed.Count(c => c == "bad"));
+			Engine.Run(0.6f);
+			Assert.Equal(home, it.transform.position);
+			Assert.DoesNotContain(shown, g => g.activeSelf);
+		}
+
+		// Food: the check button does nothing before every dish is full; a food dropped on a full
+		// dish swaps with the one there, which goes to the dropped food's place.
+		Only(p, p.food);
+		p.food.check_button.SetActive(true);
+		Scene.Tap(p.food.check_button);
+		Engine.Run(0.8f);
+		Assert.True(p.food.gameObject.activeSelf && !p.food.pressMe.activeSelf);
+		Assert.DoesNotContain("success", Engine.SoundsPlayed);
+		GameObject cookie = p.food.food[0], fruit = p.food.food[1];
+		DragTo(cam, cookie, new Vector3(0f, 0.95f, 0f));
+		DragTo(cam, fruit, new Vector3(0.05f, 0.95f, 0f));
+		Engine.Run(0.6f);
+		Assert.Equal(new Vector3(0f, 1f, 0f), fruit.transform.position);
+		Assert.Equal(new Vector3(-1.5f, -3f, 0f), cookie.transform.position);
+		Assert.Same(fruit, p.food.dish[0].GetComponent<s208C3_PosPoint>().Get_myObject());
+		Assert.False(p.food.pressMe.activeSelf);
+		DragTo(cam, cookie, new Vector3(2f, 0.95f, 0f));
+		Assert.True(p.food.pressMe.activeSelf);
+		Assert.Equal(bad, Engine.SoundsPlayed.Count(c => c == "bad"));   // no food drop went back
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void s208c3_wait_dialog_camera_views_and_table_removal()
+	{
+		Scene.Fresh();
+		Camera cam = Scene.MainCamera();
+		Party p = PartyPrep(cam);
+		Engine.Run(14.9f);
+		Assert.False(p.table.Wait_Dialog.activeSelf);
+		Engine.Run(0.2f);
+		Assert.True(p.table.Wait_Dialog.activeSelf);   // every 15 s of idling
+
+		var views = Wired<s208C3_Camera_Controller>(Obj("rig"), c =>
+		{
+			c.topDownT = Obj("top", true, new Vector3(0f, 10f, 0f)).transform;
+			c.middleT = Obj("middle", true, new Vector3(0f, 5f, -5f)).transform;
+			c.farT = Obj("far", true, new Vector3(0f, 1f, -12f)).transform;
+		});
+		Engine.Step();
+		foreach (var (view, at, angle) in new[] { ("Goto_TopDown_View", 10f, 85f), ("Goto_Middle_View", 5f, 34f), ("Goto_Far_View", 1f, 355f) })
+		{
+			views.SendMessage(view);
+			Engine.Run(2.1f);
+			Assert.Equal(at, views.transform.position.y, 2);
+			Assert.Equal(angle, views.transform.eulerAngles.x, 1);
+		}
+
+		Obj("keep").AddComponent<s208C3_Destroy_Table>();
+		Engine.Step(2);
+		Assert.Null(GameObject.Find("UI"));   // the scene's UI goes
+		Scene.NoErrors();
+	}
 }
