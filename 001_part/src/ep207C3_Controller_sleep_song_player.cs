@@ -174,6 +174,7 @@ public class ep207C3_Controller_sleep_song_player : MonoBehaviour {
 				// A second guide tap ends guide mode early, stops the instrument, and zeroes its
 				// count.
 				bGuideMode = !bGuideMode;
+				bGuideAudioPlay = false;
 				
 				hitCount[index] = 0;
 				sleepsong_instrument[index].Stop();

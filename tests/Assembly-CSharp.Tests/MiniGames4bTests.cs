@@ -1,0 +1,182 @@
+// Mini-games (4), second half: the jobs of JOBS.md section "Mini-games (4)" taken from the end of the list.
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// A scene object whose own class is not in the tree: it notes the messages it gets.
+public class Heard4b : MonoBehaviour
+{
+	public List<string> got = new List<string>();
+	public int Count(string m) { return got.Count(x => x == m); }
+	void ActionStart() { got.Add("ActionStart"); }
+	void Hint() { got.Add("Hint"); }
+	void SetIndex(int i) { got.Add("SetIndex" + i); }
+	void Move(int lane) { got.Add("Move" + lane); }
+}
+
+public class MiniGames4bTests
+{
+	static Heard4b Ear(string name) { return new GameObject(name).AddComponent<Heard4b>(); }
+	static GameObject Off(string name) { var g = new GameObject(name); g.SetActive(false); return g; }
+	static GameObject[] Ears(string name, int n) { return Enumerable.Range(0, n).Select(i => Ear(name + i).gameObject).ToArray(); }
+	static Heard4b H(GameObject g) { return g.GetComponent<Heard4b>(); }
+
+	static AudioSource Sound(string name, float seconds)
+	{
+		var a = new GameObject(name).AddComponent<AudioSource>();
+		a.playOnAwake = false;
+		a.clip = AudioClip.Create(name, (int)(44100 * seconds), 1, 44100, false);
+		return a;
+	}
+
+	// ---------------------------------------------------------------- ep207c3
+
+	static ep207C3_Controller_sleep_song_player Lullaby()
+	{
+		var p = new GameObject("song").AddComponent<ep207C3_Controller_sleep_song_player>();
+		p.cam = Scene.MainCamera();
+		p.checkItem = Enumerable.Range(0, 3).Select(i =>
+		{
+			var b = Scene.Box("instrument" + i, new Vector3(-3 + 3 * i, 0, 0));
+			b.tag = "CollisionBox"; b.collider.enabled = false; return b;
+		}).ToArray();
+		p.playActionItem = Ears("play", 3); p.stopActionItem = Ears("stop", 3);
+		p.instrument_introduce = Enumerable.Range(0, 3).Select(i => Off("intro" + i)).ToArray();
+		p.sleepsong_instrument = Enumerable.Range(0, 3).Select(i => Sound("inst" + i, 2f)).ToArray();
+		p.sleepsong = Sound("lullaby", 12f);
+		p.startActionItem = Ear("start").gameObject; p.endActionItem = Ear("end").gameObject;
+		p.guideSuccessActionItem = Ear("guideOk").gameObject; p.guideEndActionItem = Ear("guideEnd").gameObject;
+		p.eff_touch = Off("eff");
+		var wait = new GameObject("wait").AddComponent<ep207C3_SendMessage>();
+		wait.obj_Targets = Ears("target", 3); wait.string_Message = "Hint";
+		p.waitActionItem = wait.gameObject;
+		p.guideItemIndex = 1;
+		Engine.Step();
+		return p;
+	}
+
+	[Fact]
+	public void job_ep207c3()
+	{
+		Scene.Fresh();
+		var p = Lullaby();
+		Assert.Equal(1, H(p.startActionItem).Count("ActionStart"));
+		p.StartGuide();
+		Scene.Tap(p.checkItem[1]);
+		Assert.True(p.sleepsong_instrument[1].isPlaying);
+		Assert.Equal(1, H(p.guideSuccessActionItem).Count("ActionStart"));
+		Engine.Run(2.5f);
+		Assert.Equal(1, H(p.guideEndActionItem).Count("ActionStart"));
+
+		p.StartSong();
+		Assert.True(p.sleepsong.isPlaying); Assert.Equal(0.5f, p.sleepsong.volume);
+		Assert.All(p.sleepsong_instrument, a => Assert.Equal(0f, a.volume));
+		Scene.Tap(p.checkItem[0]);
+		Assert.Equal(1f, p.sleepsong_instrument[0].volume);
+		Assert.True(p.instrument_introduce[0].activeSelf);
+		Assert.Equal(1, H(p.playActionItem[0]).Count("ActionStart"));
+		Scene.Tap(p.checkItem[2]); Scene.Tap(p.checkItem[2]);
+		Assert.Equal(0f, p.sleepsong_instrument[2].volume);
+		Assert.Equal(1, H(p.stopActionItem[2]).Count("ActionStart"));
+		// idle: the hint goes to the muted instruments only (1 and 2), not to 0 that plays.
+		Engine.Run(5.2f);
+		var targets = p.waitActionItem.GetComponent<ep207C3_SendMessage>().obj_Targets;
+		Assert.Equal(new[] { 0, 1, 1 }, targets.Select(t => H(t).Count("Hint")).ToArray());
+		// a miss spawns the touch effect.
+		Engine.Click(new Vector2(512, 700));
+		Engine.Step();
+		Assert.NotNull(GameObject.Find("eff(Clone)"));
+		Engine.Run(7f);
+		Assert.Equal(1, H(p.endActionItem).Count("ActionStart"));
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void ep207c3_guide_ignores_other_instruments_and_ends_once()
+	{
+		Scene.Fresh();
+		var p = Lullaby();
+		foreach (var c in p.checkItem) c.collider.enabled = true;
+		Scene.Tap(p.checkItem[0]);
+		Assert.False(p.sleepsong_instrument[0].isPlaying);
+		Assert.Empty(H(p.playActionItem[0]).got);
+		Scene.Tap(p.checkItem[1]); Scene.Tap(p.checkItem[1]);
+		Assert.False(p.sleepsong_instrument[1].isPlaying);
+		Engine.Step(3);
+		// slip mended: the second guide tap ends the guide once, not again on the next frame.
+		Assert.Equal(1, H(p.guideEndActionItem).Count("ActionStart"));
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void ep207c3_toys_gimmick_tickle_zoom()
+	{
+		Scene.Fresh();
+		var cam = Scene.MainCamera();
+		// toys: a tap fires the toy's action, the first also its dialogue; the end button ends the game.
+		var toys = new GameObject("toys").AddComponent<ep207C3_Controller_toy_game>();
+		toys.cam = cam;
+		toys.UICheckItem = new[] { Scene.Box("toy0", new Vector3(-3, 0, 0)), Scene.Box("toy1", new Vector3(0, 0, 0)) };
+		toys.UISuccessActionItem = Ears("toyOk", 2); toys.guideDialogue = new[] { Off("d0"), Off("d1") };
+		toys.UIStartActionItem = Ear("toyStart").gameObject; toys.endActionItem = Ear("toyEnd").gameObject;
+		toys.waitActionItem = Ear("toyWait").gameObject;
+		var endButton = Scene.Box("ui_end_button", new Vector3(3, 0, 0));
+		Engine.Step();
+		Scene.Tap(toys.UICheckItem[0]); Scene.Tap(toys.UICheckItem[0]);
+		Assert.Equal(2, H(toys.UISuccessActionItem[0]).Count("ActionStart"));
+		Assert.True(toys.guideDialogue[0].activeSelf); Assert.False(toys.guideDialogue[1].activeSelf);
+		Scene.Tap(endButton);
+		Scene.Tap(toys.UICheckItem[1]);
+		Assert.Equal(1, H(toys.endActionItem).Count("ActionStart"));
+		Assert.Empty(H(toys.UISuccessActionItem[1]).got);
+		Object.DestroyImmediate(toys.gameObject);
+
+		// gimmick: the third tap on its item fires the end action; further taps count no more.
+		var gOff = Off("gimmick");
+		var g = gOff.AddComponent<ep207C3_Player_gimmick>();
+		g.cam = cam; g.checkItem = toys.UICheckItem[1];
+		g.successActionItem = Ear("gOk").gameObject; g.startActionItem = Ear("gStart").gameObject;
+		g.endActionItem = Ear("gEnd").gameObject; g.waitActionItem = Ear("gWait").gameObject;
+		gOff.SetActive(true);
+		Engine.Step();
+		Assert.Equal(1, H(g.startActionItem).Count("ActionStart"));
+		for (int i = 0; i < 4; i++) Scene.Tap(g.checkItem);
+		Assert.Equal(3, H(g.successActionItem).Count("ActionStart"));
+		Assert.Equal(1, H(g.endActionItem).Count("ActionStart"));
+		gOff.SetActive(false);
+
+		// tickle: pressing spawns a cycling hand, releasing destroys it.
+		var hand = Off("hand");
+		var motion = hand.AddComponent<ep207C3_Tickle_hand_motion>();
+		motion.delayTime = 0.2f;
+		motion.playMotionTarget = Enumerable.Range(0, 2).Select(i => { var f = new GameObject("frame" + i); f.transform.parent = hand.transform; return f; }).ToArray();
+		var baby = Scene.Box("baby", new Vector3(0, -3, 0));
+		var tickle = baby.AddComponent<ep207C3_Manager_attach_tickle_hand>();
+		tickle.cam = cam; tickle.eff_tickle = hand;
+		tickle.pressAction = Ear("press").gameObject; tickle.releaseAction = Ear("release").gameObject;
+		Engine.MouseDown(Engine.ScreenPointOf(baby));
+		Engine.Run(0.3f);
+		var clone = GameObject.Find("hand(Clone)");
+		Assert.NotNull(clone);
+		Assert.False(clone.transform.GetChild(1).gameObject.activeSelf);
+		Engine.Run(0.25f);
+		Assert.False(clone.transform.GetChild(0).gameObject.activeSelf);
+		Engine.MouseUp(); Engine.Step(2);
+		Assert.Null(GameObject.Find("hand(Clone)"));
+		Assert.Equal(1, H(tickle.releaseAction).Count("ActionStart"));
+
+		// zoom: grows to scale × start, shrinks back, and stop restores the start scale.
+		var z = new GameObject("zoom").AddComponent<ep207C3_Zoom_in_out_motion>();
+		z.scale = 2f; z.playTime = 0.5f;
+		Engine.Step();
+		z.ActionStart();
+		Engine.Run(0.5f);
+		Assert.True(z.transform.localScale.x > 1.9f);
+		Engine.Run(0.2f);
+		Assert.True(z.transform.localScale.x < 2f);
+		z.ActionStop();
+		Assert.Equal(1f, z.transform.localScale.x);
+		Scene.NoErrors();
+	}
+}
