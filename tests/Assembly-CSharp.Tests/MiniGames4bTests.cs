@@ -179,4 +179,77 @@ public class MiniGames4bTests
 		Assert.Equal(1f, z.transform.localScale.x);
 		Scene.NoErrors();
 	}
+
+	// ---------------------------------------------------------------- ep207c2
+
+	static ep207C2_drag_item[] Board(out ep207C2_Controller_drag_game game, out GameObject[] boxes)
+	{
+		var cam = Scene.MainCamera();
+		var rot = new GameObject("held").transform; rot.eulerAngles = new Vector3(0, 0, 30);
+		boxes = new GameObject[2];
+		var items = new ep207C2_drag_item[2];
+		for (int i = 0; i < 2; i++)
+		{
+			var box = Scene.Box("box" + i, new Vector3(-2 + 4 * i, 2, 0));
+			box.tag = "CollisionBox"; box.collider.isTrigger = true;
+			var rb = box.AddComponent<Rigidbody>(); rb.isKinematic = true; rb.useGravity = false;
+			new GameObject("picture" + i).transform.parent = box.transform;
+			var snap = new GameObject("snap" + i).transform; snap.parent = box.transform; snap.position = box.transform.position + new Vector3(0, 0.2f, 0);
+			boxes[i] = box;
+			var item = Scene.Box("item" + i, new Vector3(-3 + 6 * i, -2, 0)).AddComponent<ep207C2_drag_item>();
+			item.cam = cam; item.SelectRotation = rot; item.checkItem = new[] { box };
+			item.pressSound = Sound("press" + i, 0.2f); item.releaseSound = Sound("release" + i, 0.2f);
+			items[i] = item;
+		}
+		game = new GameObject("game").AddComponent<ep207C2_Controller_drag_game>();
+		game.startActionItem = Ear("start").gameObject; game.successActionItem = Ears("ok", 2);
+		game.failActionItem = Ear("fail").gameObject; game.eff_touch = Off("eff");
+		game.checkItem = items.Select(x => x.gameObject).ToArray();
+		Engine.Step();
+		return items;
+	}
+
+	static void DragTo(GameObject what, Vector3 world) { Engine.Drag(Engine.ScreenPointOf(what), Camera.main.WorldToScreenPoint(world)); }
+
+	[Fact]
+	public void job_ep207c2()
+	{
+		Scene.Fresh();
+		var items = Board(out var game, out var boxes);
+		Assert.Equal(1, H(game.startActionItem).Count("ActionStart"));
+		Assert.True(game.eff_touch.activeSelf);
+		DragTo(items[0].gameObject, boxes[0].transform.position);
+		Engine.Run(0.6f);
+		Assert.False(items[0].collider.enabled); Assert.False(boxes[0].collider.enabled);
+		Assert.False(boxes[0].transform.GetChild(0).gameObject.activeSelf);
+		Assert.Equal(boxes[0].transform.GetChild(1).position, items[0].transform.position);
+		Assert.Equal(1, H(game.successActionItem[0]).Count("ActionStart"));
+		Assert.False(game.eff_touch.activeSelf);
+		DragTo(items[1].gameObject, boxes[1].transform.position);
+		Engine.Run(0.6f);
+		Assert.Equal(1, H(game.successActionItem[1]).Count("ActionStart"));
+		Assert.Empty(H(game.failActionItem).got);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void ep207c2_wrong_box_or_nowhere_sends_the_item_back()
+	{
+		Scene.Fresh();
+		var items = Board(out var game, out var boxes);
+		Vector3 start = items[1].transform.position;
+		DragTo(items[1].gameObject, boxes[0].transform.position);
+		Engine.Step();
+		Assert.Equal(start, items[1].transform.position);
+		Assert.Equal(0f, items[1].transform.eulerAngles.z);
+		Assert.True(items[1].releaseSound.isPlaying);
+		Assert.Equal(1, H(game.failActionItem).Count("ActionStart"));
+		Assert.True(boxes[0].transform.GetChild(0).gameObject.activeSelf);
+		Engine.Run(0.5f);
+		DragTo(items[1].gameObject, new Vector3(0, -3, 0));
+		Assert.Equal(start, items[1].transform.position);
+		Assert.Equal(1, H(game.failActionItem).Count("ActionStart"));
+		Assert.Empty(H(game.successActionItem[0]).got);
+		Scene.NoErrors();
+	}
 }
