@@ -122,9 +122,10 @@ public class ep207C1_Controller_boat : MonoBehaviour
         else if (bInterruptEnter)
         {
             // The spin adds 20 / (rotationCount + 1) whole degrees per step: 20, 10, 6 and then 5.
-            // It runs for four turns before speed and control return.
+            // It runs for four turns before speed and control return. The first turn's 20s land on
+            // 340 exactly (the next step wraps to 0), so the turn ends at 340.
             this.transform.eulerAngles = new Vector3(this.transform.eulerAngles.x, this.transform.eulerAngles.y + 20 / (rotationCount+1), this.transform.eulerAngles.z);
-            if(this.transform.eulerAngles.y > 340)
+            if(this.transform.eulerAngles.y >= 340)
             {
                 if(rotationCount <3)
                 {

@@ -13,6 +13,7 @@ public class Heard4b : MonoBehaviour
 	void Hint() { got.Add("Hint"); }
 	void SetIndex(int i) { got.Add("SetIndex" + i); }
 	void Move(int lane) { got.Add("Move" + lane); }
+	void AttachHuddle(Vector3 p) { got.Add("AttachHuddle" + p.x); }
 }
 
 public class MiniGames4bTests
@@ -250,6 +251,136 @@ public class MiniGames4bTests
 		Assert.Equal(start, items[1].transform.position);
 		Assert.Equal(1, H(game.failActionItem).Count("ActionStart"));
 		Assert.Empty(H(game.successActionItem[0]).got);
+		Scene.NoErrors();
+	}
+
+	// ---------------------------------------------------------------- ep207c1
+
+	class Race { public ep207C1_Controller_game game; public ep207C1_Controller_boat boat; public ep207C1_Follow_crocodile croc; public GameObject root, eff, landing; }
+
+	static Race BoatRace()
+	{
+		var r = new Race();
+		var cam = Scene.MainCamera();
+		// the course runs along y = 0 (the water); the lane buttons are under it.
+		r.root = new GameObject("boatRoot"); r.root.transform.position = new Vector3(0, 0, 0);
+		var boatGo = Scene.Box("boat", new Vector3(0, 0, 0), r.root.transform);
+		boatGo.tag = "Player";
+		var rb = boatGo.AddComponent<Rigidbody>(); rb.isKinematic = true; rb.useGravity = false;
+		r.boat = boatGo.AddComponent<ep207C1_Controller_boat>();
+		r.game = new GameObject("game").AddComponent<ep207C1_Controller_game>();
+		r.boat.target = r.root; r.boat.controller = r.game.gameObject; r.boat.bStart = true;
+		r.eff = new GameObject("wave"); r.landing = Off("splash");
+		r.boat.eff = r.eff; r.boat.eff_jump_end = r.landing; r.boat.sound_move = Sound("row", 0.3f);
+		var crocGo = new GameObject("croc"); crocGo.transform.position = new Vector3(-3, 0, 0);
+		var body = new GameObject("crocBody"); body.transform.parent = crocGo.transform; body.transform.localPosition = Vector3.zero;
+		body.AddComponent<Animator>(); body.AddComponent<ActorChar>();
+		r.croc = crocGo.AddComponent<ep207C1_Follow_crocodile>(); r.croc.followingTarget = r.root.transform;
+		r.game.cam = cam;
+		r.game.checkItem = Enumerable.Range(0, 3).Select(i => Scene.Box("lane" + i, new Vector3(-3 + 3 * i, -3, 0))).ToArray();
+		r.game.controller_boat = boatGo; r.game.controller_croc = new[] { crocGo };
+		r.game.controller_huddle = Ear("huddles").gameObject;
+		r.game.startActionItem = Ear("start").gameObject; r.game.successActionItem = Ear("ok").gameObject;
+		r.game.failActionItem = Ear("fail").gameObject; r.game.endActionItem = Ear("end").gameObject;
+		Engine.Step();
+		return r;
+	}
+
+	static GameObject Hurdle(string name, Vector3 pos, int info)
+	{
+		var h = Scene.Box(name, pos); h.collider.isTrigger = true; h.tag = "CollisionBox";
+		h.AddComponent<ep207C1_huddle_info>().info = info;
+		return h;
+	}
+
+	[Fact]
+	public void job_ep207c1()
+	{
+		Scene.Fresh();
+		var r = BoatRace();
+		Assert.Equal(1, H(r.game.startActionItem).Count("ActionStart"));
+		var bad = Hurdle("rock", new Vector3(4, 0, 0), ep207C1_huddle_info.FAIL);
+		var good = Hurdle("ring", new Vector3(7, 0, 2), ep207C1_huddle_info.SUCCESS);
+		var map = Scene.Box("mapEnd", new Vector3(12, 0, 0)); map.collider.isTrigger = true; map.transform.localScale = new Vector3(1, 1, 10);
+		var check = map.AddComponent<ep207C1_CheckNextMap>(); check.controller = r.game.gameObject; check.nextMap = new GameObject("map2");
+		Scene.Tap(r.game.checkItem[0]);
+		Assert.True(r.boat.sound_move.isPlaying);
+		Engine.Run(0.6f);
+		Assert.Equal(2f, r.boat.transform.position.z, 2);
+		Assert.Equal(r.root.transform.position.x, r.boat.transform.position.x, 3);
+		Assert.Equal(r.root.transform.position.x - 3f, r.croc.transform.position.x, 1);
+		// the rock in the middle lane is passed by; the ring in lane 0 is hit.
+		Engine.Run(1.2f);
+		Assert.False(good.collider.enabled); Assert.True(bad.collider.enabled);
+		Assert.Equal(2f, r.croc.transform.GetChild(0).position.z, 1);
+		Assert.Equal(new[] { "SetIndex0", "ActionStart" }, H(r.game.successActionItem).got);
+		Assert.False(r.game.checkItem[0].collider.enabled);
+		Assert.Empty(H(r.game.failActionItem).got);
+		Engine.Run(1.5f);
+		Assert.True(r.game.checkItem[0].collider.enabled);
+		Assert.Equal(12f + 28.9f, check.nextMap.transform.position.x, 2);
+		Assert.Equal(2, H(r.game.controller_huddle).got.Count);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void ep207c1_bad_hurdle_spins_and_jump_arcs()
+	{
+		Scene.Fresh();
+		var r = BoatRace();
+		Hurdle("rock", new Vector3(2, 0, 0), ep207C1_huddle_info.FAIL);
+		Engine.Run(0.5f);
+		Assert.Equal(1, H(r.game.failActionItem).Count("ActionStart"));
+		Assert.False(r.eff.activeSelf); Assert.False(r.game.checkItem[1].collider.enabled);
+		float x = r.root.transform.position.x;
+		Engine.Run(0.5f);
+		Assert.InRange(r.root.transform.position.x - x, 0.5f, 1f);   // 0.275 × 0.1 per step
+		Assert.NotEqual(0f, r.boat.transform.eulerAngles.y);
+		Engine.Run(4f);
+		Assert.True(r.eff.activeSelf); Assert.True(r.game.checkItem[1].collider.enabled);
+		Assert.Equal(0f, r.boat.transform.eulerAngles.y);
+		Assert.Empty(H(r.game.successActionItem).got);
+
+		Scene.Fresh();
+		r = BoatRace();
+		var ramp = new GameObject("ramp");
+		var jump = Scene.Box("jump", new Vector3(2, 0, 0), ramp.transform); jump.collider.isTrigger = true;
+		new GameObject("rampRock").transform.parent = ramp.transform;
+		Engine.Run(0.5f);
+		Assert.Equal(1, ramp.transform.childCount);
+		Assert.False(r.eff.activeSelf);
+		Assert.Equal(new[] { "SetIndex1", "ActionStart" }, H(r.game.successActionItem).got);
+		Assert.True(r.root.transform.position.y > 0.5f);
+		Engine.Run(1.2f);
+		Assert.InRange(r.root.transform.position.y, 0f, 0.5f);   // the landing ends below 0.5
+		Assert.True(r.landing.activeSelf);
+		Engine.Run(1.6f);
+		Assert.False(r.landing.activeSelf); Assert.True(r.eff.activeSelf);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void ep207c1_same_lane_other_hits_and_the_end()
+	{
+		Scene.Fresh();
+		var r = BoatRace();
+		var buoy = Scene.Box("buoy", new Vector3(0, 3, 0));
+		Scene.Tap(r.game.checkItem[1]);   // the boat is in lane 1 already
+		Scene.Tap(buoy);
+		Engine.Run(0.6f);
+		Assert.False(r.boat.sound_move.isPlaying);
+		Assert.Equal(0f, r.boat.transform.position.z);
+		// placements: the first, one too close (none), then more than 10 on; the 7th call ends the game.
+		var huddles = H(r.game.controller_huddle);
+		r.game.gameObject.SendMessage("AttachHuddle", new Vector3(5, 0, 0));
+		r.game.gameObject.SendMessage("AttachHuddle", new Vector3(12, 0, 0));
+		r.game.gameObject.SendMessage("AttachHuddle", new Vector3(30, 0, 0));
+		Assert.Equal(new[] { "AttachHuddle5", "AttachHuddle20", "AttachHuddle30", "AttachHuddle45" }, huddles.got);
+		for (int i = 0; i < 3; i++) r.game.gameObject.SendMessage("AttachHuddle", new Vector3(50 + 20 * i, 0, 0));
+		Assert.Empty(H(r.game.endActionItem).got);
+		r.game.gameObject.SendMessage("AttachHuddle", new Vector3(200, 0, 0));
+		Assert.Equal(1, H(r.game.endActionItem).Count("ActionStart"));
+		Assert.Equal(10, huddles.got.Count);
 		Scene.NoErrors();
 	}
 }
