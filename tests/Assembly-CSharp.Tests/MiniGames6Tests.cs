@@ -16,6 +16,8 @@ public class Got6 : MonoBehaviour
 	public void TimerStop() { got.Add("TimerStop"); }
 	public void Create() { got.Add("Create"); }
 	public void GameEnd() { got.Add("GameEnd"); }
+	public List<Vector3> moved = new List<Vector3>();
+	public void Move(Vector3 by) { moved.Add(by); }   // a leaf of the s204c2 scene
 }
 
 public class MiniGames6Tests
@@ -529,5 +531,293 @@ public class MiniGames6Tests
 		Engine.Step();
 		Assert.True(gm.endDialog.activeSelf);
 		Assert.False(gm.gameObject.activeSelf);
+	}
+
+	// ---------------------------------------------------------------- s203c3
+
+	static GameObject[] Clouds() { return Object.FindObjectsOfType(typeof(Transform)).Cast<Transform>().Where(t => t.name == "cloud(Clone)" && t.gameObject.activeInHierarchy).Select(t => t.gameObject).ToArray(); }
+
+	[Fact]
+	public void job_s203c3()
+	{
+		Scene.Fresh();
+		Camera cam = Scene.MainCamera();
+		GameObject cloud = Scene.Box("cloud", Vector3.zero);
+		cloud.AddComponent<MeshRenderer>();
+		cloud.SetActive(false);
+		s203C3_controller_grow_tree tree = Wired<s203C3_controller_grow_tree>(Obj("tree"), t =>
+		{
+			t.guideCount = 1; t.guideFellDownIndex = new[] { 0 }; t.successStepCount = new[] { 1, 1 };
+			t.successActionItem = new[] { Rec("step0").gameObject, Rec("step1").gameObject }; t.endActionItem = Rec("end").gameObject;
+			t.itemScriptName = "s203C3_creator_sunlight";
+		});
+		tree.prefab_lights = Enumerable.Range(0, 4).Select(i =>
+		{
+			GameObject sun = Obj("sun" + i); sun.transform.position = new Vector3(-3f + 2f * i, 4f, 0f);
+			GameObject step = Obj("step" + i); step.transform.position = new Vector3(-3f + 2f * i, 1f, 0f);
+			GameObject place = Obj("place" + i); place.transform.position = new Vector3(-3f + 2f * i, -2f, 0f);
+			return Wired<s203C3_creator_sunlight>(Obj("light" + i), l =>
+			{
+				l.cam = cam; l.prefab_cloud = cloud; l.prefab_cloud_eff = Obj("pang", false); l.eff_success = Obj("eff", false);
+				l.transform_cloud = new[] { place.transform }; l.sunlight_step = new[] { step.transform }; l.sunlight_success = sun; l.controller = tree.gameObject;
+			}).gameObject;
+		}).ToArray();
+		tree.SendMessage("ActionStart");
+		Engine.Run(0.5f);
+		// The guide: light 0 only. Its cloud fades in with its collider off; the sunlight comes down to its step.
+		GameObject first = Clouds().Single();
+		Assert.False(first.GetComponent<Collider>().enabled);
+		Assert.Equal(-3f, first.transform.position.x, 2);
+		Scene.Tap(first);   // half faded: no collider
+		Assert.True(first.activeSelf);
+		Engine.Run(1.5f);
+		Assert.Equal(1f, tree.prefab_lights[0].GetComponent<s203C3_creator_sunlight>().sunlight_success.transform.position.y, 2);
+		Assert.Single(Clouds());
+		Assert.True(first.GetComponent<Collider>().enabled);
+		Scene.Tap(first);
+		Assert.False(first.activeSelf);
+		Engine.Run(1.1f);   // the sunlight went back: SetSuccess(true)
+		Assert.Equal(4f, tree.prefab_lights[0].GetComponent<s203C3_creator_sunlight>().sunlight_success.transform.position.y, 2);
+		Assert.Equal(new[] { "ActionStart" }, tree.successActionItem[0].GetComponent<Got6>().got);
+		// After the guide, 2 to 4 lights at once.
+		Engine.Run(3f);
+		GameObject[] clouds = Clouds();
+		Assert.InRange(clouds.Length, 1, 4);
+		Scene.Tap(clouds.First(c => c.GetComponent<Collider>().enabled));
+		Engine.Run(2.2f);
+		Assert.Equal(new[] { "ActionStart" }, tree.successActionItem[1].GetComponent<Got6>().got);
+		Assert.Equal(new[] { "ActionStart" }, tree.endActionItem.GetComponent<Got6>().got);
+		// GameEnd sends the lights still showing a cloud back up.
+		var busy = tree.prefab_lights.Select(l => l.GetComponent<s203C3_creator_sunlight>()).Where(l => l.bAnimationStart).ToArray();
+		Engine.Run(1.5f);
+		Assert.All(busy, l => Assert.Equal(4f, l.sunlight_success.transform.position.y, 2));
+		Scene.NoErrors();
+	}
+
+	// An ActionStart during the 1 s wait no longer freezes the loop; the game ends once and stays ended.
+	[Fact]
+	public void s203c3_second_action_start_does_not_spin()
+	{
+		Scene.Fresh();
+		Got6 light = Rec("light");
+		s203C3_controller_grow_tree tree = Wired<s203C3_controller_grow_tree>(Obj("tree"), t => { t.guideFellDownIndex = new[] { 0 }; t.prefab_lights = new[] { light.gameObject }; t.successStepCount = new[] { 1 }; t.successActionItem = new[] { Rec("s").gameObject }; t.endActionItem = Rec("end").gameObject; });
+		tree.SendMessage("ActionStart");
+		Engine.Step(5);
+		tree.SendMessage("ActionStart");
+		Engine.Run(1f);
+		Assert.Equal(new[] { "Create" }, light.got);
+		tree.SendMessage("SetSuccess", true);
+		Engine.Run(0.5f);
+		Assert.Equal(new[] { "Create", "GameEnd" }, light.got);
+		tree.SendMessage("ActionStart");
+		Engine.Run(2f);
+		Assert.Equal(new[] { "ActionStart" }, tree.endActionItem.GetComponent<Got6>().got);
+	}
+
+	[Fact]
+	public void s203c3_ispy_and_quiz()
+	{
+		Scene.Fresh();
+		Scene.MainCamera();
+		GameObject[] answers = Enumerable.Range(0, 2).Select(i => { GameObject a = Scene.Box("answer" + i, new Vector3(-2f + 4f * i, 0f, 0f)); a.tag = "CollisionBox"; return a; }).ToArray();
+		GameObject other = Scene.Box("tree", new Vector3(0f, 3f, 0f));
+		Got6 moveCam = Rec("moveCam");
+		s203C3_controller_ispy_move spy = Wired<s203C3_controller_ispy_move>(Obj("spy"), s =>
+		{
+			s.actionItem_MoveCam = moveCam.gameObject; s.answerItems = answers; s.interactionItems = new GameObject[0]; s.temp_CamPos = Obj("camPos");
+			s.actionItem_FindItem = new[] { Rec("find0").gameObject, Rec("find1").gameObject }; s.actionItem_FindEndItem = new[] { Rec("end0").gameObject, Rec("end1").gameObject };
+			s.actionItem_Ending = Obj("ending", false); s.actionItem_Ending.AddComponent<Got6>();
+		});
+		Scene.Tap(other);   // anything else clears the target
+		spy.SendMessage("SetTargetCamera");
+		Assert.Empty(moveCam.got);
+		Scene.Tap(answers[1]);
+		Scene.Tap(answers[0]);   // one find at a time, until ActionStart
+		spy.SendMessage("SetTargetCamera");
+		Assert.Equal(new[] { "SetIndex 1", "ActionStart" }, spy.actionItem_FindItem[1].GetComponent<Got6>().got);
+		Assert.False(answers[1].GetComponent<Collider>().enabled);
+		Assert.Equal(new Vector3(2f, 1.5f, -5f), spy.temp_CamPos.transform.position);
+		spy.SendMessage("ActionStart");
+		Scene.Tap(answers[0]);
+		spy.SendMessage("SetTargetCamera");
+		Assert.Equal(new[] { "SetIndex 0", "ActionStart" }, spy.actionItem_FindEndItem[0].GetComponent<Got6>().got);
+		Assert.True(spy.actionItem_Ending.activeSelf);
+		Assert.Equal(new[] { "ActionStart", "ActionStart" }, moveCam.got);
+
+		// The quiz: right → successActionItem, wrong → that item's failActionItem.
+		GameObject[] items = Enumerable.Range(0, 3).Select(i => Scene.Box("pick" + i, new Vector3(-3f + 3f * i, -3f, 0f))).ToArray();
+		s203C3_controller_simple_ui_game quiz = Wired<s203C3_controller_simple_ui_game>(Obj("quiz"), q =>
+		{
+			q.cam = Camera.main; q.checkItems = items; q.correctIndex = 1; q.startActionItem = Rec("qstart").gameObject;
+			q.successActionItem = Rec("qgood").gameObject; q.failActionItem = new[] { Rec("f0").gameObject, Rec("f1").gameObject, Rec("f2").gameObject };
+		});
+		Engine.Step();
+		Scene.Tap(items[2]);
+		Assert.Equal(new[] { "ActionStart" }, quiz.failActionItem[2].GetComponent<Got6>().got);
+		Assert.Empty(quiz.successActionItem.GetComponent<Got6>().got);
+		Scene.Tap(items[1]);
+		Assert.Equal(new[] { "ActionStart" }, quiz.successActionItem.GetComponent<Got6>().got);
+		Assert.Empty(quiz.failActionItem[1].GetComponent<Got6>().got);
+		Scene.NoErrors();
+	}
+
+	// ---------------------------------------------------------------- s204c2
+
+	static s204C2_controller_collect_leaf Sweeper(Camera cam, out Got6 leaf, out Got6 rock)
+	{
+		GameObject go = Scene.Box("sweeper", Vector3.zero);
+		go.GetComponent<Collider>().isTrigger = true;
+		go.AddComponent<Rigidbody>().useGravity = false;
+		leaf = Scene.Box("leaf", new Vector3(3f, 0f, 0f)).AddComponent<Got6>();
+		rock = Scene.Box("rock", new Vector3(3f, 2f, 0f)).AddComponent<Got6>();
+		rock.tag = "CollisionBox";
+		return Wired<s204C2_controller_collect_leaf>(go, c => { c.cam = cam; c.successTotalCount = 2; c.endActionItem = Rec("end").gameObject; });
+	}
+
+	[Fact]
+	public void job_s204c2()
+	{
+		Scene.Fresh();
+		Camera cam = Scene.MainCamera();
+		s204C2_controller_collect_leaf sweep = Sweeper(cam, out Got6 leaf, out Got6 rock);
+		Engine.Step();
+		Drag(cam, sweep.gameObject, new Vector3(3f, 0.5f, 0f), 20);
+		Assert.True(Vector3.Distance(new Vector3(3f, 0.5f, 0f), sweep.transform.position) < 0.01f);   // follows the pointer
+		Assert.NotEmpty(leaf.moved);                                           // the leaf inside is swept along
+		Assert.All(leaf.moved, m => Assert.True(m.x > 0f && m.z == 0f));
+		Assert.Empty(rock.moved);                                              // CollisionBox objects are not
+		int n = leaf.moved.Count;
+		Engine.MouseMove(ScreenOf(cam, new Vector3(3f, 0.5f, 0f)) + new Vector2(3f, 0f)); Engine.Step();
+		Assert.Equal(new Vector3(15f, 0f, 0f), leaf.moved.Last());             // a short move counts 5 times
+		Engine.MouseMove(ScreenOf(cam, new Vector3(3f, 0.5f, 0f)) + new Vector2(3.5f, 0.5f)); Engine.Step();
+		Assert.Equal(n + 1, leaf.moved.Count);                                 // 1 px or less sends nothing
+		Engine.MouseMove(new Vector2(-5f, 300f)); Engine.Step();
+		Assert.Equal(n + 1, leaf.moved.Count);                                 // off the screen: the frame is skipped
+		Assert.True(sweep.transform.position.x > 2f);
+		Engine.MouseUp(); Engine.Step();
+
+		sweep.SendMessage("SuccessStep");
+		Assert.Empty(sweep.endActionItem.GetComponent<Got6>().got);
+		sweep.SendMessage("SuccessStep");
+		Assert.Equal(new[] { "ActionStart" }, sweep.endActionItem.GetComponent<Got6>().got);
+		Drag(cam, sweep.gameObject, new Vector3(-3f, 0f, 0f));
+		Assert.True(sweep.transform.position.x > 2f);   // drag off
+		Scene.NoErrors();
+
+		// The snow drop: the second object first, the first 0.25 s later.
+		GameObject[] snow = Enumerable.Range(1, 2).Select(i => { GameObject g = Obj("snow" + i); Animation a = g.AddComponent<Animation>(); a.AddClip(new AnimationClip("snow_drop0" + (3 - i), 1f), "snow_drop0" + (3 - i)); return g; }).ToArray();
+		s204C2_Animation_Snow ani = Wired<s204C2_Animation_Snow>(Obj("snowAni"), a => { a.targetObject_01 = snow[0]; a.targetObject_02 = snow[1]; });
+		ani.StartCoroutine("playAni");
+		Assert.True(snow[1].GetComponent<Animation>().IsPlaying("snow_drop01"));
+		Assert.False(snow[0].GetComponent<Animation>().IsPlaying("snow_drop02"));
+		Engine.Run(0.3f);
+		Assert.True(snow[0].GetComponent<Animation>().IsPlaying("snow_drop02"));
+		Scene.NoErrors();
+	}
+
+	// ---------------------------------------------------------------- s208_c2
+
+	static Camera CakeCamera()
+	{
+		Camera cam = Scene.MainCamera();
+		cam.transform.position = new Vector3(0f, 10f, -10f);
+		return cam;
+	}
+
+	static s208_C2_CakeObject CakeItem(string name, string type, int id, float x)
+	{
+		GameObject go = Scene.Box(name, new Vector3(x, 9.155f, 0f));
+		go.transform.localScale = Vector3.one * 0.5f;
+		return Wired<s208_C2_CakeObject>(go, c => { c.myType = type; c.myID = id; c.myEffect = Obj(name + "Eff", false); c.drag_SE = Obj(name + "Drag", false); });
+	}
+
+	static s208_C2_GameManager CakeGame(Camera cam)
+	{
+		GameObject go = Obj("cakeGame");
+		go.AddComponent<AudioSource>().playOnAwake = false;
+		return Wired<s208_C2_GameManager>(go, g =>
+		{
+			g.targetCamera = cam; g.drop_Position = Obj("drop"); g.drop_Position.transform.position = new Vector3(0f, 12f, 0f);
+			g.cake_Shape = Objs("shape", 3); g.cake_Cream_Ani = Objs("creamAni", 3); g.cake_Syrup_Ani = Objs("syrupAni", 3); g.cake_Fruit_Ani = Objs("fruitAni", 3);
+			g.cake_Cream_01 = Objs("cream1_", 2); g.cake_Cream_02 = Objs("cream2_", 2); g.cake_Cream_03 = Objs("cream3_", 2);
+			g.cake_Syrup_01 = Objs("syrup1_", 2); g.cake_Syrup_02 = Objs("syrup2_", 2); g.cake_Syrup_03 = Objs("syrup3_", 2);
+			g.cake_Kiwi = Objs("kiwi", 2); g.cake_Orange = Objs("orange", 2); g.cake_Strawberry = Objs("strawberry", 2);
+			g.step_Scene = Objs("stepScene", 5); g.Wait_Dialog = Objs("waitDialog", 5); g.ending_Dialog = Obj("endingDialog", false);
+			g.drop_ItemBackPlane = Obj("backPlane", false); g.success_Effect = Obj("cakeEff", false); g.ending_Effect = Obj("endingEff", false);
+			g.hidden_Plane = Obj("hidden", false); g.bad_SE = Clip("bad");
+		});
+	}
+
+	static void DropAt(Camera cam, GameObject item, Vector3 at)
+	{
+		Drag(cam, item, at, 5);
+		Engine.MouseUp(); Engine.Step();
+	}
+
+	[Fact]
+	public void job_s208_c2()
+	{
+		Scene.Fresh();
+		Camera cam = CakeCamera();
+		s208_C2_GameManager game = CakeGame(cam);
+		var items = new[] { CakeItem("shape1", "shape", 1, -4f), CakeItem("cream2", "cream", 2, -2f), CakeItem("syrup0", "syrup", 0, 0f), CakeItem("fruit2", "fruit", 2, 2f), CakeItem("shape0", "shape", 0, 4f) };
+		Engine.Step();
+		game.SendMessage("Set_eSetup");
+		Engine.Run(10.1f);
+		Assert.True(game.Wait_Dialog[0].activeSelf);   // every 10 s while idle
+		game.SendMessage("Enable_Touch");
+		for (int n = 0; n < 5; n++)
+		{
+			DropAt(cam, items[n].gameObject, new Vector3(0.2f, 12f, 0f));
+			Assert.False(items[n].gameObject.activeSelf);
+			Assert.False(game.Get_Touch());
+			Engine.Run(1.6f);
+			if (n < 4) Assert.True(game.step_Scene[n + 1].activeSelf && game.Get_Touch());
+		}
+		Assert.Equal(8, Count("cakeEff(Clone)"));   // one per layer object shown: 1 + 2 + 2 + 2 + 1
+		Assert.Equal(new[] { 0, 2, 0, 2 }, new[] { "Shape", "Cream", "Syrup", "Fruit" }.Select(k => PlayerPrefs.GetInt("s208C2_Cake_" + k)));
+		Assert.True(game.cake_Shape[1].activeSelf && game.cake_Shape[0].activeSelf && game.cake_Cream_Ani[2].activeSelf);
+		Assert.True(game.cake_Cream_03.All(o => o.activeSelf) && game.cake_Syrup_01.All(o => o.activeSelf) && game.cake_Strawberry.All(o => o.activeSelf));
+		Assert.False(game.cake_Cream_01.Any(o => o.activeSelf) || game.cake_Kiwi.Any(o => o.activeSelf));
+		Assert.True(game.drop_ItemBackPlane.activeSelf && game.ending_Effect.activeSelf && game.ending_Dialog.activeSelf);
+		Assert.Equal(5, new[] { "shape1", "cream2", "syrup0", "fruit2", "shape0" }.Sum(n => Count(n + "Eff(Clone)")));
+
+		// A later scene rebuilds the cake from the saved keys.
+		s208_C2_Load_Cake load = Wired<s208_C2_Load_Cake>(Obj("load"), l =>
+		{
+			l.isAutoLoad = true; l.cake_Shape = Objs("lshape", 3); l.cake_Cream01 = Objs("lc1", 1); l.cake_Cream02 = Objs("lc2", 1); l.cake_Cream03 = Objs("lc3", 1);
+			l.cake_Syrup01 = Objs("ls1", 1); l.cake_Syrup02 = Objs("ls2", 1); l.cake_Syrup03 = Objs("ls3", 1); l.cake_Fruit01 = Objs("lf1", 1); l.cake_Fruit02 = Objs("lf2", 1); l.cake_Fruit03 = Objs("lf3", 1);
+		});
+		Engine.Step();
+		Assert.Equal(new[] { true, false, false }, load.cake_Shape.Select(o => o.activeSelf));
+		Assert.True(load.cake_Cream03[0].activeSelf && load.cake_Syrup01[0].activeSelf && load.cake_Fruit03[0].activeSelf);
+		Assert.False(load.cake_Cream01[0].activeSelf || load.cake_Syrup02[0].activeSelf || load.cake_Fruit01[0].activeSelf);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void s208_c2_far_drop_goes_back_and_no_keys_loads_defaults()
+	{
+		Scene.Fresh();
+		Camera cam = CakeCamera();
+		s208_C2_GameManager game = CakeGame(cam);
+		s208_C2_CakeObject item = CakeItem("cream1", "cream", 1, -2f);
+		Engine.Step();
+		game.SendMessage("Set_eSetup"); Engine.Step(3);
+		game.SendMessage("Enable_Touch");
+		DropAt(cam, item.gameObject, new Vector3(0.5f, 12f, 0f));   // 0.5 away
+		Assert.Contains("bad", Engine.SoundsPlayed);
+		Engine.Run(0.6f);
+		Assert.True(item.gameObject.activeSelf);
+		Assert.Equal(new Vector3(-2f, 9.155f, 0f), item.transform.position);
+		Assert.False(PlayerPrefs.HasKey("s208C2_Cake_Cream"));
+		Assert.True(game.Get_Touch());
+		s208_C2_Load_Cake load = Wired<s208_C2_Load_Cake>(Obj("load"), l =>
+		{
+			l.isAutoLoad = true; l.cake_Shape = Objs("lshape", 3); l.cake_Cream01 = Objs("lc1", 1); l.cake_Cream02 = Objs("lc2", 1); l.cake_Cream03 = Objs("lc3", 1);
+			l.cake_Syrup01 = Objs("ls1", 1); l.cake_Syrup02 = Objs("ls2", 1); l.cake_Syrup03 = Objs("ls3", 1); l.cake_Fruit01 = Objs("lf1", 1); l.cake_Fruit02 = Objs("lf2", 1); l.cake_Fruit03 = Objs("lf3", 1);
+		});
+		Engine.Step();
+		Assert.True(load.cake_Shape[0].activeSelf && load.cake_Cream01[0].activeSelf && load.cake_Syrup01[0].activeSelf && load.cake_Fruit01[0].activeSelf);
 	}
 }
