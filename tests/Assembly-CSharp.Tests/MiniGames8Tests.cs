@@ -21,6 +21,22 @@ public class Heard8 : MonoBehaviour
 	void SetSpeed(float v) { speed = v; }
 }
 
+// A dialog asset of the quiz scenes: it shows, speaks for `life` seconds and hides itself.
+public class Dialog8 : MonoBehaviour
+{
+	public float life = 0.2f;
+	float t;
+	void OnEnable() { t = 0f; }
+	void Update() { t += Time.deltaTime; if (t >= life) gameObject.SetActive(false); }
+}
+
+// The remind scene of the space warp: its animation ends by showing the warp's end-check object.
+public class Remind8 : MonoBehaviour
+{
+	public GameObject endCheck;
+	void Update() { endCheck.SetActive(true); }
+}
+
 public class MiniGames8Tests
 {
 	static GameObject Hidden(string name, Transform parent = null)
@@ -606,6 +622,484 @@ public class MiniGames8Tests
 		Assert.False(medals[2].activeSelf);                              // one medal per right answer
 		Engine.Run(1.5f);
 		Assert.False(medals[2].activeSelf);                              // the ticks stopped
+		Scene.NoErrors();
+	}
+
+	// ---- quiz106 ----
+	static dialogArray_quiz111 Dialogs(string name) { return new dialogArray_quiz111 { dialogData = Hiddens(name, 2) }; }
+	static T Card<T>(string name, int id, Vector3 basePos) where T : ObjectBaseClass_quiz111
+	{
+		var go = Scene.Box(name, basePos);
+		var c = go.AddComponent<T>(); c.id = id; c.BasePos = At(name + "Base", basePos).transform;
+		return c;
+	}
+	static QuestionManager_quiz106 Quiz106()
+	{
+		Scene.MainCamera();
+		var gc = new GameObject("gc").AddComponent<GameController_quiz106>();
+		gc.isTouchEnable = Hidden("touchOn"); gc.backGround = Hiddens("bg", 2);
+		var tm = new GameObject("tm").AddComponent<TimeManager_quiz106>();
+		var qm = new GameObject("qm").AddComponent<QuestionManager_quiz106>();
+		gc.timeMng = tm; gc.questionMng = qm; tm.gc = gc; tm.questionMng = qm; qm.gc = gc; qm.tm = tm;
+		tm.timeIcon = Hiddens("icon", 4);
+		tm.clockObj = At("clock", new Vector3(0, 10, 0)); tm.clockObj.AddComponent<Shaker_quiz111>().shakeObject = new[] { tm.clockObj };
+		tm.clockInPos = At("clockIn", new Vector3(4, 4, 0)).transform; tm.clockOutPos = At("clockOut", new Vector3(4, 10, 0)).transform;
+		tm.clockSound = Hidden("tick"); tm.clockSpeedUpSound = Hidden("fast");
+		tm.clockEndSound = Hidden("end1"); tm.clockEndSound2 = Hidden("end2");
+		qm.questionCards = Enumerable.Range(0, 3).Select(r => new QuizObjArray_quiz106 { cards = Enumerable.Range(0, 3).Select(i =>
+		{
+			var c = Card<Card_quiz106>("card" + r + i, i, new Vector3(-6 + 2 * i, -10, 0));
+			c.qm = qm; c.gc = gc; c.image = Hiddens("img", 2); c.touchDialog = Hiddens("touch", 2); return c;
+		}).ToArray() }).ToArray();
+		qm.oxCard = Enumerable.Range(0, 2).Select(i => { var c = Card<Card_quiz106>("ox" + i, i, new Vector3(i, -10, 0)); c.qm = qm; c.gc = gc; c.touchDialog = Hiddens("oxTouch", 2); return c; }).ToArray();
+		qm.oxQuizObjs = Enumerable.Range(0, 3).Select(i => new OXQuizObjArray_quiz106 { objs = Hiddens("oxQ" + i, 2) }).ToArray();
+		qm.oxRightNums = Enumerable.Range(0, 3).Select(i => new OXRightNum_quiz106 { nums = new[] { 1, 0 } }).ToArray();
+		qm.cardActivePos = new[] { At("left", new Vector3(-2, 0, 0)).transform, At("right", new Vector3(2, 0, 0)).transform };
+		qm.questionDialog = Enumerable.Range(0, 6).Select(i => Dialogs("q" + i)).ToArray();
+		qm.successChecks = Enumerable.Range(0, 3).Select(i => new CheckDialog_quiz106 { dialogs = Hiddens("sc", 2) }).ToArray();
+		qm.failChecks = Enumerable.Range(0, 3).Select(i => new CheckDialog_quiz106 { dialogs = Hiddens("fc" + i, 2) }).ToArray();
+		qm.successDialog = Hiddens("ok", 1); qm.successDialog_ox = Hiddens("okOx", 1); qm.failDialog = Hiddens("ng", 1); qm.failDialog_ox = Hiddens("ngOx", 1);
+		qm.nextDialog = Hiddens("next", 1); qm.endDialog = Hidden("end"); qm.goodAnswerDialog = Hidden("goodAnswer"); qm.timeOverFailDialog = Hidden("timeOver");
+		qm.successEffect = new[] { Hidden("fxL"), Hidden("fxR") };
+		qm.questionStartSound = Hidden("qs"); qm.questionEndSound = Hidden("qe"); qm.successSound = Hidden("okSnd"); qm.failSound = Hidden("ngSnd"); qm.endSound = Hidden("endSnd");
+		Engine.Step();
+		return qm;
+	}
+	static Card_quiz106 Shown106(QuestionManager_quiz106 qm, int round, bool right)
+	{
+		Card_quiz106[] cards = round < 3 ? qm.questionCards[round].cards : qm.oxCard;
+		int rightId = round < 3 ? 0 : qm.oxRightNums[round - 3].nums[qm.questionType];
+		return cards.First(c => c.transform.position.y > -5f && (c.id == rightId) == right);
+	}
+
+	[Fact]
+	public void job_quiz106()
+	{
+		Scene.Fresh();
+		QuestionManager_quiz106 qm = Quiz106();
+		GameController_quiz106 gc = qm.gc;
+		Assert.Single(gc.backGround, b => b.activeSelf);
+		for (int round = 0; round < 6; round++)
+		{
+			gc.ActionQuestion();
+			Assert.Equal(round + 1, PlayerPrefs.GetInt("TotalQuestionCount_quiz106"));
+			Assert.Equal(qm.questionType, PlayerPrefs.GetInt("QuestionType_quiz106_" + round));
+			Assert.True(qm.questionDialog[round].dialogData[qm.questionType].activeSelf);
+			Assert.False(gc.GetTouchState());
+			Engine.Run(0.4f);                                               // cards dealt
+			if (round >= 3) Assert.True(qm.oxQuizObjs[round - 3].objs[qm.questionType].activeSelf);
+			gc.EnalbeTouch(); qm.tm.SendMessage("StartTimer"); qm.StartZoomCard();
+			Engine.Run(1.1f);
+			Assert.False(qm.tm.timeIcon[3].activeSelf);                     // one icon per second
+			Card_quiz106 right = Shown106(qm, round, true);
+			Scene.Tap(right.gameObject);
+			Assert.True(right.touchDialog[qm.questionType].activeSelf);
+			Assert.True(qm.successSound.activeSelf && (round < 3 ? qm.successDialog : qm.successDialog_ox)[0].activeSelf);
+			Engine.Run(0.5f);
+			Assert.Equal(1.2f, right.transform.localScale.x, 3);
+			Assert.NotNull(GameObject.Find(qm.cardActivePos[0].position.x == right.transform.position.x ? "fxL(Clone)" : "fxR(Clone)"));
+			Assert.True(qm.tm.timeIcon[2].activeSelf && !qm.tm.IsInvoking("MinusTimeBar")); // timer stopped
+			qm.SendMessage("ReSet");
+			Engine.Run(1.1f);
+			Assert.Equal(-10f, right.transform.position.y, 2);              // back to base
+		}
+		Assert.True(qm.endDialog.activeSelf);
+		Assert.Equal(1, PlayerPrefs.GetInt("GameTurn_quiz106"));
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void quiz106_wrong_card_timeout_flipped_type_and_captions()
+	{
+		Scene.Fresh();
+		PlayerPrefs.SetInt("GameTurn_quiz106", 1); PlayerPrefs.SetInt("QuestionType_quiz106_0", 0);
+		QuestionManager_quiz106 qm = Quiz106();
+		GameController_quiz106 gc = qm.gc;
+		gc.ActionQuestion();
+		Assert.Equal(1, qm.questionType);                                   // the saved type flipped
+		Engine.Run(0.4f);
+		Card_quiz106 wrong = Shown106(qm, 0, false), right = Shown106(qm, 0, true);
+		Scene.Tap(wrong.gameObject);                                        // touch still off
+		Assert.False(qm.failSound.activeSelf || wrong.touchDialog[1].activeSelf);
+		gc.EnalbeTouch();
+		Scene.Tap(wrong.gameObject);
+		Assert.True(qm.failSound.activeSelf);
+		Assert.False(gc.GetTouchState() || qm.failDialog[0].activeSelf);
+		Engine.Run(0.5f);
+		Assert.True(qm.failDialog[0].activeSelf);
+		qm.SendMessage("AttentionDialog");                                  // the right card is shown
+		Engine.Run(0.4f);
+		Assert.Equal(1.2f, right.transform.localScale.x, 3);
+		Assert.True(qm.goodAnswerDialog.activeSelf);
+		qm.SendMessage("ReSet"); Engine.Run(1.1f);
+		gc.ActionQuestion(); gc.EnalbeTouch(); qm.tm.SendMessage("StartTimer");
+		Engine.Run(1.5f);
+		Assert.Equal(new Vector3(4, 4, 0), qm.tm.clockObj.transform.position); // the clock slides in
+		Engine.Run(1f);
+		Assert.True(qm.questionDialog[1].dialogData[qm.questionType].activeSelf);
+		Assert.False(qm.tm.IsInvoking("MinusTimeBar"));                     // asked again, timer paused
+		qm.tm.SendMessage("StartTimer");
+		Engine.Run(3.2f);
+		Assert.True(qm.tm.clockSpeedUpSound.activeSelf && !qm.tm.timeIcon[0].activeSelf);
+		Assert.False(qm.timeOverFailDialog.activeSelf);
+		Engine.Run(1f);
+		Assert.True(qm.timeOverFailDialog.activeSelf && qm.tm.clockEndSound.activeSelf);
+		Assert.False(gc.GetTouchState());
+		Engine.Run(0.5f);
+		Assert.False(qm.tm.clockObj.activeSelf);                            // moved out
+		World.langCaptionIdx = 2;
+		var capOff = new GameObject("capOff").AddComponent<captionController_quiz106>();
+		Engine.Step();
+		Assert.Equal(-1, PlayerPrefs.GetInt("World.langCaptionIdx"));
+		var capOn = new GameObject("capOn"); capOn.SetActive(false);
+		capOn.AddComponent<captionController_quiz106>().isOn = true; capOn.SetActive(true);
+		Engine.Step(2);
+		Assert.Equal(0, World.langCaptionIdx);                              // captions on: forced back to 0
+		World.langCaptionIdx = -1;
+		Scene.NoErrors();
+	}
+
+	// ---- quiz111 ----
+	static QuestionManager_quiz111 Quiz111()
+	{
+		Scene.MainCamera();
+		var gc = new GameObject("gc").AddComponent<GameController_quiz111>();
+		gc.isTouchEnable = Hidden("touchOn"); gc.backGround = Hiddens("bg", 2);
+		var tm = new GameObject("tm").AddComponent<TimeManager_quiz111>();
+		var qm = new GameObject("qm").AddComponent<QuestionManager_quiz111>();
+		var hearts = new GameObject("hearts").AddComponent<HeartIconManager_quiz111>();
+		hearts.heartOn = Enumerable.Range(0, 5).Select(i => { var h = new GameObject("heart" + i); h.AddComponent<Heart_quiz111>().id = i; return h; }).ToArray();
+		gc.timeMng = tm; gc.questionMng = qm; gc.heartMng = hearts; tm.gc = gc; tm.questionMng = qm; qm.gc = gc; qm.tm = tm; qm.heartMng = hearts;
+		tm.timeIcon = Hiddens("icon", 4);
+		tm.clockObj = At("clock", new Vector3(0, 10, 0)); tm.clockObj.AddComponent<Shaker_quiz111>().shakeObject = new[] { tm.clockObj };
+		tm.clockInPos = At("clockIn", new Vector3(4, 4, 0)).transform; tm.clockOutPos = At("clockOut", new Vector3(4, 10, 0)).transform;
+		tm.clockSound = Hidden("tick"); tm.clockSpeedUpSound = Hidden("fast"); tm.clockEndSound = Hidden("end1"); tm.clockEndSound2 = Hidden("end2");
+		qm.stars = Enumerable.Range(0, 5).Select(i =>
+		{
+			var st = Card<Star_quiz111>("star" + i, i, new Vector3(-4 + i, 6, 0));
+			st.ActivePos = At("starOn" + i, new Vector3(-4 + i, 3, 0)).transform; st.cardBasePos = st.BasePos; return st;
+		}).ToArray();
+		qm.cards = Enumerable.Range(0, 5).Select(i => { var c = Card<Card_quiz111>("card" + i, i, new Vector3(-4 + 2 * i, -10, 0)); c.qm = qm; c.checkUI = Hidden("check" + i); return c; }).ToArray();
+		qm.cardActivePos = new[] { At("left", new Vector3(-2, 0, 0)).transform, At("right", new Vector3(2, 0, 0)).transform };
+		qm.successCardMoveLeftPos = Enumerable.Range(0, 5).Select(i => At("sl" + i, new Vector3(-2, 1.5f + 0.2f * i, 0)).transform).ToArray();
+		qm.successCardMoveRightPos = Enumerable.Range(0, 5).Select(i => At("sr" + i, new Vector3(2, 1.5f + 0.2f * i, 0)).transform).ToArray();
+		qm.questionDialog = Enumerable.Range(0, 5).Select(i => Dialogs("q" + i)).ToArray();
+		qm.touchDialog = Enumerable.Range(0, 5).Select(i => new touchDialogArray_quiz111 { dialogData = Hiddens("say" + i, 2) }).ToArray();
+		qm.successDialog = Hiddens("ok", 1); qm.failDialog = Hiddens("ng", 1); qm.nextDialog = Hiddens("next", 1);
+		qm.endDialog = Hidden("end"); qm.goodAnswerDialog = Hidden("goodAnswer"); qm.timeOverFailDialog = Hidden("timeOver");
+		qm.successEffect = new[] { Hidden("fxL"), Hidden("fxR") };
+		qm.questionStartSound = Hidden("qs"); qm.questionEndSound = Hidden("qe"); qm.successSound = Hidden("okSnd"); qm.failSound = Hidden("ngSnd"); qm.endSound = Hidden("endSnd");
+		Engine.Step();
+		return qm;
+	}
+	static Card_quiz111 Shown111(QuestionManager_quiz111 qm, bool right, int round)
+	{
+		return qm.cards.First(c => c.transform.position.y > -5f && (c.id == round) == right);
+	}
+
+	[Fact]
+	public void job_quiz111()
+	{
+		Scene.Fresh();
+		QuestionManager_quiz111 qm = Quiz111();
+		GameController_quiz111 gc = qm.gc;
+		Assert.Single(gc.backGround, b => b.activeSelf);
+		Assert.Equal(0, PlayerPrefs.GetInt("SuccessCount_quiz111", -1));
+		for (int round = 0; round < 5; round++)
+		{
+			gc.ActionQuestion();
+			Assert.Equal(round + 1, PlayerPrefs.GetInt("TotalQuestionCount_quiz111"));
+			int type = PlayerPrefs.GetInt("QuestionType_quiz111_" + round);
+			Assert.True(qm.questionDialog[round].dialogData[type].activeSelf);
+			Engine.Run(0.4f);
+			Assert.Equal(3f, qm.stars[round].transform.position.y, 2);       // stars up to this round come in
+			if (round < 4) Assert.Equal(6f, qm.stars[round + 1].transform.position.y, 2);
+			gc.EnalbeTouch(); qm.tm.SendMessage("StartTimer"); qm.StartZoomCard();
+			Card_quiz111 right = Shown111(qm, true, round);
+			Scene.Tap(right.gameObject);
+			Assert.True(qm.heartMng.heartOn[round].activeSelf);
+			Assert.Equal(round + 1, PlayerPrefs.GetInt("SuccessCount_quiz111"));
+			Assert.True(right.checkUI.activeSelf && qm.touchDialog[round].dialogData[type].activeSelf && qm.successDialog[0].activeSelf);
+			Engine.Run(0.6f);
+			Assert.Equal(1.2f, right.transform.localScale.x, 3);
+			Transform[] side = right.transform.position.x < 0 ? qm.successCardMoveLeftPos : qm.successCardMoveRightPos;
+			Assert.Equal(side[round].position, qm.stars[round].transform.position);   // stars beside the right card
+			qm.SendMessage("ReSet");
+			Engine.Run(1.1f);
+			Assert.Equal(-10f, right.transform.position.y, 2);
+			Assert.False(right.checkUI.activeSelf);
+			Assert.Equal(6f, qm.stars[0].transform.position.y, 2);
+		}
+		Assert.True(qm.endDialog.activeSelf);
+		Assert.Equal(1, PlayerPrefs.GetInt("GameTurn_quiz111"));
+		var result = new GameObject("result");
+		result.SetActive(false);
+		var gauge = result.AddComponent<GuageManager_quiz111_result>();
+		gauge.bar = new GameObject("bar", typeof(RectTransform));
+		gauge.guageText = new GameObject("gt").AddComponent<UnityEngine.UI.Text>(); gauge.scoreText = new GameObject("st").AddComponent<UnityEngine.UI.Text>();
+		var next = result.AddComponent<Result_quiz111_result2>(); next.popupWindow = Hidden("popup"); next.clickSound = Hidden("click");
+		result.SetActive(true); Engine.Step();
+		Assert.Equal(303f, gauge.bar.GetComponent<RectTransform>().anchoredPosition.x);
+		Assert.Equal("5/5", gauge.guageText.text); Assert.Equal("100", gauge.scoreText.text);
+		next.ViewPopup(); Assert.True(next.popupWindow.activeSelf);
+		next.PopupClose(); Assert.False(next.popupWindow.activeSelf);
+		next.GotoNextScene(); Engine.Step();
+		Assert.Equal(1, PlayerPrefs.GetInt("Complete_quiz111"));
+		Assert.Equal("GoToStart", Application.loadedLevelName);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void quiz111_wrong_card_shows_the_right_one_then_a_timeout()
+	{
+		Scene.Fresh();
+		PlayerPrefs.SetInt("GameTurn_quiz111", 1); PlayerPrefs.SetInt("QuestionType_quiz111_0", 1);
+		QuestionManager_quiz111 qm = Quiz111();
+		GameController_quiz111 gc = qm.gc;
+		gc.ActionQuestion();
+		Assert.True(qm.questionDialog[0].dialogData[0].activeSelf);           // the saved variant flipped
+		Engine.Run(0.4f);
+		Card_quiz111 wrong = Shown111(qm, false, 0), right = Shown111(qm, true, 0);
+		Scene.Tap(right.gameObject);                                          // touch off: ignored
+		Assert.False(right.checkUI.activeSelf);
+		gc.EnalbeTouch();
+		Scene.Tap(wrong.gameObject);
+		Assert.True(qm.failSound.activeSelf && qm.touchDialog[wrong.id].dialogData[0].activeSelf);
+		Assert.False(gc.GetTouchState() || qm.failDialog[0].activeSelf);
+		Engine.Run(0.5f);
+		Assert.True(qm.failDialog[0].activeSelf);
+		Assert.False(qm.goodAnswerDialog.activeSelf);
+		Engine.Run(1.6f);
+		Assert.True(qm.goodAnswerDialog.activeSelf && right.checkUI.activeSelf);
+		Engine.Run(0.3f); Assert.Equal(1.2f, right.transform.localScale.x, 3);
+		Assert.False(qm.heartMng.heartOn[0].activeSelf);
+		Assert.Equal(0, PlayerPrefs.GetInt("SuccessCount_quiz111"));
+		qm.SendMessage("ReSet"); Engine.Run(1.1f);
+		gc.ActionQuestion(); gc.EnalbeTouch(); qm.tm.SendMessage("StartTimer");
+		Engine.Run(2.2f);
+		Assert.True(qm.tm.clockObj.activeSelf && !qm.tm.IsInvoking("MinusTimeBar"));   // asked again
+		qm.tm.SendMessage("StartTimer");
+		Engine.Run(4.2f);
+		Assert.True(qm.timeOverFailDialog.activeSelf);
+		Assert.False(gc.GetTouchState());
+		Engine.Run(0.5f);
+		Assert.False(qm.tm.clockObj.activeSelf);
+		qm.SendMessage("ReSet"); Engine.Run(1.1f);
+		Assert.True(qm.nextDialog[0].activeSelf);
+		Scene.NoErrors();
+	}
+
+	// ---- quiz118 ----
+	static bool Until(System.Func<bool> done, float seconds = 15f)
+	{
+		for (int i = 0; i < seconds * 30 && !done(); i++) Engine.Step();
+		return done();
+	}
+	static GameObject Said(string name) { var g = Hidden(name); g.AddComponent<Dialog8>(); return g; }
+	static SecondStepArray Row(string name, int n) { return new SecondStepArray { Obj = Enumerable.Range(0, n).Select(i => Said(name + i)).ToArray() }; }
+	static SecondStepArray_Int Ints(params int[] no) { return new SecondStepArray_Int { no = no }; }
+	static ShowSpaceWarp_CameraBlur Warp(GameObject gc)
+	{
+		var fly = Hidden("warp");
+		var w = fly.AddComponent<ShowSpaceWarp_CameraBlur>();
+		w.GameContoller = gc; w.moveCamera = new GameObject("flyCam"); w.motionBlur = w.moveCamera; w.moveCamera.AddComponent<MotionBlur>();
+		w.zoomInPoint = At("zoomIn", new Vector3(0, 0, -10)).transform; w.zoomOutPoint = At("zoomOut", new Vector3(0, 3, -15)).transform;
+		w.effMotionBlurStart = new[] { Hidden("stars") }; w.effMotionBlurEnd = Hidden("starEnd");
+		w.remindScene = Hidden("remind"); w.remindScene_endCheck = Hidden("remindEnd");
+		w.remindScene.AddComponent<Remind8>().endCheck = w.remindScene_endCheck;
+		w.Ufo = new GameObject("ufo"); w.ufoQuizPoint = At("ufoQuiz", Vector3.zero).transform; w.ufoBlurPoint = At("ufoBlur", Vector3.up).transform;
+		w.moveTime = 0.2f; w.Blur_MoveTime = 0.2f; w.effMotionBlurEnd_DelayTime = 0.1f;
+		fly.SetActive(true);
+		return w;
+	}
+	static GameController_Quiz118 Quiz118()
+	{
+		Camera cam = Scene.MainCamera();
+		var go = Hidden("Quiz118");
+		var gc = go.AddComponent<GameController_Quiz118>();
+		gc.quizDialog = new[] { Row("quizA", 4), Row("quizB", 4) };
+		gc.waitDialog = new[] { Row("waitA", 8), Row("waitB", 8) };
+		gc.selectedDialog = new[] { Row("selA", 8), Row("selB", 8) };
+		gc.successDialog = new[] { Row("okA", 6), Row("okB", 6) };
+		gc.failDialog = new[] { Row("ngA", 6), Row("ngB", 6) };
+		gc.nextDialog = new[] { Row("nextA", 1), Row("nextB", 1) };
+		gc.timeoverDialog = new[] { Row("lateA", 1), Row("lateB", 1) };
+		gc.usedQuiz = new[] { Ints(0, 0, 0, 0), Ints(0, 0, 0, 0) };
+		gc.answerQuiz = new[] { Ints(0, 3, 4, 3), Ints(0, 3, 4, 3) };
+		gc.touchItemIndex = new[] { Ints(0, 2, 4, 2), Ints(0, 2, 4, 2) };
+		gc.quizTypeIndex = new[] { Ints(0, 2, 4, 2), Ints(0, 2, 4, 2) };
+		gc.mainScene = new GameObject("mainScene");
+		gc.quizScene = new[] { new SecondStepArray { Obj = new GameObject[4] }, new SecondStepArray { Obj = new GameObject[4] } };
+		for (int q = 0; q < 2; q++)
+			for (int r = 0; r < 4; r++)
+			{
+				var sc = Hidden("scene" + q + r); var a = sc.AddComponent<AnswerAction_Quiz118_01_01>();
+				a.GameContoller = go; a.quizItem = Hidden("quizItem" + q + r); a.answerItem = new[] { Said("answer" + q + r + "a"), Said("answer" + q + r + "b") };
+				gc.quizScene[q].Obj[r] = sc;
+			}
+		gc.GameCamera = cam; gc.EffHandTouch = Hidden("hand"); gc.EffTouchWait = Hiddens("touchWait", 1);
+		gc.touchItems = Enumerable.Range(0, 6).Select(i => { var t = Scene.Box("item" + i, new Vector3(i % 2 == 0 ? -2 : 2, 0, 0)); t.tag = "TargetPoint"; t.SetActive(false); return t; }).ToArray();
+		gc.touchSubItems = new[] { new SecondStepArray { Obj = Hiddens("sub3_", 2) }, new SecondStepArray { Obj = Hiddens("sub5_", 2) } };
+		gc.effectSelected = Hiddens("picked", 6);
+		gc.uiPanel = Hidden("panel");
+		var shaker = new GameObject("shaker").AddComponent<Smooth_Shaker>(); shaker.shaker = cam.gameObject; shaker.Axis = "z"; shaker.cycleTime = 0.05f; shaker.rotateValue = 2f;
+		gc.shakeCamera = shaker.gameObject;
+		gc.spaceWarp = Warp(go).gameObject;
+		var clock = Hidden("clock"); var c = clock.AddComponent<ActiveTimeOverClock>(); c.GameController = go;
+		gc.timeOverClock = clock;
+		gc.DialogData = new GameObject[17];
+		go.SetActive(true);
+		Engine.Step();
+		return gc;
+	}
+
+	[Fact]
+	public void job_quiz118()
+	{
+		Scene.Fresh();
+		GameController_Quiz118 gc = Quiz118();
+		Engine.Run(0.5f);
+		Assert.Equal(GameController_Quiz118.SCENE_TYPE.Non, gc.sceneType);   // waits for TouchStart
+		gc.SendMessage("TouchStart");
+		for (int r = 0; r < 4; r++)
+		{
+			Assert.True(Until(() => gc.sceneType == GameController_Quiz118.SCENE_TYPE.TouchWait && gc.isInputUser));
+			GameObject scene = gc.quizScene[gc.quizIndex].Obj[r];
+			Assert.True(scene.activeSelf && scene.GetComponent<AnswerAction_Quiz118_01_01>().quizItem.activeSelf);
+			Assert.False(gc.mainScene.activeSelf);
+			Assert.True(gc.uiPanel.activeSelf && gc.EffHandTouch.activeSelf);
+			int first = gc.touchItemIndex[gc.quizIndex].no[r];
+			Assert.True(gc.touchItems[first].activeSelf && gc.touchItems[first + 1].activeSelf);
+			if (first == 2 || first == 4) Assert.Single(gc.touchSubItems[first / 2 - 1].Obj, o => o.activeSelf); // one random sub-item
+			int pick = r == 1 ? 2 : gc.answerQuiz[gc.quizIndex].no[r];                       // round 1 wrong
+			Scene.Tap(gc.touchItems[pick]);
+			Assert.Equal(GameController_Quiz118.SCENE_TYPE.Touched, gc.sceneType);
+			Assert.True(Until(() => gc.sceneType == (r == 1 ? GameController_Quiz118.SCENE_TYPE.Failed : GameController_Quiz118.SCENE_TYPE.Successed)));
+			Assert.True(Until(() => !gc.uiPanel.activeSelf));
+			if (r == 1) Assert.Null(GameObject.Find("picked2(Clone)"));
+			else Assert.NotNull(GameObject.Find("picked" + pick + "(Clone)"));
+			Assert.True(Until(() => gc.isEndAnswer));                                       // answer items played one by one
+			Assert.DoesNotContain(scene.GetComponent<AnswerAction_Quiz118_01_01>().answerItem, a => a.activeSelf);
+		}
+		Assert.True(Until(() => gc.sceneType == GameController_Quiz118.SCENE_TYPE.GameEnd));
+		Assert.True(gc.mainScene.activeSelf);
+		Assert.False(gc.quizScene[gc.quizIndex].Obj[3].activeSelf);
+		Assert.Equal(3, gc.rightAnswerCount);
+		Assert.Equal(4, gc.successCount);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void quiz118_idle_replays_the_question_then_times_out()
+	{
+		Scene.Fresh();
+		GameController_Quiz118 gc = Quiz118();
+		gc.NEXT_WAITTIME = 2f; gc.TIMEOVER_WARNING = 0.5f; gc.timerMoveTime = 0.2f;
+		gc.SendMessage("TouchStart");
+		Assert.True(Until(() => gc.sceneType == GameController_Quiz118.SCENE_TYPE.TouchWait && gc.isInputUser));
+		var stray = Scene.Box("stray", new Vector3(0, 3, 0)); stray.tag = "TargetPoint";
+		Scene.Tap(stray);                                                   // a TargetPoint not in touchItems
+		Assert.Equal(GameController_Quiz118.SCENE_TYPE.TouchWait, gc.sceneType);
+		GameObject question = gc.quizDialog[gc.quizIndex].Obj[0];
+		Assert.True(Until(() => question.activeSelf, 2.5f));                 // first timeout: asked again
+		Assert.Equal(GameController_Quiz118.SCENE_TYPE.Wait01, gc.sceneType);
+		Assert.False(gc.timeOverClock.activeSelf);
+		Assert.True(Until(() => gc.sceneType == GameController_Quiz118.SCENE_TYPE.TouchWait && gc.isInputUser));
+		Assert.True(Until(() => gc.timeOverClock.activeSelf, 1.6f));         // the clock on the second wait
+		Assert.True(Until(() => gc.sceneType == GameController_Quiz118.SCENE_TYPE.TimeOver, 1f));
+		Assert.True(gc.timeoverDialog[gc.quizIndex].Obj[0].activeSelf);
+		Assert.False(gc.isInputUser);
+		Assert.True(Until(() => gc.sceneType == GameController_Quiz118.SCENE_TYPE.NextStart));
+		Assert.False(gc.uiPanel.activeSelf || gc.timeOverClock.activeSelf);
+		Assert.Equal(1, gc.successCount);
+		Assert.Equal(0, gc.rightAnswerCount);
+		Scene.NoErrors();
+	}
+
+	// ---- quizs109 ----
+	[Fact]
+	public void job_quizs109()
+	{
+		Scene.Fresh();
+		GameController_Quiz118 gc = Quiz118();                              // a controller that takes the replies
+		var a1 = Hidden("s109_01").AddComponent<AnswerAction_QuizS109_01_01>();
+		a1.GameContoller = gc.gameObject; a1.quizItem = Hidden("quiz1"); a1.answerItem = Said("answer1");
+		a1.gameObject.SetActive(true); Engine.Step();
+		a1.SendMessage("ActionQuizStart");
+		Assert.True(a1.quizItem.activeSelf);
+		a1.SendMessage("ActionAnswerStart");
+		Assert.True(a1.answerItem.activeSelf);
+		Engine.Run(0.3f);
+		Assert.False(gc.isEndAnswer || a1.answerItem.activeSelf);
+		Engine.Run(0.3f);
+		Assert.True(gc.isEndAnswer);                                        // EndAnswer after the answer hides
+		gc.isEndAnswer = false;
+		var a2 = Hidden("s109_02").AddComponent<AnswerAction_QuizS109_01_02>();
+		a2.GameContoller = gc.gameObject; a2.answerItem = Hidden("answer2"); a2.answerItemWaitTime = 0.5f; a2.moveTime = 0.6f;
+		a2.moveCamera = new GameObject("cam2"); a2.moveCameraPoint = At("camPoint", new Vector3(1, 2, -5)).transform;
+		a2.moveCameraPoint.rotation = Quaternion.Euler(0, 30, 0);
+		a2.gameObject.SetActive(true); Engine.Step();
+		a2.SendMessage("ActionAnswerStart");
+		Engine.Run(0.25f);
+		Assert.False(a2.answerItem.activeSelf);
+		Engine.Run(0.1f);
+		Assert.True(a2.answerItem.activeSelf);                               // at half the move
+		Engine.Run(0.4f);
+		Assert.Equal(new Vector3(1, 2, -5), a2.moveCamera.transform.position);
+		Assert.Equal(30f, a2.moveCamera.transform.eulerAngles.y, 1);
+		Engine.Run(0.2f);
+		Assert.False(a2.answerItem.activeSelf);                              // forced off after the wait
+		Engine.Run(0.35f);
+		Assert.True(gc.isEndAnswer);
+		Scene.NoErrors();
+	}
+
+	static AnswerAction_QuizS109_01_04 Puzzle(GameController_Quiz118 gc)
+	{
+		var a = Hidden("s109_04").AddComponent<AnswerAction_QuizS109_01_04>();
+		a.GameContoller = gc.gameObject; a.GameCamera = gc.GameCamera; a.answerItem = Said("answer4");
+		a.touchItems = new[] { Scene.Box("pieceA", new Vector3(-3, 3, 0)), Scene.Box("pieceB", new Vector3(0, 3, 0)) };
+		foreach (var t in a.touchItems) t.tag = "TargetPoint";
+		a.dragItems = new[] { At("dragA", new Vector3(-3, 3, 1)), At("dragB", new Vector3(0, 3, 1)) };
+		a.completeItems = new[] { Scene.Box("slot0", new Vector3(3, -3, 0)), Scene.Box("slot1", new Vector3(-3, -3, 0)) };
+		foreach (var c in a.completeItems) c.tag = "Player";
+		a.effSelected = Hiddens("glow", 2); a.rightAnswer_TouchIndex = 1; a.rightAnswer_CompleteIndex = 0;
+		a.maxPlayTime = 4f; a.timeOverClock = Hidden("clock4"); a.sndFail = Source(a.gameObject, "fail"); a.sndDrag = Hidden("dragSnd");
+		a.gameObject.SetActive(true); Engine.Step();
+		a.SendMessage("TouchAndDragStart");
+		return a;
+	}
+
+	[Fact]
+	public void quizs109_drag_puzzle_wrong_right_and_timeout()
+	{
+		Scene.Fresh();
+		GameController_Quiz118 gc = Quiz118();
+		AnswerAction_QuizS109_01_04 a = Puzzle(gc);
+		Vector2 slot0 = Engine.ScreenPointOf(a.completeItems[0]);
+		Engine.MouseDown(Engine.ScreenPointOf(a.touchItems[0])); Engine.Step();
+		Assert.True(a.sndDrag.activeSelf);
+		for (int i = 1; i <= 6; i++) { Engine.MouseMove(Vector2.Lerp(Engine.ScreenPointOf(a.touchItems[0]), slot0, i / 6f)); Engine.Step(); }
+		Assert.True(a.effSelected[0].activeSelf);                            // over a slot: highlighted
+		Assert.True(a.dragItems[0].transform.position.x > 0f);               // the piece follows
+		Engine.MouseUp(); Engine.Step();
+		Assert.Contains("fail", Engine.SoundsPlayed);                        // wrong piece
+		Assert.Equal(new Vector3(-3, 3, 1), a.dragItems[0].transform.position);
+		Assert.False(a.effSelected[0].activeSelf);
+		Engine.Drag(Engine.ScreenPointOf(a.touchItems[1]), slot0);
+		Assert.Equal(GameController_Quiz118.SCENE_TYPE.Successed, gc.sceneType);
+		Assert.True(a.answerItem.activeSelf);
+		Assert.Equal(new Vector3(0, 3, 1), a.dragItems[1].transform.position);
+		Assert.True(Until(() => gc.isEndAnswer, 1f));                          // EndAnswer_Right
+		Assert.Equal(1, gc.rightAnswerCount);
+		Engine.Run(1f);
+		a.SendMessage("TouchAndDragStart");
+		Engine.Run(1.1f);
+		Assert.True(a.timeOverClock.activeSelf);                             // the last 3 s
+		Engine.Run(3f);
+		Assert.False(a.timeOverClock.activeSelf);
+		Assert.Equal(GameController_Quiz118.SCENE_TYPE.TimeOver, gc.sceneType);
+		Assert.Equal(1, gc.rightAnswerCount);
 		Scene.NoErrors();
 	}
 }
