@@ -239,11 +239,11 @@ public class AnswerAction_Quiz135_04 : MonoBehaviour {
 			Debug.Log("AnswerAction_Quiz135_04-IsSelected :: isSelected="+isSelected+" touchIndex="+touchIndex+" SubItems_answerDragType="+SubItems_answerDragType[touchIndex]);
 			isReset=false;
 			ActionAnswerStart();
+			isReset=false;
 			// The step ends as right once answerCountMax correct drops are made.
 			if((++answerCount)==answerCountMax)
 			{
 				isTouch = false;	
-				isReset=false;
 				endIndex = 0;
 				if (GameContoller != null)
 				{
