@@ -237,7 +237,6 @@ public class AnswerAction_Quiz135_04 : MonoBehaviour {
 		if(isSelected)
 		{
 			Debug.Log("AnswerAction_Quiz135_04-IsSelected :: isSelected="+isSelected+" touchIndex="+touchIndex+" SubItems_answerDragType="+SubItems_answerDragType[touchIndex]);
-			isReset=false;
 			ActionAnswerStart();
 			isReset=false;
 			// The step ends as right once answerCountMax correct drops are made.
