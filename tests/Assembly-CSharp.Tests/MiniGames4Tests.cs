@@ -1256,4 +1256,122 @@ public class MiniGames4Tests
 		Assert.Null(GameObject.Find("heart(Clone)"));
 		Scene.NoErrors();
 	}
+
+	// ---------------------------------------------------------------- ep202c2
+
+	static readonly string[] Hippos = { "hippo_Big", "hippo_medium", "hippo_Small" };
+
+	static ep202C2_Game_Controller MakeHippoStage()
+	{
+		Camera cam = Scene.MainCamera(true, 6f);
+		cam.transform.position = new Vector3(-2f, 10f, -16f);
+		cam.transform.eulerAngles = new Vector3(90f, 0f, 0f);   // looking down on the floor
+		var gc = new GameObject("controller").AddComponent<ep202C2_Game_Controller>();
+		gc.gameObject.AddComponent<AudioSource>().playOnAwake = false;
+		gc.targetCamera = cam;
+		gc.hippo = new GameObject[3]; gc.stage = new GameObject[3];
+		for (int i = 0; i < 3; i++)
+		{
+			gc.hippo[i] = Scene.Box(Hippos[i], Vector3.zero);
+			gc.hippo[i].AddComponent<ep202C2_Object_Behavior>().drag_SE = Off("dragSE" + i);
+			gc.stage[i] = new GameObject("stage" + i);
+			gc.stage[i].AddComponent<ep202C2_Stage>();
+		}
+		gc.question_Scene = Offs("question", 3);
+		gc.stage_Center_Position = new GameObject("center");
+		gc.stage_Center_Position.transform.position = new Vector3(-2f, 0f, -17f);
+		gc.stage_Right_Position = new GameObject("right");
+		gc.stage_Right_Position.transform.position = new Vector3(8f, 0f, -17f);
+		gc.success_Step1_Dialog = Off("step1Done"); gc.selectFail = Off("fail");
+		gc.effect01 = Off("firework"); gc.successSound = Off("successSE");
+		gc.move_SE = AudioClip.Create("move", 4410, 1, 44100, false);
+		return gc;
+	}
+
+	static readonly Vector3 HippoZone = new Vector3(-2f, 0.1f, -17.5f);
+
+	[Fact]
+	public void job_ep202c2()
+	{
+		Scene.Fresh();
+		ep202C2_Game_Controller gc = MakeHippoStage();
+		Engine.Step(3);
+		Assert.True(gc.question_Scene[0].activeSelf);
+		for (int q = 0; q < 3; q++)
+		{
+			gc.SendMessage("Set_eTouchListner");             // after the question scene (no C# caller)
+			GameObject h = gc.hippo[q];
+			Trace(Camera.main, h.transform.position, HippoZone);
+			Assert.Equal(1.2f, h.transform.localScale.x, 2);  // picked up: bigger
+			Engine.MouseUp(); Engine.Step();
+			Assert.True(gc.successSound.activeSelf);
+			Assert.NotNull(GameObject.Find("firework(Clone)"));
+			Assert.Contains("move", Engine.SoundsPlayed);
+			Engine.Run(1.1f);
+			if (q < 2) Assert.True(gc.question_Scene[q + 1].activeSelf);
+		}
+		Assert.True(gc.success_Step1_Dialog.activeSelf);
+		Engine.Run(2f);
+		Assert.True(Vector3.Distance(new Vector3(8f, -0.1f, -12.5f), gc.stage[2].transform.position) < 0.01f);   // out with its stage
+		Scene.NoErrors();
+
+		// Step 2: feed the hippo its grass.
+		Scene.Fresh();
+		Camera cam = Scene.MainCamera(true, 4f);
+		cam.transform.position = new Vector3(0f, -100f, -10f);
+		var g2 = new GameObject("controller2").AddComponent<ep202C2_Game_Controller2>();
+		g2.gameObject.AddComponent<AudioSource>().playOnAwake = false;
+		g2.targetCamera = cam;
+		g2.hippo = new[] { new GameObject("hippo_Big"), new GameObject("hippo_medium"), new GameObject("hippo_Small") };
+		g2.stage = new[] { new GameObject("stage0"), new GameObject("stage1"), new GameObject("stage2") };
+		foreach (GameObject st in g2.stage) st.AddComponent<ep202C2_Stage>();
+		g2.grass = new GameObject[3];
+		for (int i = 0; i < 3; i++)
+		{
+			g2.grass[i] = Scene.Box(new[] { "grass_Big", "grass_Medium", "grass_Small" }[i], new Vector3(-2f + 2f * i, -100.7f, 2.3f));
+			g2.grass[i].AddComponent<ep202C2_Object_Behavior>().drag_SE = Off("grassSE" + i);
+		}
+		g2.eat_Animation = Offs("eat", 3); g2.question_Scene = Offs("q", 3);
+		g2.success_Step2_Dialog = Off("step2Done"); g2.selectFail = Off("fail2");
+		g2.effect01 = Off("firework"); g2.successSound = Off("successSE");
+		g2.move_SE = AudioClip.Create("move", 4410, 1, 44100, false);
+		Engine.Run(1.2f);
+		Assert.True(g2.question_Scene[0].activeSelf);
+		Engine.Run(1.1f);                                    // the question's voice (the per-frame waits run out)
+		g2.SendMessage("Set_eTouchListner");
+		Trace(cam, g2.grass[0].transform.position, new Vector3(0f, -99.95f, 2.3f));
+		Engine.Run(0.4f);
+		Assert.Equal(1.25f, g2.stage[0].transform.localScale.x, 2);   // the stage widens under the grass
+		Engine.MouseUp(); Engine.Run(1f);
+		Assert.True(g2.eat_Animation[0].activeSelf);
+		Assert.Equal(0f, g2.grass[0].transform.localScale.x, 2);
+		Engine.Run(3f);
+		Assert.True(g2.question_Scene[1].activeSelf);       // the next hippo comes in and asks
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void ep202c2_wrong_hippo_or_outside_drop_fails_and_flies_back()
+	{
+		Scene.Fresh();
+		ep202C2_Game_Controller gc = MakeHippoStage();
+		Engine.Step(3);
+		gc.SendMessage("Set_eTouchListner");
+		GameObject small = gc.hippo[2], big = gc.hippo[0];
+		Vector3 home = small.transform.position;
+		Trace(Camera.main, home, HippoZone);                 // the small one first: wrong
+		Engine.MouseUp(); Engine.Step();
+		Assert.True(gc.selectFail.activeSelf);
+		Assert.False(small.GetComponent<Collider>().enabled);   // off while flying back
+		Engine.Run(0.4f);
+		Assert.True(small.GetComponent<Collider>().enabled);
+		Assert.True(Vector3.Distance(home, small.transform.position) < 0.01f);
+		Assert.Equal(1f, small.transform.localScale.x, 2);
+		gc.selectFail.SetActive(false);
+		Trace(Camera.main, big.transform.position, new Vector3(2f, 0.1f, -17.5f));   // right one, outside the zone
+		Engine.MouseUp(); Engine.Step();
+		Assert.True(gc.selectFail.activeSelf);
+		Assert.False(gc.question_Scene[1].activeSelf);
+		Scene.NoErrors();
+	}
 }
