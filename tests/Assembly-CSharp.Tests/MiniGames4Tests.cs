@@ -1374,4 +1374,130 @@ public class MiniGames4Tests
 		Assert.False(gc.question_Scene[1].activeSelf);
 		Scene.NoErrors();
 	}
+
+	// ---------------------------------------------------------------- ep202c3
+
+	static readonly string[] RiverAnimals = { "npc_bear", "npc_cat_02", "npc_deer_02", "npc_horse_02", "npc_pig_02", "npc_rabbit_02", "npc_racoon", "sheep_mommy_02", "npc_sleddog_father_02", "npc_zebra_02" };
+
+	static GameObject Floater(string name, Vector3 at)
+	{
+		GameObject go = Scene.Box(name, at);
+		go.AddComponent<ep202C3_ConfigMoveObject>();
+		return go;
+	}
+
+	static ep202C3_Game_Manager MakeRiver(out ep202C3_Touch_Mgr touch)
+	{
+		Camera cam = Scene.MainCamera(true, 6f);
+		touch = cam.gameObject.AddComponent<ep202C3_Touch_Mgr>();
+		touch.targetCamera = cam;
+		Scene.Box("left_TouchPad", new Vector3(-3f, -4f, 5f)); Scene.Box("right_TouchPad", new Vector3(3f, -4f, 5f));
+		touch.touch_Button = new[] { new GameObject("leftButton"), new GameObject("rightButton") };
+		touch.move_SE = Off("hop");
+		touch.heroPosition = new GameObject[3];
+		var gm = new GameObject("GameManager").AddComponent<ep202C3_Game_Manager>();
+		gm.touch_Mng = cam;
+		gm.start_Position = new GameObject[3]; gm.end_Position = new GameObject[3];
+		for (int i = 0; i < 3; i++)
+		{
+			gm.start_Position[i] = new GameObject("start" + i);
+			gm.start_Position[i].transform.position = new Vector3(-2f + 2f * i, 0f, -5f);
+			gm.end_Position[i] = new GameObject("end" + i);
+			gm.end_Position[i].transform.position = new Vector3(-2f + 2f * i, 0f, 1f);
+			touch.heroPosition[i] = new GameObject("lane" + i);
+			touch.heroPosition[i].transform.position = new Vector3(-2f + 2f * i, 0f, 0f);
+		}
+		touch.hero = Scene.Box("hero", new Vector3(0f, 0.137f, 0f));
+		touch.hero.GetComponent<Collider>().isTrigger = true;
+		touch.hero.AddComponent<Rigidbody>().isKinematic = true;
+		touch.hero.AddComponent<ep202C3_Colleder_Listenter>().GameManager = gm.gameObject;
+		touch.heroLeaf = new GameObject("leaf");
+		gm.object_Log = Floater("Log", new Vector3(-2f, 0f, -5f));
+		gm.object_Log1 = Floater("Log1", new Vector3(-2f, 0f, -5f));
+		gm.other_Animal = new GameObject[10]; gm.rock = new GameObject[10];
+		for (int i = 0; i < 10; i++)
+		{
+			gm.other_Animal[i] = Floater(RiverAnimals[i], new Vector3(0f, 0.2f, -5f));
+			gm.rock[i] = Floater("rock" + i, new Vector3(0f, 0f, -9f));
+			gm.rock[i].GetComponent<Collider>().enabled = false;
+		}
+		gm.save_Animal_Path = Offs("saved", 10);
+		gm.jaguar = Floater("npc_baby_jaguar_02", new Vector3(0f, 0.2f, -5f));
+		gm.jaguar_Rock = Floater("jaguarRock", new Vector3(0f, 0f, -9f));
+		gm.save_Jaguar = Off("savedJaguar"); gm.successEffect = Off("rescueFx");
+		gm.failDialog = Off("ouch"); gm.successDialog = Off("thanks");
+		var map = new GameObject("map").AddComponent<ep202C3_Move_Map>();
+		map.moveMap01 = new GameObject("tile1"); map.moveMap02 = new GameObject("tile2");
+		map.moveMap02.transform.position = new Vector3(0f, 0f, -5.13f);
+		return gm;
+	}
+
+	// The lane (0..2) of whatever is moving down the river now.
+	static GameObject Drifting(ep202C3_Game_Manager gm)
+	{
+		foreach (GameObject g in new List<GameObject>(gm.other_Animal) { gm.object_Log, gm.object_Log1, gm.jaguar })
+			if (g != null && g.GetComponent<ep202C3_ConfigMoveObject>().Get_isMovingObject()) return g;
+		return null;
+	}
+
+	static void HopTo(ep202C3_Touch_Mgr touch, float x)
+	{
+		while (touch.hero.transform.position.x > x + 0.1f) { Scene.Tap(GameObject.Find("left_TouchPad")); Engine.Run(0.2f); }
+		while (touch.hero.transform.position.x < x - 0.1f) { Scene.Tap(GameObject.Find("right_TouchPad")); Engine.Run(0.2f); }
+	}
+
+	[Fact]
+	public void job_ep202c3()
+	{
+		Scene.Fresh();
+		ep202C3_Game_Manager gm = MakeRiver(out ep202C3_Touch_Mgr touch);
+		Engine.Step();
+		touch.SendMessage("Set_Touch_Enable"); touch.SendMessage("Set_Guide_EnableTouch");   // from the scene
+		gm.SendMessage("Set_eStartInvokeRepeating");
+		Scene.Tap(GameObject.Find("left_TouchPad"));
+		Engine.Run(0.3f);
+		Assert.Equal(-2f, touch.hero.transform.position.x, 2);   // one lane left
+		Assert.True(touch.move_SE.activeSelf);
+		Engine.Run(4f);
+		GameObject bear = Drifting(gm);                      // the first spawn, at 4 s (here the sled dog)
+		Assert.Equal("npc_sleddog_father_02", bear.name);
+		GameObject rock = gm.rock[8];
+		Assert.Equal(bear.transform.position.x, rock.transform.position.x);   // on its rock, in its lane
+		HopTo(touch, bear.transform.position.x);
+		Engine.Run(2.5f);                                    // it drifts into the hero
+		Assert.True(gm.save_Animal_Path[8].activeSelf);
+		Assert.True(gm.successDialog.activeSelf);
+		Assert.NotNull(GameObject.Find("rescueFx(Clone)"));
+		Assert.True(rock == null);
+		Assert.Equal(0f, gm._MOVE_SPEED);                    // all stops; touch off
+		Assert.False(touch.touch_Button[0].activeSelf);
+		Vector3 tile = GameObject.Find("tile1").transform.position;
+		Engine.Run(1f);
+		Assert.Equal(tile, GameObject.Find("tile1").transform.position);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void ep202c3_a_log_stops_all_and_pushes_the_hero_aside_and_edges_hold()
+	{
+		Scene.Fresh();
+		ep202C3_Game_Manager gm = MakeRiver(out ep202C3_Touch_Mgr touch);
+		Engine.Step();
+		touch.SendMessage("Set_Touch_Enable"); touch.SendMessage("Set_Guide_EnableTouch");
+		HopTo(touch, -2f);
+		Scene.Tap(GameObject.Find("left_TouchPad")); Engine.Run(0.3f);   // past the edge: nothing
+		Assert.Equal(-2f, touch.hero.transform.position.x, 2);
+		gm.SendMessage("Set_Start_Log");                     // the spawner's pick: a log
+		HopTo(touch, gm.object_Log.transform.position.x);
+		float lane = touch.hero.transform.position.x;
+		Engine.Run(2.5f);
+		Assert.True(gm.failDialog.activeSelf);
+		Assert.False(touch.touch_Button[0].activeSelf);
+		Engine.Run(1.5f);                                    // Aboid_Log: pushed to the next lane
+		Assert.Equal(2f, Mathf.Abs(touch.hero.transform.position.x - lane), 2);
+		Assert.True(touch.touch_Button[0].activeSelf);
+		Engine.Run(0.3f);
+		Assert.Equal(0.04f, gm._MOVE_SPEED);                 // off the log: the river flows again
+		Scene.NoErrors();
+	}
 }
