@@ -1500,4 +1500,128 @@ public class MiniGames4Tests
 		Assert.Equal(0.04f, gm._MOVE_SPEED);                 // off the log: the river flows again
 		Scene.NoErrors();
 	}
+
+	// ---------------------------------------------------------------- ep203c2
+
+	// The camera rig of the scene (outside the project): records the mode it is told.
+	class CamMode : MonoBehaviour
+	{
+		public List<bool> modes = new List<bool>();
+		void SetCamMode(bool b) { modes.Add(b); }
+	}
+
+	static readonly string[] Instruments = { "Castanets", "Cymbals", "Triangle", "Xylophone", "Drum", "Maracas", "Tembourine" };
+
+	static ep203C2_GetIconAction MakeIcons(GameObject hero)
+	{
+		var icons = new GameObject("itemAction").AddComponent<ep203C2_GetIconAction>();
+		icons.items = new GameObject[7]; icons.items_UI = new GameObject[7];
+		for (int i = 0; i < 7; i++)
+		{
+			icons.items[i] = new GameObject(Instruments[i]);
+			icons.items[i].transform.position = new Vector3(i, 0f, 20f);
+			icons.items_UI[i] = new GameObject("ui" + i);
+			icons.items_UI[i].transform.position = new Vector3(i, 5f, 3f);
+		}
+		icons.effect_UI = Offs("uiFx", 7);
+		icons.zoomPos = new GameObject("zoom"); icons.zoomPos.transform.position = new Vector3(0f, 2f, -5f);
+		icons.downPos = new GameObject("down"); icons.downPos.transform.position = new Vector3(0f, -5f, -5f);
+		icons.end_Dialog = Off("allFound");
+		icons.baseCharacter = hero;
+		icons.arrPoints = new GameObject[4];
+		for (int i = 0; i < 4; i++)
+		{
+			icons.arrPoints[i] = new GameObject("point" + i);
+			icons.arrPoints[i].transform.position = new Vector3(10f * (i + 1), 0f, 0f);
+			icons.arrPoints[i].AddComponent<ep203C2_PositionController>();
+		}
+		return icons;
+	}
+
+	[Fact]
+	public void job_ep203c2()
+	{
+		Scene.Fresh();
+		Camera cam = Scene.MainCamera(true, 6f);
+		var hero = new GameObject("dora");
+		ep203C2_GetIconAction icons = MakeIcons(hero);
+		var click = new GameObject("clickMove").AddComponent<ep203C2_Controller_ClickMove>();
+		GameObject drum = Spot("Drum_box", -2f), bell = Spot("Bell_box", 2f);
+		click.interactionItems = new[] { bell, drum };
+		Hear f0 = Ear("bellAct"), f1 = Ear("drumAct"), moveCam = Ear("moveCam"), find = Ear("findItem"), findEnd = Ear("findEnd", false);
+		click.actionItem_FindInteractionItem = new[] { f0.gameObject, f1.gameObject };
+		click.answerItems = new[] { drum };
+		click.actionItem_MoveCam = moveCam.gameObject; click.actionItem_FindItem = find.gameObject;
+		click.actionItem_FindItemEnding = findEnd.gameObject;
+		click.temp_CamPos = new GameObject("camPos");
+		click.itemActionController = icons.gameObject;
+		var camCtl = new GameObject("camController").AddComponent<ep203C2_CamActionController>();
+		camCtl.targetCamera = cam; camCtl.baseCharacter = hero;
+		CamMode rig = cam.gameObject.AddComponent<CamMode>();
+		camCtl.crossRoads_Point = new[] { new GameObject("cross") };
+		camCtl.crossRoads_Point[0].transform.position = new Vector3(0f, 0f, 3f);
+		click.camController = camCtl.gameObject;
+		Engine.Step();
+		Assert.Equal(new List<bool> { true }, rig.modes);    // near the crossroad: rotating camera
+		hero.transform.position = new Vector3(0f, 0f, 10f);
+		Engine.Step();
+		Assert.False(rig.modes[^1]);                         // away: fixed camera
+
+		Scene.Tap(drum);
+		Assert.False(icons.IsInvoking("Swap_Item"));         // Stop_Swap_Item
+		click.SendMessage("SetTargetCamera");                // from the walk's action (no C# caller)
+		Assert.Equal(1, f1.Count("ActionStart"));
+		Assert.Equal(new List<string> { "SetIndex0", "ActionStart" }, find.got);
+		Assert.Equal(new Vector3(-2f, 0f, 1f), click.temp_CamPos.transform.position);
+		Assert.True(findEnd.gameObject.activeSelf);
+		Assert.Equal(1, moveCam.Count("ActionStart"));
+
+		icons.SendMessage("Get_Drum");                       // the find action collects the drum
+		Engine.Run(1f);
+		Assert.True(Vector3.Distance(icons.items[4].transform.position, icons.zoomPos.transform.position) < 0.01f);
+		Engine.Run(2.6f);
+		Assert.False(icons.items[4].activeSelf);
+		Assert.Equal(1f, icons.items_UI[4].transform.position.z);
+		Assert.True(icons.effect_UI[4].activeSelf);
+		Engine.Run(5f);
+		Assert.False(icons.effect_UI[4].activeSelf);
+		foreach (string n in new[] { "Castanets", "Cymbals", "Triangle", "Xylophone", "Maracas", "Tembourine" })
+			icons.SendMessage("Get_" + n);
+		Engine.Run(3.6f);
+		Assert.True(icons.end_Dialog.activeSelf);            // all seven
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void ep203c2_swap_boots_and_other_clicks()
+	{
+		Scene.Fresh();
+		Camera cam = Scene.MainCamera(true, 6f);
+		var hero = new GameObject("dora");
+		ep203C2_GetIconAction icons = MakeIcons(hero);
+		Engine.Step();
+		foreach (string n in new[] { "Castanets", "Cymbals", "Triangle", "Xylophone" })
+			icons.SendMessage("Get_" + n);                   // three left: they start to move about
+		Engine.Run(3.6f + 10f + 2.1f);
+		Assert.Equal(new Vector3(10f, 0f, 0f), icons.items[4].transform.position);   // nearest free points
+		Assert.Equal(new Vector3(20f, 0f, 0f), icons.items[5].transform.position);
+		Assert.Equal(new Vector3(30f, 0f, 0f), icons.items[6].transform.position);
+
+		var camCtl = new GameObject("camController").AddComponent<ep203C2_CamActionController>();
+		camCtl.targetCamera = cam; camCtl.baseCharacter = hero; camCtl.crossRoads_Point = new GameObject[0];
+		CamMode rig = cam.gameObject.AddComponent<CamMode>();
+		var click = new GameObject("clickMove").AddComponent<ep203C2_Controller_ClickMove>();
+		click.camController = camCtl.gameObject; click.itemActionController = icons.gameObject;
+		Hear moveCam = Ear("moveCam");
+		click.actionItem_MoveCam = moveCam.gameObject;
+		Scene.Tap(Scene.Box("rotateMode_Boots", new Vector3(0f, 3f, 0f)));
+		Assert.True(rig.modes[^1]);                          // the boots: rotating camera for 3 s
+		Engine.Run(3.1f);
+		Assert.False(rig.modes[^1]);
+		Scene.Tap(Spot("Drum_box", -2f));
+		Scene.Tap(Scene.Box("wall", new Vector3(2f, -3f, 0f)));   // another collider clears the target
+		click.SendMessage("SetTargetCamera");
+		Assert.Empty(moveCam.got);
+		Scene.NoErrors();
+	}
 }
