@@ -1624,4 +1624,43 @@ public class MiniGames4Tests
 		Assert.Empty(moveCam.got);
 		Scene.NoErrors();
 	}
+
+	// ---------------------------------------------------------------- ep204c1
+
+	static ep204C1_Get_Boots_PutOn_Value Wardrobe()
+	{
+		var get = new GameObject("getBoots").AddComponent<ep204C1_Get_Boots_PutOn_Value>();
+		get.boots_PutOn_01 = Off("boots1"); get.boots_PutOn_02 = Off("boots2");
+		return get;
+	}
+
+	[Fact]
+	public void job_ep204c1()
+	{
+		Scene.Fresh();
+		var save = new GameObject("saveBoots").AddComponent<ep204C1_Save_Boots_PutOn_Value>();
+		save.SendMessage("PutOn_Set_02");                    // the boots chosen (scene action)
+		Assert.Equal(2, PlayerPrefs.GetInt("ep204C1_Boots_PutOn"));
+		ep204C1_Get_Boots_PutOn_Value get = Wardrobe();
+		get.SendMessage("PutOn_Muffler");                    // later, the scene shows them again
+		Assert.True(get.boots_PutOn_02.activeSelf);
+		Assert.False(get.boots_PutOn_01.activeSelf);
+		save.SendMessage("PutOn_Set_01");
+		get = Wardrobe();
+		get.SendMessage("PutOn_Muffler");
+		Assert.True(get.boots_PutOn_01.activeSelf);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void ep204c1_missing_or_other_value_shows_no_boots()
+	{
+		Scene.Fresh();
+		ep204C1_Get_Boots_PutOn_Value get = Wardrobe();
+		get.SendMessage("PutOn_Muffler");
+		PlayerPrefs.SetInt("ep204C1_Boots_PutOn", 3);
+		get.SendMessage("PutOn_Muffler");
+		Assert.False(get.boots_PutOn_01.activeSelf || get.boots_PutOn_02.activeSelf);
+		Scene.NoErrors();
+	}
 }
