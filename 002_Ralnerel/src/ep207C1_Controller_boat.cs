@@ -99,7 +99,8 @@ public class ep207C1_Controller_boat : MonoBehaviour
                 bInterruptEnter = false;
                 speed = originSpeed;
                 StartCoroutine("SetJumpEndEffects");
-                iTween.RotateTo(target, iTween.Hash("z", target.transform.localRotation.z, "time", 2f, "easetype", iTween.EaseType.easeOutElastic));
+                // Levels the boat again after the jump's tilt.
+                iTween.RotateTo(target, iTween.Hash("z", 0, "time", 2f, "easetype", iTween.EaseType.easeOutElastic));
                 controller.SendMessage("EnableCheckItem", true, SendMessageOptions.DontRequireReceiver);
                 controller.SendMessage("StartFollowing", true, SendMessageOptions.DontRequireReceiver);
             }
@@ -124,7 +125,9 @@ public class ep207C1_Controller_boat : MonoBehaviour
             // The spin adds 20 / (rotationCount + 1) whole degrees per step: 20, 10, 6 and then 5.
             // It runs for four turns before speed and control return.
             this.transform.eulerAngles = new Vector3(this.transform.eulerAngles.x, this.transform.eulerAngles.y + 20 / (rotationCount+1), this.transform.eulerAngles.z);
-            if(this.transform.eulerAngles.y > 340)
+            // >= : the 20-degree steps of the first turn land on 340 exactly, and the next one on
+            // 360, which reads back as 0, so "> 340" never ended that turn.
+            if(this.transform.eulerAngles.y >= 340)
             {
                 if(rotationCount <3)
                 {

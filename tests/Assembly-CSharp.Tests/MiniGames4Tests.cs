@@ -1663,4 +1663,117 @@ public class MiniGames4Tests
 		Assert.False(get.boots_PutOn_01.activeSelf || get.boots_PutOn_02.activeSelf);
 		Scene.NoErrors();
 	}
+
+	// ---------------------------------------------------------------- ep207c1
+
+	class Race
+	{
+		public ep207C1_Controller_game game;
+		public ep207C1_Controller_boat boat;
+		public GameObject root, croc;
+	}
+
+	static Race MakeRace()
+	{
+		var r = new Race();
+		Camera cam = Scene.MainCamera(true, 6f);
+		r.game = new GameObject("gameController").AddComponent<ep207C1_Controller_game>();
+		r.game.cam = cam;
+		r.game.checkItem = new[] { Scene.Box("lane0", new Vector3(-3f, -4f, -5f)), Scene.Box("lane1", new Vector3(0f, -4f, -5f)), Scene.Box("lane2", new Vector3(3f, -4f, -5f)) };
+		r.game.startActionItem = Ear("start").gameObject; r.game.successActionItem = Ear("good").gameObject;
+		r.game.failActionItem = Ear("bad").gameObject; r.game.endActionItem = Ear("end").gameObject;
+		r.game.controller_huddle = new GameObject("huddles");
+		r.root = new GameObject("boatRoot");
+		GameObject boatObj = Scene.Box("boat", Vector3.zero, r.root.transform);
+		boatObj.tag = "Player";
+		boatObj.GetComponent<Collider>().isTrigger = true;
+		boatObj.AddComponent<Rigidbody>().isKinematic = true;
+		r.boat = boatObj.AddComponent<ep207C1_Controller_boat>();
+		r.boat.target = r.root; r.boat.controller = r.game.gameObject; r.boat.bStart = true;
+		r.boat.eff = new GameObject("wake"); r.boat.eff_jump_end = Off("splash");
+		r.boat.sound_move = boatObj.AddComponent<AudioSource>();
+		r.boat.sound_move.playOnAwake = false;
+		r.boat.sound_move.clip = AudioClip.Create("paddle", 4410, 1, 44100, false);
+		r.game.controller_boat = boatObj;
+		r.croc = new GameObject("croc");
+		r.croc.transform.position = new Vector3(-3f, 0f, 0f);
+		GameObject body = new GameObject("crocBody");
+		body.transform.parent = r.croc.transform;
+		body.transform.localPosition = Vector3.zero;
+		body.AddComponent<Animator>(); body.AddComponent<ActorChar>();
+		r.croc.AddComponent<ep207C1_Follow_crocodile>().followingTarget = r.root.transform;
+		r.game.controller_croc = new[] { r.croc };
+		return r;
+	}
+
+	static GameObject Hurdle(float x, float z, int info)
+	{
+		GameObject h = Scene.Box("hurdle", new Vector3(x, 0f, z));
+		h.tag = "CollisionBox";
+		h.AddComponent<ep207C1_huddle_info>().info = info;
+		return h;
+	}
+
+	[Fact]
+	public void job_ep207c1()
+	{
+		Scene.Fresh();
+		Race r = MakeRace();
+		GameObject good = Hurdle(4f, 2f, ep207C1_huddle_info.SUCCESS);
+		var map = new GameObject("mapTrigger").AddComponent<ep207C1_CheckNextMap>();
+		map.gameObject.AddComponent<BoxCollider>().isTrigger = true;
+		map.transform.position = new Vector3(2f, 0f, 2f);
+		map.nextMap = new GameObject("nextMap"); map.controller = r.game.gameObject;
+		Engine.Step();
+		Assert.Equal(1, r.game.startActionItem.GetComponent<Hear>().Count("ActionStart"));
+		Scene.Tap(r.game.checkItem[0]);                      // steer to lane 0
+		Assert.Contains("paddle", Engine.SoundsPlayed);
+		Engine.Run(0.55f);
+		Assert.Equal(2f, r.boat.transform.position.z, 2);
+		Assert.Equal(r.root.transform.position.x, r.boat.transform.position.x, 2);   // still riding its root
+		Assert.Equal(30.9f, map.nextMap.transform.position.x, 2);                    // the map trigger moved the next tile on
+		Engine.Run(0.4f);                                    // into the good hurdle
+		Hear goodAct = r.game.successActionItem.GetComponent<Hear>();
+		Assert.Equal(new List<string> { "SetIndex0", "ActionStart" }, goodAct.got);
+		Assert.False(good.GetComponent<Collider>().enabled);
+		Assert.False(r.game.checkItem[0].GetComponent<Collider>().enabled);   // no steering while boosted
+		Assert.Equal(0.25f, r.boat.speed, 3);
+		Engine.Run(1.1f);
+		Assert.Equal(0.1f, r.boat.speed, 3);
+		Assert.True(r.game.checkItem[0].GetComponent<Collider>().enabled);
+		Assert.Equal(2f, r.croc.transform.GetChild(0).position.z, 2);               // the croc followed into the lane
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void ep207c1_bad_hurdle_spins_jump_lands_same_lane_and_end()
+	{
+		Scene.Fresh();
+		Race r = MakeRace();
+		Hurdle(3f, 0f, ep207C1_huddle_info.FAIL);
+		Engine.Step();
+		Scene.Tap(r.game.checkItem[1]);                      // the lane it is in: nothing
+		Assert.DoesNotContain("paddle", Engine.SoundsPlayed);
+		Engine.Run(0.7f);
+		Assert.Equal(1, r.game.failActionItem.GetComponent<Hear>().Count("ActionStart"));
+		Assert.Equal(0.0275f, r.boat.speed, 4);
+		Assert.False(r.boat.eff.activeSelf);
+		Engine.Run(3.5f);                                    // four spins (3.5 s), then full speed
+		Assert.Equal(0.1f, r.boat.speed, 3);
+		Assert.True(r.boat.eff.activeSelf);
+
+		float x = r.root.transform.position.x;
+		var ramp = new GameObject("ramp");
+		Scene.Box("jump", new Vector3(x + 2f, 0f, 0f), ramp.transform);
+		Engine.Run(0.5f);
+		Assert.True(r.root.transform.position.y > 0.5f);     // up in the air
+		Engine.Run(2f);
+		Assert.True(r.boat.eff_jump_end.activeSelf || r.boat.eff.activeSelf);
+		Assert.True(r.root.transform.position.y < 0.6f);     // landed
+		Assert.Equal(0.1f, r.boat.speed, 3);
+
+		for (int i = 0; i < 7; i++) r.game.AttachHuddle(new Vector3(20f * (i + 1), 0f, 0f));   // the map triggers
+		Assert.Equal(1, r.game.endActionItem.GetComponent<Hear>().Count("ActionStart"));
+		Scene.NoErrors();
+	}
 }
