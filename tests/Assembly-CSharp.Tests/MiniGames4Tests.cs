@@ -1776,4 +1776,84 @@ public class MiniGames4Tests
 		Assert.Equal(1, r.game.endActionItem.GetComponent<Hear>().Count("ActionStart"));
 		Scene.NoErrors();
 	}
+
+	// ---------------------------------------------------------------- ep207c2
+
+	static GameObject Board(string name, Vector3 at)
+	{
+		GameObject box = Spot(name, 0f);
+		box.transform.position = at;
+		box.GetComponent<Collider>().isTrigger = true;
+		new GameObject(name + "Picture").transform.parent = box.transform;
+		var snap = new GameObject(name + "Snap");
+		snap.transform.parent = box.transform;
+		snap.transform.localPosition = new Vector3(0f, -0.5f, 0f);
+		return box;
+	}
+
+	static ep207C2_Controller_drag_game MakeBoard(out ep207C2_drag_item item, out GameObject right, out GameObject wrong)
+	{
+		Camera cam = Scene.MainCamera(true, 6f);
+		right = Board("boxPillow", new Vector3(3f, 0f, 0f));
+		wrong = Board("boxBlanket", new Vector3(0f, 3f, 0f));
+		GameObject go = Scene.Box("pillow", new Vector3(-3f, 0f, 0f));
+		go.AddComponent<Rigidbody>().isKinematic = true;
+		item = go.AddComponent<ep207C2_drag_item>();
+		item.cam = cam; item.checkItem = new[] { right };
+		item.SelectRotation = new GameObject("held").transform;
+		item.SelectRotation.eulerAngles = new Vector3(0f, 0f, 15f);
+		item.pressSound = go.AddComponent<AudioSource>(); item.pressSound.playOnAwake = false;
+		item.pressSound.clip = AudioClip.Create("press", 4410, 1, 44100, false);
+		item.releaseSound = go.AddComponent<AudioSource>(); item.releaseSound.playOnAwake = false;
+		item.releaseSound.clip = AudioClip.Create("release", 4410, 1, 44100, false);
+		var game = new GameObject("dragGame").AddComponent<ep207C2_Controller_drag_game>();
+		game.startActionItem = Ear("start").gameObject;
+		game.successActionItem = new[] { Ear("yay").gameObject };
+		game.failActionItem = Ear("oops").gameObject;
+		game.checkItem = new[] { go };
+		game.eff_touch = Off("blink");
+		return game;
+	}
+
+	[Fact]
+	public void job_ep207c2()
+	{
+		Scene.Fresh();
+		ep207C2_Controller_drag_game game = MakeBoard(out ep207C2_drag_item item, out GameObject box, out _);
+		Engine.Step();
+		Assert.Equal(1, game.startActionItem.GetComponent<Hear>().Count("ActionStart"));
+		Assert.True(game.eff_touch.activeSelf);
+		Trace(Camera.main, item.transform.position, new Vector3(3f, 0f, 0f));
+		Assert.False(game.eff_touch.activeSelf);             // PressItem
+		Assert.Contains("press", Engine.SoundsPlayed);
+		Assert.Equal(15f, item.transform.eulerAngles.z, 1);  // held at the select pose
+		Engine.MouseUp(); Engine.Step();
+		Assert.False(item.GetComponent<Collider>().enabled || box.GetComponent<Collider>().enabled);
+		Assert.False(box.transform.GetChild(0).gameObject.activeSelf);
+		Assert.Equal(1, game.successActionItem[0].GetComponent<Hear>().Count("ActionStart"));
+		Engine.Run(0.6f);
+		Assert.Equal(box.transform.GetChild(1).position, item.transform.position);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void ep207c2_wrong_box_or_nowhere_sends_it_back()
+	{
+		Scene.Fresh();
+		ep207C2_Controller_drag_game game = MakeBoard(out ep207C2_drag_item item, out _, out GameObject wrong);
+		Engine.Step();
+		Trace(Camera.main, item.transform.position, new Vector3(0f, 3f, 0f));
+		Engine.MouseUp(); Engine.Step();
+		Assert.Equal(1, game.failActionItem.GetComponent<Hear>().Count("ActionStart"));
+		Assert.Contains("release", Engine.SoundsPlayed);
+		Assert.Equal(new Vector3(-3f, 0f, 0f), item.transform.position);
+		Assert.Equal(0f, item.transform.eulerAngles.z, 1);
+		Assert.True(wrong.transform.GetChild(0).gameObject.activeSelf);
+		Engine.Step(2);
+		Trace(Camera.main, item.transform.position, new Vector3(-1f, -3f, 0f));   // dropped on nothing
+		Engine.MouseUp(); Engine.Step();
+		Assert.Equal(new Vector3(-3f, 0f, 0f), item.transform.position);
+		Assert.Equal(1, game.failActionItem.GetComponent<Hear>().Count("ActionStart"));
+		Scene.NoErrors();
+	}
 }
