@@ -172,9 +172,9 @@ public class ep207C3_Controller_sleep_song_player : MonoBehaviour {
 			if(bGuideMode == true)
 			{
 				// A second guide tap ends guide mode early, stops the instrument, and zeroes its
-				// count.
+				// count; Update then no longer waits for the guide instrument to end.
 				bGuideMode = !bGuideMode;
-				
+				bGuideAudioPlay = false;
 				hitCount[index] = 0;
 				sleepsong_instrument[index].Stop();
 

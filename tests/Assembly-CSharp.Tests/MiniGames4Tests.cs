@@ -1856,4 +1856,164 @@ public class MiniGames4Tests
 		Assert.Equal(1, game.failActionItem.GetComponent<Hear>().Count("ActionStart"));
 		Scene.NoErrors();
 	}
+	// ---------------------------------------------------------------- ep207c3
+
+	static AudioSource Sound(GameObject on, string clip, float seconds)
+	{
+		AudioSource a = on.AddComponent<AudioSource>();
+		a.playOnAwake = false;
+		a.clip = AudioClip.Create(clip, (int)(44100 * seconds), 1, 44100, false);
+		return a;
+	}
+
+	static ep207C3_Controller_sleep_song_player MakeLullaby()
+	{
+		Camera cam = Scene.MainCamera(true, 6f);
+		var p = new GameObject("songPlayer").AddComponent<ep207C3_Controller_sleep_song_player>();
+		p.cam = cam;
+		p.checkItem = new GameObject[3];
+		p.sleepsong_instrument = new AudioSource[3];
+		for (int i = 0; i < 3; i++)
+		{
+			p.checkItem[i] = Spot("instrument" + i, -3f + 3f * i);
+			p.checkItem[i].GetComponent<Collider>().enabled = false;
+			p.sleepsong_instrument[i] = Sound(p.checkItem[i], "instrument" + i, 1f);
+		}
+		p.playActionItem = new[] { Ear("play0").gameObject, Ear("play1").gameObject, Ear("play2").gameObject };
+		p.stopActionItem = new[] { Ear("stop0").gameObject, Ear("stop1").gameObject, Ear("stop2").gameObject };
+		p.instrument_introduce = Offs("introduce", 3);
+		p.startActionItem = Ear("start").gameObject; p.endActionItem = Ear("end").gameObject;
+		p.guideSuccessActionItem = Ear("guideGood").gameObject; p.guideEndActionItem = Ear("guideEnd").gameObject;
+		var hint = new GameObject("hint").AddComponent<ep207C3_SendMessage>();
+		hint.obj_Targets = new[] { Ear("glow0").gameObject, Ear("glow1").gameObject, Ear("glow2").gameObject };
+		hint.string_Message = "ActionStart";
+		p.waitActionItem = hint.gameObject;
+		p.eff_touch = Off("sparkle");
+		p.guideItemIndex = 1;
+		p.sleepsong = Sound(p.gameObject, "lullaby", 3f);
+		return p;
+	}
+
+	static int Heard(GameObject go) { return go.GetComponent<Hear>().Count("ActionStart"); }
+
+	[Fact]
+	public void job_ep207c3()
+	{
+		Scene.Fresh();
+		ep207C3_Controller_sleep_song_player p = MakeLullaby();
+		Engine.Step();
+		Assert.Equal(1, Heard(p.startActionItem));
+		p.SendMessage("StartGuide");                         // from the scene
+		Scene.Tap(p.checkItem[1]);                           // the guide instrument
+		Assert.True(p.sleepsong_instrument[1].isPlaying);
+		Assert.Equal(1, Heard(p.guideSuccessActionItem));
+		Assert.Equal(1, Heard(p.playActionItem[1]));
+		Engine.Run(1.1f);                                    // it ends: the guide is over
+		Assert.Equal(1, Heard(p.guideEndActionItem));
+		p.SendMessage("StartSong");
+		Assert.Equal(0.5f, p.sleepsong.volume);
+		Assert.True(p.sleepsong_instrument[2].isPlaying);
+		Assert.Equal(0f, p.sleepsong_instrument[2].volume);
+		Scene.Tap(p.checkItem[2]);                           // on
+		Assert.Equal(1f, p.sleepsong_instrument[2].volume);
+		Assert.True(p.instrument_introduce[2].activeSelf);
+		Scene.Tap(p.checkItem[2]);                           // off again
+		Assert.Equal(0f, p.sleepsong_instrument[2].volume);
+		Assert.Equal(1, Heard(p.stopActionItem[2]));
+		Scene.Tap(Scene.Box("pillow", new Vector3(0f, 4f, 0f)));   // not an instrument: nothing
+		Scene.Tap(p.checkItem[0]);
+		Assert.Equal(0, Heard(p.endActionItem));
+		Engine.Run(3f);                                      // the song ends
+		Assert.Equal(1, Heard(p.endActionItem));
+		Engine.Run(2f);                                      // 5 s after the guide: the idle hint
+		ep207C3_SendMessage hint = p.waitActionItem.GetComponent<ep207C3_SendMessage>();
+		Assert.True(Heard(hint.obj_Targets[2]) >= 1);        // idle hint to a muted one
+		Assert.Equal(0, Heard(hint.obj_Targets[0]));         // not to one playing
+		Engine.Click(new Vector2(900f, 50f));                // a miss: a touch sparkle
+		Assert.NotNull(GameObject.Find("sparkle(Clone)"));
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void ep207c3_guide_ignores_others_and_a_second_guide_tap_ends_it_once()
+	{
+		Scene.Fresh();
+		ep207C3_Controller_sleep_song_player p = MakeLullaby();
+		Engine.Step();
+		foreach (GameObject c in p.checkItem) c.GetComponent<Collider>().enabled = true;
+		Scene.Tap(p.checkItem[0]);                           // not the guide instrument
+		Assert.Equal(0, Heard(p.playActionItem[0]));
+		Scene.Tap(p.checkItem[1]);
+		Scene.Tap(p.checkItem[1]);                           // a second tap ends the guide
+		Assert.Equal(1, Heard(p.guideEndActionItem));
+		Assert.Equal(1, Heard(p.stopActionItem[1]));
+		Engine.Run(1.2f);
+		Assert.Equal(1, Heard(p.guideEndActionItem));       // once
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void ep207c3_toys_gimmick_tickle_zoom()
+	{
+		Scene.Fresh();
+		Camera cam = Scene.MainCamera(true, 6f);
+		var toys = new GameObject("toys").AddComponent<ep207C3_Controller_toy_game>();
+		toys.cam = cam;
+		toys.UICheckItem = new[] { Scene.Box("toyBear", new Vector3(-3f, 0f, 0f)), Scene.Box("toyBall", new Vector3(0f, 0f, 0f)) };
+		toys.UISuccessActionItem = new[] { Ear("bearAct").gameObject, Ear("ballAct").gameObject };
+		toys.guideDialogue = Offs("toyTalk", 2);
+		toys.UIStartActionItem = Ear("toysStart").gameObject; toys.endActionItem = Ear("toysEnd").gameObject;
+		toys.waitActionItem = Ear("toysWait").gameObject;
+		Engine.Run(5.1f);
+		Assert.Equal(1, Heard(toys.waitActionItem));         // idle 5 s
+		Scene.Tap(toys.UICheckItem[0]); Scene.Tap(toys.UICheckItem[0]);
+		Assert.Equal(2, Heard(toys.UISuccessActionItem[0]));
+		Assert.True(toys.guideDialogue[0].activeSelf);
+		Assert.False(toys.guideDialogue[1].activeSelf);
+		Scene.Tap(Scene.Box("ui_end_button", new Vector3(3f, 0f, 0f)));
+		Assert.Equal(1, Heard(toys.endActionItem));
+		toys.gameObject.SetActive(false);
+
+		var gimmickObj = Off("gimmick");
+		var gimmick = gimmickObj.AddComponent<ep207C3_Player_gimmick>();
+		gimmick.cam = cam; gimmick.checkItem = Scene.Box("sleepyBear", new Vector3(0f, 3f, 0f));
+		gimmick.successActionItem = Ear("yawn").gameObject; gimmick.startActionItem = Ear("gStart").gameObject;
+		gimmick.endActionItem = Ear("gEnd").gameObject; gimmick.waitActionItem = Ear("gWait").gameObject;
+		gimmickObj.SetActive(true);
+		Assert.Equal(1, Heard(gimmick.startActionItem));
+		for (int i = 0; i < 3; i++) Scene.Tap(gimmick.checkItem);
+		Assert.Equal(3, Heard(gimmick.successActionItem));
+		Assert.Equal(1, Heard(gimmick.endActionItem));
+
+		GameObject pillow = Scene.Box("pillow", new Vector3(0f, -3f, 0f));
+		var tickle = pillow.AddComponent<ep207C3_Manager_attach_tickle_hand>();
+		tickle.cam = cam; tickle.pressAction = Ear("giggle").gameObject; tickle.releaseAction = Ear("calm").gameObject;
+		tickle.eff_tickle = Off("hand");
+		GameObject f0 = new GameObject("finger0"), f1 = new GameObject("finger1");
+		f0.transform.parent = tickle.eff_tickle.transform; f1.transform.parent = tickle.eff_tickle.transform;
+		var motion = tickle.eff_tickle.AddComponent<ep207C3_Tickle_hand_motion>();
+		motion.playMotionTarget = new[] { f0, f1 }; motion.delayTime = 0.2f;
+		Engine.MouseDown(Engine.ScreenPointOf(pillow)); Engine.Step();
+		GameObject hand = GameObject.Find("hand(Clone)");
+		Assert.Equal(1, Heard(tickle.pressAction));
+		Engine.Run(0.3f);
+		bool first = hand.transform.GetChild(0).gameObject.activeSelf;
+		Engine.Run(0.25f);
+		Assert.NotEqual(first, hand.transform.GetChild(0).gameObject.activeSelf);   // the fingers cycle
+		Engine.MouseUp(); Engine.Step(2);
+		Assert.True(hand == null);
+		Assert.Equal(1, Heard(tickle.releaseAction));
+
+		var zoom = new GameObject("moon").AddComponent<ep207C3_Zoom_in_out_motion>();
+		zoom.scale = 2f; zoom.playTime = 0.5f;
+		Engine.Step();
+		zoom.ActionStart();
+		Engine.Run(0.55f);
+		Assert.Equal(2f, zoom.transform.localScale.x, 1);
+		Engine.Run(0.5f);
+		Assert.True(zoom.transform.localScale.x < 1.2f);     // and back
+		zoom.ActionStop();
+		Assert.Equal(Vector3.one, zoom.transform.localScale);
+		Scene.NoErrors();
+	}
 }
