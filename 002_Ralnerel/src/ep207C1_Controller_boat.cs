@@ -99,8 +99,7 @@ public class ep207C1_Controller_boat : MonoBehaviour
                 bInterruptEnter = false;
                 speed = originSpeed;
                 StartCoroutine("SetJumpEndEffects");
-                // Levels the boat again after the jump's tilt.
-                iTween.RotateTo(target, iTween.Hash("z", 0, "time", 2f, "easetype", iTween.EaseType.easeOutElastic));
+                iTween.RotateTo(target, iTween.Hash("z", target.transform.localRotation.z, "time", 2f, "easetype", iTween.EaseType.easeOutElastic));
                 controller.SendMessage("EnableCheckItem", true, SendMessageOptions.DontRequireReceiver);
                 controller.SendMessage("StartFollowing", true, SendMessageOptions.DontRequireReceiver);
             }
@@ -123,10 +122,9 @@ public class ep207C1_Controller_boat : MonoBehaviour
         else if (bInterruptEnter)
         {
             // The spin adds 20 / (rotationCount + 1) whole degrees per step: 20, 10, 6 and then 5.
-            // It runs for four turns before speed and control return.
+            // It runs for four turns before speed and control return. The first turn's 20s land on
+            // 340 exactly (the next step wraps to 0), so the turn ends at 340.
             this.transform.eulerAngles = new Vector3(this.transform.eulerAngles.x, this.transform.eulerAngles.y + 20 / (rotationCount+1), this.transform.eulerAngles.z);
-            // >= : the 20-degree steps of the first turn land on 340 exactly, and the next one on
-            // 360, which reads back as 0, so "> 340" never ended that turn.
             if(this.transform.eulerAngles.y >= 340)
             {
                 if(rotationCount <3)
