@@ -194,6 +194,16 @@ public class MiniGames4Tests
 		DragTo(r.food, new Vector3(0f, 2f, 0f));
 		Assert.Contains(r.gc.dialogFail, d => d.activeSelf);
 		Assert.Equal("cake", r.table.GetMyFood());
+
+		foreach (GameObject d in r.gc.dialogFail) d.SetActive(false);
+		r.gc.soundSelect.SetActive(false);
+		GameObject napkin = Scene.Box("napkin", new Vector3(0f, -3f, 0f));   // not a UFO food
+		napkin.AddComponent<FoodItem_e109W2G2>();
+		DragTo(napkin, new Vector3(2f, 0f, 0f));
+		Engine.Run(0.3f);
+		Assert.False(r.gc.soundSelect.activeSelf);
+		Assert.DoesNotContain(r.gc.dialogFail, d => d.activeSelf);
+		Assert.Equal(Vector3.one, r.bubble.transform.localScale);   // only StopAction: the table pulse rests
 		Scene.NoErrors();
 	}
 
@@ -318,6 +328,13 @@ public class MiniGames4Tests
 		Scene.Tap(tree); ispy.SendMessage("SetTargetCamera");
 		Assert.Equal(1, f3.Count("ActionStart"));
 		Assert.Equal(1, ending.Count("ActionStart"));               // once
+		for (int i = 1; i <= 4; i++) At<Transform>("treasure_key0" + i + "OriginPos", new Vector3(i, 1f, 0f));
+		At<Transform>("itemBackUpPos", new Vector3(0f, 2f, 0f)); At<Transform>("itemBackDownPos", new Vector3(0f, 1.5f, 0f));
+		ispy.SendMessage("SetTouchInduceEffEnable");               // the hint hand under a key
+		Vector3 hint = ispy.touchInduceEff.transform.position;
+		Assert.True(ispy.touchInduceEff.activeSelf);
+		Assert.Equal(0.5f, hint.y, 3);
+		Assert.Contains(hint.x, new[] { 1.3f, 2.3f, 3.3f, 4.3f });
 
 		// The treasure variant: taps count only after SetOnClick; the camera aims 1 back on z.
 		var tr = new GameObject("treasure").AddComponent<Controller_ClickMove_E201_w4_treasure>();
@@ -1254,6 +1271,413 @@ public class MiniGames4Tests
 		Assert.False(g.touch_Icon.activeSelf);                // and the release hides it again
 		Engine.Run(2.1f);
 		Assert.Null(GameObject.Find("heart(Clone)"));
+		Scene.NoErrors();
+	}
+
+	// ---------------------------------------------------------------- ep202c2
+
+	static readonly string[] Hippos = { "hippo_Big", "hippo_medium", "hippo_Small" };
+
+	static ep202C2_Game_Controller MakeHippoStage()
+	{
+		Camera cam = Scene.MainCamera(true, 6f);
+		cam.transform.position = new Vector3(-2f, 10f, -16f);
+		cam.transform.eulerAngles = new Vector3(90f, 0f, 0f);   // looking down on the floor
+		var gc = new GameObject("controller").AddComponent<ep202C2_Game_Controller>();
+		gc.gameObject.AddComponent<AudioSource>().playOnAwake = false;
+		gc.targetCamera = cam;
+		gc.hippo = new GameObject[3]; gc.stage = new GameObject[3];
+		for (int i = 0; i < 3; i++)
+		{
+			gc.hippo[i] = Scene.Box(Hippos[i], Vector3.zero);
+			gc.hippo[i].AddComponent<ep202C2_Object_Behavior>().drag_SE = Off("dragSE" + i);
+			gc.stage[i] = new GameObject("stage" + i);
+			gc.stage[i].AddComponent<ep202C2_Stage>();
+		}
+		gc.question_Scene = Offs("question", 3);
+		gc.stage_Center_Position = new GameObject("center");
+		gc.stage_Center_Position.transform.position = new Vector3(-2f, 0f, -17f);
+		gc.stage_Right_Position = new GameObject("right");
+		gc.stage_Right_Position.transform.position = new Vector3(8f, 0f, -17f);
+		gc.success_Step1_Dialog = Off("step1Done"); gc.selectFail = Off("fail");
+		gc.effect01 = Off("firework"); gc.successSound = Off("successSE");
+		gc.move_SE = AudioClip.Create("move", 4410, 1, 44100, false);
+		return gc;
+	}
+
+	static readonly Vector3 HippoZone = new Vector3(-2f, 0.1f, -17.5f);
+
+	[Fact]
+	public void job_ep202c2()
+	{
+		Scene.Fresh();
+		ep202C2_Game_Controller gc = MakeHippoStage();
+		Engine.Step(3);
+		Assert.True(gc.question_Scene[0].activeSelf);
+		for (int q = 0; q < 3; q++)
+		{
+			gc.SendMessage("Set_eTouchListner");             // after the question scene (no C# caller)
+			GameObject h = gc.hippo[q];
+			Trace(Camera.main, h.transform.position, HippoZone);
+			Assert.Equal(1.2f, h.transform.localScale.x, 2);  // picked up: bigger
+			Engine.MouseUp(); Engine.Step();
+			Assert.True(gc.successSound.activeSelf);
+			Assert.NotNull(GameObject.Find("firework(Clone)"));
+			Assert.Contains("move", Engine.SoundsPlayed);
+			Engine.Run(1.1f);
+			if (q < 2) Assert.True(gc.question_Scene[q + 1].activeSelf);
+		}
+		Assert.True(gc.success_Step1_Dialog.activeSelf);
+		Engine.Run(2f);
+		Assert.True(Vector3.Distance(new Vector3(8f, -0.1f, -12.5f), gc.stage[2].transform.position) < 0.01f);   // out with its stage
+		Scene.NoErrors();
+
+		// Step 2: feed the hippo its grass.
+		Scene.Fresh();
+		Camera cam = Scene.MainCamera(true, 4f);
+		cam.transform.position = new Vector3(0f, -100f, -10f);
+		var g2 = new GameObject("controller2").AddComponent<ep202C2_Game_Controller2>();
+		g2.gameObject.AddComponent<AudioSource>().playOnAwake = false;
+		g2.targetCamera = cam;
+		g2.hippo = new[] { new GameObject("hippo_Big"), new GameObject("hippo_medium"), new GameObject("hippo_Small") };
+		g2.stage = new[] { new GameObject("stage0"), new GameObject("stage1"), new GameObject("stage2") };
+		foreach (GameObject st in g2.stage) st.AddComponent<ep202C2_Stage>();
+		g2.grass = new GameObject[3];
+		for (int i = 0; i < 3; i++)
+		{
+			g2.grass[i] = Scene.Box(new[] { "grass_Big", "grass_Medium", "grass_Small" }[i], new Vector3(-2f + 2f * i, -100.7f, 2.3f));
+			g2.grass[i].AddComponent<ep202C2_Object_Behavior>().drag_SE = Off("grassSE" + i);
+		}
+		g2.eat_Animation = Offs("eat", 3); g2.question_Scene = Offs("q", 3);
+		g2.success_Step2_Dialog = Off("step2Done"); g2.selectFail = Off("fail2");
+		g2.effect01 = Off("firework"); g2.successSound = Off("successSE");
+		g2.move_SE = AudioClip.Create("move", 4410, 1, 44100, false);
+		Engine.Run(1.2f);
+		Assert.True(g2.question_Scene[0].activeSelf);
+		Engine.Run(1.1f);                                    // the question's voice (the per-frame waits run out)
+		g2.SendMessage("Set_eTouchListner");
+		Trace(cam, g2.grass[0].transform.position, new Vector3(0f, -99.95f, 2.3f));
+		Engine.Run(0.4f);
+		Assert.Equal(1.25f, g2.stage[0].transform.localScale.x, 2);   // the stage widens under the grass
+		Engine.MouseUp(); Engine.Run(1f);
+		Assert.True(g2.eat_Animation[0].activeSelf);
+		Assert.Equal(0f, g2.grass[0].transform.localScale.x, 2);
+		Engine.Run(3f);
+		Assert.True(g2.question_Scene[1].activeSelf);       // the next hippo comes in and asks
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void ep202c2_wrong_hippo_or_outside_drop_fails_and_flies_back()
+	{
+		Scene.Fresh();
+		ep202C2_Game_Controller gc = MakeHippoStage();
+		Engine.Step(3);
+		gc.SendMessage("Set_eTouchListner");
+		GameObject small = gc.hippo[2], big = gc.hippo[0];
+		Vector3 home = small.transform.position;
+		Trace(Camera.main, home, HippoZone);                 // the small one first: wrong
+		Engine.MouseUp(); Engine.Step();
+		Assert.True(gc.selectFail.activeSelf);
+		Assert.False(small.GetComponent<Collider>().enabled);   // off while flying back
+		Engine.Run(0.4f);
+		Assert.True(small.GetComponent<Collider>().enabled);
+		Assert.True(Vector3.Distance(home, small.transform.position) < 0.01f);
+		Assert.Equal(1f, small.transform.localScale.x, 2);
+		gc.selectFail.SetActive(false);
+		Trace(Camera.main, big.transform.position, new Vector3(2f, 0.1f, -17.5f));   // right one, outside the zone
+		Engine.MouseUp(); Engine.Step();
+		Assert.True(gc.selectFail.activeSelf);
+		Assert.False(gc.question_Scene[1].activeSelf);
+		Scene.NoErrors();
+	}
+
+	// ---------------------------------------------------------------- ep202c3
+
+	static readonly string[] RiverAnimals = { "npc_bear", "npc_cat_02", "npc_deer_02", "npc_horse_02", "npc_pig_02", "npc_rabbit_02", "npc_racoon", "sheep_mommy_02", "npc_sleddog_father_02", "npc_zebra_02" };
+
+	static GameObject Floater(string name, Vector3 at)
+	{
+		GameObject go = Scene.Box(name, at);
+		go.AddComponent<ep202C3_ConfigMoveObject>();
+		return go;
+	}
+
+	static ep202C3_Game_Manager MakeRiver(out ep202C3_Touch_Mgr touch)
+	{
+		Camera cam = Scene.MainCamera(true, 6f);
+		touch = cam.gameObject.AddComponent<ep202C3_Touch_Mgr>();
+		touch.targetCamera = cam;
+		Scene.Box("left_TouchPad", new Vector3(-3f, -4f, 5f)); Scene.Box("right_TouchPad", new Vector3(3f, -4f, 5f));
+		touch.touch_Button = new[] { new GameObject("leftButton"), new GameObject("rightButton") };
+		touch.move_SE = Off("hop");
+		touch.heroPosition = new GameObject[3];
+		var gm = new GameObject("GameManager").AddComponent<ep202C3_Game_Manager>();
+		gm.touch_Mng = cam;
+		gm.start_Position = new GameObject[3]; gm.end_Position = new GameObject[3];
+		for (int i = 0; i < 3; i++)
+		{
+			gm.start_Position[i] = new GameObject("start" + i);
+			gm.start_Position[i].transform.position = new Vector3(-2f + 2f * i, 0f, -5f);
+			gm.end_Position[i] = new GameObject("end" + i);
+			gm.end_Position[i].transform.position = new Vector3(-2f + 2f * i, 0f, 1f);
+			touch.heroPosition[i] = new GameObject("lane" + i);
+			touch.heroPosition[i].transform.position = new Vector3(-2f + 2f * i, 0f, 0f);
+		}
+		touch.hero = Scene.Box("hero", new Vector3(0f, 0.137f, 0f));
+		touch.hero.GetComponent<Collider>().isTrigger = true;
+		touch.hero.AddComponent<Rigidbody>().isKinematic = true;
+		touch.hero.AddComponent<ep202C3_Colleder_Listenter>().GameManager = gm.gameObject;
+		touch.heroLeaf = new GameObject("leaf");
+		gm.object_Log = Floater("Log", new Vector3(-2f, 0f, -5f));
+		gm.object_Log1 = Floater("Log1", new Vector3(-2f, 0f, -5f));
+		gm.other_Animal = new GameObject[10]; gm.rock = new GameObject[10];
+		for (int i = 0; i < 10; i++)
+		{
+			gm.other_Animal[i] = Floater(RiverAnimals[i], new Vector3(0f, 0.2f, -5f));
+			gm.rock[i] = Floater("rock" + i, new Vector3(0f, 0f, -9f));
+			gm.rock[i].GetComponent<Collider>().enabled = false;
+		}
+		gm.save_Animal_Path = Offs("saved", 10);
+		gm.jaguar = Floater("npc_baby_jaguar_02", new Vector3(0f, 0.2f, -5f));
+		gm.jaguar_Rock = Floater("jaguarRock", new Vector3(0f, 0f, -9f));
+		gm.save_Jaguar = Off("savedJaguar"); gm.successEffect = Off("rescueFx");
+		gm.failDialog = Off("ouch"); gm.successDialog = Off("thanks");
+		var map = new GameObject("map").AddComponent<ep202C3_Move_Map>();
+		map.moveMap01 = new GameObject("tile1"); map.moveMap02 = new GameObject("tile2");
+		map.moveMap02.transform.position = new Vector3(0f, 0f, -5.13f);
+		return gm;
+	}
+
+	// The lane (0..2) of whatever is moving down the river now.
+	static GameObject Drifting(ep202C3_Game_Manager gm)
+	{
+		foreach (GameObject g in new List<GameObject>(gm.other_Animal) { gm.object_Log, gm.object_Log1, gm.jaguar })
+			if (g != null && g.GetComponent<ep202C3_ConfigMoveObject>().Get_isMovingObject()) return g;
+		return null;
+	}
+
+	static void HopTo(ep202C3_Touch_Mgr touch, float x)
+	{
+		while (touch.hero.transform.position.x > x + 0.1f) { Scene.Tap(GameObject.Find("left_TouchPad")); Engine.Run(0.2f); }
+		while (touch.hero.transform.position.x < x - 0.1f) { Scene.Tap(GameObject.Find("right_TouchPad")); Engine.Run(0.2f); }
+	}
+
+	[Fact]
+	public void job_ep202c3()
+	{
+		Scene.Fresh();
+		ep202C3_Game_Manager gm = MakeRiver(out ep202C3_Touch_Mgr touch);
+		Engine.Step();
+		touch.SendMessage("Set_Touch_Enable"); touch.SendMessage("Set_Guide_EnableTouch");   // from the scene
+		gm.SendMessage("Set_eStartInvokeRepeating");
+		Scene.Tap(GameObject.Find("left_TouchPad"));
+		Engine.Run(0.3f);
+		Assert.Equal(-2f, touch.hero.transform.position.x, 2);   // one lane left
+		Assert.True(touch.move_SE.activeSelf);
+		Engine.Run(4f);
+		GameObject bear = Drifting(gm);                      // the first spawn, at 4 s (here the sled dog)
+		Assert.Equal("npc_sleddog_father_02", bear.name);
+		GameObject rock = gm.rock[8];
+		Assert.Equal(bear.transform.position.x, rock.transform.position.x);   // on its rock, in its lane
+		HopTo(touch, bear.transform.position.x);
+		Engine.Run(2.5f);                                    // it drifts into the hero
+		Assert.True(gm.save_Animal_Path[8].activeSelf);
+		Assert.True(gm.successDialog.activeSelf);
+		Assert.NotNull(GameObject.Find("rescueFx(Clone)"));
+		Assert.True(rock == null);
+		Assert.Equal(0f, gm._MOVE_SPEED);                    // all stops; touch off
+		Assert.False(touch.touch_Button[0].activeSelf);
+		Vector3 tile = GameObject.Find("tile1").transform.position;
+		Engine.Run(1f);
+		Assert.Equal(tile, GameObject.Find("tile1").transform.position);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void ep202c3_a_log_stops_all_and_pushes_the_hero_aside_and_edges_hold()
+	{
+		Scene.Fresh();
+		ep202C3_Game_Manager gm = MakeRiver(out ep202C3_Touch_Mgr touch);
+		Engine.Step();
+		touch.SendMessage("Set_Touch_Enable"); touch.SendMessage("Set_Guide_EnableTouch");
+		HopTo(touch, -2f);
+		Scene.Tap(GameObject.Find("left_TouchPad")); Engine.Run(0.3f);   // past the edge: nothing
+		Assert.Equal(-2f, touch.hero.transform.position.x, 2);
+		gm.SendMessage("Set_Start_Log");                     // the spawner's pick: a log
+		HopTo(touch, gm.object_Log.transform.position.x);
+		float lane = touch.hero.transform.position.x;
+		Engine.Run(2.5f);
+		Assert.True(gm.failDialog.activeSelf);
+		Assert.False(touch.touch_Button[0].activeSelf);
+		Engine.Run(1.5f);                                    // Aboid_Log: pushed to the next lane
+		Assert.Equal(2f, Mathf.Abs(touch.hero.transform.position.x - lane), 2);
+		Assert.True(touch.touch_Button[0].activeSelf);
+		Engine.Run(0.3f);
+		Assert.Equal(0.04f, gm._MOVE_SPEED);                 // off the log: the river flows again
+		Scene.NoErrors();
+	}
+
+	// ---------------------------------------------------------------- ep203c2
+
+	// The camera rig of the scene (outside the project): records the mode it is told.
+	class CamMode : MonoBehaviour
+	{
+		public List<bool> modes = new List<bool>();
+		void SetCamMode(bool b) { modes.Add(b); }
+	}
+
+	static readonly string[] Instruments = { "Castanets", "Cymbals", "Triangle", "Xylophone", "Drum", "Maracas", "Tembourine" };
+
+	static ep203C2_GetIconAction MakeIcons(GameObject hero)
+	{
+		var icons = new GameObject("itemAction").AddComponent<ep203C2_GetIconAction>();
+		icons.items = new GameObject[7]; icons.items_UI = new GameObject[7];
+		for (int i = 0; i < 7; i++)
+		{
+			icons.items[i] = new GameObject(Instruments[i]);
+			icons.items[i].transform.position = new Vector3(i, 0f, 20f);
+			icons.items_UI[i] = new GameObject("ui" + i);
+			icons.items_UI[i].transform.position = new Vector3(i, 5f, 3f);
+		}
+		icons.effect_UI = Offs("uiFx", 7);
+		icons.zoomPos = new GameObject("zoom"); icons.zoomPos.transform.position = new Vector3(0f, 2f, -5f);
+		icons.downPos = new GameObject("down"); icons.downPos.transform.position = new Vector3(0f, -5f, -5f);
+		icons.end_Dialog = Off("allFound");
+		icons.baseCharacter = hero;
+		icons.arrPoints = new GameObject[4];
+		for (int i = 0; i < 4; i++)
+		{
+			icons.arrPoints[i] = new GameObject("point" + i);
+			icons.arrPoints[i].transform.position = new Vector3(10f * (i + 1), 0f, 0f);
+			icons.arrPoints[i].AddComponent<ep203C2_PositionController>();
+		}
+		return icons;
+	}
+
+	[Fact]
+	public void job_ep203c2()
+	{
+		Scene.Fresh();
+		Camera cam = Scene.MainCamera(true, 6f);
+		var hero = new GameObject("dora");
+		ep203C2_GetIconAction icons = MakeIcons(hero);
+		var click = new GameObject("clickMove").AddComponent<ep203C2_Controller_ClickMove>();
+		GameObject drum = Spot("Drum_box", -2f), bell = Spot("Bell_box", 2f);
+		click.interactionItems = new[] { bell, drum };
+		Hear f0 = Ear("bellAct"), f1 = Ear("drumAct"), moveCam = Ear("moveCam"), find = Ear("findItem"), findEnd = Ear("findEnd", false);
+		click.actionItem_FindInteractionItem = new[] { f0.gameObject, f1.gameObject };
+		click.answerItems = new[] { drum };
+		click.actionItem_MoveCam = moveCam.gameObject; click.actionItem_FindItem = find.gameObject;
+		click.actionItem_FindItemEnding = findEnd.gameObject;
+		click.temp_CamPos = new GameObject("camPos");
+		click.itemActionController = icons.gameObject;
+		var camCtl = new GameObject("camController").AddComponent<ep203C2_CamActionController>();
+		camCtl.targetCamera = cam; camCtl.baseCharacter = hero;
+		CamMode rig = cam.gameObject.AddComponent<CamMode>();
+		camCtl.crossRoads_Point = new[] { new GameObject("cross") };
+		camCtl.crossRoads_Point[0].transform.position = new Vector3(0f, 0f, 3f);
+		click.camController = camCtl.gameObject;
+		Engine.Step();
+		Assert.Equal(new List<bool> { true }, rig.modes);    // near the crossroad: rotating camera
+		hero.transform.position = new Vector3(0f, 0f, 10f);
+		Engine.Step();
+		Assert.False(rig.modes[^1]);                         // away: fixed camera
+
+		Scene.Tap(drum);
+		Assert.False(icons.IsInvoking("Swap_Item"));         // Stop_Swap_Item
+		click.SendMessage("SetTargetCamera");                // from the walk's action (no C# caller)
+		Assert.Equal(1, f1.Count("ActionStart"));
+		Assert.Equal(new List<string> { "SetIndex0", "ActionStart" }, find.got);
+		Assert.Equal(new Vector3(-2f, 0f, 1f), click.temp_CamPos.transform.position);
+		Assert.True(findEnd.gameObject.activeSelf);
+		Assert.Equal(1, moveCam.Count("ActionStart"));
+
+		icons.SendMessage("Get_Drum");                       // the find action collects the drum
+		Engine.Run(1f);
+		Assert.True(Vector3.Distance(icons.items[4].transform.position, icons.zoomPos.transform.position) < 0.01f);
+		Engine.Run(2.6f);
+		Assert.False(icons.items[4].activeSelf);
+		Assert.Equal(1f, icons.items_UI[4].transform.position.z);
+		Assert.True(icons.effect_UI[4].activeSelf);
+		Engine.Run(5f);
+		Assert.False(icons.effect_UI[4].activeSelf);
+		foreach (string n in new[] { "Castanets", "Cymbals", "Triangle", "Xylophone", "Maracas", "Tembourine" })
+			icons.SendMessage("Get_" + n);
+		Engine.Run(3.6f);
+		Assert.True(icons.end_Dialog.activeSelf);            // all seven
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void ep203c2_swap_boots_and_other_clicks()
+	{
+		Scene.Fresh();
+		Camera cam = Scene.MainCamera(true, 6f);
+		var hero = new GameObject("dora");
+		ep203C2_GetIconAction icons = MakeIcons(hero);
+		Engine.Step();
+		foreach (string n in new[] { "Castanets", "Cymbals", "Triangle", "Xylophone" })
+			icons.SendMessage("Get_" + n);                   // three left: they start to move about
+		Engine.Run(3.6f + 10f + 2.1f);
+		Assert.Equal(new Vector3(10f, 0f, 0f), icons.items[4].transform.position);   // nearest free points
+		Assert.Equal(new Vector3(20f, 0f, 0f), icons.items[5].transform.position);
+		Assert.Equal(new Vector3(30f, 0f, 0f), icons.items[6].transform.position);
+
+		var camCtl = new GameObject("camController").AddComponent<ep203C2_CamActionController>();
+		camCtl.targetCamera = cam; camCtl.baseCharacter = hero; camCtl.crossRoads_Point = new GameObject[0];
+		CamMode rig = cam.gameObject.AddComponent<CamMode>();
+		var click = new GameObject("clickMove").AddComponent<ep203C2_Controller_ClickMove>();
+		click.camController = camCtl.gameObject; click.itemActionController = icons.gameObject;
+		Hear moveCam = Ear("moveCam");
+		click.actionItem_MoveCam = moveCam.gameObject;
+		Scene.Tap(Scene.Box("rotateMode_Boots", new Vector3(0f, 3f, 0f)));
+		Assert.True(rig.modes[^1]);                          // the boots: rotating camera for 3 s
+		Engine.Run(3.1f);
+		Assert.False(rig.modes[^1]);
+		Scene.Tap(Spot("Drum_box", -2f));
+		Scene.Tap(Scene.Box("wall", new Vector3(2f, -3f, 0f)));   // another collider clears the target
+		click.SendMessage("SetTargetCamera");
+		Assert.Empty(moveCam.got);
+		Scene.NoErrors();
+	}
+
+	// ---------------------------------------------------------------- ep204c1
+
+	static ep204C1_Get_Boots_PutOn_Value Wardrobe()
+	{
+		var get = new GameObject("getBoots").AddComponent<ep204C1_Get_Boots_PutOn_Value>();
+		get.boots_PutOn_01 = Off("boots1"); get.boots_PutOn_02 = Off("boots2");
+		return get;
+	}
+
+	[Fact]
+	public void job_ep204c1()
+	{
+		Scene.Fresh();
+		var save = new GameObject("saveBoots").AddComponent<ep204C1_Save_Boots_PutOn_Value>();
+		save.SendMessage("PutOn_Set_02");                    // the boots chosen (scene action)
+		Assert.Equal(2, PlayerPrefs.GetInt("ep204C1_Boots_PutOn"));
+		ep204C1_Get_Boots_PutOn_Value get = Wardrobe();
+		get.SendMessage("PutOn_Muffler");                    // later, the scene shows them again
+		Assert.True(get.boots_PutOn_02.activeSelf);
+		Assert.False(get.boots_PutOn_01.activeSelf);
+		save.SendMessage("PutOn_Set_01");
+		get = Wardrobe();
+		get.SendMessage("PutOn_Muffler");
+		Assert.True(get.boots_PutOn_01.activeSelf);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void ep204c1_missing_or_other_value_shows_no_boots()
+	{
+		Scene.Fresh();
+		ep204C1_Get_Boots_PutOn_Value get = Wardrobe();
+		get.SendMessage("PutOn_Muffler");
+		PlayerPrefs.SetInt("ep204C1_Boots_PutOn", 3);
+		get.SendMessage("PutOn_Muffler");
+		Assert.False(get.boots_PutOn_01.activeSelf || get.boots_PutOn_02.activeSelf);
 		Scene.NoErrors();
 	}
 }
