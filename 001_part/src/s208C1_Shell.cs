@@ -136,7 +136,7 @@ public class s208C1_Shell : MonoBehaviour {
 	public virtual void OnMouseDown () {
 		
 		//タイムスケールが0の時は戻る
-		if( Time.timeScale == 0 && myColor == "complate" )
+		if( Time.timeScale == 0 || myColor == "complate" )
 			return;
 		
 		gameSTATE = epS208C1_ObjectSTATE.eMouseDown;
@@ -145,7 +145,7 @@ public class s208C1_Shell : MonoBehaviour {
 	public virtual void OnMouseUp () {
 		
 		//タイムスケールが0の時は戻る
-		if( Time.timeScale == 0 && myColor == "complate" )
+		if( Time.timeScale == 0 || myColor == "complate" )
 			return;
 		
 		gameSTATE = epS208C1_ObjectSTATE.eMouseUp;
@@ -154,7 +154,7 @@ public class s208C1_Shell : MonoBehaviour {
 	public virtual void OnMouseDrag () {
 		
 		//タイムスケールが0の時は戻る
-		if( Time.timeScale == 0 && myColor == "complate" )
+		if( Time.timeScale == 0 || myColor == "complate" )
 			return;
 		
 		gameSTATE = epS208C1_ObjectSTATE.eMouseDrag;

@@ -820,4 +820,142 @@ public class MiniGames6Tests
 		Engine.Step();
 		Assert.True(load.cake_Shape[0].activeSelf && load.cake_Cream01[0].activeSelf && load.cake_Syrup01[0].activeSelf && load.cake_Fruit01[0].activeSelf);
 	}
+
+	// ---------------------------------------------------------------- s208c1
+
+	static GameObject Shown(GameObject go) { go.AddComponent<MeshRenderer>(); return go; }
+
+	static s208C1_Game2_Manager Necklace(Camera cam)
+	{
+		GameObject[] Shells(string color, float x) => Enumerable.Range(0, 3).Select(i =>
+		{
+			GameObject g = Shown(Scene.Box("shell_" + color + "_UI", new Vector3(x, -0.83f, 5f)));
+			g.transform.localScale = Vector3.one * 0.5f;
+			Wired<s208C1_Shell>(g, sh => { sh.myColor = color; sh.drag_SE = Obj("drag", false); sh.touch_SE = Obj("touch", false); });
+			g.SetActive(i == 0);
+			return g;
+		}).ToArray();
+		GameObject[] red = Shells("red", -3f), blue = Shells("blue", 3f);
+		GameObject[] outlines = Enumerable.Range(0, 6).Select(i =>
+		{
+			GameObject o = Shown(Scene.Box("outline" + i, new Vector3(-2.5f + i, 2f, 5f)));
+			o.transform.localScale = Vector3.one * 0.3f;
+			o.AddComponent<s208C1_shell_Outline>().myColor = i % 2 == 0 ? "red" : "blue";
+			return o;
+		}).ToArray();
+		GameObject go = Obj("necklaceGame");
+		go.AddComponent<AudioSource>().playOnAwake = false;
+		return Wired<s208C1_Game2_Manager>(go, g =>
+		{
+			g.targetCamera = cam; g.shell_Red = red; g.shell_Blue = blue; g.shell_Outline = outlines;
+			g.shell_Outline_Position = outlines.Select(o => { GameObject p = Obj("pos" + o.name); p.transform.position = o.transform.position; return p; }).ToArray();
+			g.Wait_Dialog = Objs("wait", 2); g.success_Effect = Obj("shellEff", false); g.good_SE = Clip("good"); g.bad_SE = Clip("bad"); g.ending_Sound = Clip("ending");
+			g.ending_Effect = Obj("endEff", false); g.ending_Dialog = Obj("endDialog", false); g.ui_Object = Obj("ui"); g.shell_Necklace = Obj("necklace", false);
+		});
+	}
+
+	static GameObject ActiveShell(GameObject[] shells) { return shells.First(s => s.activeSelf && s.GetComponent<s208C1_Shell>().myColor != "complate"); }
+
+	[Fact]
+	public void job_s208c1()
+	{
+		Scene.Fresh();
+		Camera cam = Scene.MainCamera();
+		s208C1_Game2_Manager game = Necklace(cam);
+		Engine.Step();
+		game.SendMessage("Set_eSetup"); Engine.Step(3);
+		game.SendMessage("Enable_Touch");
+		for (int n = 0; n < 6; n++)
+		{
+			GameObject shell = ActiveShell(n % 2 == 0 ? game.shell_Red : game.shell_Blue);
+			GameObject outline = game.shell_Outline[n];
+			DropAt(cam, shell, outline.transform.position + new Vector3(0.2f, 0f, 0f));
+			Assert.False(game.Get_Touch());
+			Assert.False(outline.activeSelf);
+			Engine.Run(0.3f);
+			Assert.True(Vector3.Distance(new Vector3(outline.transform.position.x, 2f, 5f), shell.transform.position) < 0.01f);
+			Assert.Equal("complate", shell.GetComponent<s208C1_Shell>().myColor);
+			Assert.False(shell.GetComponent<Collider>().enabled || outline.GetComponent<Collider>().enabled);
+			if (n < 4) Assert.True(game.shell_Red[n / 2 + 1].activeSelf == (n % 2 == 0) || game.shell_Blue[n / 2 + 1].activeSelf);
+			Engine.Run(1.1f);
+			Assert.Equal(n < 5, game.Get_Touch());
+		}
+		Assert.Equal(6, Engine.SoundsPlayed.Count(c => c == "good"));
+		Assert.Equal(6, Count("shellEff(Clone)"));
+		Engine.Run(1.7f);
+		Assert.Equal(-3f, game.ui_Object.transform.position.y, 2);
+		Assert.True(game.shell_Necklace.activeSelf && game.ending_Effect.activeSelf && game.ending_Dialog.activeSelf);
+		Assert.Contains("ending", Engine.SoundsPlayed);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void s208c1_wrong_colour_far_drop_pause_and_idle()
+	{
+		Scene.Fresh();
+		Camera cam = Scene.MainCamera();
+		s208C1_Game2_Manager game = Necklace(cam);
+		Engine.Step();
+		game.SendMessage("Set_eSetup"); Engine.Step(3);
+		game.SendMessage("Enable_Touch");
+		GameObject blue = ActiveShell(game.shell_Blue), red = ActiveShell(game.shell_Red);
+		foreach (var (shell, to) in new[] { (blue, game.shell_Outline[0].transform.position), (red, game.shell_Outline[0].transform.position + new Vector3(0.5f, 0f, 0f)) })
+		{
+			Vector3 home = shell.transform.position;
+			DropAt(cam, shell, to);
+			Assert.False(shell.GetComponent<Collider>().enabled);   // off while it goes back
+			Engine.Run(0.6f);
+			Assert.True(shell.GetComponent<Collider>().enabled);
+			Assert.True(Vector3.Distance(home, shell.transform.position) < 0.11f);
+		}
+		Assert.Equal(2, Engine.SoundsPlayed.Count(c => c == "bad"));
+		Assert.True(game.shell_Outline[0].activeSelf);
+
+		// A press while paused is ignored by the shell.
+		GameObject touch = red.GetComponent<s208C1_Shell>().touch_SE;
+		touch.SetActive(false);
+		Time.timeScale = 0f;
+		Engine.MouseDown(Engine.ScreenPointOf(red, cam)); Engine.Step(); Engine.MouseUp(); Engine.Step();
+		Time.timeScale = 1f;
+		Engine.Step(2);
+		Assert.False(touch.activeSelf);
+		Engine.MouseDown(Engine.ScreenPointOf(red, cam)); Engine.Step(2); Engine.MouseUp(); Engine.Step();
+		Assert.True(touch.activeSelf);
+
+		// 10 s idle: a wait dialog, and the shells pulse.
+		Engine.Run(9.9f);
+		Assert.DoesNotContain(game.Wait_Dialog, d => d.activeSelf);
+		Engine.Run(0.2f);
+		Assert.Contains(game.Wait_Dialog, d => d.activeSelf);
+		Assert.True(red.transform.localScale.x > 0.52f);
+	}
+
+	[Fact]
+	public void s208c1_ispy()
+	{
+		Scene.Fresh();
+		Scene.MainCamera();
+		GameObject[] answers = Enumerable.Range(0, 2).Select(i => { GameObject a = Scene.Box("answer" + i, new Vector3(-2f + 4f * i, 0f, 0f)); a.tag = "CollisionBox"; return a; }).ToArray();
+		Got6 moveCam = Rec("moveCam");
+		s208C1_controller_ispy_move spy = Wired<s208C1_controller_ispy_move>(Obj("spy"), s =>
+		{
+			s.actionItem_MoveCam = moveCam.gameObject; s.answerItems = answers; s.interactionItems = new GameObject[0]; s.temp_CamPos = Obj("camPos");
+			s.actionItem_FindItem = new[] { Rec("find0").gameObject, Rec("find1").gameObject }; s.actionItem_FindEndItem = new[] { Rec("end0").gameObject, Rec("end1").gameObject };
+			s.actionItem_Ending = Obj("ending", false);
+		});
+		Scene.Tap(answers[0]);
+		Scene.Tap(Scene.Box("rock", new Vector3(0f, 3f, 0f)));   // anything else clears the target
+		spy.SendMessage("SetTargetCamera");
+		Assert.Empty(moveCam.got);
+		Scene.Tap(answers[0]);
+		spy.SendMessage("SetTargetCamera");
+		Assert.Equal(new[] { "SetIndex 0", "ActionStart" }, spy.actionItem_FindItem[0].GetComponent<Got6>().got);
+		Assert.Equal(new Vector3(-2f, 0.7f, -2.5f), spy.temp_CamPos.transform.position);
+		Scene.Tap(answers[1]);
+		spy.SendMessage("SetTargetCamera");
+		Assert.Equal(new[] { "SetIndex 1", "ActionStart" }, spy.actionItem_FindEndItem[1].GetComponent<Got6>().got);
+		Assert.False(answers[0].GetComponent<Collider>().enabled || answers[1].GetComponent<Collider>().enabled);
+		Assert.True(spy.actionItem_Ending.activeSelf);
+		Assert.Equal(new[] { "ActionStart", "ActionStart" }, moveCam.got);
+	}
 }
