@@ -958,4 +958,90 @@ public class MiniGames6Tests
 		Assert.True(spy.actionItem_Ending.activeSelf);
 		Assert.Equal(new[] { "ActionStart", "ActionStart" }, moveCam.got);
 	}
+
+	// ---------------------------------------------------------------- s210c0
+
+	[Fact]
+	public void job_s210c0()
+	{
+		Scene.Fresh();
+		Chapter0_SavePutOn_s210C0 save = Obj("save").AddComponent<Chapter0_SavePutOn_s210C0>();
+		save.SendMessage("DoraDress02");
+		save.SendMessage("DoraHeadband01");
+		Assert.Equal(2, PlayerPrefs.GetInt("S210C0_SelectDress"));
+		Assert.Equal(1, PlayerPrefs.GetInt("S210C0_SelectHeadband"));
+		save.SendMessage("DoraDress01");
+		save.SendMessage("DoraHeadband02");
+		Assert.Equal(1, PlayerPrefs.GetInt("S210C0_SelectDress"));
+		Assert.Equal(2, PlayerPrefs.GetInt("S210C0_SelectHeadband"));
+		Scene.NoErrors();
+	}
+
+	// ---------------------------------------------------------------- s210c1
+
+	static GameObject Pumpkin(string name, float x, float y)
+	{
+		GameObject p = Scene.Box(name, new Vector3(x, y, 0f));
+		p.transform.localScale = Vector3.one * 0.8f;
+		Wired<Pumpkin_s210C1>(p, k => k.effect = Obj(name + "Glow", true, p.transform));
+		return p;
+	}
+
+	[Fact]
+	public void job_s210c1()
+	{
+		Scene.Fresh();
+		Camera cam = Scene.MainCamera();
+		GameObject[] pumpkins = { Pumpkin("pumpkin_daisy_01", -3f, 0f), Pumpkin("pumpkin_farmer_01", -1f, 0f), Pumpkin("pumpkin_tico_01", 1f, 0f), Pumpkin("pumpkin_daisy_03", 3f, 0f) };
+		GameObject wrong = Pumpkin("pumpkin_02", 0f, -3f), ghostBoots = Pumpkin("pumpkin_ghost_boots", 3f, -3f);
+		GameObject ghost = Obj("ghost"); ghost.transform.position = new Vector3(0f, 2f, 5f);
+		CameController_s210C1 game = Wired<CameController_s210C1>(Obj("game"), g =>
+		{
+			g.targetCamera = cam; g.pumpkin = pumpkins; g.questionDialog = Objs("question", 4); g.successDialog = Objs("success", 4);
+			g.failDialog = Objs("fail", 2); g.finalSuccessDialog = Objs("final", 3); g.ghost = ghost; g.ghostPickupHierarchy = Obj("ghostHold").transform;
+			g.pickupPosition = Enumerable.Range(0, 4).Select(i => { GameObject p = Obj("pickup" + i); p.transform.position = new Vector3(i, 9f, 10f + i); return p.transform; }).ToArray();
+		});
+		Engine.Step();
+		Assert.False(pumpkins[0].transform.GetChild(0).gameObject.activeSelf);   // input off: no glow
+		Scene.Tap(pumpkins[0]);
+		Assert.DoesNotContain(game.successDialog.Concat(game.failDialog), d => d.activeSelf);
+
+		game.SendMessage("InputEnable");
+		Assert.True(pumpkins.All(p => p.transform.GetChild(0).gameObject.activeSelf));
+		game.SendMessage("CreateQuestion");
+		int right = game.questionDialog[0].activeSelf ? 0 : 1, other = 1 - right;
+		Assert.True(game.questionDialog[right].activeSelf && !game.questionDialog[other].activeSelf);
+		Assert.True(pumpkins[right].GetComponent<Pumpkin_s210C1>().GetRightAnswer());
+
+		// A wrong pick: a fail dialog, that pumpkin's glow is gone for good, input stays on.
+		Scene.Tap(pumpkins[other]);
+		Assert.Contains(game.failDialog, d => d.activeSelf);
+		Assert.False(pumpkins[other].transform.GetChild(0).gameObject.activeSelf);
+		Scene.Tap(pumpkins[right]);
+		Assert.True(game.successDialog[0].activeSelf || game.successDialog[1].activeSelf);
+		Assert.DoesNotContain(pumpkins, p => p.transform.GetChild(0).gameObject.activeSelf);   // input off
+		game.SendMessage("MovePickupPosition");
+		Engine.Run(2f);
+		Assert.True(Vector3.Distance(new Vector3(right, 2f, 10f + right), ghost.transform.position) < 0.01f);   // x/z only
+		game.SendMessage("PickupGhost");
+		Assert.Same(game.ghostPickupHierarchy, pumpkins[right].transform.parent);
+
+		// The next question uses the next pair; the wrongly picked pumpkin no longer glows.
+		game.SendMessage("InputEnable");
+		Assert.False(pumpkins[other].transform.GetChild(0).gameObject.activeSelf);
+		game.SendMessage("CreateQuestion");
+		Assert.True(game.questionDialog[2].activeSelf || game.questionDialog[3].activeSelf);
+		Scene.Tap(wrong);   // pumpkin_02 is always wrong
+		Assert.False(wrong.transform.GetChild(0).gameObject.activeSelf);
+		Scene.Tap(ghostBoots);
+		Assert.True(game.finalSuccessDialog[0].activeSelf);
+		Scene.NoErrors();
+
+		// The camera follows the ghost and comes back.
+		Camera_s210C1 follow = Wired<Camera_s210C1>(cam.gameObject, c => { c.ghostHierarchy = ghost.transform; c.CameraHierarchy = Obj("camRoot").transform; });
+		follow.SendMessage("SetFollowGhost");
+		Assert.Same(ghost.transform, cam.transform.parent);
+		follow.SendMessage("UnSetFollowGhost");
+		Assert.Same(follow.CameraHierarchy, cam.transform.parent);
+	}
 }
