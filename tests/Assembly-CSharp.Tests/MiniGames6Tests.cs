@@ -1044,4 +1044,179 @@ public class MiniGames6Tests
 		follow.SendMessage("UnSetFollowGhost");
 		Assert.Same(follow.CameraHierarchy, cam.transform.parent);
 	}
+
+	// ---------------------------------------------------------------- with111
+
+	static Transform At(string name, float x, float y) { GameObject g = Obj(name); g.transform.position = new Vector3(x, y, 0f); return g.transform; }
+
+	static QuestionManager_with111 CardQuiz(Camera cam)
+	{
+		GameObject qmGo = Obj("qm");
+		qmGo.SetActive(false);
+		QuestionManager_with111 qm = qmGo.AddComponent<QuestionManager_with111>();
+		GameController_with111 gc = Wired<GameController_with111>(Obj("gc"), g => { g.isTouchEnable = Obj("touchOn", false); g.backGround = Objs("bg", 1); g.questionMng_with111 = qm; });
+		TimeManager_with111 tm = Obj("tm").AddComponent<TimeManager_with111>();
+		tm.questionMng = qm;
+		qm.gc = gc; qm.tm = tm;
+		qm.cards = Enumerable.Range(0, 3).Select(i =>
+		{
+			GameObject c = Scene.Box("card" + i, new Vector3(-3f + 3f * i, -4f, 0f));
+			return Wired<Card_with111>(c, k => { k.id = i; k.qm = qm; k.checkUI = Obj("check" + i, false); k.BasePos = At("cardBase" + i, -3f + 3f * i, -4f); });
+		}).ToArray();
+		qm.stars = Enumerable.Range(0, 3).Select(i =>
+		{
+			Star_with111 st = Obj("star" + i).AddComponent<Star_with111>();
+			st.id = i; st.BasePos = At("starBase" + i, i, 4f); st.ActivePos = At("starActive" + i, i, 2f); st.cardBasePos = At("starCard" + i, i, 4f);
+			st.transform.position = new Vector3(i, 4f, 0f);
+			return st;
+		}).ToArray();
+		qm.cardActivePos = new[] { At("left", -2f, 0f), At("right", 2f, 0f) };
+		qm.successCardMoveLeftPos = Enumerable.Range(0, 3).Select(i => At("sl" + i, -2f, 1f)).ToArray();
+		qm.successCardMoveRightPos = Enumerable.Range(0, 3).Select(i => At("sr" + i, 2f, 1f)).ToArray();
+		qm.questionDialog = Objs("question", 3); qm.dialogUI = new GameObject[0]; qm.targetDialogUI = Objs("target", 3);
+		GameObject button = Obj("next"); button.AddComponent<UnityEngine.UI.Button>(); qm.nextButton = button;
+		foreach (var f in new[] { "nextDialog", "failDialog", "endDialog", "viewResultDialog", "end4Dialog", "pauseDialog", "goodAnswerDialog", "badAnswerDialog", "questionStartSound", "questionEndSound", "successSound", "failSound", "endSound" })
+			typeof(QuestionManager_with111).GetField(f).SetValue(qm, Obj(f, false));
+		qm.successEffect = Objs("okEff", 2); qm.eff = new GameObject[0];
+		qm.getHeart = Enumerable.Range(0, 3).Select(i => Obj("heart" + i, false)).ToArray();
+		foreach (GameObject h in qm.getHeart) h.AddComponent<Heart_with111>();
+		qm.getHeartPosition = Enumerable.Range(0, 3).Select(i => At("heartPos" + i, 4f, i)).ToArray();
+		qm.GetHeartAnimaiton = Obj("getHeartAni"); qm.GetHeartAnimaiton.AddComponent<GoodAnswerGetHeart_with111>().eff = new GameObject[0];
+		qmGo.SetActive(true);
+		return qm;
+	}
+
+	static bool Interactable(QuestionManager_with111 qm) { return qm.nextButton.GetComponent<UnityEngine.UI.Button>().interactable; }
+
+	[Fact]
+	public void job_with111()
+	{
+		Scene.Fresh();
+		Camera cam = Scene.MainCamera();
+		QuestionManager_with111 qm = CardQuiz(cam);
+		Engine.Step();
+		Assert.False(Interactable(qm));
+
+		// Question 0: the right card and a decoy come in, star 0 shows.
+		qm.SendMessage("ActionQuestion");
+		Assert.True(qm.questionDialog[0].activeSelf && qm.questionStartSound.activeSelf);
+		Engine.Run(0.4f);
+		Card_with111 right = qm.cards[0];
+		Assert.Contains(right.transform.position.x, new[] { -2f, 2f });
+		Assert.Equal(2f, qm.stars[0].transform.position.y, 2);
+		Assert.Equal(4f, qm.stars[1].transform.position.y, 2);
+		Scene.Tap(right.gameObject);   // touch still off: ignored
+		Assert.False(Interactable(qm));
+		qm.gc.SendMessage("EnalbeTouch");
+		Scene.Tap(right.gameObject);
+		Assert.True(Interactable(qm));
+		Assert.False(qm.gc.GetTouchState());
+		qm.SendMessage("ShakeDevice_Debug");   // the next button
+		Assert.Equal(1, PlayerPrefs.GetInt("SuccessCount_With111_0"));
+		Assert.True(qm.successSound.activeSelf && qm.getHeart[0].activeSelf);
+		Assert.Equal(1, Count("okEff0(Clone)") + Count("okEff1(Clone)"));
+		Engine.Run(0.6f);
+		Assert.Equal(1f, qm.stars[0].transform.position.y, 2);   // the star flies to the card's side
+		Engine.Run(2.6f);   // ReSet, then NextQuestion
+		Assert.Equal(-4f, right.transform.position.y, 2);
+		Assert.True(Interactable(qm));
+
+		// Question 1: a wrong pick shows the right card after all.
+		qm.SendMessage("ShakeDevice_Debug");
+		Assert.True(qm.questionDialog[1].activeSelf);
+		qm.SendMessage("AddStar");
+		qm.SendMessage("ActionQuestion");
+		qm.gc.SendMessage("EnalbeTouch");
+		Engine.Run(0.4f);
+		GameObject decoy = qm.ActiveCard[1];
+		Scene.Tap(decoy);
+		qm.SendMessage("ShakeDevice_Debug");
+		Assert.Equal(0, PlayerPrefs.GetInt("SuccessCount_With111_1", -1));
+		Assert.True(qm.failSound.activeSelf);
+		Assert.False(qm.gc.GetTouchState());
+		Engine.Run(1.7f);   // SelectedFail → AttentionDialog: the right card grows
+		Assert.True(qm.cards[1].transform.localScale.x > 1.05f);
+		Engine.Run(2.5f);
+
+		// Question 2: no pick. After 10 s the target blinks, after 15 s it times out, then the results.
+		qm.SendMessage("ShakeDevice_Debug");
+		qm.SendMessage("AddStar");
+		qm.SendMessage("ActionQuestion");
+		Engine.Run(14.5f);
+		Assert.False(PlayerPrefs.HasKey("SuccessCount_With111_2"));
+		Engine.Run(1f);
+		Assert.Equal(0, PlayerPrefs.GetInt("SuccessCount_With111_2", -1));
+		Engine.Run(1.6f);
+		Assert.True(qm.viewResultDialog.activeSelf);
+		Scene.NoErrors();
+
+		// AutoPlay fills the remaining keys and loads the results scene.
+		qm.SendMessage("AutoPlay");
+		Assert.True(Enumerable.Range(3, 7).All(i => PlayerPrefs.HasKey("SuccessCount_With111_" + i)));
+		Engine.Step();
+		Assert.Equal("with111_end2", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void with111_intro_result_shake_and_map()
+	{
+		Scene.Fresh();
+		Camera cam = Scene.MainCamera();
+		GameObject intro = Scene.Box("intro", new Vector3(0f, 3f, 0f));
+		Script_with111_intro i = Wired<Script_with111_intro>(intro, s => { s.nextScene = "with111_game"; s.clickSound = Obj("click", false); s.delayTime = 1f; });
+		Scene.Tap(intro);
+		Assert.True(i.clickSound.activeSelf);
+		Engine.Run(1.1f);
+		Assert.Equal("with111_game", Application.loadedLevelName);
+		cam = Scene.MainCamera();
+
+		// The result scene: more than 2 → resultScene[0], otherwise [1] (also when the key is missing).
+		foreach (var (count, shown) in new[] { (-1, 1), (3, 0), (2, 1) })
+		{
+			if (count >= 0) PlayerPrefs.SetInt("SuccessCount", count);
+			GameObject[] scenes = Objs("result", 2);
+			GameObject go = Obj("end", false);
+			go.AddComponent<SelectResult_with111_end>().resultScene = scenes;
+			go.SetActive(true);
+			Assert.True(scenes[shown].activeSelf && !scenes[1 - shown].activeSelf);
+		}
+
+		// Shaking stars hop between their spots until stopped.
+		Transform[] spots = { At("p0", 5f, 5f), At("p1", -5f, 5f) };
+		GameObject star = Obj("shakeStar"); star.AddComponent<ShakeStar_with111>().pos = spots;
+		ShakeStarManager_with111 shake = Obj("shake").AddComponent<ShakeStarManager_with111>();
+		shake.star = new[] { star };
+		shake.SendMessage("ActionAnimation");
+		Engine.Run(0.3f);
+		Assert.Equal(5f, star.transform.position.y, 2);
+		shake.SendMessage("StopAnimation");
+		Vector3 stopped = star.transform.position;
+		Engine.Run(0.5f);
+		Assert.Equal(stopped, star.transform.position);
+		Assert.False(shake.gameObject.activeSelf);
+
+		// The map: a swipe of more than 0.03 turns a page (2.78 on a 4:3 screen); a short one snaps back.
+		GameObject map = Scene.Box("Map_Object", Vector3.zero);
+		map.transform.localScale = new Vector3(8f, 2f, 1f);
+		Scene.Box("Background_Alpha", new Vector3(0f, -3f, 0f));
+		Wired<DragHandeler_with111_JS>(Obj("drag"), d => { d.targetCamera = cam; d.map_object = map; });
+		Engine.Step();
+		Drag(cam, map, new Vector3(-1f, 0f, 0f)); Engine.MouseUp(); Engine.Run(0.4f);
+		Assert.Equal(-2.78f, map.transform.position.x, 2);
+		Engine.MouseDown(ScreenOf(cam, new Vector3(0f, 0f, 0f))); Engine.Step();
+		Engine.MouseMove(ScreenOf(cam, new Vector3(0.02f, 0f, 0f))); Engine.Step();
+		Engine.MouseUp(); Engine.Run(0.4f);
+		Assert.Equal(-2.78f, map.transform.position.x, 2);
+		// A press on another collider turns no page.
+		Scene.Tap(GameObject.Find("Background_Alpha")); Engine.Run(0.4f);
+		Scene.Tap(GameObject.Find("Background_Alpha")); Engine.Run(0.4f);
+		Assert.Equal(-2.78f, map.transform.position.x, 2);
+		Drag(cam, map, new Vector3(-3.78f, 0f, 0f)); Engine.MouseUp(); Engine.Run(0.4f);
+		Assert.Equal(-5.56f, map.transform.position.x, 2);   // the last page is still reached
+		Engine.MouseDown(ScreenOf(cam, new Vector3(-2f, 0f, 0f))); Engine.Step();
+		Engine.MouseMove(ScreenOf(cam, new Vector3(-1f, 0f, 0f))); Engine.Step();
+		Engine.MouseUp(); Engine.Run(0.4f);
+		Assert.Equal(-2.78f, map.transform.position.x, 2);   // a swipe right goes back a page
+		Scene.NoErrors();
+	}
 }
