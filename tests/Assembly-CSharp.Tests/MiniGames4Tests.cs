@@ -1,0 +1,1259 @@
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+// Mini-games (4): jobs of JOBS.md section "Mini-games (4)", each played from its entry class.
+public class MiniGames4Tests
+{
+	static GameObject Off(string name, Transform parent = null)
+	{
+		var go = new GameObject(name);
+		if (parent != null) go.transform.parent = parent;
+		go.SetActive(false);
+		return go;
+	}
+
+	static GameObject[] Offs(string name, int n)
+	{
+		var a = new GameObject[n];
+		for (int i = 0; i < n; i++) a[i] = Off(name + i);
+		return a;
+	}
+
+	static void Path(string name, params Vector3[] nodes)
+	{
+		var p = new GameObject(name).AddComponent<iTweenPath>();
+		p.pathName = name;
+		p.nodes = new List<Vector3>(nodes);
+	}
+
+	static T At<T>(string name, Vector3 pos) where T : Component
+	{
+		var go = new GameObject(name);
+		go.transform.position = pos;
+		return go.AddComponent<T>();
+	}
+
+	// ---------------------------------------------------------------- e109w2g2 / e109w2g3
+
+	class Restaurant
+	{
+		public GameController_e109W2G2 gc;
+		public QuestionManager_e109W2G2 qm;
+		public Charactor_e109W2G2 benny;
+		public Table_e109W2G2 table;
+		public GameObject food, carrier, point, center, bubble;
+	}
+
+	static Restaurant MakeRestaurant()
+	{
+		var r = new Restaurant();
+		Camera cam = Scene.MainCamera();
+		var tables = new GameObject[4];
+		for (int i = 0; i < 4; i++) tables[i] = new GameObject("Table0" + (i + 1));
+		foreach (GameObject t in tables) t.AddComponent<Table_e109W2G2>();
+		r.table = tables[0].GetComponent<Table_e109W2G2>();
+		r.point = new GameObject("point0");
+		r.point.transform.position = new Vector3(2f, 0f, 0f);
+		r.point.AddComponent<TablePoint_e109W2G2>().tableNumber = 0;
+		r.center = new GameObject("center0");
+		r.center.transform.position = new Vector3(2f, -1f, 0f);
+
+		r.bubble = new GameObject("bubble");
+		var pulse = new GameObject("tableFeedback").AddComponent<ScaleLoopSpeechBubble_e109W2G3>();
+		pulse.table = new[] { r.bubble };
+		pulse.defaultScale = Vector3.one; pulse.targetScale = Vector3.one * 1.2f; pulse.playTime = 0.3f;
+
+		r.gc = new GameObject("gameController").AddComponent<GameController_e109W2G2>();
+		r.gc.table = tables;
+		r.gc.tableSelectPoint = new[] { r.point.transform };
+		r.gc.tableCenterPoint = new[] { r.center.transform };
+		r.gc.dialogSuccess = Offs("good", 2);
+		r.gc.dialogFail = Offs("bad", 2);
+		r.gc.soundFly = Off("soundFly");
+		r.gc.soundSelect = Off("soundSelect");
+		r.gc.tableFeedback = pulse.gameObject;
+		var touch = new GameObject("touch").AddComponent<Touch_Controller_Multi>();
+		touch.game_Controller = r.gc.gameObject;
+		touch.targetCamera = cam;
+
+		// A flying carrier (AnimalBehaviorAllowOverlap, as FoodManager's copies) holds the food.
+		r.carrier = new GameObject("ufo");
+		r.carrier.transform.position = new Vector3(-2f, 0f, 0f);
+		r.carrier.AddComponent<Animator>();
+		r.carrier.AddComponent<AnimalBehaviorAllowOverlap>().isLookAtMoveDirection = false;
+		r.food = Scene.Box("cake", new Vector3(-2f, 0f, 0f), r.carrier.transform);
+		r.food.tag = "UFO";
+		var item = r.food.AddComponent<FoodItem_e109W2G2>();
+		item.myParent = r.carrier.transform;
+		item.tableScale = Vector3.one * 0.5f;
+
+		Path("walk_in", new Vector3(5f, 3f, 0f), new Vector3(3f, 3f, 0f));
+		Path("jump_in", new Vector3(3f, 3f, 0f), new Vector3(2f, 1f, 0f));
+		Path("walk_out", new Vector3(2f, 1f, 0f), new Vector3(6f, 3f, 0f));
+		Path("jump_out", new Vector3(2f, 1f, 0f), new Vector3(3f, 3f, 0f));
+
+		r.qm = new GameObject("questionManager").AddComponent<QuestionManager_e109W2G2>();
+		r.qm.intervalTime = 0.5f;
+		r.qm.dialogEnd = Off("end");
+		r.qm.bennyTable = tables[0];
+		r.qm.notBennyTable = new[] { tables[1], tables[2], tables[3] };
+		r.benny = new GameObject("benny").AddComponent<Charactor_e109W2G2>();
+		r.benny.transform.position = new Vector3(5f, 3f, 0f);
+		r.benny.baseTransform = new GameObject("bennyBase").transform;
+		r.benny.questionManager = r.qm;
+		r.qm.bennyCharactor = r.benny.gameObject;
+		r.benny.pathIn = new[] { "jump_in", "jump_in", "walk_in" };
+		r.benny.pathOut = new[] { "jump_out", "jump_out", "walk_out" };
+		r.benny.moveTime = 0.5f; r.benny.jumpTime = 0.3f; r.benny.rotateTime = 0.1f;
+		r.benny.myFood = new[] { "cake" };
+		r.benny.handFood = Offs("hand", 1); r.benny.headFood = Offs("head", 1);
+		r.benny.questionDialog = Offs("ask", 1);
+		r.benny.speechBubble = Off("speech");
+		r.benny.speechBubbleScleAnimation = pulse.gameObject;
+		r.benny.pork = Off("pork"); r.benny.eatingAnimation = Off("eat");
+		r.benny.actionMoveIn = Off("moveIn"); r.benny.actionMoveOut = Off("moveOut"); r.benny.actionIdle = Off("idle");
+		// The three other guests have already eaten and left.
+		var others = new GameObject[3];
+		for (int i = 0; i < 3; i++)
+		{
+			others[i] = new GameObject("guest" + i);
+			others[i].AddComponent<Charactor_e109W2G2>().myState = "Complete";
+		}
+		r.qm.notBennyCharactor = others;
+		return r;
+	}
+
+	static void DragTo(GameObject what, Vector3 world)
+	{
+		Engine.MouseDown(Engine.ScreenPointOf(what)); Engine.Step();
+		Vector3 s = Camera.main.WorldToScreenPoint(world);
+		Engine.MouseMove(new Vector2(s.x, s.y)); Engine.Step();
+		Engine.MouseUp(); Engine.Step(2);
+	}
+
+	[Fact]
+	public void job_e109w2g2()
+	{
+		Scene.Fresh();
+		Restaurant r = MakeRestaurant();
+		r.qm.SendMessage("StartQuestion");                 // from the scene
+		Engine.Run(3f);
+		Assert.True(r.benny.actionMoveIn.activeSelf);       // benny is asked (3 in 4, repeated)
+		Assert.False(r.table.GetisBlankTable());
+		Assert.Same(r.table.gameObject, r.benny.myTable);
+		r.benny.SendMessage("MoveIn");                      // benny's move-in action
+		r.benny.SendMessage("AddFoodName");
+		Engine.Run(2f);                                     // walk, jump, sit, ask
+		Assert.Equal("Sitdown", r.benny.GetState());
+		Assert.True(r.benny.questionDialog[0].activeSelf && r.benny.pork.activeSelf);
+		Assert.Equal("cake", r.table.GetMyFood());
+
+		Engine.MouseDown(Engine.ScreenPointOf(r.food)); Engine.Step();
+		Assert.True(r.gc.soundSelect.activeSelf);           // grabbing a UFO food
+		Vector3 s = Camera.main.WorldToScreenPoint(r.point.transform.position);
+		Engine.MouseMove(new Vector2(s.x, s.y)); Engine.Step();
+		Engine.MouseUp(); Engine.Step(2);
+		Assert.Contains(r.gc.dialogSuccess, d => d.activeSelf);
+		Assert.True(r.gc.soundFly.activeSelf);
+		Assert.Equal("none", r.table.GetMyFood());
+		Assert.False(r.food.GetComponent<BoxCollider>().enabled);
+		Engine.Run(1f);
+		Assert.True(Vector3.Distance(r.food.transform.position, r.center.transform.position) < 0.01f);
+		Assert.Equal(0.5f, r.food.transform.localScale.x, 2);
+		Assert.True(r.benny.eatingAnimation.activeSelf);
+		Engine.Run(6f);
+		Assert.True(r.benny.actionMoveOut.activeSelf);       // eaten: benny leaves
+		r.benny.SendMessage("AddEatingCount");               // benny's move-out action
+		r.benny.SendMessage("JumpOut");
+		Engine.Step(2);
+		Assert.True(r.table.GetisBlankTable());
+		Assert.True(r.carrier == null);                      // the plate is cleared
+		Engine.Run(1.5f);
+		Assert.Equal("Complete", r.benny.GetState());
+		Assert.True(r.qm.dialogEnd.activeSelf);              // four guests complete
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void e109w2g2_wrong_food_or_far_drop_fails_and_food_flies_back()
+	{
+		Scene.Fresh();
+		Restaurant r = MakeRestaurant();
+		r.table.SetMyFood("pie");                           // the guest asked for something else
+		DragTo(r.food, r.point.transform.position);
+		Assert.Contains(r.gc.dialogFail, d => d.activeSelf);
+		Assert.DoesNotContain(r.gc.dialogSuccess, d => d.activeSelf);
+		Assert.False(r.food.GetComponent<FoodItem_e109W2G2>().GetSelectedBoolean());
+		Engine.Run(0.6f);
+		Assert.Equal(Vector3.zero, r.food.transform.localPosition);   // back on its carrier
+		Assert.Equal("pie", r.table.GetMyFood());
+
+		foreach (GameObject d in r.gc.dialogFail) d.SetActive(false);
+		r.table.SetMyFood("cake");                           // right food, dropped far from the table
+		DragTo(r.food, new Vector3(0f, 2f, 0f));
+		Assert.Contains(r.gc.dialogFail, d => d.activeSelf);
+		Assert.Equal("cake", r.table.GetMyFood());
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void e109w2g2_questions_wait_for_free_tables()
+	{
+		Scene.Fresh();
+		Restaurant r = MakeRestaurant();
+		r.qm.notBennyTable[0].SendMessage("SetisBlankTable", false);
+		r.qm.notBennyTable[1].SendMessage("SetisBlankTable", false);
+		r.qm.SendMessage("StartQuestion");                   // only two tables free: nobody is asked
+		Engine.Run(2f);
+		Assert.False(r.benny.actionMoveIn.activeSelf);
+		r.qm.notBennyTable[1].SendMessage("ReSet");          // a guest left: three free
+		Engine.Run(3f);
+		Assert.True(r.benny.actionMoveIn.activeSelf);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void e109w2g2_food_manager_sends_out_flying_copies()
+	{
+		Scene.Fresh();
+		Restaurant r = MakeRestaurant();
+		var sky = new GameObject("sky");
+		sky.AddComponent<MeshRenderer>();
+		sky.transform.localScale = new Vector3(4f, 2f, 1f);
+		var fly = r.carrier.GetComponent<AnimalBehaviorAllowOverlap>();
+		fly.moveBoundary = sky; fly.speed = 1f;
+		r.carrier.SetActive(false);                          // the template
+		var fm = new GameObject("foodManager").AddComponent<FoodManager_e109W2G2>();
+		fm.food = new[] { r.carrier };
+		fm.createInterval = 1f;
+		fm.SendMessage("Play");                              // from the scene
+		Engine.Run(2.1f);
+		GameObject copy = GameObject.Find("ufo(Clone)");
+		Assert.NotNull(copy);
+		Vector3 start = copy.transform.position;
+		Engine.Run(0.5f);
+		Assert.NotEqual(start, copy.transform.position);     // MoveStart: it flies
+		fm.SendMessage("Stop");
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void job_e109w2g3()
+	{
+		Scene.Fresh();
+		var bubble = new GameObject("bubble");
+		var pulse = new GameObject("pulse").AddComponent<ScaleLoopSpeechBubble_e109W2G3>();
+		pulse.table = new[] { bubble };
+		pulse.defaultScale = Vector3.one; pulse.targetScale = Vector3.one * 2f; pulse.playTime = 0.5f;
+		Engine.Run(0.5f);                                    // Start: PlayAction
+		float grown = bubble.transform.localScale.x;
+		Assert.True(grown > 1.5f);
+		Engine.Run(0.4f);                                    // ping-pong: shrinking again
+		Assert.True(bubble.transform.localScale.x < grown);
+		pulse.SendMessage("StopAction");
+		Engine.Run(0.3f);
+		Assert.Equal(Vector3.one, bubble.transform.localScale);
+		Scene.NoErrors();
+	}
+
+	// ---------------------------------------------------------------- e201_w4
+
+	// An action item of the scene: records the messages it gets (ActionStart, SetIndex).
+	class Hear : MonoBehaviour
+	{
+		public List<string> got = new List<string>();
+		void ActionStart() { got.Add("ActionStart"); }
+		void SetIndex(int i) { got.Add("SetIndex" + i); }
+		public int Count(string m) { return got.FindAll(x => x == m).Count; }
+	}
+
+	static Hear Ear(string name, bool active = true)
+	{
+		var go = new GameObject(name);
+		go.SetActive(active);
+		return go.AddComponent<Hear>();
+	}
+
+	static GameObject Spot(string name, float x, string tag = "CollisionBox")
+	{
+		GameObject go = Scene.Box(name, new Vector3(x, 0f, 2f));
+		go.tag = tag;
+		return go;
+	}
+
+	[Fact]
+	public void job_e201_w4()
+	{
+		Scene.Fresh();
+		Scene.MainCamera();
+		GameObject key1 = Spot("key1", -3f), key2 = Spot("key2", 0f), tree = Spot("tree", 3f);
+		var ispy = new GameObject("ispy").AddComponent<Controller_ClickMove_E201_W4_ispy_key>();
+		ispy.interactionItems = new[] { key1, key2, tree };
+		Hear f1 = Ear("find1"), f2 = Ear("find2"), f3 = Ear("find3");
+		ispy.actionItem_FindInteractionItems = new[] { f1.gameObject, f2.gameObject, f3.gameObject };
+		ispy.gimmickInteractionItems = new GameObject[0];
+		ispy.actionItem_GimmickInteractionItems = new GameObject[0];
+		ispy.answerItems = new[] { key1, key2 };
+		Hear ending = Ear("ending", false), start = Ear("start"), wait = Ear("wait");
+		ispy.actionItem_Ending = ending.gameObject;
+		ispy.startActionItem = start.gameObject;
+		ispy.waitActionItem = wait.gameObject;
+		ispy.waitDelayTime = 2f;
+		ispy.touchInduceEff = new GameObject("hint");
+		Engine.Step();
+		Assert.Equal(1, start.Count("ActionStart"));
+		Scene.Tap(key1); ispy.SendMessage("SetTargetCamera");     // touch still off
+		Assert.Empty(f1.got);
+		ispy.SendMessage("SetIsTouchEnable");                       // from the scene
+		Scene.Tap(key1);
+		Assert.False(ispy.touchInduceEff.activeSelf);               // a tap hides the hint
+		ispy.SendMessage("SetTargetCamera");
+		Assert.Equal(1, f1.Count("ActionStart"));
+		Engine.Run(2.1f);
+		Assert.Equal(1, wait.Count("ActionStart"));                 // idle hint every 2 s
+		Scene.Tap(key2); ispy.SendMessage("SetTargetCamera");
+		Assert.Equal(1, f2.Count("ActionStart"));
+		Assert.True(ending.gameObject.activeSelf);                  // both keys found
+		Scene.Tap(tree); ispy.SendMessage("SetTargetCamera");
+		Assert.Equal(1, f3.Count("ActionStart"));
+		Assert.Equal(1, ending.Count("ActionStart"));               // once
+
+		// The treasure variant: taps count only after SetOnClick; the camera aims 1 back on z.
+		var tr = new GameObject("treasure").AddComponent<Controller_ClickMove_E201_w4_treasure>();
+		tr.interactionItems = new[] { key1 };
+		tr.actionItem_FindInteractionItem = new[] { f1.gameObject };
+		tr.answerItems = new[] { key2, key1 };
+		Hear cam = Ear("moveCam"), find = Ear("findItem"), findEnd = Ear("findEnd", false), end2 = Ear("end2", false);
+		tr.actionItem_MoveCam = cam.gameObject; tr.actionItem_FindItem = find.gameObject;
+		tr.actionItem_FindItemEnding = findEnd.gameObject; tr.actionItem_Ending = end2.gameObject;
+		tr.temp_CamPos = new GameObject("camPos");
+		Scene.Tap(key1); tr.SendMessage("SetTargetCamera");
+		Assert.Empty(cam.got);
+		tr.SendMessage("SetOnClick");
+		Scene.Tap(key1); tr.SendMessage("SetTargetCamera");
+		Assert.Equal(2, f1.Count("ActionStart"));
+		Assert.Equal(new List<string> { "SetIndex1", "ActionStart" }, find.got);
+		Assert.Equal(new Vector3(-3f, 0f, 1f), tr.temp_CamPos.transform.position);
+		Assert.Equal(1, cam.Count("ActionStart"));
+		Scene.Tap(key2); tr.SendMessage("SetTargetCamera");
+		Assert.True(findEnd.gameObject.activeSelf);
+		Assert.False(end2.gameObject.activeSelf);                   // the ending waits for a later tap
+		Scene.Tap(tree); tr.SendMessage("SetTargetCamera");
+		Assert.True(end2.gameObject.activeSelf);
+		Assert.Equal(1, findEnd.Count("ActionStart"));
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void e201_w4_other_collider_clears_target_and_paused_taps_are_ignored()
+	{
+		Scene.Fresh();
+		Scene.MainCamera();
+		GameObject key1 = Spot("key1", -3f), rock = Spot("rock", 3f, "Untagged");
+		var tr = new GameObject("treasure").AddComponent<Controller_ClickMove_E201_w4_treasure>();
+		tr.interactionItems = new GameObject[0];
+		tr.answerItems = new[] { key1 };
+		Hear cam = Ear("moveCam"), find = Ear("findItem");
+		tr.actionItem_MoveCam = cam.gameObject; tr.actionItem_FindItem = find.gameObject;
+		tr.actionItem_FindItemEnding = Ear("findEnd", false).gameObject;
+		tr.temp_CamPos = new GameObject("camPos");
+		tr.SendMessage("SetOnClick");
+		Scene.Tap(key1); Scene.Tap(rock);                           // the rock cancels the key
+		tr.SendMessage("SetTargetCamera");
+		Assert.Empty(cam.got);
+		Time.timeScale = 0f;
+		Scene.Tap(key1); tr.SendMessage("SetTargetCamera");         // paused: ignored
+		Time.timeScale = 1f;
+		Assert.Empty(cam.got);
+		Scene.Tap(key1); tr.SendMessage("SetTargetCamera");
+		Assert.Equal(1, cam.Count("ActionStart"));
+		Scene.NoErrors();
+	}
+
+	// ---------------------------------------------------------------- e201w3
+
+	static e201w3_InputManager MakeFishPond()
+	{
+		Camera cam = Scene.MainCamera();
+		var im = new GameObject("input").AddComponent<e201w3_InputManager>();
+		im.targetCamera = cam;
+		var fish = new GameObject[3];
+		im.fishParent = new GameObject[3]; im.fish_Rotate = new GameObject[3]; im.fish_Rotate_Inner = new GameObject[3];
+		var tico = new GameObject[3];
+		for (int i = 0; i < 3; i++)
+		{
+			fish[i] = Scene.Box("npc_fish_0" + (i + 1), new Vector3(-3f + 3f * i, -2f, 0f));
+			var ring = new GameObject("ring" + i);
+			ring.transform.position = new Vector3(-3f + 3f * i, 2f, 0f);
+			ring.AddComponent<e201w3_FishRotator_Object>();
+			im.fishParent[i] = ring;
+			im.fish_Rotate_Inner[i] = new GameObject("inner" + i);
+			im.fish_Rotate_Inner[i].transform.parent = ring.transform;
+			im.fish_Rotate_Inner[i].transform.localPosition = Vector3.zero;
+			im.fish_Rotate[i] = new GameObject("outer" + i);
+			im.fish_Rotate[i].transform.parent = ring.transform;
+			im.fish_Rotate[i].transform.localPosition = new Vector3(0f, 0f, 1f);
+			tico[i] = new GameObject("tico" + i);
+			tico[i].transform.position = ring.transform.position;
+		}
+		im.fish1 = fish[0]; im.fish2 = fish[1]; im.fish3 = fish[2];
+		im.ticoPosition1 = tico[0]; im.ticoPosition2 = tico[1]; im.ticoPosition3 = tico[2];
+		im.eff1 = Off("eff1"); im.eff2 = Off("eff2"); im.eff3 = Off("eff3");
+		im.successAction = Ear("success").gameObject;
+		im.EndScene = Off("end");
+		return im;
+	}
+
+	[Fact]
+	public void job_e201w3()
+	{
+		Scene.Fresh();
+		e201w3_InputManager im = MakeFishPond();
+		Hear success = im.successAction.GetComponent<Hear>();
+		Scene.Tap(im.fish1);
+		Assert.True(im.eff1.activeSelf);
+		Assert.False(im.fish1.GetComponent<Collider>().enabled);
+		Assert.Equal(1, im.cnt);
+		Assert.Equal(1, success.Count("ActionStart"));
+		Engine.Run(0.6f);                                    // swum to Tico, turned to yaw 25
+		Assert.Equal(25f, im.fish1.transform.eulerAngles.y, 1);
+		float turned = im.fishParent[0].transform.eulerAngles.y;
+		Assert.True(turned > 0f);                            // the ring turns
+		Engine.Run(0.6f);                                    // synced: eased onto the ring's point
+		Assert.True(Vector3.Distance(im.fish1.transform.position, im.fish_Rotate[0].transform.position) < 0.5f);
+		Scene.Tap(im.fish2); Scene.Tap(im.fish3);
+		Assert.False(im.EndScene.activeSelf);
+		Engine.Run(1.2f);
+		Assert.Equal(3, im.cnt);
+		Assert.Equal(270f, im.fish3.transform.eulerAngles.y, 1);
+		Assert.True(im.EndScene.activeSelf);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void e201w3_a_fish_counts_once_and_paused_or_other_taps_do_nothing()
+	{
+		Scene.Fresh();
+		e201w3_InputManager im = MakeFishPond();
+		GameObject rock = Scene.Box("rock", new Vector3(0f, -4f, 0f));
+		Scene.Tap(rock);
+		Time.timeScale = 0f;
+		Scene.Tap(im.fish2);
+		Time.timeScale = 1f;
+		Assert.Equal(0, im.cnt);
+		Assert.False(im.eff2.activeSelf);
+		Scene.Tap(im.fish2);
+		Scene.Tap(im.fish2);                                 // its collider is off now
+		Assert.Equal(1, im.cnt);
+		Scene.NoErrors();
+	}
+
+	// ---------------------------------------------------------------- e201w3g2
+
+	static e201w3g2_GameManager MakeParking()
+	{
+		Scene.MainCamera(true, 8f).transform.position = new Vector3(0f, 0f, 990f);
+		var gm = new GameObject("GameManager").AddComponent<e201w3g2_GameManager>();
+		gm.car_Object = new GameObject[6];
+		for (int i = 0; i < 6; i++)
+		{
+			gm.car_Object[i] = Scene.Box("car" + i, new Vector3(-5f + 2f * i, 0f, 1000f));
+			var car = gm.car_Object[i].AddComponent<e201w3g2_Car>();
+			car.GameManager = gm.gameObject; car.myNumber = i;
+		}
+		gm.SE_Touch_Horn = Offs("horn", 3);
+		gm.SE_Wait_Horn = Off("waitHorn"); gm.SE_New_Episode = Off("newEpisode");
+		gm.touch_Effect = Offs("touchEff", 6);
+		gm.startCar_00 = Off("start0"); gm.startCar_01 = Off("start1");
+		gm.startCar_02 = Offs("start2_", 2); gm.startCar_03 = Offs("start3_", 2);
+		gm.startCar_04 = Offs("start4_", 2); gm.startCar_05 = Offs("start5_", 2);
+		gm.endScene_Effect = Off("endEff"); gm.endScene = Off("end");
+		gm.guideHand = new GameObject("guideHand");
+		return gm;
+	}
+
+	[Fact]
+	public void job_e201w3g2()
+	{
+		Scene.Fresh();
+		e201w3g2_GameManager gm = MakeParking();
+		Engine.Run(2.1f);                                    // touch on after 2 s
+		Scene.Tap(gm.car_Object[2]);
+		Assert.True(gm.touch_Effect[2].activeSelf);
+		Assert.True(gm.startCar_02[1].activeSelf);           // car 0 has not moved yet
+		Assert.False(gm.guideHand.activeSelf);
+		Assert.Contains(gm.SE_Touch_Horn, h => h.activeSelf);
+		gm.car_Object[2].transform.position = new Vector3(-1f, 0f, 920f);   // its start animation drives off
+		Engine.Step();
+		Assert.False(gm.car_Object[2].activeSelf);
+		foreach (int n in new[] { 0, 1, 3, 4, 5 })
+		{
+			Engine.Run(2.1f);
+			Scene.Tap(gm.car_Object[n]);
+			Assert.True(gm.touch_Effect[n].activeSelf);
+		}
+		Assert.True(gm.startCar_03[0].activeSelf);           // car 1 had moved
+		Assert.True(gm.startCar_04[0].activeSelf);           // cars 2 and 0 had moved
+		Assert.False(gm.endScene.activeSelf);
+		Engine.Run(0.6f);
+		Assert.True(gm.endScene.activeSelf && gm.endScene_Effect.activeSelf && gm.SE_New_Episode.activeSelf);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void e201w3g2_cool_down_moving_car_pause_idle_horn_and_tilt()
+	{
+		Scene.Fresh();
+		e201w3g2_GameManager gm = MakeParking();
+		Scene.Tap(gm.car_Object[0]);                         // before touch is on
+		Assert.False(gm.touch_Effect[0].activeSelf);
+		Engine.Run(2.1f);
+		Time.timeScale = 0f;
+		Scene.Tap(gm.car_Object[0]);
+		Time.timeScale = 1f;
+		Assert.False(gm.touch_Effect[0].activeSelf);
+		gm.car_Object[1].transform.eulerAngles = new Vector3(10f, 30f, 2.5f);  // mid-wobble
+		Scene.Tap(gm.car_Object[1]);
+		Assert.Equal(0f, gm.car_Object[1].transform.eulerAngles.z, 3);       // the tilt is cleared
+		Assert.Equal(new Vector2(10f, 30f), new Vector2(Mathf.Round(gm.car_Object[1].transform.eulerAngles.x), Mathf.Round(gm.car_Object[1].transform.eulerAngles.y)));
+		Scene.Tap(gm.car_Object[0]);                         // cool-down
+		Assert.False(gm.touch_Effect[0].activeSelf);
+		Engine.Run(2.1f);
+		gm.touch_Effect[1].SetActive(false);
+		Scene.Tap(gm.car_Object[1]);                         // already moving
+		Assert.False(gm.touch_Effect[1].activeSelf);
+		Assert.False(gm.SE_Wait_Horn.activeSelf);
+		Engine.Run(13f);                                     // idle horn, 13 s after the last start
+		Assert.True(gm.SE_Wait_Horn.activeSelf);
+		Scene.NoErrors();
+	}
+
+	// ---------------------------------------------------------------- e201w3g3
+
+	static e201w3g3_InputManager MakeAppleTree(int n, out e201w3g3_Shaker shaker)
+	{
+		Camera cam = Scene.MainCamera(true, 6f);
+		var im = new GameObject("input").AddComponent<e201w3g3_InputManager>();
+		im.targetCamera = cam;
+		im.apples = new GameObject[n];
+		im.positions = new GameObject[n];
+		for (int i = 0; i < n; i++)
+		{
+			im.apples[i] = Scene.Box("apple" + i, new Vector3(-5f + i, 2f, 0f));
+			im.apples[i].AddComponent<e201w3g3_Applebool>();
+			im.positions[i] = new GameObject("pos" + i);
+			im.positions[i].transform.position = new Vector3(-5f + i, -3f, 0f);
+		}
+		im.appleBool = new bool[n];
+		im.appleEff = Offs("appleEff", n);
+		im.numbers = Offs("number", n);
+		im.successAction = Ear("success").gameObject;
+		im.endCutscene = Off("end");
+		im.guideHand = Off("hand");
+		shaker = new GameObject("shaker").AddComponent<e201w3g3_Shaker>();
+		shaker.shakeObject = im.apples;
+		im.timeCheck = shaker.gameObject;
+		return im;
+	}
+
+	[Fact]
+	public void job_e201w3g3()
+	{
+		Scene.Fresh();
+		e201w3g3_InputManager im = MakeAppleTree(10, out e201w3g3_Shaker shaker);
+		Engine.Step();
+		Assert.True(im.guideHand.activeSelf);
+		Scene.Tap(im.apples[4]);
+		Assert.False(im.apples[4].GetComponent<e201w3g3_Applebool>().GetBool());
+		Assert.True(im.appleEff[4].activeSelf);
+		Assert.True(im.numbers[0].activeSelf);
+		Assert.Equal(im.positions[4].transform.position, im.numbers[0].transform.position);
+		Assert.Equal(1, im.successAction.GetComponent<Hear>().Count("ActionStart"));
+		Engine.Run(2.1f);                                    // idle: three apples on the tree rock
+		Assert.Equal(3, Engine.Log.FindAll(l => l == "shake success").Count);
+		Engine.Run(0.5f);
+		Assert.Contains(im.apples, a => a.transform.eulerAngles.x > 1f);
+		Assert.Equal(0f, im.apples[4].transform.eulerAngles.x, 3);   // picked: never shaken
+		for (int i = 0; i < 10; i++) if (i != 4) Scene.Tap(im.apples[i]);
+		Assert.Equal(10, im.count);
+		Assert.True(im.endCutscene.activeSelf);
+		Engine.Run(2.5f);                                    // nothing left to shake: no hang, no hint
+		Assert.Equal(3, Engine.Log.FindAll(l => l == "shake success").Count);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void e201w3g3_a_picked_apple_counts_once_and_paused_taps_are_ignored()
+	{
+		Scene.Fresh();
+		e201w3g3_InputManager im = MakeAppleTree(3, out _);
+		Time.timeScale = 0f;
+		Scene.Tap(im.apples[0]);
+		Time.timeScale = 1f;
+		Assert.Equal(0, im.count);
+		Scene.Tap(im.apples[0]);
+		Scene.Tap(im.apples[0]);
+		Assert.Equal(1, im.count);
+		Assert.False(im.numbers[1].activeSelf);
+		Scene.NoErrors();
+	}
+
+	// ---------------------------------------------------------------- e201w4
+
+	class Chests
+	{
+		public e201w4_match_Game_Manager gm;
+		public e201w4_match_SubGame01_Manager keys;
+		public e201w4_match_SubGame02_Manager locks;
+		public Camera keyCam, lockCam;
+		public GameObject[] spheres;
+	}
+
+	static Camera Cam(string name, float y)
+	{
+		var go = new GameObject(name);
+		go.transform.position = new Vector3(0f, y, -10f);
+		Camera c = go.AddComponent<Camera>();
+		c.orthographic = true; c.orthographicSize = 6f;
+		go.SetActive(false);
+		return c;
+	}
+
+	static Chests MakeChests()
+	{
+		var c = new Chests();
+		Camera cam = Scene.MainCamera(true, 6f);
+		c.keyCam = Cam("matchCam", -20f); c.lockCam = Cam("dragCam", 20f);
+		var gm = c.gm = new GameObject("GameManager").AddComponent<e201w4_match_Game_Manager>();
+		gm.targetCamera = cam; gm.matchGame_Camera = c.keyCam;
+		gm.treasure_Box = new GameObject[4]; gm.treasure_Positions = new GameObject[4]; gm.camera_Positions = new GameObject[5];
+		for (int i = 0; i < 5; i++)
+		{
+			gm.camera_Positions[i] = new GameObject("camPos" + i);
+			gm.camera_Positions[i].transform.position = new Vector3(i, 1f, -12f);
+			if (i == 4) break;
+			gm.treasure_Box[i] = Scene.Box("treasure_box_" + "ABCD"[i], Vector3.zero);
+			gm.treasure_Box[i].AddComponent<e201w4_match_Treasure>();
+			gm.treasure_Positions[i] = new GameObject("slot" + i);
+			gm.treasure_Positions[i].transform.position = new Vector3(-4.5f + 3f * i, 0f, 0f);
+		}
+		gm.touch_Wait_Effect = Offs("wait", 4); gm.success_Treasure_Effect = Offs("opened", 4);
+		gm.treasure_Box_Opened_Case = Offs("lid", 4);
+		gm.Intro_Dialog = Off("intro"); gm.ReIntro_Dialog = Off("reintro"); gm.good_Dialog = Off("good"); gm.ending_Dialog = Off("ending");
+
+		var k = c.keys = new GameObject("matchGame").AddComponent<e201w4_match_SubGame01_Manager>();
+		gm.matchGame_Controller = k.gameObject;
+		k.targetCamera = c.keyCam; k.Game_Manager = gm.gameObject;
+		k.key = new GameObject[4]; k.key_Positions = new GameObject[4];
+		for (int i = 0; i < 4; i++)
+		{
+			k.key[i] = Scene.Box("treasure_key_" + "abcd"[i], Vector3.zero);
+			var key = k.key[i].AddComponent<e201w4_match_Key>();
+			key.myAlphabet = "abcd"[i].ToString(); key.drag_SE = Off("dragSE" + i); key.touch_SE = Off("touchSE" + i);
+			k.key_Positions[i] = new GameObject("keyPos" + i);
+			k.key_Positions[i].transform.position = new Vector3(-4.5f + 2f * i, -20f, 0f);
+		}
+		k.Fail_Dialog = Offs("keyFail", 2); k.success_Alphabet_Dialog = Offs("letter", 4); k.Wait_Dialog = Offs("keyWait", 2);
+		k.success_Effect = Off("sparkle"); k.guide_Hand = Off("guide"); k.guide_Hand_Obect = new GameObject[0];
+		k.dragGame_Camera = c.lockCam;
+
+		var l = c.locks = new GameObject("dragGame").AddComponent<e201w4_match_SubGame02_Manager>();
+		k.dragGame_Controller = l.gameObject;
+		l.targetCamera = c.lockCam; l.Game_Manager = gm.gameObject; l.matchGame_Controller = k.gameObject;
+		l.lock_Object_Group = Off("lockGroup"); l.lock_Object = Offs("lock", 2); l.lock_Open_Animation_Dialog = Offs("lockOpen", 2);
+		l.alphabet = Offs("bigLetter", 4); l.Fail_Dialog = Offs("traceFail", 2); l.move_Guide_Hand = Offs("traceGuide", 2);
+		l.start_Dialog = Offs("traceStart", 1); l.success_Dialog = Offs("quarter", 2); l.end_Action = Off("endAction");
+		l.drag_Effect = Off("trail"); l.rotation_Key = new GameObject("turningKey");
+		GameObject point = l.mouseInputPoint = new GameObject("mouseInputPoint");
+		point.AddComponent<SphereCollider>().isTrigger = true;
+		point.GetComponent<SphereCollider>().radius = 0.1f;
+		point.AddComponent<Rigidbody>().isKinematic = true;
+		point.AddComponent<e201w4_match_Drag_Input_Object>().subGame02_Manager = l.gameObject;
+		c.spheres = new GameObject[12];
+		for (int i = 0; i < 12; i++)
+		{
+			c.spheres[i] = new GameObject("t_Sphere");
+			c.spheres[i].transform.position = new Vector3(-5.5f + i, 20f, 5f);
+			c.spheres[i].AddComponent<SphereCollider>().radius = 0.3f;
+			c.spheres[i].AddComponent<e201w4_match_t_Sphere>().myNumber = i;
+		}
+		return c;
+	}
+
+	// Press at a world point seen by cam, move there in small steps through the given points, keep holding.
+	static void Trace(Camera cam, params Vector3[] world)
+	{
+		Engine.MouseDown(cam.WorldToScreenPoint(world[0])); Engine.Step();
+		MoveThrough(cam, world);
+	}
+
+	static void MoveThrough(Camera cam, params Vector3[] world)
+	{
+		Vector2 at = Input.mousePosition;
+		foreach (Vector3 w in world)
+		{
+			Vector2 to = cam.WorldToScreenPoint(w);
+			for (int f = 1; f <= 4; f++) { Engine.MouseMove(Vector2.Lerp(at, to, f / 4f)); Engine.Step(); }
+			at = to;
+		}
+	}
+
+	[Fact]
+	public void job_e201w4()
+	{
+		Scene.Fresh();
+		Chests c = MakeChests();
+		Engine.Step(2);                                      // eSetup, eStart
+		Assert.True(c.gm.Intro_Dialog.activeSelf);
+		c.gm.SendMessage("Set_eTouchListner"); c.gm.SendMessage("Enable_Touch");   // from the scene
+		Assert.Equal(4, System.Array.FindAll(c.gm.touch_Wait_Effect, e => e.activeSelf).Length);
+		GameObject boxB = c.gm.treasure_Box[1];
+		int slot = boxB.GetComponent<e201w4_match_Treasure>().Get_myCamera_Number();
+		Assert.Equal(c.gm.treasure_Positions[slot].transform.position, boxB.transform.position);
+		Scene.Tap(boxB);
+		Assert.True(c.gm.good_Dialog.activeSelf);
+		Engine.Run(1.2f);                                    // the camera flies to the chest
+		Assert.Equal(c.gm.camera_Positions[slot].transform.position, Camera.main.transform.position);
+		Assert.True(c.keyCam.gameObject.activeSelf);          // Arrived_Treansure: the key game
+		Engine.Step(3);
+		c.keys.SendMessage("Enable_Touch");                  // from the scene
+		GameObject keyB = c.keys.key[1];
+		Trace(c.keyCam, keyB.transform.position, new Vector3(7f, -20f, 0f));
+		Engine.MouseUp(); Engine.Step();
+		Assert.True(c.keys.success_Alphabet_Dialog[1].activeSelf);
+		Assert.NotNull(GameObject.Find("sparkle(Clone)"));
+		Engine.Run(2.1f);                                    // Goto_Drag_Game
+		Assert.True(c.lockCam.gameObject.activeSelf);
+		Assert.False(c.keyCam.gameObject.activeSelf);
+		Engine.Run(3.5f);                                    // lock shown, guide, then tracing
+		Assert.True(c.locks.alphabet[1].activeSelf && c.locks.lock_Object[0].activeSelf);
+		var path = new Vector3[12];
+		for (int i = 0; i < 12; i++) path[i] = c.spheres[i].transform.position;
+		Trace(c.lockCam, path[0], path[1], path[2]);
+		Engine.Run(0.6f);
+		Assert.Equal(270f, c.locks.rotation_Key.transform.localEulerAngles.y, 0);   // a quarter turn
+		Assert.Contains(c.locks.success_Dialog, d => d.activeSelf);
+		MoveThrough(c.lockCam, path[3..]);                   // on through the rest in the same drag
+		Engine.Run(4f);
+		Assert.True(c.locks.lock_Open_Animation_Dialog[0].activeSelf);
+		Engine.MouseUp(); Engine.Run(1f);
+		Assert.True(c.locks.end_Action.activeSelf);
+		Assert.False(c.locks.alphabet[1].activeSelf);
+		c.gm.SendMessage("Return_Base_Camera_Position");     // from the scene
+		Engine.Run(1.2f);
+		Assert.True(c.gm.success_Treasure_Effect[1].activeSelf);
+		c.gm.SendMessage("Set_eReStart"); Engine.Step();
+		Assert.True(c.gm.ReIntro_Dialog.activeSelf);
+		var fade = new GameObject("fade").AddComponent<AlphaColorChange_E201w4_treasure>();   // the chest glow
+		fade.target = new GameObject("glow");
+		fade.target.AddComponent<MeshRenderer>();
+		fade.alphaValue = 0.4f; fade.greenValue = 0.5f;
+		Engine.Step();
+		Assert.Equal(new Color(1f, 0.5f, 1f, 0.4f), fade.target.renderer.material.color);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void e201w4_wrong_key_short_drag_bad_trace_and_opened_chest()
+	{
+		Scene.Fresh();
+		Chests c = MakeChests();
+		Engine.Step(2);
+		c.gm.SendMessage("Set_eTouchListner"); c.gm.SendMessage("Enable_Touch");
+		Scene.Tap(c.gm.treasure_Box[1]);                     // chest B
+		Engine.Run(1.2f);
+		c.keys.SendMessage("Enable_Touch");
+		Engine.Step(3);
+		GameObject keyA = c.keys.key[0], keyB = c.keys.key[1];
+		Vector3 baseA = keyA.transform.position, baseB = keyB.transform.position;
+		Trace(c.keyCam, baseA, new Vector3(7f, -20f, 0f));  // the wrong key, far enough
+		Engine.MouseUp(); Engine.Step();
+		Assert.Contains(c.keys.Fail_Dialog, d => d.activeSelf);
+		Assert.DoesNotContain(c.keys.success_Alphabet_Dialog, d => d.activeSelf);
+		Engine.Run(0.6f);
+		Assert.True(Vector3.Distance(baseA, keyA.transform.position) < 0.01f);   // gotoBackPosition
+		Trace(c.keyCam, baseB, baseB + new Vector3(2f, 0f, 0f));                 // the right key, short
+		Engine.MouseUp(); Engine.Step();
+		Assert.False(c.keys.success_Alphabet_Dialog[1].activeSelf);
+
+		c.locks.SendMessage("Set_eSetup");                   // straight to the lock game
+		Engine.Run(3.5f);
+		GameObject[] sp = c.spheres;
+		Trace(c.lockCam, sp[0].transform.position, sp[1].transform.position, sp[0].transform.position);   // back: wrong order
+		Assert.Contains(c.locks.Fail_Dialog, d => d.activeSelf);
+		Assert.Equal(-1, c.locks.mouseInputPoint.GetComponent<e201w4_match_Drag_Input_Object>().Get_complete_Trigger_Counter());
+		foreach (GameObject d in c.locks.Fail_Dialog) d.SetActive(false);
+		MoveThrough(c.lockCam, sp[1].transform.position, sp[2].transform.position, sp[3].transform.position);
+		Engine.MouseUp(); Engine.Step();                      // an early release
+		Assert.Contains(c.locks.Fail_Dialog, d => d.activeSelf);
+		Engine.Run(0.6f);
+		Assert.Equal(0f, c.locks.rotation_Key.transform.localEulerAngles.y, 0);   // rewound
+
+		c.gm.SendMessage("Return_Base_Camera_Position");
+		Engine.Run(1.2f);
+		c.gm.SendMessage("Set_eTouchListner"); c.gm.SendMessage("Enable_Touch");
+		c.gm.good_Dialog.SetActive(false);
+		Scene.Tap(c.gm.treasure_Box[1]);                     // already opened: skipped
+		Assert.False(c.gm.good_Dialog.activeSelf);
+		Scene.NoErrors();
+	}
+
+	// ---------------------------------------------------------------- e202w1
+
+	static e202w1_GameManager MakeFarm()
+	{
+		Camera cam = Scene.MainCamera(true, 6f);
+		var gm = new GameObject("GameManager").AddComponent<e202w1_GameManager>();
+		gm.targetCamera = cam;
+		gm.jumpPosition = new GameObject("jump");
+		gm.jumpPosition.transform.position = new Vector3(0f, 4f, 0f);
+		gm.landingPosition = new GameObject[4];
+		for (int i = 0; i < 4; i++)
+		{
+			Scene.Box("puzzle_" + new[] { "cow", "duck", "pig", "sheep" }[i] + "_3d_001_e202w1", new Vector3(-4.5f + 3f * i, -3f, 0f));
+			gm.landingPosition[i] = new GameObject("land" + i);
+			gm.landingPosition[i].transform.position = new Vector3(-4.5f + 3f * i, 3f, 5f);
+		}
+		gm.touchEffect = new[] { new GameObject("fx0"), new GameObject("fx1"), new GameObject("fx2"), new GameObject("fx3") };
+		gm.cow_Dialog = Off("cowSays"); gm.duck_Dialog = Off("duckSays"); gm.pig_Dialog = Off("pigSays"); gm.sheep_Dialog = Off("sheepSays");
+		gm.ending_Dialog = Off("ending");
+		return gm;
+	}
+
+	[Fact]
+	public void job_e202w1()
+	{
+		Scene.Fresh();
+		e202w1_GameManager gm = MakeFarm();
+		Engine.Step();
+		GameObject cow = GameObject.Find("puzzle_cow_3d_001_e202w1"), pig = GameObject.Find("puzzle_pig_3d_001_e202w1");
+		Scene.Tap(cow);
+		Assert.Equal(3, gm.CompleteCount);
+		Assert.True(gm.cow_Dialog.activeSelf);
+		Assert.False(gm.touchEffect[0].activeSelf);
+		Scene.Tap(pig);                                      // mid-jump: ignored
+		Assert.Equal(3, gm.CompleteCount);
+		Engine.Run(1.2f);
+		Assert.Equal(gm.landingPosition[3].transform.position, cow.transform.position);
+		Assert.Equal(0.6f, cow.transform.localScale.x, 3);
+		foreach (string a in new[] { "duck", "pig", "sheep" })
+		{
+			Scene.Tap(GameObject.Find("puzzle_" + a + "_3d_001_e202w1"));
+			Engine.Run(1.2f);
+		}
+		Assert.Equal(0, gm.CompleteCount);
+		Assert.True(gm.ending_Dialog.activeSelf);
+		Assert.True(gm.pig_Dialog.activeSelf);
+
+		// Drag an item onto its target (a check item of a game item).
+		GameObject target = Scene.Box("barn", new Vector3(3f, -20f, 0f));
+		target.GetComponent<BoxCollider>().isTrigger = true;
+		var check = target.AddComponent<CheckItem_e202w1>();
+		check.obj_CheckBoxEnter = new[] { Off("glow") };
+		check.dialog_Fail = Off("fail"); check.dialog_Success = Off("yes"); check.pressSound = Off("checkPress");
+		DragItem_e202w1 item = MakeDragItem("hay", new Vector3(-3f, -20f, 0f), 0);
+		MakeGameItem(target);
+		Camera.main.transform.position = new Vector3(0f, -20f, -10f);
+		Trace(Camera.main, item.transform.position, target.transform.position);
+		Assert.True(check.obj_CheckBoxEnter[0].activeSelf);   // over the target
+		Engine.MouseUp(); Engine.Step();
+		Assert.True(check.dialog_Success.activeSelf);
+		Assert.False(target.GetComponent<Collider>().enabled);
+		Engine.Run(1f);
+		Assert.True(Vector3.Distance(item.transform.position, new Vector3(3f, -20f, -0.05f)) < 0.01f);   // lobbed onto it
+		Scene.NoErrors();
+	}
+
+	static DragItem_e202w1 MakeDragItem(string name, Vector3 at, int index)
+	{
+		GameObject go = Scene.Box(name, at);
+		go.AddComponent<Rigidbody>().useGravity = false;
+		var item = go.AddComponent<DragItem_e202w1>();
+		item.indexDragItem = index; item.pressSound = Off(name + "Sound");
+		return item;
+	}
+
+	// A game item with two targets to fill (multi-answer): the first is the one played.
+	static CbGameItem_Main MakeGameItem(GameObject target)
+	{
+		var go = Off("gameItem");
+		var game = go.AddComponent<CbGameItem_Main>();
+		game.bMultiAnswerMode = true;
+		game.checkItems = new List<GameObject> { target, Off("otherTarget") };
+		go.SetActive(true);
+		return game;
+	}
+
+	[Fact]
+	public void e202w1_wrong_item_fails_and_unlocks_in_retry_mode()
+	{
+		Scene.Fresh();
+		Scene.MainCamera(true, 6f);
+		GameObject target = Scene.Box("barn", new Vector3(3f, 0f, 0f));
+		target.GetComponent<BoxCollider>().isTrigger = true;
+		var check = target.AddComponent<CheckItem_e202w1>();
+		check.obj_CheckBoxEnter = new GameObject[0];
+		check.dialog_Fail = Off("fail"); check.dialog_Success = Off("yes"); check.pressSound = Off("checkPress");
+		check.bFailMode = false;
+		DragItem_e202w1 wrong = MakeDragItem("egg", new Vector3(-3f, 0f, 0f), 5);
+		MakeGameItem(target);
+		Engine.Step();
+		Trace(Camera.main, wrong.transform.position, target.transform.position);
+		Engine.MouseUp(); Engine.Step();
+		Assert.True(check.dialog_Fail.activeSelf);
+		Assert.False(check.dialog_Success.activeSelf);
+		Assert.True(target.GetComponent<Collider>().enabled);   // bFailMode false: tried again
+		Assert.False(check.bStopProcess);
+		Engine.Step(2);
+		Assert.Equal(new Vector3(-3f, 0f, 0f), wrong.transform.position);   // back to its start
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void e202w1_helpers_wait_timer_step_count_look_at()
+	{
+		Scene.Fresh();
+		var wait = new GameObject("wait").AddComponent<WaitTimer_e202w1>();
+		wait.dialog = Off("hurry"); wait.dialogM = new GameObject[0];
+		var steps = new GameObject("steps").AddComponent<StepCount_e202w1>();
+		steps.nextScene = Off("next");
+		var look = new GameObject("look").AddComponent<LookAt_itween_e202w1>();
+		look.chracter = new GameObject("hero"); look.chracter2 = new GameObject("friend");
+		look.lookTarget = new GameObject("barn");
+		look.lookTarget.transform.position = new Vector3(5f, 0f, 0f);
+		look.delaytime = 0.5f;
+		look.SendMessage("ActionStart");                     // from an action sequence
+		for (int i = 0; i < 3; i++) steps.SendMessage("StepCount");
+		Engine.Run(9.5f);
+		Assert.False(wait.dialog.activeSelf);
+		Assert.False(steps.nextScene.activeSelf);
+		Assert.Equal(90f, look.chracter.transform.eulerAngles.y, 1);   // facing the barn
+		Assert.Equal(90f, look.chracter2.transform.eulerAngles.y, 1);
+		steps.SendMessage("StepCount");                      // the fourth
+		Engine.Run(0.7f);
+		Assert.True(wait.dialog.activeSelf);                 // 10 s idle
+		Assert.True(steps.nextScene.activeSelf);
+		Assert.False(steps.gameObject.activeSelf);
+		Scene.NoErrors();
+	}
+
+	// ---------------------------------------------------------------- e202w2
+
+	static void Set(object o, string field, object value) { o.GetType().GetField(field).SetValue(o, value); }
+	static T Get<T>(object o, string field) { return (T)o.GetType().GetField(field).GetValue(o); }
+
+	// The pig and sheep games share their fields; the hiding spots are named objects 0..3.
+	static MonoBehaviour MakeISpy<T>(string[] spots) where T : MonoBehaviour
+	{
+		Camera cam = Scene.MainCamera(true, 6f);
+		var gm = new GameObject("GameManager").AddComponent<T>();
+		var heroPos = new GameObject[4];
+		for (int i = 0; i < 4; i++)
+		{
+			Scene.Box(spots[i], new Vector3(-4.5f + 3f * i, 0f, 0f));
+			heroPos[i] = new GameObject("heroPos" + i);
+			heroPos[i].transform.position = new Vector3(-4.5f + 3f * i, 0f, 3f);
+		}
+		Set(gm, "heroPos", heroPos); Set(gm, "hero", new GameObject("hero")); Set(gm, "targetCamera", cam);
+		Set(gm, "startDialog", Off("start")); Set(gm, "waitTouchDialog", Offs("hint", 2));
+		Set(gm, "successDialog", Offs("yay", 1)); Set(gm, "successAction", Offs("found", 4));
+		Set(gm, "failDialog", Offs("nope", 2)); Set(gm, "touchEffect", Offs("sparkle", 4));
+		Set(gm, "object_Actions", Offs("objAct", 4)); Set(gm, "gotoDoraBoots", Offs("boots", 4));
+		Set(gm, "gotoCamera", Offs("view", 5)); Set(gm, "scaleInOutAction", new GameObject("twinkle"));
+		return gm;
+	}
+
+	static int HidingIndex(MonoBehaviour gm)
+	{
+		GameObject hero = Get<GameObject>(gm, "hero");
+		return System.Array.FindIndex(Get<GameObject[]>(gm, "heroPos"), p => p.transform.position == hero.transform.position);
+	}
+
+	// A pick, played through its scene callbacks (the boots walk, the camera view).
+	static void Pick(MonoBehaviour gm, string spot, int n)
+	{
+		Scene.Tap(GameObject.Find(spot));
+		Engine.Step(2);
+		Assert.True(Get<GameObject[]>(gm, "gotoDoraBoots")[n].activeSelf);
+		Assert.False(Get<GameObject[]>(gm, "touchEffect")[0].activeSelf);
+		gm.SendMessage("Finish_eEndDoraBoots"); Engine.Step();
+		Assert.True(Get<GameObject[]>(gm, "gotoCamera")[n].activeSelf);
+		gm.SendMessage("Finish_eGoCamera"); Engine.Step(3);
+	}
+
+	static void PlayISpy(MonoBehaviour gm, string[] spots)
+	{
+		int right = HidingIndex(gm);
+		Assert.True(right >= 0);
+		int wrong = (right + 1) % 4;
+		Pick(gm, spots[wrong], wrong);
+		Assert.Contains(Get<GameObject[]>(gm, "failDialog"), d => d.activeSelf);
+		Assert.True(Get<GameObject[]>(gm, "object_Actions")[wrong].activeSelf);
+		gm.SendMessage("Finish_eBad"); Engine.Step();
+		Assert.True(Get<GameObject[]>(gm, "gotoCamera")[4].activeSelf);   // the return view
+		gm.SendMessage("Finish_eBackCamera"); Engine.Step(3);
+		Assert.True(Get<GameObject[]>(gm, "touchEffect")[0].activeSelf);  // another guess
+		Pick(gm, spots[right], right);
+		Assert.True(Get<GameObject[]>(gm, "successAction")[right].activeSelf);
+		Assert.True(Get<GameObject[]>(gm, "object_Actions")[right].activeSelf);
+	}
+
+	static readonly string[] PigSpots = { "mud_clod", "fence_piece", "box_bundle_001", "woodblock_bundle" };
+	static readonly string[] SheepSpots = { "cottoncandy", "cottonflower", "fence_piece", "woodblock_bundle" };
+
+	[Fact]
+	public void job_e202w2()
+	{
+		Scene.Fresh();
+		MonoBehaviour pig = MakeISpy<e202w2_ispy_pig_GameManager>(PigSpots);
+		Engine.Step(3);
+		Assert.True(Get<GameObject>(pig, "startDialog").activeSelf);
+		PlayISpy(pig, PigSpots);
+		Scene.NoErrors();
+
+		Scene.Fresh();
+		MonoBehaviour sheep = MakeISpy<e202w2_ispy_sheep_GameManager>(SheepSpots);
+		Set(sheep, "SheepRot_Action", Off("sheepTurns"));
+		Engine.Step(2);
+		Assert.False(Get<GameObject[]>(sheep, "touchEffect")[0].activeSelf);   // waits for the start dialog
+		Assert.Equal(HidingIndex(sheep) >= 1, Get<GameObject>(sheep, "SheepRot_Action").activeSelf);
+		sheep.SendMessage("Finish_eSetup"); Engine.Step(2);
+		PlayISpy(sheep, SheepSpots);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void e202w2_idle_hint_other_collider_and_pause()
+	{
+		Scene.Fresh();
+		MonoBehaviour pig = MakeISpy<e202w2_ispy_pig_GameManager>(PigSpots);
+		GameObject tree = Scene.Box("tree", new Vector3(0f, 4f, 0f));
+		Engine.Step(3);
+		Engine.Run(14f);
+		Scene.Tap(tree);                                     // not a hiding spot: only the hint waits again
+		Assert.True(Get<GameObject[]>(pig, "touchEffect")[0].activeSelf);
+		Engine.Run(14f);
+		Assert.DoesNotContain(Get<GameObject[]>(pig, "waitTouchDialog"), d => d.activeSelf);
+		Engine.Run(1.2f);
+		Assert.Contains(Get<GameObject[]>(pig, "waitTouchDialog"), d => d.activeSelf);
+		Assert.True(Scene.Logged("TwinkleStart"));           // sent to the twinkle (no receiver in the project)
+		Time.timeScale = 0f;
+		Scene.Tap(GameObject.Find("mud_clod"));
+		Time.timeScale = 1f;
+		Engine.Step(2);
+		Assert.DoesNotContain(Get<GameObject[]>(pig, "gotoDoraBoots"), d => d.activeSelf);
+		Scene.NoErrors();
+	}
+
+	// ---------------------------------------------------------------- ep107c1
+
+	static GameObject[] Cakes()
+	{
+		var cakes = new GameObject[2];
+		for (int i = 0; i < 2; i++)
+		{
+			cakes[i] = Off(i == 0 ? "cake_choco" : "cake_berry");
+			foreach (string part in new[] { "cream_white", "cream_pink", "syrup_honey", "syrup_mint" }) Off(part, cakes[i].transform);
+		}
+		return cakes;
+	}
+
+	static void SaveCake(int step)
+	{
+		PlayerPrefs.SetString("ep107DATA_CakeName", "cake_berry");
+		PlayerPrefs.SetString("ep107DATA_Cream", "cream_pink");
+		PlayerPrefs.SetString("ep107DATA_Syrup", "syrup_mint");
+		PlayerPrefs.SetInt("ep107DATA_MadeCakeStep", step);
+	}
+
+	[Fact]
+	public void job_ep107c1()
+	{
+		Scene.Fresh();
+		SaveCake(4);                                         // the cake-making steps were finished
+		GameObject[] cakes = Cakes();
+		new GameObject("data").AddComponent<ep107C1_DATA>().cakeObject = cakes;
+		Engine.Step();
+		Assert.False(cakes[0].activeSelf);
+		Assert.True(cakes[1].activeSelf);
+		Assert.True(cakes[1].transform.Find("cream_pink").gameObject.activeSelf);
+		Assert.True(cakes[1].transform.Find("syrup_mint").gameObject.activeSelf);
+		Assert.False(cakes[1].transform.Find("cream_white").gameObject.activeSelf);
+		Assert.False(PlayerPrefs.HasKey("ep107DATA_CakeName"));   // shown once
+		Assert.False(PlayerPrefs.HasKey("ep107DATA_MadeCakeStep"));
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void ep107c1_unfinished_or_missing_cake_shows_nothing()
+	{
+		Scene.Fresh();
+		SaveCake(3);                                         // stopped before the last step
+		GameObject[] cakes = Cakes();
+		new GameObject("data").AddComponent<ep107C1_DATA>().cakeObject = cakes;
+		Engine.Step();
+		Assert.DoesNotContain(cakes, c => c.activeSelf);
+		Assert.False(PlayerPrefs.HasKey("ep107DATA_Cream"));
+
+		PlayerPrefs.SetInt("ep107DATA_MadeCakeStep", 4);     // finished, but no cake name saved
+		var data = new GameObject("data2").AddComponent<ep107C1_DATA>();
+		data.cakeObject = cakes;
+		Engine.Step();
+		Assert.Equal("NULL", data.cakeName);
+		Assert.DoesNotContain(cakes, c => c.activeSelf);
+		Scene.NoErrors();
+	}
+
+	// ---------------------------------------------------------------- ep201c0
+
+	static ep201C0_Giftbox_minigame MakeGiftbox(Camera cam)
+	{
+		var mg = new GameObject("giftbox").AddComponent<ep201C0_Giftbox_minigame>();
+		mg.gameObject.AddComponent<AudioSource>().playOnAwake = false;
+		mg.targetCamera = cam;
+		mg.cutScenes = Offs("cut", 2);
+		mg.giftBox = new[] { new GameObject("box0"), new GameObject("box1") };
+		mg.effect01 = Off("stars");
+		mg.dragStartSE = AudioClip.Create("pick", 4410, 1, 44100, false);
+		mg.dragEndSE = AudioClip.Create("drop", 4410, 1, 44100, false);
+		Scene.Box("Guiter", new Vector3(-3f, -2f, 0f)).AddComponent<ep201C0_gift>();
+		Scene.Box("HatFlower", new Vector3(3f, -2f, 0f)).AddComponent<ep201C0_gift>();
+		return mg;
+	}
+
+	[Fact]
+	public void job_ep201c0()
+	{
+		Scene.Fresh();
+		Camera cam = Scene.MainCamera(true, 4f);
+		// Dress: tap the dress.
+		var dress = new GameObject("dress").AddComponent<ep201C0_Dress>();
+		dress.targetCamera = cam;
+		dress.nextCutScene = Off("nextCut"); dress.waitCutScene = Off("waitCut"); dress.touchEffect = new GameObject("dressFx");
+		GameObject selectDress = Scene.Box("SelectDress", new Vector3(0f, 3f, 0f));
+		Engine.Step();
+		dress.SendMessage("StartWaitTouch");                 // from the scene
+		Engine.Run(10.1f);
+		Assert.True(dress.waitCutScene.activeSelf);          // idle prompt every 10 s
+		Scene.Tap(selectDress);
+		Assert.True(dress.nextCutScene.activeSelf);
+		Assert.False(dress.gameObject.activeSelf || dress.touchEffect.activeSelf);
+		Object.Destroy(selectDress);
+
+		// Gifts: drop one into the box.
+		ep201C0_Giftbox_minigame mg = MakeGiftbox(cam);
+		Engine.Step();
+		mg.SendMessage("EnableTouch");                       // from the scene
+		GameObject guitar = GameObject.Find("Guiter");
+		Trace(cam, guitar.transform.position, new Vector3(0f, 0.35f, 0f));
+		Engine.Run(0.8f);                                    // (after the shrink tween from outside the zone)
+		Assert.True(mg.giftBox[0].transform.localScale.x >= 1.3f);   // the box grows under the gift
+		Engine.MouseUp(); Engine.Step();
+		Assert.True(mg.cutScenes[0].activeSelf);
+		Assert.Equal(1, mg.cutSceneIter);
+		Assert.NotNull(GameObject.Find("stars(Clone)"));
+		Engine.Run(0.4f);
+		Assert.False(guitar.activeSelf);
+		Assert.Contains("pick", Engine.SoundsPlayed);
+
+		// Gift boxes: green, then blue.
+		var mgr = new GameObject("touchMgr").AddComponent<ep201C0_TouchMgr>();
+		mgr.targetCamera = cam;
+		mgr.goodReAction = Off("good"); mgr.badReAction = Off("bad");
+		mgr.doraGiftBoxNext = Off("doraNext"); mgr.bootsGiftBoxNext = Off("bootsNext");
+		mgr.doraTouchEffectParticlePrefab = new GameObject("doraFx");
+		GameObject green = Scene.Box("box_greenribbon", new Vector3(-2f, 2f, 0f)), blue = Scene.Box("box_blueribbon", new Vector3(2f, 2f, 0f));
+		mg.SendMessage("DisableTouch");
+		Scene.Tap(green);
+		Assert.True(mgr.goodReAction.activeSelf && mgr.doraGiftBoxNext.activeSelf);
+		Assert.False(mgr.doraTouchEffectParticlePrefab.activeSelf);
+		Scene.Tap(blue);
+		Assert.True(mgr.bootsGiftBoxNext.activeSelf);
+		Assert.False(mgr.badReAction.activeSelf);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void ep201c0_drop_outside_goes_back_and_wrong_box_order_is_bad()
+	{
+		Scene.Fresh();
+		Camera cam = Scene.MainCamera(true, 4f);
+		ep201C0_Giftbox_minigame mg = MakeGiftbox(cam);
+		Engine.Step();
+		GameObject hat = GameObject.Find("HatFlower");
+		Trace(cam, hat.transform.position, new Vector3(1f, 1f, 0f));   // touch still off
+		Engine.MouseUp(); Engine.Step();
+		Assert.Equal(new Vector3(3f, -2f, 0f), hat.transform.position);
+		mg.SendMessage("EnableTouch");
+		Trace(cam, hat.transform.position, new Vector3(1f, 1f, 0f));   // outside the zone
+		Engine.MouseUp(); Engine.Step();
+		Assert.Contains("drop", Engine.SoundsPlayed);
+		Assert.False(mg.cutScenes[0].activeSelf);
+		Engine.Run(0.6f);
+		Assert.Equal(new Vector3(3f, -2f, 0f), hat.transform.position);   // gotoBackPosition
+
+		var mgr = new GameObject("touchMgr").AddComponent<ep201C0_TouchMgr>();
+		mgr.targetCamera = cam;
+		mgr.goodReAction = Off("good"); mgr.badReAction = Off("bad");
+		mgr.doraGiftBoxNext = Off("doraNext"); mgr.bootsGiftBoxNext = Off("bootsNext");
+		mgr.doraTouchEffectParticlePrefab = new GameObject("doraFx");
+		mg.SendMessage("DisableTouch");
+		Scene.Tap(Scene.Box("box_blueribbon", new Vector3(2f, 2f, 0f)));   // blue before green
+		Assert.True(mgr.badReAction.activeSelf);
+		Assert.False(mgr.bootsGiftBoxNext.activeSelf);
+		Scene.NoErrors();
+	}
+
+	// ---------------------------------------------------------------- ep202c1
+
+	static ep202C1_Touch_GGoGGo MakeChick(out GameObject chick)
+	{
+		Camera cam = Scene.MainCamera(true, 6f);
+		var g = new GameObject("ggoggo").AddComponent<ep202C1_Touch_GGoGGo>();
+		g.targetCamera = cam;
+		g.touch_Icon = Off("icon"); g.touch_Effect_Heart = Off("heart");
+		chick = Scene.Box("chick", new Vector3(-2f, 0f, 0f));
+		var t = chick.AddComponent<ep202C1_Touch_Object>();
+		t.success_Action = Off("yay");
+		return g;
+	}
+
+	[Fact]
+	public void job_ep202c1()
+	{
+		Scene.Fresh();
+		ep202C1_Touch_GGoGGo g = MakeChick(out GameObject chick);
+		Engine.Step();
+		Trace(Camera.main, chick.transform.position, new Vector3(0f, 1f, 0f));
+		Assert.True(g.touch_Icon.activeSelf);
+		Assert.True(Vector3.Distance(new Vector3(0f, 1f, 1f), g.touch_Icon.transform.position) < 0.01f);   // the icon follows the finger
+		Assert.True(Vector3.Distance(new Vector3(0f, 1f, 0f), chick.transform.position) < 0.01f);          // the chick too
+		GameObject heart = GameObject.Find("heart(Clone)");
+		Assert.Equal(new Vector3(-2.5f, -33.3f, 0f), heart.transform.position);
+		Engine.MouseUp(); Engine.Step();
+		Assert.False(g.touch_Icon.activeSelf);
+		Assert.True(chick.GetComponent<ep202C1_Touch_Object>().success_Action.activeSelf);
+		Engine.Run(2.1f);
+		Assert.Null(GameObject.Find("heart(Clone)"));         // the repeat stopped at the release
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void ep202c1_short_drag_no_success_and_a_missed_press_is_released()
+	{
+		Scene.Fresh();
+		ep202C1_Touch_GGoGGo g = MakeChick(out GameObject chick);
+		Engine.Step();
+		Trace(Camera.main, chick.transform.position, chick.transform.position + new Vector3(0.3f, 0.3f, 0f));
+		Engine.MouseUp(); Engine.Step();
+		Assert.False(chick.GetComponent<ep202C1_Touch_Object>().success_Action.activeSelf);
+		Trace(Camera.main, new Vector3(4f, 4f, 0f));          // a press on nothing shows the icon
+		Assert.True(g.touch_Icon.activeSelf);
+		Engine.MouseUp(); Engine.Step();
+		Assert.False(g.touch_Icon.activeSelf);                // and the release hides it again
+		Engine.Run(2.1f);
+		Assert.Null(GameObject.Find("heart(Clone)"));
+		Scene.NoErrors();
+	}
+}
