@@ -1047,7 +1047,7 @@ public class MiniGames6Tests
 
 	// ---------------------------------------------------------------- with111
 
-	static Transform At(string name, float x, float y) { GameObject g = Obj(name); g.transform.position = new Vector3(x, y, 0f); return g.transform; }
+	static Transform At(string name, float x, float y, float z = 0f) { GameObject g = Obj(name); g.transform.position = new Vector3(x, y, z); return g.transform; }
 
 	static QuestionManager_with111 CardQuiz(Camera cam)
 	{
@@ -1218,5 +1218,127 @@ public class MiniGames6Tests
 		Engine.MouseUp(); Engine.Run(0.4f);
 		Assert.Equal(-2.78f, map.transform.position.x, 2);   // a swipe right goes back a page
 		Scene.NoErrors();
+	}
+
+	// ---------------------------------------------------------------- s208c3
+
+	static s208C3_Object PartyItem(string name, int id, Vector3 at)
+	{
+		GameObject go = Scene.Box(name, at);
+		go.transform.localScale = Vector3.one * 0.4f;
+		return Wired<s208C3_Object>(go, o => { o.myID = id; o.myEffect = Obj(name + "Eff", false); o.drag_SE = Obj(name + "Drag", false); });
+	}
+
+	static T PartyScene<T>(string name, Camera cam, System.Action<T> wire) where T : Component
+	{
+		GameObject go = Obj(name);
+		go.AddComponent<AudioSource>().playOnAwake = false;
+		return Wired<T>(go, t =>
+		{
+			foreach (var (f, v) in new (string, object)[] { ("targetCamera", cam), ("start_Dialog", Obj(name + "Start", false)), ("Wait_Dialog", Obj(name + "Wait", false)),
+				("next_GameScene", Obj(name + "Next", false)), ("ui_Object", Obj(name + "UI")), ("success_SE", Clip("success")), ("bad_SE", Clip("bad")), ("moveCameraScene", Obj(name + "Cam", false)) })
+				typeof(T).GetField(f)?.SetValue(t, v);
+			wire(t);
+		});
+	}
+
+	[Fact]
+	public void job_s208c3()
+	{
+		Scene.Fresh();
+		Camera cam = Scene.MainCamera();
+		// The tablecloth: drop one below y 0.4, then the check button.
+		s208C3_Object cloth = PartyItem("icon_tablecloth", 1, new Vector3(3f, 3f, 0f));
+		GameObject check = Scene.Box("check_Button", new Vector3(-3f, 3f, 0f));
+		check.SetActive(false);
+		s208C3_01_table_Scene_Manager table = PartyScene<s208C3_01_table_Scene_Manager>("table", cam, t => { t.tableCloth = Objs("cloth", 2); t.check_button = check; });
+		Engine.Step(3);
+		Assert.True(table.start_Dialog.activeSelf);
+		table.SendMessage("Enable_Touch");
+		DropAt(cam, cloth.gameObject, new Vector3(3f, 0.5f, 0f));   // not low enough
+		Assert.Contains("bad", Engine.SoundsPlayed);
+		Engine.Run(0.6f);
+		Assert.Equal(new Vector3(3f, 3f, 0f), cloth.transform.position);
+		Assert.False(check.activeSelf);
+		DropAt(cam, cloth.gameObject, new Vector3(0f, -2f, 0f));
+		Assert.True(table.tableCloth[1].activeSelf && !table.tableCloth[0].activeSelf);
+		Assert.Equal(new Vector3(3f, 3f, 0f), cloth.transform.position);   // the icon goes back to its place
+		Assert.Equal(1, Count("icon_tableclothEff(Clone)"));
+		Assert.True(check.activeSelf);
+		Scene.Tap(check);
+		Assert.Contains("success", Engine.SoundsPlayed);
+		Engine.Run(0.8f);
+		Assert.True(table.next_GameScene.activeSelf && !table.ui_Object.activeSelf && !table.gameObject.activeSelf);
+
+		// Balloons: each one dropped at y >= 0 floats up in the room; after 8, the next game by itself.
+		s208C3_04_balloon_Scene_Manager balloons = PartyScene<s208C3_04_balloon_Scene_Manager>("balloons", cam, b => { b.balloon_room = Objs("room", 8); b.pressMe = Obj("pressMe"); });
+		Engine.Step(2);
+		Assert.True(balloons.moveCameraScene.activeSelf);
+		Engine.Run(2.2f);
+		Assert.True(balloons.start_Dialog.activeSelf);
+		balloons.SendMessage("Enable_Touch");
+		s208C3_Object low = PartyItem("balloon", 0, new Vector3(-3f, -3f, 0f));
+		Engine.Step(2);
+		DropAt(cam, low.gameObject, new Vector3(-2f, -1f, 0f));
+		Assert.True(low.gameObject.activeSelf && !balloons.balloon_room[0].activeSelf);
+		Engine.Run(0.6f);
+		for (int i = 0; i < 8; i++)
+		{
+			s208C3_Object b = i == 0 ? low : PartyItem("balloon", i, new Vector3(-3f, -3f, 0f));
+			Engine.Step(2);
+			DropAt(cam, b.gameObject, new Vector3(1f, 1f + 0.2f * i, 0f));
+			Assert.False(b.gameObject.activeSelf);
+			Assert.True(balloons.balloon_room[i].activeSelf);
+			Engine.Run(0.6f);
+			Assert.Equal(1.55f, balloons.balloon_room[i].transform.position.y, 2);
+		}
+		Assert.False(balloons.pressMe.activeSelf);
+		Engine.Run(0.8f);
+		Assert.True(balloons.next_GameScene.activeSelf && !balloons.gameObject.activeSelf);
+
+		// The cake: released at y >= 0.6 it shows; the kept object survives the next level.
+		GameObject keep = Obj("keep");
+		s208C3_05_cake_Scene_Manager cake = PartyScene<s208C3_05_cake_Scene_Manager>("cake", cam, c => { c.cake = Obj("cakeObj", false); c.dont_Destroy_Object = keep; });
+		s208C3_Object cakeUI = PartyItem("Cake_UI", 0, new Vector3(3f, -3f, 0f));
+		Engine.Run(2.2f);
+		cake.SendMessage("Enable_Touch");
+		DropAt(cam, cakeUI.gameObject, new Vector3(0f, 1f, 0f));
+		Assert.True(cake.cake.activeSelf && !cakeUI.gameObject.activeSelf);
+		Engine.Run(0.8f);
+		Assert.Equal(0.57f, cake.cake.transform.position.y, 2);
+		Assert.True(cake.next_GameScene.activeSelf && !cake.gameObject.activeSelf);
+		Application.LoadLevel("next"); Engine.Step();
+		Assert.True(keep != null);
+		Assert.True(cake.next_GameScene == null);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void s208c3_wait_dialog_camera_views_and_table_cleanup()
+	{
+		Scene.Fresh();
+		Camera cam = Scene.MainCamera();
+		s208C3_01_table_Scene_Manager table = PartyScene<s208C3_01_table_Scene_Manager>("table", cam, t => { t.tableCloth = Objs("cloth", 1); t.check_button = Obj("check", false); });
+		Engine.Run(14.9f);
+		Assert.False(table.Wait_Dialog.activeSelf);
+		Engine.Run(0.2f);
+		Assert.True(table.Wait_Dialog.activeSelf);   // every 15 s
+
+		Transform top = At("top", 0f, 10f, 0f), mid = At("mid", 0f, 5f, -5f), far = At("far", 0f, 1f, -12f);
+		s208C3_Camera_Controller views = Wired<s208C3_Camera_Controller>(cam.gameObject, c => { c.topDownT = top; c.middleT = mid; c.farT = far; });
+		Engine.Step();
+		views.SendMessage("Goto_TopDown_View");
+		Engine.Run(2.1f);
+		Assert.Equal(top.position, cam.transform.position);
+		Assert.Equal(85f, cam.transform.eulerAngles.x, 1);
+		views.SendMessage("Goto_Far_View");
+		Engine.Run(2.1f);
+		Assert.Equal(far.position, cam.transform.position);
+		Assert.Equal(355f, cam.transform.eulerAngles.x, 1);
+
+		GameObject ui = Obj("UI");
+		Obj("cleanup").AddComponent<s208C3_Destroy_Table>();
+		Engine.Step(2);
+		Assert.True(ui == null);
 	}
 }
