@@ -1341,4 +1341,72 @@ public class MiniGames6Tests
 		Engine.Step(2);
 		Assert.True(ui == null);
 	}
+
+	[Fact]
+	public void s208c3_food_on_dishes_and_flowers_in_vases()
+	{
+		Scene.Fresh();
+		Camera cam = Scene.MainCamera();
+		GameObject check = Scene.Box("check_Button", new Vector3(4f, 4f, 0f));
+		Vector3[] spots = { new Vector3(-3f, -3f, 0f), new Vector3(-1f, -3f, 0f), new Vector3(1f, 2f, 0f), new Vector3(3f, 2f, 0f) };
+		GameObject[] points = Enumerable.Range(0, 4).Select(i =>
+		{
+			GameObject p = Obj("point" + i); p.transform.position = spots[i];
+			s208C3_PosPoint pp = p.AddComponent<s208C3_PosPoint>(); pp.myID = i; pp.myPlace = i < 2 ? "table" : "dish";
+			return p;
+		}).ToArray();
+		s208C3_Object a = PartyItem("foodA", 0, spots[0]), b = PartyItem("foodB", 1, spots[1]);
+		s208C3_02_food_Scene_Manager food = PartyScene<s208C3_02_food_Scene_Manager>("food", cam, f => { f.object_Position = points; f.dish = new[] { points[2], points[3] }; f.check_button = check; f.pressMe = Obj("pressMe", false); });
+		Engine.Run(2.3f);
+		food.SendMessage("Enable_Touch");
+		Vector3 lift = new Vector3(0f, 0.05f, 0f);   // a dragged food rides 0.05 above the pointer
+		Scene.Tap(check);   // not every dish is full: nothing
+		Assert.DoesNotContain("success", Engine.SoundsPlayed);
+		DropAt(cam, a.gameObject, spots[2] + new Vector3(0.3f, 0f, 0f) - lift);   // too far from the dish
+		Assert.Contains("bad", Engine.SoundsPlayed);
+		Engine.Run(0.6f);
+		Assert.Equal(spots[0], a.transform.position);
+		DropAt(cam, a.gameObject, spots[2] + new Vector3(0.1f, 0f, 0f) - lift);
+		Engine.Run(0.3f);
+		Assert.Equal(spots[2], a.transform.position);
+		DropAt(cam, b.gameObject, spots[2] - lift);   // onto the full dish: the two swap
+		Engine.Run(0.6f);
+		Assert.Equal(spots[2], b.transform.position);
+		Assert.Equal(spots[1], a.transform.position);
+		Assert.False(food.pressMe.activeSelf);
+		DropAt(cam, a.gameObject, spots[3] - lift);
+		Engine.Run(0.3f);
+		Assert.Equal(spots[3], a.transform.position);
+		Assert.True(food.pressMe.activeSelf && check.activeSelf);
+		Scene.Tap(check);
+		Assert.Contains("success", Engine.SoundsPlayed);
+		Engine.Run(0.8f);
+		Assert.True(food.next_GameScene.activeSelf && !food.gameObject.activeSelf);
+
+		// Flowers: the vase shows the flower dropped on it; the check button works once both vases are filled.
+		GameObject check2 = Scene.Box("check_Button", new Vector3(4f, 4f, 0f));
+		GameObject left = Obj("vase_Left"), right = Obj("vase_Right");
+		left.transform.position = new Vector3(-2f, 2f, 0f); right.transform.position = new Vector3(2f, 2f, 0f);
+		s208C3_Object f1 = PartyItem("flower_01", 0, new Vector3(-2f, -3f, 0f)), f3 = PartyItem("flower_03", 2, new Vector3(2f, -3f, 0f));
+		s208C3_03_flower_Scene_Manager flowers = PartyScene<s208C3_03_flower_Scene_Manager>("flowers", cam, f => { f.vase_Pos = new[] { left, right }; f.flower_Left = Objs("fl", 3); f.flower_Right = Objs("fr", 3); f.check_button = check2; f.pressMe = Obj("pressMe2", false); });
+		Engine.Run(2.3f);
+		flowers.SendMessage("Enable_Touch");
+		int good = Engine.SoundsPlayed.Count(c => c == "success");
+		Scene.Tap(check2);
+		Assert.Equal(good, Engine.SoundsPlayed.Count(c => c == "success"));
+		DropAt(cam, f3.gameObject, new Vector3(-1.9f, 2f, 0f));
+		Assert.Equal(new[] { false, false, true }, flowers.flower_Left.Select(o => o.activeSelf));
+		Assert.Equal(new Vector3(2f, -3f, 0f), f3.transform.position);   // the flower icon is back in its place
+		DropAt(cam, f1.gameObject, new Vector3(-2f, 2f, 0f));            // the left vase again: the flower changes
+		Assert.Equal(new[] { true, false, false }, flowers.flower_Left.Select(o => o.activeSelf));
+		Engine.Step();
+		Assert.False(flowers.pressMe.activeSelf);
+		DropAt(cam, f3.gameObject, new Vector3(2f, 1.9f, 0f));
+		Assert.True(flowers.flower_Right[2].activeSelf && flowers.pressMe.activeSelf);
+		Scene.Tap(check2);
+		Assert.Equal(good + 1, Engine.SoundsPlayed.Count(c => c == "success"));
+		Engine.Run(0.8f);
+		Assert.True(flowers.next_GameScene.activeSelf && !flowers.gameObject.activeSelf);
+		Scene.NoErrors();
+	}
 }
