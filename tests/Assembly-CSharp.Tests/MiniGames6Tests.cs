@@ -1409,4 +1409,38 @@ public class MiniGames6Tests
 		Assert.True(flowers.next_GameScene.activeSelf && !flowers.gameObject.activeSelf);
 		Scene.NoErrors();
 	}
+
+	// The cloud's pulse (StartZoomInMood), a spinning sun and a turn-to-face helper of s203c3.
+	[Fact]
+	public void s203c3_motion_helpers()
+	{
+		Scene.Fresh();
+		s203C3_scale_object pulse = Obj("cloud").AddComponent<s203C3_scale_object>();
+		pulse.bPlayOnce = true;
+		Engine.Step();
+		pulse.SendMessage("StartZoomInMood");
+		Engine.Run(0.55f);
+		Assert.Equal(1.1f, pulse.transform.localScale.x, 2);
+		Engine.Run(0.55f);
+		Assert.Equal(1f, pulse.transform.localScale.x, 2);
+		Engine.Run(0.6f);
+		Assert.Equal(1f, pulse.transform.localScale.x, 2);   // once only
+
+		s203C3_rotate_object spin = Obj("sun").AddComponent<s203C3_rotate_object>();
+		spin.speed_rotation = 30f;
+		Engine.Run(1f);
+		Assert.Equal(30f, spin.transform.eulerAngles.z, 0);
+		spin.SendMessage("StopRotation");
+		Engine.Run(1f);
+		Assert.Equal(30f, spin.transform.eulerAngles.z, 0);
+
+		GameObject who = Obj("who"), where = Obj("where");
+		where.transform.position = new Vector3(5f, 3f, 0f);
+		s203C3_lookat_object look = Obj("look").AddComponent<s203C3_lookat_object>();
+		look.target = who; look.lookatPosition = where;
+		look.SendMessage("ActionStart");
+		Assert.Equal(90f, who.transform.eulerAngles.y, 1);
+		Assert.Equal(0f, who.transform.eulerAngles.x, 1);   // level: only turned, not tilted
+		Scene.NoErrors();
+	}
 }
