@@ -71,8 +71,8 @@ public class DragHandeler_with111_JS : MonoBehaviour
 		{
 			
 			// A release more than _mouseMoveGap right of the start goes back a page; the same
-			// distance left goes forward a page. Only a drag of the map turns a page.
-			if(onMouseDrag)
+			// distance left goes forward a page.
+			if(GetTouch())
 				if(startXposition + _mouseMoveGap <= map_object.gameObject.transform.position.x && map_Iter>0)
 				{
 					movePlane("Right");
