@@ -153,7 +153,7 @@ public class GameController_223C1 : MonoBehaviour
 					// the build is bounced or hidden.
 					hitObject.transform.parent = makeObject[completeCount].transform;
 					hitObject.gameObject.GetComponent<Item_223C1>().MoveAndJumpPosition(vector);
-					sandwithSuccessDialog.SetActive(true);
+					iceCreamSuccessDialog.SetActive(true);
 					successDialog[UnityEngine.Random.Range(0, successDialog.Length)].SetActive(true);
 				}
 				else
@@ -188,7 +188,7 @@ public class GameController_223C1 : MonoBehaviour
 				{
 					hitObject.gameObject.GetComponent<Item_223C1>().SetScale(1.8f);
 				}
-				iceCreamSuccessDialog.SetActive(true);
+				sandwithSuccessDialog.SetActive(true);
 				successDialog[UnityEngine.Random.Range(0, successDialog.Length)].SetActive(true);
 			}
 			else

@@ -1093,4 +1093,105 @@ public class MiniGames3Tests
 		Engine.Run(0.6f);
 		Assert.Equal("face0", gc.faceAnimaiton.renderer.sharedMaterial.name);
 	}
+
+	static GameController_223C1 Food223C1()
+	{
+		var cam = Scene.MainCamera();
+		var go = new GameObject("Game");
+		var gc = go.AddComponent<GameController_223C1>();
+		gc.touchController = Touch(go, cam); gc.touchController.dragFeedback = true;
+		gc.waitingMessageObject = Waiting();
+		gc.successPoint = new GameObject("successPoint").transform; gc.successPoint.position = new Vector3(0, 2, 0);
+		Transform[] Points(string n, int count, float x, float y) => Enumerable.Range(0, count).Select(i => { var t = new GameObject(n + i).transform; t.position = new Vector3(x, y + i * 0.3f, 0); return t; }).ToArray();
+		GameObject[] Items(string[] names, float y) => names.Select((n, i) =>
+		{
+			var item = Scene.Box(n, new Vector3(-3 + i * 2, y, 0)).AddComponent<Item_223C1>();
+			item.number = i; item.gameController = go; item.moveTime = 0.2f;
+			return item.gameObject;
+		}).ToArray();
+		var scoops = Items(new[] { "vanilla", "choco", "berry" }, -3);
+		var fillings = Items(new[] { "ham", "cheese", "lettuce" }, -1.5f);
+		gc.iceCreamObject = new GameObject("IceCream").AddComponent<IceCream_223C1>();
+		gc.iceCreamObject.demoItem = scoops.Select(o => Off("demo" + o.name)).ToArray();
+		gc.iceCreamObject.demoPoint = Points("iceDemo", 3, 4, 0); gc.iceCreamObject.stackPoint = Points("iceStack", 4, 0, 3);
+		gc.sandwithObject = new GameObject("Sandwich").AddComponent<Sandwich_223C1>();
+		gc.sandwithObject.demoItem = fillings.Select(o => Off("demo" + o.name)).ToArray();
+		gc.sandwithObject.demoPoint = Points("sandDemo", 3, 4, 0); gc.sandwithObject.stackPoint = Points("sandStack", 4, 0, 3);
+		gc.successDialog = Offs("good", 2); gc.sandwithSuccessDialog = Off("sandGood"); gc.iceCreamSuccessDialog = Off("iceGood");
+		gc.levelSuccessDialog = Off("level"); gc.failDialog = Offs("fail", 2); gc.completeDialog = Off("complete");
+		gc.makeObject = Enumerable.Range(0, 6).Select(i => { var m = Off("make" + i); m.transform.position = new Vector3(0, 0.58f, 0); return m; }).ToArray();
+		foreach (var m in gc.makeObject.Where((m, i) => i % 2 == 1)) new GameObject("BreadUP").transform.parent = m.transform;
+		gc.iceCreamShadow = Off("iceShadow"); gc.hamShadow = Off("hamShadow"); gc.cheeseShadow = Off("cheeseShadow"); gc.lettuceShadow = Off("lettuceShadow");
+		Engine.Step();
+		gc.CreateQuestion();
+		Engine.Step();
+		return gc;
+	}
+
+	static GameObject AtBase223C1(int number, bool sandwich)
+	{
+		return Object.FindObjectsOfType(typeof(Item_223C1)).Cast<Item_223C1>()
+			.First(i => i.GetNumber() == number && i.transform.parent == null && i.collider.enabled && (i.transform.position.y < -2) != sandwich).gameObject;
+	}
+
+	[Fact]
+	public void job_223c1_ice_creams_and_sandwiches()
+	{
+		Scene.Fresh();
+		var gc = Food223C1();
+		int[] counts = { 2, 2, 2, 3, 3, 3 };
+		for (int round = 0; round < 6; round++)
+		{
+			bool sandwich = round % 2 == 1;
+			Assert.Equal(sandwich, gc.sandwithObject.gameObject.activeSelf);
+			Assert.True(gc.makeObject[round].activeSelf);
+			for (int step = 0; step < counts[round]; step++)
+			{
+				int want = sandwich ? gc.sandwithObject.GetGoodQuestion(step) : gc.iceCreamObject.GetGoodQuestion(step);
+				var item = AtBase223C1(want, sandwich);
+				Vector3 home = item.transform.position;
+				DragTo(item, gc.successPoint.position);
+				Assert.True((sandwich ? gc.sandwithSuccessDialog : gc.iceCreamSuccessDialog).activeSelf);
+				Assert.Equal(gc.makeObject[round].transform, item.transform.parent);
+				Assert.Equal(home, AtBase223C1(want, sandwich).transform.position);
+				Engine.Run(0.5f);
+				Assert.True(Vector3.Distance((sandwich ? gc.sandwithObject.stackPoint : gc.iceCreamObject.stackPoint)[step].position, item.transform.position) < 0.001f);
+			}
+			Assert.True(gc.levelSuccessDialog.activeSelf);
+			gc.levelSuccessDialog.SetActive(false);
+			Engine.Run(1.2f);
+			if (sandwich && round < 5) Assert.False(gc.makeObject[round].activeSelf);
+		}
+		Assert.True(gc.completeDialog.activeSelf);
+		Assert.True(gc.makeObject[5].activeSelf);
+		Assert.True(Vector3.Distance(gc.sandwithObject.stackPoint[3].position, gc.makeObject[5].transform.Find("BreadUP").position) < 0.001f);
+		Assert.DoesNotContain(gc.failDialog, d => d.activeSelf);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void job_223c1_wrong_item_or_place_goes_back()
+	{
+		Scene.Fresh();
+		var gc = Food223C1();
+		int want = gc.iceCreamObject.GetGoodQuestion(0);
+		var wrong = AtBase223C1((want + 1) % 3, false);
+		Vector3 home = wrong.transform.position;
+		Engine.MouseDown(Engine.ScreenPointOf(wrong)); Engine.Step();
+		Engine.MouseMove(Camera.main.WorldToScreenPoint(gc.successPoint.position)); Engine.Step(2);
+		Assert.True(gc.iceCreamShadow.activeSelf);
+		Assert.Equal(gc.iceCreamObject.stackPoint[0].position, gc.iceCreamShadow.transform.position);
+		Engine.MouseUp(); Engine.Step();
+		Assert.False(gc.iceCreamShadow.activeSelf);
+		Assert.Contains(gc.failDialog, d => d.activeSelf);
+		Engine.Run(0.5f);
+		Assert.Equal(home, wrong.transform.position);
+		foreach (var d in gc.failDialog) d.SetActive(false);
+		var right = AtBase223C1(want, false);
+		DragTo(right, new Vector3(2, 0, 0));
+		Assert.Contains(gc.failDialog, d => d.activeSelf);
+		Assert.False(gc.iceCreamSuccessDialog.activeSelf);
+		Engine.Run(0.5f);
+		Assert.True(right.collider.enabled);
+	}
 }
