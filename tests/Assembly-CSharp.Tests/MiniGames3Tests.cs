@@ -1194,4 +1194,170 @@ public class MiniGames3Tests
 		Engine.Run(0.5f);
 		Assert.True(right.collider.enabled);
 	}
+
+	[Fact]
+	public void job_242c1_tear_along_the_stars()
+	{
+		Scene.Fresh();
+		var cam = Scene.MainCamera();
+		var st = new GameObject("Stage2").AddComponent<Stage2Controller_242C1>();
+		st.targetCamera = cam; st.subStage = Offs("sub", 2); st.subStageFinish = Offs("finish", 2); st.guideStarCount = new int[2];
+		st.pieceOfPaper = new[] { new GameObject("paper0"), new GameObject("paper1") };
+		st.soundRip = Off("rip"); st.soundRipMove = Off("ripMove"); st.nextStage = Off("next");
+		st.guideStarParent = new Transform[2]; st.waitingManager = new GameObject[2];
+		for (int k = 0; k < 2; k++)
+		{
+			st.guideStarParent[k] = new GameObject("stars" + k).transform; st.guideStarParent[k].parent = st.subStage[k].transform;
+			for (int i = 1; i <= 3; i++) Scene.Box("guide_star", new Vector3(i * 1.5f - 3, 0, 0), st.guideStarParent[k]).AddComponent<GuideStarItem_242C1>().index = i;
+			var wm = new GameObject("wait" + k).AddComponent<WaitingManager_242C1>();
+			wm.waitingMessageDialog = Offs("waitDialog", 1); wm.guideHand = Off("hand" + k); wm.guideStarParent = st.guideStarParent[k];
+			st.waitingManager[k] = wm.gameObject;
+		}
+		Engine.Step();
+		Assert.True(st.subStage[0].activeSelf && st.soundRip.activeSelf);
+		Assert.Equal(3, st.guideStarCount[0]);
+		st.EnableTouch();
+		var stars = Enumerable.Range(0, 3).Select(i => st.guideStarParent[0].GetChild(i).gameObject).ToArray();
+		Scene.Tap(stars[1]);
+		Assert.True(stars[1].activeSelf);
+		Scene.Tap(stars[0]);
+		Assert.False(stars[0].activeSelf);
+		Assert.True(st.soundRipMove.activeSelf);
+		Engine.Run(0.2f);
+		Assert.True(st.pieceOfPaper[0].transform.position.x < 0);
+		// idle 10 s: a dialog, and the hand walks the stars left from the next one
+		var wm0 = st.waitingManager[0].GetComponent<WaitingManager_242C1>();
+		Engine.Run(10f);
+		Assert.True(wm0.waitingMessageDialog[0].activeSelf);
+		Assert.True(wm0.guideHand.activeSelf);
+		Engine.Run(0.7f);
+		Assert.False(wm0.guideHand.activeSelf);
+		Assert.Equal(stars[2].transform.position, wm0.guideHand.transform.position);
+		Engine.MouseDown(Engine.ScreenPointOf(stars[1])); Engine.Step();
+		Engine.MouseMove(Engine.ScreenPointOf(stars[2])); Engine.Step();
+		Engine.MouseUp(); Engine.Step();
+		Assert.False(stars[1].activeSelf || stars[2].activeSelf);
+		Assert.True(st.subStageFinish[0].activeSelf);
+		Scene.NoErrors();
+	}
+
+	static Stage3Controller_242C1 House242C1()
+	{
+		var cam = Scene.MainCamera();
+		var go = new GameObject("Stage3");
+		var st = go.AddComponent<Stage3Controller_242C1>();
+		st.touchController = Touch(go, cam); st.touchController.dragFeedback = true;
+		st.waitingMessageObject = Waiting();
+		st.paperHouseWall = new GameObject("wall"); st.paperHouseRoof = new GameObject("roof");
+		Transform At(string n, float x, float y) { var t = new GameObject(n).transform; t.position = new Vector3(x, y, 0); return t; }
+		st.wallLeftDown = At("wallLD", -2, -2); st.wallRightTop = At("wallRT", 2, 0);
+		st.roofLeftCenter = At("roofLC", -1, 0.5f); st.roofRightCenter = At("roofRC", 1, 0.5f);
+		st.roofLeftPoint = new[] { At("rl0", -2, 0), At("rl1", 0, 0), At("rl2", 0, 2) };
+		st.roofRightPoint = new[] { At("rr0", 2, 0), At("rr1", 0, 0), At("rr2", 0, 2) };
+		st.makeWallObject = new GameObject("makeWall").transform; st.makeRoofObject = new GameObject("makeRoof").transform;
+		st.endStage = Off("endStage"); st.soundPaste = Off("paste"); st.soundFail = Off("fail"); st.soundSelect = Off("select"); st.soundButton = Off("button");
+		var sm = st.slotManager = new GameObject("Slots").AddComponent<SlotManager_242C1>();
+		var prefab = Scene.Box("colorPaper", Vector3.zero); prefab.transform.localScale = Vector3.one * 0.5f;
+		var paper = prefab.AddComponent<Stage3Paper_242C1>(); paper.decoScale = Vector3.one * 0.4f; paper.moveSpeed = 0.1f; paper.scaleSpeed = 0.1f;
+		prefab.SetActive(false);
+		sm.paperPrefab = new[] { prefab }; sm.slot = new[] { At("slot0", 3.5f, -3.5f) };
+		Scene.Box("check_Button", new Vector3(-4, 3.5f, 0));
+		Engine.Step();
+		return st;
+	}
+
+	static GameObject SlotPaper242C1() { return Object.FindObjectsOfType(typeof(Stage3Paper_242C1)).Cast<Stage3Paper_242C1>().First(p => p.transform.parent == null && p.collider.enabled && p.transform.position.x > 3).gameObject; }
+
+	[Fact]
+	public void job_242c1_decorate_the_house()
+	{
+		Scene.Fresh();
+		var st = House242C1();
+		var paper = SlotPaper242C1();
+		Assert.Equal("colorPaper(Clone)", paper.name);
+		Engine.MouseDown(Engine.ScreenPointOf(paper)); Engine.Step();
+		Assert.True(st.soundSelect.activeSelf);
+		Engine.MouseMove(Camera.main.WorldToScreenPoint(new Vector3(-1, -1, 0))); Engine.Step(2);
+		Assert.Equal(1.02f, st.paperHouseWall.transform.localScale.x, 3);
+		Engine.MouseUp(); Engine.Step();
+		Assert.Equal(1f, st.paperHouseWall.transform.localScale.x, 3);
+		Assert.Equal(st.makeWallObject, paper.transform.parent);
+		Assert.True(st.soundPaste.activeSelf);
+		Engine.Run(0.3f);
+		Assert.Equal(6.53f, paper.transform.position.z, 2);
+		// a roof piece tilts toward its side
+		var roofPaper = SlotPaper242C1();
+		DragTo(roofPaper, new Vector3(-0.5f, 0.5f, 0));
+		Assert.Equal(st.makeRoofObject, roofPaper.transform.parent);
+		Assert.Equal(0, roofPaper.GetComponent<Stage3Paper_242C1>().lookTargetNumber);
+		Scene.Tap(GameObject.Find("check_Button"));
+		Assert.False(st.endStage.activeSelf);
+		for (int i = 0; i < 9; i++) { DragTo(SlotPaper242C1(), new Vector3(-1.5f + i * 0.3f, -1.5f, 0)); Engine.Run(0.3f); }
+		Scene.Tap(GameObject.Find("check_Button"));
+		Assert.True(st.endStage.activeSelf);
+		Assert.Null(GameObject.Find("check_Button"));
+		Assert.Equal(11, st.makeWallObject.childCount + st.makeRoofObject.childCount);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void job_242c1_paper_off_the_house_goes_home()
+	{
+		Scene.Fresh();
+		var st = House242C1();
+		var paper = SlotPaper242C1();
+		DragTo(paper, new Vector3(-3, -3, 0));
+		Assert.True(st.soundFail.activeSelf);
+		Engine.Run(0.3f);
+		Assert.Equal(new Vector3(3.5f, -3.5f, 0), paper.transform.position);
+		Assert.True(paper.collider.enabled);
+		// the spare grown in its slot is gone again
+		Engine.Step();
+		Assert.Single(Object.FindObjectsOfType(typeof(Stage3Paper_242C1)).Cast<Stage3Paper_242C1>(), p => p.gameObject.activeSelf);
+		// above the wall but outside the roof triangles
+		DragTo(paper, new Vector3(-1.9f, 1.8f, 0));
+		Assert.Null(paper.transform.parent);
+		Assert.Equal(-1, paper.GetComponent<Stage3Paper_242C1>().lookTargetNumber);
+	}
+
+	[Fact]
+	public void job_242c1_open_the_doors_and_draw()
+	{
+		Scene.Fresh();
+		var cam = Scene.MainCamera();
+		var go = new GameObject("Stage4");
+		var st = go.AddComponent<Stage4Controller_242C1>();
+		st.touchController = Touch(go, cam); st.waitingMessageObject = Waiting();
+		st.leftDoor = Scene.Box("paper_door_center_L", new Vector3(-1, 0, 0)); st.rightDoor = Scene.Box("paper_door_center_R", new Vector3(1, 0, 0));
+		st.endScene = Off("end"); st.soundDoor = Off("door"); st.guideHand = Offs("hand", 2);
+		Engine.Step();
+		Scene.Tap(st.leftDoor);
+		Assert.False(st.touchController.isTouchEnable);
+		Engine.Run(1.2f);
+		Assert.Equal(185f, st.leftDoor.transform.eulerAngles.z, 1);
+		Assert.True(st.touchController.isTouchEnable);
+		Assert.False(st.endScene.activeSelf);
+		st.ShowWaitiongGuide();
+		Assert.True(st.guideHand[1].activeSelf && !st.guideHand[0].activeSelf);
+		// touch went off while the first door was still held, so that hold ends with the next tap
+		Scene.Tap(st.rightDoor);
+		Assert.False(st.soundDoor.activeSelf && st.rightDoor.collider.enabled == false);
+		Scene.Tap(st.rightDoor);
+		Engine.Run(1.2f);
+		Assert.True(st.endScene.activeSelf);
+		// the drawing: four strokes reach the trigger
+		var trig = Scene.Box("drawTrigger", new Vector3(10, 0, 0)); trig.collider.isTrigger = true;
+		var t = trig.AddComponent<Trigger_242C1>(); t.completeScene = Off("complete"); t.alphaTextureObject = new GameObject("alpha");
+		var body = trig.AddComponent<Rigidbody>(); body.isKinematic = true; body.useGravity = false;
+		var strokes = Enumerable.Range(0, 4).Select(i => { var d = new GameObject("drawColl"); d.transform.position = new Vector3(20 + i, 0, 0); d.AddComponent<SphereCollider>(); return d; }).ToArray();
+		for (int i = 0; i < 3; i++) strokes[i].transform.position = new Vector3(10, 0, 0);
+		Engine.Step(2);
+		Assert.False(t.completeScene.activeSelf);
+		Assert.False(strokes[0].activeSelf);
+		strokes[3].transform.position = new Vector3(10, 0, 0);
+		Engine.Step(2);
+		Assert.True(t.completeScene.activeSelf);
+		Assert.False(t.alphaTextureObject.activeSelf);
+		Scene.NoErrors();
+	}
 }
