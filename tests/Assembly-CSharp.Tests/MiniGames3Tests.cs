@@ -1360,4 +1360,115 @@ public class MiniGames3Tests
 		Assert.False(t.alphaTextureObject.activeSelf);
 		Scene.NoErrors();
 	}
+
+	static GameController_210C3 Dress210C3()
+	{
+		var cam = Scene.MainCamera(true, 2.1f);
+		var go = new GameObject("Game");
+		var gc = go.AddComponent<GameController_210C3>();
+		gc.touchController = Touch(go, cam);
+		string[][] items = { new[] { "dress", "dress" }, new[] { "lace", "lace" }, new[] { "jewel" }, new[] { "plume" }, new[] { "sticker" }, new[] { "perfume" } };
+		gc.stage = items.Select((names, k) =>
+		{
+			var st = new GameObject("stage" + k);
+			for (int i = 0; i < names.Length; i++)
+			{
+				var item = Scene.Box(names[i], new Vector3(1.3f, -0.3f - i * 0.5f, 0), st.transform);
+				item.transform.localScale = Vector3.one * 0.4f;
+				item.AddComponent<ItemController_210C3>().id = i;
+			}
+			st.SetActive(false);
+			return st;
+		}).ToArray();
+		foreach (var st in gc.stage) st.SetActive(true);
+		gc.feedback = Offs("feedback", 2); gc.dressObject = Offs("dressOn", 2); gc.laceObject = Offs("laceOn", 2);
+		gc.weMakeDaisyDress = new GameObject("daisyMade"); gc.daisyDress = Off("daisyDress"); gc.daisyBefore = new GameObject("daisyBefore"); gc.effectDress = Off("effectDress");
+		gc.pointDress = new GameObject("pointDress").transform;
+		gc.question = Offs("question", 6); gc.guideHand = Offs("guide", 6); gc.backPlane = new GameObject("back");
+		Transform At(string n, float x, float y) { var t = new GameObject(n).transform; t.position = new Vector3(x, y, 0); return t; }
+		gc.line01 = new[] { At("l0", -0.5f, 0.5f), At("l1", 0.8f, -0.5f) }; gc.line02 = new[] { At("m0", 10, 10), At("m1", 11, 11) };
+		gc.centerPoint = At("center", 0.15f, 0);
+		gc.checkButton = Off("check_Button"); gc.checkButton.transform.position = new Vector3(-0.5f, -0.9f, 0); gc.checkButton.AddComponent<BoxCollider>().size = Vector3.one * 0.3f;
+		gc.wearPerfumePosition = new[] { At("w0", 0, 0), At("w1", 0.2f, 0), At("w2", 0.4f, 0) };
+		gc.perfumeFeedback = Offs("perfumeFb", 1); gc.perfumeEffect = Offs("perfumeFx", 3); gc.completePerfume = Off("completePerfume");
+		gc.cameraCenterPosition = At("camCenter", 0.5f, 0);
+		gc.guideLine = new GameObject("guideLine").transform;
+		for (int i = 0; i < 2; i++) { var l = new GameObject("line" + i); l.transform.parent = gc.guideLine; l.AddComponent<LineRenderer>(); l.AddComponent<GuideLine_210C3>(); }
+		gc.soundQuestionStart = Off("q"); gc.soundPerfume = Off("sp"); gc.soundFail = Off("sf"); gc.soundSuccessDeco = Offs("sd", 4); gc.end = Off("end");
+		Engine.Step();
+		return gc;
+	}
+
+	static void Play210C3(GameController_210C3 gc) { gc.touchController.gameObject.SetActive(true); }
+
+	[Fact]
+	public void job_210c3_decorate_daisys_dress()
+	{
+		Scene.Fresh();
+		var gc = Dress210C3();
+		Assert.False(gc.touchController.gameObject.activeSelf);
+		Engine.Run(1.1f);
+		Assert.True(gc.question[0].activeSelf && gc.guideHand[0].activeSelf);
+		Play210C3(gc);
+		Scene.Tap(gc.stage[0].transform.GetChild(1).gameObject);
+		Assert.True(gc.dressObject[1].activeSelf && gc.daisyDress.activeSelf && !gc.daisyBefore.activeSelf);
+		Assert.Equal(1, PlayerPrefs.GetInt("dress_210C3", -1));
+		Engine.Run(2.2f);
+		Assert.Equal(1f, Camera.main.orthographicSize, 2);
+		Assert.True(gc.question[1].activeSelf);
+		Play210C3(gc);
+		Scene.Tap(gc.stage[1].transform.GetChild(0).gameObject);
+		Assert.True(gc.laceObject[0].activeSelf);
+		Assert.Equal(0, PlayerPrefs.GetInt("lace_210C3", -1));
+		Engine.Run(1.1f);
+		Assert.True(gc.question[2].activeSelf);
+		for (int k = 2; k <= 4; k++)
+		{
+			Engine.Run(0.4f);
+			Play210C3(gc);
+			var deco = gc.stage[k].transform.GetChild(0).gameObject;
+			Engine.MouseDown(Engine.ScreenPointOf(deco)); Engine.Step();
+			Engine.MouseMove(Camera.main.WorldToScreenPoint(new Vector3(0.2f, 0.1f, 0))); Engine.Step(2);
+			if (k > 2) Assert.Equal(Color.red, gc.guideLine.GetChild(0).GetComponent<LineRenderer>().startColor);
+			Engine.MouseUp(); Engine.Step();
+			Assert.Same(gc.pointDress, deco.transform.parent);
+			Assert.True(gc.soundSuccessDeco[k - 2].activeSelf);
+			Assert.True(gc.question[k + 1].activeSelf);
+			Engine.Run(0.4f);
+			Assert.True(deco.GetComponent<ItemController_210C3>().Get_isComplete());
+		}
+		Engine.Run(0.4f);
+		Play210C3(gc);
+		var perfume = gc.stage[5].transform.GetChild(0).gameObject;
+		Scene.Tap(perfume);
+		Assert.True(gc.perfumeFeedback[0].activeSelf);
+		Engine.Run(2.2f);
+		Assert.Equal(2.1f, Camera.main.orthographicSize, 2);
+		gc.StartCoroutine(gc.WearPerfume());
+		Engine.Run(4.2f);
+		Assert.True(gc.completePerfume.activeSelf && gc.perfumeEffect.All(e => e.activeSelf));
+		Assert.True(gc.end.activeSelf);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void job_210c3_decoration_off_the_dress_goes_back()
+	{
+		Scene.Fresh();
+		var gc = Dress210C3();
+		Engine.Run(1.1f); Play210C3(gc);
+		Scene.Tap(gc.stage[0].transform.GetChild(0).gameObject);
+		Engine.Run(2.2f); Play210C3(gc);
+		Scene.Tap(gc.stage[1].transform.GetChild(0).gameObject);
+		Engine.Run(1.5f); Play210C3(gc);
+		var deco = gc.stage[2].transform.GetChild(0).gameObject;
+		Vector3 home = deco.transform.position;
+		DragTo(deco, new Vector3(1.6f, 0.7f, 0));
+		Assert.True(gc.soundFail.activeSelf);
+		Assert.Same(gc.stage[2].transform, deco.transform.parent);
+		Engine.Run(0.4f);
+		Assert.Equal(home, deco.transform.position);
+		Assert.False(gc.question[3].activeSelf);
+		Assert.Equal(Color.yellow, gc.guideLine.GetChild(0).GetComponent<LineRenderer>().startColor);
+	}
 }
