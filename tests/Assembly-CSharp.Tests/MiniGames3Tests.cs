@@ -1471,4 +1471,108 @@ public class MiniGames3Tests
 		Assert.False(gc.question[3].activeSelf);
 		Assert.Equal(Color.yellow, gc.guideLine.GetChild(0).GetComponent<LineRenderer>().startColor);
 	}
+
+	static GameController_216C3 Sea216C3(int litter)
+	{
+		var cam = Scene.MainCamera();
+		var go = new GameObject("Game");
+		var gc = go.AddComponent<GameController_216C3>();
+		gc.touchController = Touch(go, cam); gc.touchController.dragFeedback = true; gc.waitingMessageObject = Waiting(); gc.uiCamera = cam;
+		GameObject Looping(string n, Vector3 at) { var o = new GameObject(n); o.transform.position = at; o.AddComponent<Animation>().AddClip(new AnimationClip("dora_loop", 1, WrapMode.Loop), "dora_loop"); return o; }
+		var mm = gc.movementManager = new GameObject("Movement").AddComponent<Movement_216C3>();
+		mm.gameController = gc; mm.leadingRunners = Looping("LeadingRunners", new Vector3(10, 0, 5)); mm.doraWarp = gc.doraWarp = Looping("doraWarp", Vector3.zero);
+		mm.doraCore = gc.doraCore = Scene.Box("doraCore", new Vector3(-3, 0, 0)); mm.soundWater = gc.soundWater = Off("water"); mm.animationSwimming = Off("swim"); mm._SPEED = 1;
+		gc.doraCore.collider.enabled = false;
+		var star = new GameObject("starfishRoot"); var starChild = new GameObject("starfish"); starChild.transform.parent = star.transform; star.transform.position = new Vector3(50, 50, 0);
+		gc.myPrefabs = new[] { star };
+		gc.pauseDora = Off("pause"); gc.resumeDora = Off("resume"); gc.aniDora_grip = Off("grip");
+		string[] kinds = { "can", "box", "glass" };
+		gc.recycleBin = gc.recycleBinPosition = kinds.Select((k, i) =>
+		{
+			var bin = new GameObject("216_recycle_bin_" + k); bin.transform.position = new Vector3(-3 + i * 3, -3, 0);
+			var io = bin.AddComponent<ItemObject_216C3>(); io.gimmick = ItemObject_216C3_Java.recycle; io.gameController = gc; io.actionGimmick = Off("binShake" + k);
+			return bin;
+		}).ToArray();
+		gc.recycleOpenAnimation = Offs("open", 3); gc.recycleCloseAnimation = Offs("close", 3);
+		gc.zoominPosition = new GameObject("zoomin").transform; gc.zoominPosition.position = new Vector3(0, 1.5f, 0);
+		gc.itemSoundEffect = Offs("itemSound", 3); gc.goodDialog = Offs("good", 2); gc.completeDialog = Off("complete");
+		gc.recycleOpenSound = Off("openSound"); gc.questionDialog = Off("question"); gc.failSound = Off("fail");
+		gc.soundTouch = Off("touch"); gc.soundRubbish = Off("rubbish"); gc.soundRubbishFail = Off("rubbishFail");
+		gc._TOTALCOMPLETECOUNT = litter;
+		for (int i = 0; i < litter; i++)
+		{
+			var root = new GameObject("litter" + i);
+			var can = Scene.Box("can", new Vector3(2 + i * 1.5f, 0, 0), root.transform);
+			can.AddComponent<Animator>();
+			var io = can.AddComponent<ItemObject_216C3>(); io.gimmick = ItemObject_216C3_Java.can; io.gameController = gc; io.touchController = gc.touchController;
+			io.backPosition = gc.zoominPosition; io.bubble = new GameObject("bubble"); io.bubble.transform.parent = can.transform;
+		}
+		Engine.Step();
+		mm.ResumeMove();
+		Engine.Step();
+		return gc;
+	}
+
+	static GameObject PickUp216C3(GameController_216C3 gc, GameObject can)
+	{
+		Scene.Tap(can);
+		Engine.Run(7.5f);
+		return can;
+	}
+
+	[Fact]
+	public void job_216c3_litter_into_the_bins()
+	{
+		Scene.Fresh();
+		var gc = Sea216C3(2);
+		var first = GameObject.Find("litter0/can");
+		PickUp216C3(gc, first);
+		Assert.True(gc.soundTouch.activeSelf && gc.pauseDora.activeSelf && gc.soundWater.activeSelf && gc.aniDora_grip.activeSelf);
+		Assert.False(first.transform.Find("bubble").gameObject.activeSelf);
+		Assert.Equal(new Vector3(1.1f, 0, 0), gc.doraCore.transform.position);
+		Assert.Equal(gc.zoominPosition.position, first.transform.position);
+		Assert.True(gc.questionDialog.activeSelf && gc.soundRubbish.activeSelf);
+		Engine.MouseDown(Engine.ScreenPointOf(first)); Engine.Step();
+		Engine.MouseMove(Camera.main.WorldToScreenPoint(new Vector3(-3, -3, 0))); Engine.Step(2);
+		Assert.True(gc.recycleOpenAnimation[0].activeSelf);
+		Engine.MouseUp(); Engine.Step();
+		Assert.Contains(gc.goodDialog, d => d.activeSelf);
+		Engine.Run(2.1f);
+		Assert.True(gc.itemSoundEffect[0].activeSelf);
+		Assert.False(first.activeSelf);
+		Engine.Run(3f);
+		Assert.Equal(new Vector3(-3, 0, 0), gc.doraCore.transform.position);
+		Assert.True(gc.resumeDora.activeSelf);
+		Assert.False(gc.completeDialog.activeSelf);
+		Assert.NotNull(GameObject.Find("starfishRoot(Clone)"));
+		var second = GameObject.Find("litter1/can");
+		PickUp216C3(gc, second);
+		DragTo(second, new Vector3(-3, -3, 0));
+		Engine.Run(2.1f);
+		Assert.True(gc.completeDialog.activeSelf);
+		Assert.False(gc.soundRubbishFail.activeSelf);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void job_216c3_wrong_bin_and_turning_back()
+	{
+		Scene.Fresh();
+		var gc = Sea216C3(1);
+		var can = PickUp216C3(gc, GameObject.Find("litter0/can"));
+		DragTo(can, new Vector3(0, -3, 0));
+		Assert.True(gc.soundRubbishFail.activeSelf);
+		Assert.True(gc.recycleBin[0].GetComponent<ItemObject_216C3>().actionGimmick.activeSelf);
+		Assert.True(gc.recycleCloseAnimation.All(c => c.activeSelf));
+		Engine.Run(0.3f);
+		Assert.Equal(gc.zoominPosition.position, can.transform.position);
+		Assert.DoesNotContain(gc.goodDialog, d => d.activeSelf);
+		// the hero reaching a return point turns round and the spawned creatures are cleared
+		var turn = Scene.Box("returnPoint", gc.doraCore.transform.position); turn.collider.isTrigger = true;
+		var body = turn.AddComponent<Rigidbody>(); body.isKinematic = true; body.useGravity = false;
+		turn.AddComponent<ReturnPoint_216C3>().movementManager = gc.movementManager.gameObject;
+		gc.doraCore.collider.enabled = true;
+		Engine.Step(2);
+		Assert.Equal("left", gc.movementManager.GetDirection());
+	}
 }
