@@ -1575,4 +1575,49 @@ public class MiniGames3Tests
 		Engine.Step(2);
 		Assert.Equal("left", gc.movementManager.GetDirection());
 	}
+
+	[Fact]
+	public void job_e109w1g3_sauce_and_vegetables_into_the_pan()
+	{
+		Scene.Fresh();
+		Scene.MainCamera();
+		PlayerPrefs.SetInt("MakePie_e109W1G2", 1);
+		var pies = new GameObject("pies").AddComponent<SetPie_e109W1G3>(); pies.pie = Offs("pie", 2);
+		// the pan and the cooking controller of this game are not in the project: their messages go unanswered
+		var pan = new GameObject("fryingpan"); var controller = new GameObject("controller");
+		Transform At(string n, float x) { var t = new GameObject(n).transform; t.position = new Vector3(x, 0, 0); return t; }
+		var source = Scene.Box("source", new Vector3(-3, -2, 0));
+		source.AddComponent<Animation>().clip = new AnimationClip("pour", 1);
+		var src = source.AddComponent<Source_e109W1G3>();
+		src.gameController = controller; src.fryingpan = pan; src.basePosition = At("base", -3); src.moveSpeed = 0.4f;
+		src.centerPosition = At("center", 0); src.endPosition = At("end", 6); src.makeEffect = new GameObject("make"); src.touchEffect = new GameObject("touchFx");
+		src.clickSound = Off("click"); src.waitMessage = new GameObject("wait"); src.id = 2; src.dropSound = Off("drop");
+		var veg = Scene.Box("vegetable", new Vector3(3, -2, 0)).AddComponent<Vegetable_e109W1G3>();
+		veg.fryingpan = pan; veg.moveSpeed = 0.4f; veg.food = new GameObject("food"); veg.centerPosition = src.centerPosition; veg.endPosition = src.endPosition;
+		veg.successEnableFood = Offs("cooked", 2);
+		Engine.Step();
+		Assert.True(pies.pie[1].activeSelf);
+		Assert.False(PlayerPrefs.HasKey("MakePie_e109W1G2"));
+		Scene.Tap(source);
+		Assert.True(src.clickSound.activeSelf && src.dropSound.activeSelf);
+		Assert.False(src.touchEffect.activeSelf || src.waitMessage.activeSelf);
+		Assert.True(source.animation.isPlaying);
+		Engine.Run(0.3f);
+		Assert.Equal(Vector3.zero, source.transform.position);
+		Engine.Run(7f);
+		Assert.Equal(new Vector3(6, 0, 0), source.transform.position);
+		Assert.False(src.makeEffect.activeSelf);
+		Assert.True(Scene.Logged("SetFood has no receiver") && Scene.Logged("NextStage has no receiver"));
+		veg.SuccessAction();
+		Engine.Run(0.4f);
+		Assert.False(veg.food.activeSelf);
+		Assert.True(veg.successEnableFood.All(f => f.activeSelf));
+		Engine.Run(1.1f);
+		Assert.Equal(new Vector3(6, 0, 0), veg.transform.position);
+		Scene.NoErrors();
+		// without a saved pie the first one shows
+		new GameObject("pies2").AddComponent<SetPie_e109W1G3>().pie = Offs("plain", 2);
+		Engine.Step();
+		Assert.True(GameObject.Find("plain0").activeSelf);
+	}
 }
