@@ -77,10 +77,12 @@ public class ItemController_210C3 : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// The choices not taken leave when the stage is over.
+	/// The choices not taken leave when the stage is over; one on the dress stays.
 	/// </summary>
 	public virtual void Goto_EndPosition ()
 	{
+		if (isComplete)
+			return;
 		iTween.ScaleTo(gameObject, iTween.Hash("scale", Vector3.zero, "time", moveTime));
 	}
 }

@@ -1443,6 +1443,8 @@ public class MiniGames3Tests
 		Scene.Tap(perfume);
 		Assert.True(gc.perfumeFeedback[0].activeSelf);
 		Engine.Run(2.2f);
+		Assert.Equal(gc.cameraCenterPosition.position, perfume.transform.position);
+		Assert.Equal(0.5f, perfume.transform.localScale.x, 2);
 		Assert.Equal(2.1f, Camera.main.orthographicSize, 2);
 		gc.StartCoroutine(gc.WearPerfume());
 		Engine.Run(4.2f);
