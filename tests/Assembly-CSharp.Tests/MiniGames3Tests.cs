@@ -279,6 +279,18 @@ public class MiniGames3Tests
 		Assert.True(text.transform.position.y > y + 0.3f);
 		Engine.Run(0.3f);
 		Assert.True(text == null);
+		// after the first 29 s stretch, four combo stars come 0.5 s apart on one side, in point order
+		Engine.Run(28.5f - Time.time);
+		var seen = new System.Collections.Generic.List<Vector3>();
+		var ids = new System.Collections.Generic.HashSet<int>(Object.FindObjectsOfType(typeof(StarButton_222C3)).Select(o => o.GetInstanceID()));
+		for (int f = 0; f < 100; f++)
+		{
+			Engine.Step();
+			foreach (var b in Object.FindObjectsOfType(typeof(StarButton_222C3)).Cast<StarButton_222C3>())
+				if (ids.Add(b.GetInstanceID()) && b.gameObject.activeSelf) seen.Add(b.transform.position);
+		}
+		Assert.Contains(Enumerable.Range(0, Mathf.Max(0, seen.Count - 3)), i =>
+			seen.Skip(i).Take(4).Select(p => p.y).SequenceEqual(new[] { -2f, -1f, 0f, 1f }) && seen.Skip(i).Take(4).All(p => p.x == seen[i].x));
 		Scene.NoErrors();
 	}
 
