@@ -1104,6 +1104,23 @@ public class MiniGames3Tests
 		Assert.DoesNotContain(gc.dialogFailUpstream, d => d.activeSelf);
 		Engine.Run(0.6f);
 		Assert.Equal("face0", gc.faceAnimaiton.renderer.sharedMaterial.name);
+		// rocks: the first hit shows rock dialog 0, later ones a random other one and a sad face; the rock bursts
+		for (int n = 0; n < 2; n++)
+		{
+			var rock = new GameObject("rock" + n); var move = rock.AddComponent<MoveRock_227C2>();
+			move.core = new GameObject("core"); move.rockCube = new GameObject("cube"); move.rockBoom = Off("boom");
+			var core = new GameObject("rockCore"); core.transform.position = gc.hero.transform.position + Vector3.right * 3;
+			core.AddComponent<SphereCollider>(); var body = core.AddComponent<Rigidbody>(); body.isKinematic = true; body.useGravity = false;
+			var rc = core.AddComponent<RockCore_227C3>(); rc.GameController = gc; rc.parentObject = rock; rc.rockCube = new GameObject("rc"); rc.rockBoom = Off("rb"); rc.soundCreate = new GameObject("rs");
+			Engine.Step();
+			core.transform.position = gc.hero.transform.position;
+			Engine.Step(2);
+			Assert.True(move.rockBoom.activeSelf && !move.rockCube.activeSelf && !rc.soundCreate.activeSelf);
+			Assert.False(core.GetComponent<SphereCollider>().enabled);
+		}
+		Assert.True(gc.dialogFailRock[0].activeSelf);
+		Assert.True(gc.dialogFailRock[1].activeSelf || gc.dialogFailRock[2].activeSelf);
+		Assert.Equal("face2", gc.faceAnimaiton.renderer.sharedMaterial.name);
 	}
 
 	static GameController_223C1 Food223C1()
