@@ -805,6 +805,10 @@ public class MiniGames3Tests
 		Engine.Run(2f);
 		Assert.True(gm.acorn.activeSelf);
 		Assert.False(gm.f_sound.activeSelf);
+		// a tap on the screen collider starts its action item
+		var probe = im.TouchScreenActionItem.AddComponent<ActionProbe>();
+		Scene.Tap(Scene.Box("TouchScreenCollider", new Vector3(0, 2, 0)));
+		Assert.Equal(1, probe.started);
 	}
 
 	static e106_w2_game1_painter Painter106(out GameObject plane)
@@ -1605,6 +1609,31 @@ public class MiniGames3Tests
 		gc.doraCore.collider.enabled = true;
 		Engine.Step(2);
 		Assert.Equal("left", gc.movementManager.GetDirection());
+		Assert.True(gc.soundWater.activeSelf);
+	}
+
+	[Fact]
+	public void job_216c3_creature_tap_zooms_and_plays()
+	{
+		Scene.Fresh();
+		var gc = Sea216C3(1);
+		var fugu = Scene.Box("npc_fugu", new Vector3(-1, 2, 0));
+		fugu.AddComponent<Animator>();
+		var io = fugu.AddComponent<ItemObject_216C3>(); io.gimmick = ItemObject_216C3_Java.fugu; io.gameController = gc; io.touchController = gc.touchController; io.actionGimmick = Off("fuguPuff");
+		Engine.Step();
+		// gimmicks are off until the hero swims
+		Scene.Tap(fugu);
+		Engine.Run(0.6f);
+		Assert.Equal(new Vector3(-1, 3.5f, -7), Camera.main.transform.position);
+		Assert.False(io.actionGimmick.activeSelf);
+		gc.ResumeDora();
+		gc.EnableTouch();
+		Scene.Tap(fugu);
+		Assert.True(io.actionGimmick.activeSelf);
+		Assert.True(fugu.GetComponent<Animator>().GetBool("Action"));
+		Assert.True(gc.GetDisableGimmick());
+		Engine.Run(2.1f);
+		Assert.False(fugu.GetComponent<Animator>().GetBool("Action"));
 	}
 
 	[Fact]
