@@ -279,6 +279,18 @@ public class MiniGames3Tests
 		Assert.True(text.transform.position.y > y + 0.3f);
 		Engine.Run(0.3f);
 		Assert.True(text == null);
+		// after the first 29 s stretch, four combo stars come 0.5 s apart on one side, in point order
+		Engine.Run(28.5f - Time.time);
+		var seen = new System.Collections.Generic.List<Vector3>();
+		var ids = new System.Collections.Generic.HashSet<int>(Object.FindObjectsOfType(typeof(StarButton_222C3)).Select(o => o.GetInstanceID()));
+		for (int f = 0; f < 100; f++)
+		{
+			Engine.Step();
+			foreach (var b in Object.FindObjectsOfType(typeof(StarButton_222C3)).Cast<StarButton_222C3>())
+				if (ids.Add(b.GetInstanceID()) && b.gameObject.activeSelf) seen.Add(b.transform.position);
+		}
+		Assert.Contains(Enumerable.Range(0, Mathf.Max(0, seen.Count - 3)), i =>
+			seen.Skip(i).Take(4).Select(p => p.y).SequenceEqual(new[] { -2f, -1f, 0f, 1f }) && seen.Skip(i).Take(4).All(p => p.x == seen[i].x));
 		Scene.NoErrors();
 	}
 
@@ -793,6 +805,10 @@ public class MiniGames3Tests
 		Engine.Run(2f);
 		Assert.True(gm.acorn.activeSelf);
 		Assert.False(gm.f_sound.activeSelf);
+		// a tap on the screen collider starts its action item
+		var probe = im.TouchScreenActionItem.AddComponent<ActionProbe>();
+		Scene.Tap(Scene.Box("TouchScreenCollider", new Vector3(0, 2, 0)));
+		Assert.Equal(1, probe.started);
 	}
 
 	static e106_w2_game1_painter Painter106(out GameObject plane)
@@ -1092,5 +1108,576 @@ public class MiniGames3Tests
 		Assert.DoesNotContain(gc.dialogFailUpstream, d => d.activeSelf);
 		Engine.Run(0.6f);
 		Assert.Equal("face0", gc.faceAnimaiton.renderer.sharedMaterial.name);
+		// rocks: the first hit shows rock dialog 0, later ones a random other one and a sad face; the rock bursts
+		for (int n = 0; n < 2; n++)
+		{
+			var rock = new GameObject("rock" + n); var move = rock.AddComponent<MoveRock_227C2>();
+			move.core = new GameObject("core"); move.rockCube = new GameObject("cube"); move.rockBoom = Off("boom");
+			var core = new GameObject("rockCore"); core.transform.position = gc.hero.transform.position + Vector3.right * 3;
+			core.AddComponent<SphereCollider>(); var body = core.AddComponent<Rigidbody>(); body.isKinematic = true; body.useGravity = false;
+			var rc = core.AddComponent<RockCore_227C3>(); rc.GameController = gc; rc.parentObject = rock; rc.rockCube = new GameObject("rc"); rc.rockBoom = Off("rb"); rc.soundCreate = new GameObject("rs");
+			Engine.Step();
+			core.transform.position = gc.hero.transform.position;
+			Engine.Step(2);
+			Assert.True(move.rockBoom.activeSelf && !move.rockCube.activeSelf && !rc.soundCreate.activeSelf);
+			Assert.False(core.GetComponent<SphereCollider>().enabled);
+		}
+		Assert.True(gc.dialogFailRock[0].activeSelf);
+		Assert.True(gc.dialogFailRock[1].activeSelf || gc.dialogFailRock[2].activeSelf);
+		Assert.Equal("face2", gc.faceAnimaiton.renderer.sharedMaterial.name);
+	}
+
+	static GameController_223C1 Food223C1()
+	{
+		var cam = Scene.MainCamera();
+		var go = new GameObject("Game");
+		var gc = go.AddComponent<GameController_223C1>();
+		gc.touchController = Touch(go, cam); gc.touchController.dragFeedback = true;
+		gc.waitingMessageObject = Waiting();
+		gc.successPoint = new GameObject("successPoint").transform; gc.successPoint.position = new Vector3(0, 2, 0);
+		Transform[] Points(string n, int count, float x, float y) => Enumerable.Range(0, count).Select(i => { var t = new GameObject(n + i).transform; t.position = new Vector3(x, y + i * 0.3f, 0); return t; }).ToArray();
+		GameObject[] Items(string[] names, float y) => names.Select((n, i) =>
+		{
+			var item = Scene.Box(n, new Vector3(-3 + i * 2, y, 0)).AddComponent<Item_223C1>();
+			item.number = i; item.gameController = go; item.moveTime = 0.2f;
+			return item.gameObject;
+		}).ToArray();
+		var scoops = Items(new[] { "vanilla", "choco", "berry" }, -3);
+		var fillings = Items(new[] { "ham", "cheese", "lettuce" }, -1.5f);
+		gc.iceCreamObject = new GameObject("IceCream").AddComponent<IceCream_223C1>();
+		gc.iceCreamObject.demoItem = scoops.Select(o => Off("demo" + o.name)).ToArray();
+		gc.iceCreamObject.demoPoint = Points("iceDemo", 3, 4, 0); gc.iceCreamObject.stackPoint = Points("iceStack", 4, 0, 3);
+		gc.sandwithObject = new GameObject("Sandwich").AddComponent<Sandwich_223C1>();
+		gc.sandwithObject.demoItem = fillings.Select(o => Off("demo" + o.name)).ToArray();
+		gc.sandwithObject.demoPoint = Points("sandDemo", 3, 4, 0); gc.sandwithObject.stackPoint = Points("sandStack", 4, 0, 3);
+		gc.successDialog = Offs("good", 2); gc.sandwithSuccessDialog = Off("sandGood"); gc.iceCreamSuccessDialog = Off("iceGood");
+		gc.levelSuccessDialog = Off("level"); gc.failDialog = Offs("fail", 2); gc.completeDialog = Off("complete");
+		gc.makeObject = Enumerable.Range(0, 6).Select(i => { var m = Off("make" + i); m.transform.position = new Vector3(0, 0.58f, 0); return m; }).ToArray();
+		foreach (var m in gc.makeObject.Where((m, i) => i % 2 == 1)) new GameObject("BreadUP").transform.parent = m.transform;
+		gc.iceCreamShadow = Off("iceShadow"); gc.hamShadow = Off("hamShadow"); gc.cheeseShadow = Off("cheeseShadow"); gc.lettuceShadow = Off("lettuceShadow");
+		Engine.Step();
+		gc.CreateQuestion();
+		Engine.Step();
+		return gc;
+	}
+
+	static GameObject AtBase223C1(int number, bool sandwich)
+	{
+		return Object.FindObjectsOfType(typeof(Item_223C1)).Cast<Item_223C1>()
+			.First(i => i.GetNumber() == number && i.transform.parent == null && i.collider.enabled && (i.transform.position.y < -2) != sandwich).gameObject;
+	}
+
+	[Fact]
+	public void job_223c1_ice_creams_and_sandwiches()
+	{
+		Scene.Fresh();
+		var gc = Food223C1();
+		int[] counts = { 2, 2, 2, 3, 3, 3 };
+		for (int round = 0; round < 6; round++)
+		{
+			bool sandwich = round % 2 == 1;
+			Assert.Equal(sandwich, gc.sandwithObject.gameObject.activeSelf);
+			Assert.True(gc.makeObject[round].activeSelf);
+			for (int step = 0; step < counts[round]; step++)
+			{
+				int want = sandwich ? gc.sandwithObject.GetGoodQuestion(step) : gc.iceCreamObject.GetGoodQuestion(step);
+				var item = AtBase223C1(want, sandwich);
+				Vector3 home = item.transform.position;
+				DragTo(item, gc.successPoint.position);
+				Assert.True((sandwich ? gc.sandwithSuccessDialog : gc.iceCreamSuccessDialog).activeSelf);
+				Assert.Equal(gc.makeObject[round].transform, item.transform.parent);
+				Assert.Equal(home, AtBase223C1(want, sandwich).transform.position);
+				Engine.Run(0.5f);
+				Assert.True(Vector3.Distance((sandwich ? gc.sandwithObject.stackPoint : gc.iceCreamObject.stackPoint)[step].position, item.transform.position) < 0.001f);
+			}
+			Assert.True(gc.levelSuccessDialog.activeSelf);
+			gc.levelSuccessDialog.SetActive(false);
+			Engine.Run(1.2f);
+			if (sandwich && round < 5) Assert.False(gc.makeObject[round].activeSelf);
+		}
+		Assert.True(gc.completeDialog.activeSelf);
+		Assert.True(gc.makeObject[5].activeSelf);
+		Assert.True(Vector3.Distance(gc.sandwithObject.stackPoint[3].position, gc.makeObject[5].transform.Find("BreadUP").position) < 0.001f);
+		Assert.DoesNotContain(gc.failDialog, d => d.activeSelf);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void job_223c1_wrong_item_or_place_goes_back()
+	{
+		Scene.Fresh();
+		var gc = Food223C1();
+		int want = gc.iceCreamObject.GetGoodQuestion(0);
+		var wrong = AtBase223C1((want + 1) % 3, false);
+		Vector3 home = wrong.transform.position;
+		Engine.MouseDown(Engine.ScreenPointOf(wrong)); Engine.Step();
+		Engine.MouseMove(Camera.main.WorldToScreenPoint(gc.successPoint.position)); Engine.Step(2);
+		Assert.True(gc.iceCreamShadow.activeSelf);
+		Assert.Equal(gc.iceCreamObject.stackPoint[0].position, gc.iceCreamShadow.transform.position);
+		Engine.MouseUp(); Engine.Step();
+		Assert.False(gc.iceCreamShadow.activeSelf);
+		Assert.Contains(gc.failDialog, d => d.activeSelf);
+		Engine.Run(0.5f);
+		Assert.Equal(home, wrong.transform.position);
+		foreach (var d in gc.failDialog) d.SetActive(false);
+		var right = AtBase223C1(want, false);
+		DragTo(right, new Vector3(2, 0, 0));
+		Assert.Contains(gc.failDialog, d => d.activeSelf);
+		Assert.False(gc.iceCreamSuccessDialog.activeSelf);
+		Engine.Run(0.5f);
+		Assert.True(right.collider.enabled);
+	}
+
+	[Fact]
+	public void job_242c1_tear_along_the_stars()
+	{
+		Scene.Fresh();
+		var cam = Scene.MainCamera();
+		var st = new GameObject("Stage2").AddComponent<Stage2Controller_242C1>();
+		st.targetCamera = cam; st.subStage = Offs("sub", 2); st.subStageFinish = Offs("finish", 2); st.guideStarCount = new int[2];
+		st.pieceOfPaper = new[] { new GameObject("paper0"), new GameObject("paper1") };
+		st.soundRip = Off("rip"); st.soundRipMove = Off("ripMove"); st.nextStage = Off("next");
+		st.guideStarParent = new Transform[2]; st.waitingManager = new GameObject[2];
+		for (int k = 0; k < 2; k++)
+		{
+			st.guideStarParent[k] = new GameObject("stars" + k).transform; st.guideStarParent[k].parent = st.subStage[k].transform;
+			for (int i = 1; i <= 3; i++) Scene.Box("guide_star", new Vector3(i * 1.5f - 3, 0, 0), st.guideStarParent[k]).AddComponent<GuideStarItem_242C1>().index = i;
+			var wm = new GameObject("wait" + k).AddComponent<WaitingManager_242C1>();
+			wm.waitingMessageDialog = Offs("waitDialog", 1); wm.guideHand = Off("hand" + k); wm.guideStarParent = st.guideStarParent[k];
+			st.waitingManager[k] = wm.gameObject;
+		}
+		Engine.Step();
+		Assert.True(st.subStage[0].activeSelf && st.soundRip.activeSelf);
+		Assert.Equal(3, st.guideStarCount[0]);
+		st.EnableTouch();
+		var stars = Enumerable.Range(0, 3).Select(i => st.guideStarParent[0].GetChild(i).gameObject).ToArray();
+		Scene.Tap(stars[1]);
+		Assert.True(stars[1].activeSelf);
+		Scene.Tap(stars[0]);
+		Assert.False(stars[0].activeSelf);
+		Assert.True(st.soundRipMove.activeSelf);
+		Engine.Run(0.2f);
+		Assert.True(st.pieceOfPaper[0].transform.position.x < 0);
+		// idle 10 s: a dialog, and the hand walks the stars left from the next one
+		var wm0 = st.waitingManager[0].GetComponent<WaitingManager_242C1>();
+		Engine.Run(10f);
+		Assert.True(wm0.waitingMessageDialog[0].activeSelf);
+		Assert.True(wm0.guideHand.activeSelf);
+		Engine.Run(0.7f);
+		Assert.False(wm0.guideHand.activeSelf);
+		Assert.Equal(stars[2].transform.position, wm0.guideHand.transform.position);
+		Engine.MouseDown(Engine.ScreenPointOf(stars[1])); Engine.Step();
+		Engine.MouseMove(Engine.ScreenPointOf(stars[2])); Engine.Step();
+		Engine.MouseUp(); Engine.Step();
+		Assert.False(stars[1].activeSelf || stars[2].activeSelf);
+		Assert.True(st.subStageFinish[0].activeSelf);
+		Scene.NoErrors();
+	}
+
+	static Stage3Controller_242C1 House242C1()
+	{
+		var cam = Scene.MainCamera();
+		var go = new GameObject("Stage3");
+		var st = go.AddComponent<Stage3Controller_242C1>();
+		st.touchController = Touch(go, cam); st.touchController.dragFeedback = true;
+		st.waitingMessageObject = Waiting();
+		st.paperHouseWall = new GameObject("wall"); st.paperHouseRoof = new GameObject("roof");
+		Transform At(string n, float x, float y) { var t = new GameObject(n).transform; t.position = new Vector3(x, y, 0); return t; }
+		st.wallLeftDown = At("wallLD", -2, -2); st.wallRightTop = At("wallRT", 2, 0);
+		st.roofLeftCenter = At("roofLC", -1, 0.5f); st.roofRightCenter = At("roofRC", 1, 0.5f);
+		st.roofLeftPoint = new[] { At("rl0", -2, 0), At("rl1", 0, 0), At("rl2", 0, 2) };
+		st.roofRightPoint = new[] { At("rr0", 2, 0), At("rr1", 0, 0), At("rr2", 0, 2) };
+		st.makeWallObject = new GameObject("makeWall").transform; st.makeRoofObject = new GameObject("makeRoof").transform;
+		st.endStage = Off("endStage"); st.soundPaste = Off("paste"); st.soundFail = Off("fail"); st.soundSelect = Off("select"); st.soundButton = Off("button");
+		var sm = st.slotManager = new GameObject("Slots").AddComponent<SlotManager_242C1>();
+		var prefab = Scene.Box("colorPaper", Vector3.zero); prefab.transform.localScale = Vector3.one * 0.5f;
+		var paper = prefab.AddComponent<Stage3Paper_242C1>(); paper.decoScale = Vector3.one * 0.4f; paper.moveSpeed = 0.1f; paper.scaleSpeed = 0.1f;
+		prefab.SetActive(false);
+		sm.paperPrefab = new[] { prefab }; sm.slot = new[] { At("slot0", 3.5f, -3.5f) };
+		Scene.Box("check_Button", new Vector3(-4, 3.5f, 0));
+		Engine.Step();
+		return st;
+	}
+
+	static GameObject SlotPaper242C1() { return Object.FindObjectsOfType(typeof(Stage3Paper_242C1)).Cast<Stage3Paper_242C1>().First(p => p.transform.parent == null && p.collider.enabled && p.transform.position.x > 3).gameObject; }
+
+	[Fact]
+	public void job_242c1_decorate_the_house()
+	{
+		Scene.Fresh();
+		var st = House242C1();
+		var paper = SlotPaper242C1();
+		Assert.Equal("colorPaper(Clone)", paper.name);
+		Engine.MouseDown(Engine.ScreenPointOf(paper)); Engine.Step();
+		Assert.True(st.soundSelect.activeSelf);
+		Engine.MouseMove(Camera.main.WorldToScreenPoint(new Vector3(-1, -1, 0))); Engine.Step(2);
+		Assert.Equal(1.02f, st.paperHouseWall.transform.localScale.x, 3);
+		Engine.MouseUp(); Engine.Step();
+		Assert.Equal(1f, st.paperHouseWall.transform.localScale.x, 3);
+		Assert.Equal(st.makeWallObject, paper.transform.parent);
+		Assert.True(st.soundPaste.activeSelf);
+		Engine.Run(0.3f);
+		Assert.Equal(6.53f, paper.transform.position.z, 2);
+		// a roof piece tilts toward its side
+		var roofPaper = SlotPaper242C1();
+		DragTo(roofPaper, new Vector3(-0.5f, 0.5f, 0));
+		Assert.Equal(st.makeRoofObject, roofPaper.transform.parent);
+		Assert.Equal(0, roofPaper.GetComponent<Stage3Paper_242C1>().lookTargetNumber);
+		Scene.Tap(GameObject.Find("check_Button"));
+		Assert.False(st.endStage.activeSelf);
+		for (int i = 0; i < 9; i++) { DragTo(SlotPaper242C1(), new Vector3(-1.5f + i * 0.3f, -1.5f, 0)); Engine.Run(0.3f); }
+		Scene.Tap(GameObject.Find("check_Button"));
+		Assert.True(st.endStage.activeSelf);
+		Assert.Null(GameObject.Find("check_Button"));
+		Assert.Equal(11, st.makeWallObject.childCount + st.makeRoofObject.childCount);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void job_242c1_paper_off_the_house_goes_home()
+	{
+		Scene.Fresh();
+		var st = House242C1();
+		var paper = SlotPaper242C1();
+		DragTo(paper, new Vector3(-3, -3, 0));
+		Assert.True(st.soundFail.activeSelf);
+		Engine.Run(0.3f);
+		Assert.Equal(new Vector3(3.5f, -3.5f, 0), paper.transform.position);
+		Assert.True(paper.collider.enabled);
+		// the spare grown in its slot is gone again
+		Engine.Step();
+		Assert.Single(Object.FindObjectsOfType(typeof(Stage3Paper_242C1)).Cast<Stage3Paper_242C1>(), p => p.gameObject.activeSelf);
+		// above the wall but outside the roof triangles
+		DragTo(paper, new Vector3(-1.9f, 1.8f, 0));
+		Assert.Null(paper.transform.parent);
+		Assert.Equal(-1, paper.GetComponent<Stage3Paper_242C1>().lookTargetNumber);
+	}
+
+	[Fact]
+	public void job_242c1_open_the_doors_and_draw()
+	{
+		Scene.Fresh();
+		var cam = Scene.MainCamera();
+		var go = new GameObject("Stage4");
+		var st = go.AddComponent<Stage4Controller_242C1>();
+		st.touchController = Touch(go, cam); st.waitingMessageObject = Waiting();
+		st.leftDoor = Scene.Box("paper_door_center_L", new Vector3(-1, 0, 0)); st.rightDoor = Scene.Box("paper_door_center_R", new Vector3(1, 0, 0));
+		st.endScene = Off("end"); st.soundDoor = Off("door"); st.guideHand = Offs("hand", 2);
+		Engine.Step();
+		Scene.Tap(st.leftDoor);
+		Assert.False(st.touchController.isTouchEnable);
+		Engine.Run(1.2f);
+		Assert.Equal(185f, st.leftDoor.transform.eulerAngles.z, 1);
+		Assert.True(st.touchController.isTouchEnable);
+		Assert.False(st.endScene.activeSelf);
+		st.ShowWaitiongGuide();
+		Assert.True(st.guideHand[1].activeSelf && !st.guideHand[0].activeSelf);
+		// touch went off while the first door was still held, so that hold ends with the next tap
+		Scene.Tap(st.rightDoor);
+		Assert.False(st.soundDoor.activeSelf && st.rightDoor.collider.enabled == false);
+		Scene.Tap(st.rightDoor);
+		Engine.Run(1.2f);
+		Assert.True(st.endScene.activeSelf);
+		// the drawing: four strokes reach the trigger
+		var trig = Scene.Box("drawTrigger", new Vector3(10, 0, 0)); trig.collider.isTrigger = true;
+		var t = trig.AddComponent<Trigger_242C1>(); t.completeScene = Off("complete"); t.alphaTextureObject = new GameObject("alpha");
+		var body = trig.AddComponent<Rigidbody>(); body.isKinematic = true; body.useGravity = false;
+		var strokes = Enumerable.Range(0, 4).Select(i => { var d = new GameObject("drawColl"); d.transform.position = new Vector3(20 + i, 0, 0); d.AddComponent<SphereCollider>(); return d; }).ToArray();
+		for (int i = 0; i < 3; i++) strokes[i].transform.position = new Vector3(10, 0, 0);
+		Engine.Step(2);
+		Assert.False(t.completeScene.activeSelf);
+		Assert.False(strokes[0].activeSelf);
+		strokes[3].transform.position = new Vector3(10, 0, 0);
+		Engine.Step(2);
+		Assert.True(t.completeScene.activeSelf);
+		Assert.False(t.alphaTextureObject.activeSelf);
+		Scene.NoErrors();
+	}
+
+	static GameController_210C3 Dress210C3()
+	{
+		var cam = Scene.MainCamera(true, 2.1f);
+		var go = new GameObject("Game");
+		var gc = go.AddComponent<GameController_210C3>();
+		gc.touchController = Touch(go, cam);
+		string[][] items = { new[] { "dress", "dress" }, new[] { "lace", "lace" }, new[] { "jewel" }, new[] { "plume" }, new[] { "sticker" }, new[] { "perfume" } };
+		gc.stage = items.Select((names, k) =>
+		{
+			var st = new GameObject("stage" + k);
+			for (int i = 0; i < names.Length; i++)
+			{
+				var item = Scene.Box(names[i], new Vector3(1.3f, -0.3f - i * 0.5f, 0), st.transform);
+				item.transform.localScale = Vector3.one * 0.4f;
+				item.AddComponent<ItemController_210C3>().id = i;
+			}
+			st.SetActive(false);
+			return st;
+		}).ToArray();
+		foreach (var st in gc.stage) st.SetActive(true);
+		gc.feedback = Offs("feedback", 2); gc.dressObject = Offs("dressOn", 2); gc.laceObject = Offs("laceOn", 2);
+		gc.weMakeDaisyDress = new GameObject("daisyMade"); gc.daisyDress = Off("daisyDress"); gc.daisyBefore = new GameObject("daisyBefore"); gc.effectDress = Off("effectDress");
+		gc.pointDress = new GameObject("pointDress").transform;
+		gc.question = Offs("question", 6); gc.guideHand = Offs("guide", 6); gc.backPlane = new GameObject("back");
+		Transform At(string n, float x, float y) { var t = new GameObject(n).transform; t.position = new Vector3(x, y, 0); return t; }
+		gc.line01 = new[] { At("l0", -0.5f, 0.5f), At("l1", 0.8f, -0.5f) }; gc.line02 = new[] { At("m0", 10, 10), At("m1", 11, 11) };
+		gc.centerPoint = At("center", 0.15f, 0);
+		gc.checkButton = Off("check_Button"); gc.checkButton.transform.position = new Vector3(-0.5f, -0.9f, 0); gc.checkButton.AddComponent<BoxCollider>().size = Vector3.one * 0.3f;
+		gc.wearPerfumePosition = new[] { At("w0", 0, 0), At("w1", 0.2f, 0), At("w2", 0.4f, 0) };
+		gc.perfumeFeedback = Offs("perfumeFb", 1); gc.perfumeEffect = Offs("perfumeFx", 3); gc.completePerfume = Off("completePerfume");
+		gc.cameraCenterPosition = At("camCenter", 0.5f, 0);
+		gc.guideLine = new GameObject("guideLine").transform;
+		for (int i = 0; i < 2; i++) { var l = new GameObject("line" + i); l.transform.parent = gc.guideLine; l.AddComponent<LineRenderer>(); l.AddComponent<GuideLine_210C3>(); }
+		gc.soundQuestionStart = Off("q"); gc.soundPerfume = Off("sp"); gc.soundFail = Off("sf"); gc.soundSuccessDeco = Offs("sd", 4); gc.end = Off("end");
+		Engine.Step();
+		return gc;
+	}
+
+	static void Play210C3(GameController_210C3 gc) { gc.touchController.gameObject.SetActive(true); }
+
+	[Fact]
+	public void job_210c3_decorate_daisys_dress()
+	{
+		Scene.Fresh();
+		var gc = Dress210C3();
+		Assert.False(gc.touchController.gameObject.activeSelf);
+		Engine.Run(1.1f);
+		Assert.True(gc.question[0].activeSelf && gc.guideHand[0].activeSelf);
+		Play210C3(gc);
+		Scene.Tap(gc.stage[0].transform.GetChild(1).gameObject);
+		Assert.True(gc.dressObject[1].activeSelf && gc.daisyDress.activeSelf && !gc.daisyBefore.activeSelf);
+		Assert.Equal(1, PlayerPrefs.GetInt("dress_210C3", -1));
+		Engine.Run(2.2f);
+		Assert.Equal(1f, Camera.main.orthographicSize, 2);
+		Assert.True(gc.question[1].activeSelf);
+		Play210C3(gc);
+		Scene.Tap(gc.stage[1].transform.GetChild(0).gameObject);
+		Assert.True(gc.laceObject[0].activeSelf);
+		Assert.Equal(0, PlayerPrefs.GetInt("lace_210C3", -1));
+		Engine.Run(1.1f);
+		Assert.True(gc.question[2].activeSelf);
+		for (int k = 2; k <= 4; k++)
+		{
+			Engine.Run(0.4f);
+			Play210C3(gc);
+			var deco = gc.stage[k].transform.GetChild(0).gameObject;
+			Engine.MouseDown(Engine.ScreenPointOf(deco)); Engine.Step();
+			Engine.MouseMove(Camera.main.WorldToScreenPoint(new Vector3(0.2f, 0.1f, 0))); Engine.Step(2);
+			if (k > 2) Assert.Equal(Color.red, gc.guideLine.GetChild(0).GetComponent<LineRenderer>().startColor);
+			Engine.MouseUp(); Engine.Step();
+			Assert.Same(gc.pointDress, deco.transform.parent);
+			Assert.True(gc.soundSuccessDeco[k - 2].activeSelf);
+			Assert.True(gc.question[k + 1].activeSelf);
+			Engine.Run(0.4f);
+			Assert.True(deco.GetComponent<ItemController_210C3>().Get_isComplete());
+		}
+		Engine.Run(0.4f);
+		Play210C3(gc);
+		var perfume = gc.stage[5].transform.GetChild(0).gameObject;
+		Scene.Tap(perfume);
+		Assert.True(gc.perfumeFeedback[0].activeSelf);
+		Engine.Run(2.2f);
+		Assert.Equal(gc.cameraCenterPosition.position, perfume.transform.position);
+		Assert.Equal(0.5f, perfume.transform.localScale.x, 2);
+		Assert.Equal(2.1f, Camera.main.orthographicSize, 2);
+		gc.StartCoroutine(gc.WearPerfume());
+		Engine.Run(4.2f);
+		Assert.True(gc.completePerfume.activeSelf && gc.perfumeEffect.All(e => e.activeSelf));
+		Assert.True(gc.end.activeSelf);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void job_210c3_decoration_off_the_dress_goes_back()
+	{
+		Scene.Fresh();
+		var gc = Dress210C3();
+		Engine.Run(1.1f); Play210C3(gc);
+		Scene.Tap(gc.stage[0].transform.GetChild(0).gameObject);
+		Engine.Run(2.2f); Play210C3(gc);
+		Scene.Tap(gc.stage[1].transform.GetChild(0).gameObject);
+		Engine.Run(1.5f); Play210C3(gc);
+		var deco = gc.stage[2].transform.GetChild(0).gameObject;
+		Vector3 home = deco.transform.position;
+		DragTo(deco, new Vector3(1.6f, 0.7f, 0));
+		Assert.True(gc.soundFail.activeSelf);
+		Assert.Same(gc.stage[2].transform, deco.transform.parent);
+		Engine.Run(0.4f);
+		Assert.Equal(home, deco.transform.position);
+		Assert.False(gc.question[3].activeSelf);
+		Assert.Equal(Color.yellow, gc.guideLine.GetChild(0).GetComponent<LineRenderer>().startColor);
+	}
+
+	static GameController_216C3 Sea216C3(int litter)
+	{
+		var cam = Scene.MainCamera();
+		var go = new GameObject("Game");
+		var gc = go.AddComponent<GameController_216C3>();
+		gc.touchController = Touch(go, cam); gc.touchController.dragFeedback = true; gc.waitingMessageObject = Waiting(); gc.uiCamera = cam;
+		GameObject Looping(string n, Vector3 at) { var o = new GameObject(n); o.transform.position = at; o.AddComponent<Animation>().AddClip(new AnimationClip("dora_loop", 1, WrapMode.Loop), "dora_loop"); return o; }
+		var mm = gc.movementManager = new GameObject("Movement").AddComponent<Movement_216C3>();
+		mm.gameController = gc; mm.leadingRunners = Looping("LeadingRunners", new Vector3(10, 0, 5)); mm.doraWarp = gc.doraWarp = Looping("doraWarp", Vector3.zero);
+		mm.doraCore = gc.doraCore = Scene.Box("doraCore", new Vector3(-3, 0, 0)); mm.soundWater = gc.soundWater = Off("water"); mm.animationSwimming = Off("swim"); mm._SPEED = 1;
+		gc.doraCore.collider.enabled = false;
+		var star = new GameObject("starfishRoot"); var starChild = new GameObject("starfish"); starChild.transform.parent = star.transform; star.transform.position = new Vector3(50, 50, 0);
+		gc.myPrefabs = new[] { star };
+		gc.pauseDora = Off("pause"); gc.resumeDora = Off("resume"); gc.aniDora_grip = Off("grip");
+		string[] kinds = { "can", "box", "glass" };
+		gc.recycleBin = gc.recycleBinPosition = kinds.Select((k, i) =>
+		{
+			var bin = new GameObject("216_recycle_bin_" + k); bin.transform.position = new Vector3(-3 + i * 3, -3, 0);
+			var io = bin.AddComponent<ItemObject_216C3>(); io.gimmick = ItemObject_216C3_Java.recycle; io.gameController = gc; io.actionGimmick = Off("binShake" + k);
+			return bin;
+		}).ToArray();
+		gc.recycleOpenAnimation = Offs("open", 3); gc.recycleCloseAnimation = Offs("close", 3);
+		gc.zoominPosition = new GameObject("zoomin").transform; gc.zoominPosition.position = new Vector3(0, 1.5f, 0);
+		gc.itemSoundEffect = Offs("itemSound", 3); gc.goodDialog = Offs("good", 2); gc.completeDialog = Off("complete");
+		gc.recycleOpenSound = Off("openSound"); gc.questionDialog = Off("question"); gc.failSound = Off("fail");
+		gc.soundTouch = Off("touch"); gc.soundRubbish = Off("rubbish"); gc.soundRubbishFail = Off("rubbishFail");
+		gc._TOTALCOMPLETECOUNT = litter;
+		for (int i = 0; i < litter; i++)
+		{
+			var root = new GameObject("litter" + i);
+			var can = Scene.Box("can", new Vector3(2 + i * 1.5f, 0, 0), root.transform);
+			can.AddComponent<Animator>();
+			var io = can.AddComponent<ItemObject_216C3>(); io.gimmick = ItemObject_216C3_Java.can; io.gameController = gc; io.touchController = gc.touchController;
+			io.backPosition = gc.zoominPosition; io.bubble = new GameObject("bubble"); io.bubble.transform.parent = can.transform;
+		}
+		Engine.Step();
+		mm.ResumeMove();
+		Engine.Step();
+		return gc;
+	}
+
+	static GameObject PickUp216C3(GameController_216C3 gc, GameObject can)
+	{
+		Scene.Tap(can);
+		Engine.Run(7.5f);
+		return can;
+	}
+
+	[Fact]
+	public void job_216c3_litter_into_the_bins()
+	{
+		Scene.Fresh();
+		var gc = Sea216C3(2);
+		var first = GameObject.Find("litter0/can");
+		PickUp216C3(gc, first);
+		Assert.True(gc.soundTouch.activeSelf && gc.pauseDora.activeSelf && gc.soundWater.activeSelf && gc.aniDora_grip.activeSelf);
+		Assert.False(first.transform.Find("bubble").gameObject.activeSelf);
+		Assert.Equal(new Vector3(1.1f, 0, 0), gc.doraCore.transform.position);
+		Assert.Equal(gc.zoominPosition.position, first.transform.position);
+		Assert.True(gc.questionDialog.activeSelf && gc.soundRubbish.activeSelf);
+		Engine.MouseDown(Engine.ScreenPointOf(first)); Engine.Step();
+		Engine.MouseMove(Camera.main.WorldToScreenPoint(new Vector3(-3, -3, 0))); Engine.Step(2);
+		Assert.True(gc.recycleOpenAnimation[0].activeSelf);
+		Engine.MouseUp(); Engine.Step();
+		Assert.Contains(gc.goodDialog, d => d.activeSelf);
+		Engine.Run(2.1f);
+		Assert.True(gc.itemSoundEffect[0].activeSelf);
+		Assert.False(first.activeSelf);
+		Engine.Run(3f);
+		Assert.Equal(new Vector3(-3, 0, 0), gc.doraCore.transform.position);
+		Assert.True(gc.resumeDora.activeSelf);
+		Assert.False(gc.completeDialog.activeSelf);
+		Assert.NotNull(GameObject.Find("starfishRoot(Clone)"));
+		var second = GameObject.Find("litter1/can");
+		PickUp216C3(gc, second);
+		DragTo(second, new Vector3(-3, -3, 0));
+		Engine.Run(2.1f);
+		Assert.True(gc.completeDialog.activeSelf);
+		Assert.False(gc.soundRubbishFail.activeSelf);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void job_216c3_wrong_bin_and_turning_back()
+	{
+		Scene.Fresh();
+		var gc = Sea216C3(1);
+		var can = PickUp216C3(gc, GameObject.Find("litter0/can"));
+		DragTo(can, new Vector3(0, -3, 0));
+		Assert.True(gc.soundRubbishFail.activeSelf);
+		Assert.True(gc.recycleBin[0].GetComponent<ItemObject_216C3>().actionGimmick.activeSelf);
+		Assert.True(gc.recycleCloseAnimation.All(c => c.activeSelf));
+		Engine.Run(0.3f);
+		Assert.Equal(gc.zoominPosition.position, can.transform.position);
+		Assert.DoesNotContain(gc.goodDialog, d => d.activeSelf);
+		// the hero reaching a return point turns round and the spawned creatures are cleared
+		var turn = Scene.Box("returnPoint", gc.doraCore.transform.position); turn.collider.isTrigger = true;
+		var body = turn.AddComponent<Rigidbody>(); body.isKinematic = true; body.useGravity = false;
+		turn.AddComponent<ReturnPoint_216C3>().movementManager = gc.movementManager.gameObject;
+		gc.doraCore.collider.enabled = true;
+		Engine.Step(2);
+		Assert.Equal("left", gc.movementManager.GetDirection());
+		Assert.True(gc.soundWater.activeSelf);
+	}
+
+	[Fact]
+	public void job_216c3_creature_tap_zooms_and_plays()
+	{
+		Scene.Fresh();
+		var gc = Sea216C3(1);
+		var fugu = Scene.Box("npc_fugu", new Vector3(-1, 2, 0));
+		fugu.AddComponent<Animator>();
+		var io = fugu.AddComponent<ItemObject_216C3>(); io.gimmick = ItemObject_216C3_Java.fugu; io.gameController = gc; io.touchController = gc.touchController; io.actionGimmick = Off("fuguPuff");
+		Engine.Step();
+		// gimmicks are off until the hero swims
+		Scene.Tap(fugu);
+		Engine.Run(0.6f);
+		Assert.Equal(new Vector3(-1, 3.5f, -7), Camera.main.transform.position);
+		Assert.False(io.actionGimmick.activeSelf);
+		gc.ResumeDora();
+		gc.EnableTouch();
+		Scene.Tap(fugu);
+		Assert.True(io.actionGimmick.activeSelf);
+		Assert.True(fugu.GetComponent<Animator>().GetBool("Action"));
+		Assert.True(gc.GetDisableGimmick());
+		Engine.Run(2.1f);
+		Assert.False(fugu.GetComponent<Animator>().GetBool("Action"));
+	}
+
+	[Fact]
+	public void job_e109w1g3_sauce_and_vegetables_into_the_pan()
+	{
+		Scene.Fresh();
+		Scene.MainCamera();
+		PlayerPrefs.SetInt("MakePie_e109W1G2", 1);
+		var pies = new GameObject("pies").AddComponent<SetPie_e109W1G3>(); pies.pie = Offs("pie", 2);
+		// the pan and the cooking controller of this game are not in the project: their messages go unanswered
+		var pan = new GameObject("fryingpan"); var controller = new GameObject("controller");
+		Transform At(string n, float x) { var t = new GameObject(n).transform; t.position = new Vector3(x, 0, 0); return t; }
+		var source = Scene.Box("source", new Vector3(-3, -2, 0));
+		source.AddComponent<Animation>().clip = new AnimationClip("pour", 1);
+		var src = source.AddComponent<Source_e109W1G3>();
+		src.gameController = controller; src.fryingpan = pan; src.basePosition = At("base", -3); src.moveSpeed = 0.4f;
+		src.centerPosition = At("center", 0); src.endPosition = At("end", 6); src.makeEffect = new GameObject("make"); src.touchEffect = new GameObject("touchFx");
+		src.clickSound = Off("click"); src.waitMessage = new GameObject("wait"); src.id = 2; src.dropSound = Off("drop");
+		var veg = Scene.Box("vegetable", new Vector3(3, -2, 0)).AddComponent<Vegetable_e109W1G3>();
+		veg.fryingpan = pan; veg.moveSpeed = 0.4f; veg.food = new GameObject("food"); veg.centerPosition = src.centerPosition; veg.endPosition = src.endPosition;
+		veg.successEnableFood = Offs("cooked", 2);
+		Engine.Step();
+		Assert.True(pies.pie[1].activeSelf);
+		Assert.False(PlayerPrefs.HasKey("MakePie_e109W1G2"));
+		Scene.Tap(source);
+		Assert.True(src.clickSound.activeSelf && src.dropSound.activeSelf);
+		Assert.False(src.touchEffect.activeSelf || src.waitMessage.activeSelf);
+		Assert.True(source.animation.isPlaying);
+		Engine.Run(0.3f);
+		Assert.Equal(Vector3.zero, source.transform.position);
+		Engine.Run(7f);
+		Assert.Equal(new Vector3(6, 0, 0), source.transform.position);
+		Assert.False(src.makeEffect.activeSelf);
+		Assert.True(Scene.Logged("SetFood has no receiver") && Scene.Logged("NextStage has no receiver"));
+		veg.SuccessAction();
+		Engine.Run(0.4f);
+		Assert.False(veg.food.activeSelf);
+		Assert.True(veg.successEnableFood.All(f => f.activeSelf));
+		Engine.Run(1.1f);
+		Assert.Equal(new Vector3(6, 0, 0), veg.transform.position);
+		Scene.NoErrors();
+		// without a saved pie the first one shows
+		new GameObject("pies2").AddComponent<SetPie_e109W1G3>().pie = Offs("plain", 2);
+		Engine.Step();
+		Assert.True(GameObject.Find("plain0").activeSelf);
 	}
 }
