@@ -18,7 +18,6 @@ namespace UnityEngine
 		static readonly List<(Object obj, float time)> pendingDestroy = new List<(Object, float)>();
 		static float fixedAccumulator;
 		internal static object pendingLevel;
-		static bool inFrame;
 
 		/// <summary>Every Debug line (also printed), in order.</summary>
 		public static readonly List<string> Log = new List<string>();
@@ -57,9 +56,7 @@ namespace UnityEngine
 			PlayerPrefs.ResetStore();
 			Random.InitState(0);
 			Screen.width = 1024; Screen.height = 768;
-			ResetStandIns();
 		}
-		static partial void ResetStandIns();
 
 		public static void Step(int frames = 1)
 		{
@@ -73,7 +70,6 @@ namespace UnityEngine
 
 		static void Frame()
 		{
-			inFrame = true;
 			Time.Advance();
 			Input.BeginFrame();
 			RunStarts();
@@ -104,7 +100,6 @@ namespace UnityEngine
 			ForEachBehaviour(mb => Messages.Callback(mb, "OnGUI"));
 			RunCoroutines(true);
 			RunDestroys();
-			inFrame = false;
 			if (pendingLevel != null) DoLoadLevel();
 			Input.EndFrame();
 		}
@@ -225,7 +220,6 @@ namespace UnityEngine
 			if (obj.destroyQueued && t > 0f) return;
 			pendingDestroy.Add((obj, Time.time + t));
 			if (t <= 0f) obj.destroyQueued = true;
-			if (!inFrame && t <= 0f) { }
 		}
 
 		static void RunDestroys()

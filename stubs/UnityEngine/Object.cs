@@ -411,7 +411,7 @@ namespace UnityEngine
 					{
 						if (m.Name != name || m.IsGenericMethodDefinition || m.GetParameters().Length > 1) continue;
 						string sig = string.Join(",", m.GetParameters().Select(p => p.ParameterType.FullName));
-						if (seen.Add(sig)) list.Add(m.GetBaseDefinition() == m ? m : m);
+						if (seen.Add(sig)) list.Add(m);
 					}
 				found = list.ToArray();
 				cache[(t, name)] = found;
@@ -584,6 +584,5 @@ namespace UnityEngine
 
 	public class ScriptableObject : Object
 	{
-		public static T CreateInstance<T>() where T : ScriptableObject, new() { return new T(); }
 	}
 }
