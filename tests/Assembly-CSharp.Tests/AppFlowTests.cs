@@ -7,6 +7,7 @@ using System.Linq;
 using StandIn;
 using UnityEngine;
 using Xunit;
+using static Scene;
 
 public class AppFlowTests
 {
@@ -32,16 +33,6 @@ public class AppFlowTests
 		for (int i = 0; i < frames && Application.loadedLevelName != level; i++) Engine.Step();
 		Assert.Equal(level, Application.loadedLevelName);
 	}
-
-	static GameObject Hidden(string name, Transform parent = null)
-	{
-		var go = new GameObject(name);
-		if (parent != null) go.transform.parent = parent;
-		go.SetActive(false);
-		return go;
-	}
-
-	static GameObject[] Hidden(string name, int count) { return Enumerable.Range(0, count).Select(i => Hidden(name + i)).ToArray(); }
 
 	static GameObject Drawn(string name) { var go = new GameObject(name); go.AddComponent<MeshRenderer>(); return go; }
 
@@ -265,15 +256,15 @@ public class AppFlowTests
 	static Controller_IntroSystem Intro()
 	{
 		var intro = new GameObject("IntroSystem").AddComponent<Controller_IntroSystem>();
-		intro.obj_LevelCutscenes = Hidden("Level", 2);
+		intro.obj_LevelCutscenes = Hiddens("Level", 2);
 		intro.cutscene_FirstStratLevel01 = Hidden("FirstStart1");
 		intro.cutscene_FirstStratLevel02 = Hidden("FirstStart2");
-		intro.cutscenes_StratLevel01 = Hidden("Start1_", 2);
-		intro.cutscenes_StratLevel02 = Hidden("Start2_", 2);
-		intro.cutscenes_EndLevel01 = Hidden("End1_", 2);
-		intro.cutscenes_EndLevel02 = Hidden("End2_", 2);
-		intro.cutscenes_InduceLevel01 = Hidden("Induce1_", 2);
-		intro.cutscenes_InduceLevel02 = Hidden("Induce2_", 2);
+		intro.cutscenes_StratLevel01 = Hiddens("Start1_", 2);
+		intro.cutscenes_StratLevel02 = Hiddens("Start2_", 2);
+		intro.cutscenes_EndLevel01 = Hiddens("End1_", 2);
+		intro.cutscenes_EndLevel02 = Hiddens("End2_", 2);
+		intro.cutscenes_InduceLevel01 = Hiddens("Induce1_", 2);
+		intro.cutscenes_InduceLevel02 = Hiddens("Induce2_", 2);
 		intro.checkbox_Episode = new[] { new GameObject("CheckBoxes1"), new GameObject("CheckBoxes2") };
 		Scene.Box("EpisodeCheckBox", new Vector3(-2f, 0f, 0f), intro.checkbox_Episode[0].transform);
 		Scene.Box("EnglishCheckBox", new Vector3(2f, 0f, 0f), intro.checkbox_Episode[0].transform);
@@ -361,11 +352,11 @@ public class AppFlowTests
 		map.objSuccessItems = Enumerable.Range(0, 3).Select(i => Drawn("Done" + i)).ToArray();
 		foreach (GameObject item in map.objSuccessItems) item.AddComponent<Effect_ZoomInOut>();
 		map.objSuccessItemBGs = Enumerable.Range(0, 3).Select(i => Drawn("DoneBG" + i)).ToArray();
-		map.effect_SuccessItems = Hidden("DoneEffect", 3);
-		map.cutscenes_SelectChapter = Hidden("Select", 3);
-		map.cutscenes_ReturnChapter = Hidden("Return", 3);
-		map.cutscenes_InduceChapter = Hidden("Induce", 3);
-		map.cutscene_Endings = Hidden("Ending", 3);
+		map.effect_SuccessItems = Hiddens("DoneEffect", 3);
+		map.cutscenes_SelectChapter = Hiddens("Select", 3);
+		map.cutscenes_ReturnChapter = Hiddens("Return", 3);
+		map.cutscenes_InduceChapter = Hiddens("Induce", 3);
+		map.cutscene_Endings = Hiddens("Ending", 3);
 		map.cutscene_StartSong = Hidden("StartSong");
 		map.cutscene_Explain = Hidden("Explain");
 		map.chapterButtonImages = Enumerable.Range(0, 3).Select(i => Drawn("Button" + i)).ToArray();

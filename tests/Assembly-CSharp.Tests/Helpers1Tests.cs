@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Scene;
 
 // A scene's game controller as Touch_Controller(_Multi) talks to it: records each message it gets.
 public class TouchMessages : MonoBehaviour
@@ -18,13 +19,6 @@ public class TouchMessages : MonoBehaviour
 
 public class Helpers1Tests
 {
-	static GameObject Obj(string name, bool active = true, Transform parent = null)
-	{
-		var go = new GameObject(name);
-		if (parent != null) go.transform.parent = parent;
-		go.SetActive(active);
-		return go;
-	}
 
 	// An ActionStart receiver made of the project's own helpers: SendMessageEvent passes AddCount on to
 	// Count, which shows one more of its objects each time; its cnt tells how often ActionStart came.
@@ -44,20 +38,9 @@ public class Helpers1Tests
 		return go;
 	}
 
-	static Vector2 ScreenOf(Camera cam, Vector3 world) { Vector3 s = cam.WorldToScreenPoint(world); return new Vector2(s.x, s.y); }
-
 	static void Near(Vector3 expected, Vector3 actual) { Assert.True(Vector3.Distance(expected, actual) < 0.01f, expected + " != " + actual); }
 
 	// A component added to an inactive object gets its fields before Awake, as a scene's do.
-	static T Wired<T>(GameObject go, System.Action<T> wire) where T : Component
-	{
-		bool was = go.activeSelf;
-		go.SetActive(false);
-		T c = go.AddComponent<T>();
-		wire(c);
-		go.SetActive(was);
-		return c;
-	}
 
 	static float Yaw(GameObject g) { return (float)System.Math.Round(Mathf.DeltaAngle(0f, g.transform.eulerAngles.y), 1); }
 	static float Roll(GameObject g) { return (float)System.Math.Round(Mathf.DeltaAngle(0f, g.transform.eulerAngles.z), 1); }

@@ -3,19 +3,11 @@ using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Scene;
 
 public class Helpers2Tests
 {
 	// Adds a component to an inactive object, wires it as the scene file would, then wakes it.
-	static T Wired<T>(GameObject go, Action<T> wire) where T : Component
-	{
-		bool was = go.activeSelf;
-		go.SetActive(false);
-		T c = go.AddComponent<T>();
-		wire(c);
-		go.SetActive(was);
-		return c;
-	}
 
 	static GameObject Child(string name, Transform parent, Vector3 pos = default(Vector3))
 	{
@@ -849,8 +841,6 @@ public class Helpers2Tests
 
 	// ---- witch-tap1 / witch-tapN ----
 
-	static GameObject Off(string name) { var go = new GameObject(name); go.SetActive(false); return go; }
-
 	static int Count(string name) { return UnityEngine.Object.FindObjectsOfType(typeof(Transform)).Cast<Transform>().Count(t => t.name == name); }
 
 	// The one-target game on the camera object, with its children found by name as in the scene.
@@ -865,7 +855,7 @@ public class Helpers2Tests
 		Child("eff_starstamp_scale", root.transform, new Vector3(1f, 1f, 0f));
 		GameObject point = Hand("pointAutoSelected");
 		point.transform.position = Vector3.zero;
-		GameObject[] d = { Off("DlgStart"), Off("DlgTouchWait"), Off("DlgSuccess"), Off("DlgWait01"), null, Off("DlgGameEnd") };
+		GameObject[] d = { Hidden("DlgStart"), Hidden("DlgTouchWait"), Hidden("DlgSuccess"), Hidden("DlgWait01"), null, Hidden("DlgGameEnd") };
 		dialogs = d;
 		return Wired<WitchOneTouchController>(root, w => { w.DialogData = d; w.pointAutoSelected = point.transform; w.NEXT_WAITTIME = nextWait; w.handMoveTime = 0.5f; });
 	}
@@ -906,7 +896,7 @@ public class Helpers2Tests
 		Hand("UI_effhand_touch", cam.transform);
 		Child("Dora_Touch_Wait_eff_big", cam.transform);
 		Child("eff_starstamp_scale", cam.transform);
-		GameObject[] d = { Off("DlgStart"), Off("DlgSuccess"), null, null, Off("DlgGameEnd") };
+		GameObject[] d = { Hidden("DlgStart"), Hidden("DlgSuccess"), null, null, Hidden("DlgGameEnd") };
 		var touch = Wired<WitchTouchController>(cam.gameObject, w => w.DialogData = d);
 		Engine.Step();
 		touch.SendMessage("GameStart");
@@ -969,7 +959,7 @@ public class Helpers2Tests
 		}
 		items = its;
 		Hand("UI_effhand_touch", root.transform);
-		GameObject[] d = { Off("DlgStart"), null, Off("DlgSuccess"), null, null, Off("DlgGameEnd") };
+		GameObject[] d = { Hidden("DlgStart"), null, Hidden("DlgSuccess"), null, null, Hidden("DlgGameEnd") };
 		dialogs = d;
 		GameObject point = Hand("pointAutoSelected");
 		return Wired<WitchMultiTouchController>(root, w => { w.DialogData = d; w.SUCCESS_MAX = successMax; w.touchItems = its; w.GameCamera = Enumerable.Repeat(cam, successMax).ToArray(); w.pointAutoSelected = point.transform; w.NEXT_WAITTIME = nextWait; w.EffTouchWait = waits; w.effectSelected = stars; });
@@ -1117,7 +1107,7 @@ public class Helpers2Tests
 		ground.transform.localScale = new Vector3(30f, 1f, 30f);
 		tree = Scene.Box("Tree1", new Vector3(4f, 0.5f, 4f));
 		tree.tag = "CollisionBox";
-		GameObject[] cams = { Off("CS_Camera0"), Off("CS_Camera1") };
+		GameObject[] cams = { Hidden("CS_Camera0"), Hidden("CS_Camera1") };
 		cameras = cams;
 		GameObject t = tree;
 		var managerObj = new GameObject("GameManager");
@@ -1194,7 +1184,7 @@ public class Helpers2Tests
 		Animator animator = dora.AddComponent<Animator>();
 		animator.runtimeAnimatorController = new RuntimeAnimatorController { animationClips = new[] { new AnimationClip("Action", 1f) } };
 		dora.AddComponent<ActorChar>();
-		var sparkle = Off("Sparkle");
+		var sparkle = Hidden("Sparkle");
 		var sounds = new GameObject("Sounds");
 		AudioSource cheer = Sound(sounds, "cheer");
 		AudioSource pop = Sound(new GameObject("Pop"), "pop");

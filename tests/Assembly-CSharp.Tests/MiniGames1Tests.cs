@@ -2,25 +2,10 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Scene;
 
 public class MiniGames1Tests
 {
-	static GameObject Hidden(string name, Transform parent = null)
-	{
-		var go = new GameObject(name);
-		if (parent != null) go.transform.parent = parent;
-		go.SetActive(false);
-		return go;
-	}
-	static GameObject[] Hiddens(string name, int n) { return Enumerable.Range(0, n).Select(i => Hidden(name + i)).ToArray(); }
-	static AudioClip Clip(string name) { return AudioClip.Create(name, 4410, 1, 44100, false); }
-	static AudioSource Source(GameObject go, string clip = null)
-	{
-		var s = go.AddComponent<AudioSource>();
-		s.playOnAwake = false;
-		if (clip != null) s.clip = Clip(clip);
-		return s;
-	}
 	static GameObject Arm(params string[] clips)
 	{
 		var arm = new GameObject("robotArm");

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Scene;
 
 public class MiniGames2Tests
 {
@@ -15,21 +16,12 @@ public class MiniGames2Tests
 		return go.AddComponent<T>();
 	}
 
-	static GameObject Hidden(string name)
-	{
-		var go = new GameObject(name);
-		go.SetActive(false);
-		return go;
-	}
-
 	static AudioSource Audio(string name = "audio")
 	{
 		var a = new GameObject(name).AddComponent<AudioSource>();
 		a.playOnAwake = false;
 		return a;
 	}
-
-	static AudioClip Clip(string name) { return AudioClip.Create(name, 4410, 1, 44100, false); }
 
 	// ---- 104c1: fx-shake ----
 	static Effect_Shake_104c1 Shaker(out GameObject target)
@@ -576,7 +568,6 @@ public class MiniGames2Tests
 		Scene.NoErrors();
 	}
 	// ---- 206c2: boat puzzle ----
-	static Vector2 ScreenOf(Camera cam, Vector3 world) { Vector3 p = cam.WorldToScreenPoint(world); return new Vector2(p.x, p.y); }
 
 	[Fact]
 	public void job_206c2_boat_puzzle()

@@ -2,20 +2,16 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Scene;
 
 public class MiniGames3Tests
 {
-	static GameObject Off(string name) { var g = new GameObject(name); g.SetActive(false); return g; }
-	static GameObject[] Offs(string name, int n) { return Enumerable.Range(0, n).Select(i => Off(name + i)).ToArray(); }
+	static GameObject[] Offs(string name, int n) { return Enumerable.Range(0, n).Select(i => Hidden(name + i)).ToArray(); }
 	static Touch_Controller Touch(GameObject controller, Camera cam)
 	{
 		var t = new GameObject("Touch").AddComponent<Touch_Controller>();
 		t.game_Controller = controller; t.targetCamera = cam;
 		return t;
-	}
-	static void DragTo(GameObject what, Vector3 world)
-	{
-		Engine.Drag(Engine.ScreenPointOf(what), Camera.main.WorldToScreenPoint(world));
 	}
 
 	[Fact]
@@ -36,15 +32,15 @@ public class MiniGames3Tests
 		var go = new GameObject("Game");
 		var gc = go.AddComponent<Game_Controller_210C1>();
 		gc.touch_Controller = Touch(go, cam);
-		gc.waiting_Dialog = Offs("wait", 2); gc.waiting_sound = Off("waitSound");
-		gc.success_sound = Off("ok"); gc.complete_dialog = Off("complete"); gc.find_daisy_shoes_scene = Off("daisy");
+		gc.waiting_Dialog = Offs("wait", 2); gc.waiting_sound = Hidden("waitSound");
+		gc.success_sound = Hidden("ok"); gc.complete_dialog = Hidden("complete"); gc.find_daisy_shoes_scene = Hidden("daisy");
 		gc.shoes = new GameObject[24];
 		for (int i = 0; i < 24; i++)
 		{
 			var shoe = Scene.Box("shoe" + i, new Vector3(100 + i * 2, 0, 0));
 			shoe.AddComponent<MeshRenderer>(); shoe.collider.enabled = false;
 			var item = shoe.AddComponent<Item_Controller_210C1>();
-			item.game_controller = go; item.success_sound = gc.success_sound; item.fail_sound = Off("fail" + i);
+			item.game_controller = go; item.success_sound = gc.success_sound; item.fail_sound = Hidden("fail" + i);
 			item.my_point = new GameObject("point" + i).transform; item.my_point.position = new Vector3(-4 + (i / 2) * 0.7f, 3, 0);
 			item.shelf_position = new GameObject("shelf" + i).transform; item.shelf_position.position = item.my_point.position + Vector3.up * 0.5f;
 			item.pairOfShoes = new GameObject("pair" + i);
@@ -106,9 +102,9 @@ public class MiniGames3Tests
 		var gc = go.AddComponent<Game_Controller_210C2>();
 		gc.touchController = Touch(go, cam);
 		gc.touchController.raycastDistance = 100;
-		gc.waitingDialog = Offs("wait", 1); gc.failDialog = Offs("fail", 2); gc.failTenDialog = Off("fail10");
+		gc.waitingDialog = Offs("wait", 1); gc.failDialog = Offs("fail", 2); gc.failTenDialog = Hidden("fail10");
 		gc.questionDialog = Offs("question", 10); gc.successDialog = Offs("success", 1);
-		gc.completeDialog = Off("complete"); gc.endSound = Off("endSound"); gc.successSound = Off("ok"); gc.failSound = Off("no"); gc.endEffect = Off("effect");
+		gc.completeDialog = Hidden("complete"); gc.endSound = Hidden("endSound"); gc.successSound = Hidden("ok"); gc.failSound = Hidden("no"); gc.endEffect = Hidden("effect");
 		var objects = new GameObject("Objects");
 		gc.number = new GameObject("Number"); gc.number.transform.parent = objects.transform;
 		var position = new GameObject("Position");
@@ -128,7 +124,7 @@ public class MiniGames3Tests
 		gc.slot100 = slots[0]; gc.slot200 = slots[1]; gc.slot300 = slots[2]; gc.slot400 = slots[3]; gc.slot500 = slots[4];
 		var mc = new GameObject("Movements").AddComponent<Movements_Controller_210C2>();
 		mc.elevator = new GameObject("Elevator").AddComponent<ElevatorItem_210C2>();
-		mc.elevator.rightPanel = Off("right"); mc.elevator.leftPanel = Off("left");
+		mc.elevator.rightPanel = Hidden("right"); mc.elevator.leftPanel = Hidden("left");
 		gc.movementsController = mc;
 		Engine.Step();
 		gc.CreateQuestion();
@@ -196,9 +192,9 @@ public class MiniGames3Tests
 		gc.touchController = Touch(go, cam);
 		gc.waitingMessageObject = Waiting();
 		gc.dotLine = Offs("dot", 4); gc.okIcon = Offs("ok", 4); gc.dialogFail = Offs("fail", 2); gc.dialogSuccess = Offs("good", 2);
-		gc.dialogEnd = Off("end"); gc.successSound = Off("s"); gc.failSound = Off("f"); gc.completeSound = Off("c");
+		gc.dialogEnd = Hidden("end"); gc.successSound = Hidden("s"); gc.failSound = Hidden("f"); gc.completeSound = Hidden("c");
 		string[] colours = { "Blue", "Pink", "Red", "Yellow" };
-		gc.guideHand = colours.Select(c => Off("GuideHand_Ver3_" + c)).ToArray();
+		gc.guideHand = colours.Select(c => Hidden("GuideHand_Ver3_" + c)).ToArray();
 		for (int i = 0; i < 4; i++) Scene.Box(colours[i] + "Collider", new Vector3(-3 + i * 2, 0, 0));
 		Engine.Step();
 		return gc;
@@ -254,10 +250,10 @@ public class MiniGames3Tests
 		gc.leftPoint = Enumerable.Range(0, 4).Select(i => { var t = new GameObject("l" + i).transform; t.position = new Vector3(-3, i - 2, 0); return t; }).ToArray();
 		var star = Scene.Box("star", Vector3.zero);
 		var button = star.AddComponent<StarButton_222C3>();
-		button.outline = Off("outline"); button.outline.transform.parent = star.transform;
+		button.outline = Hidden("outline"); button.outline.transform.parent = star.transform;
 		button.waitMessage = gc.waitMessage; button.drumSoundEffect = Offs("drum", 2);
 		button.successText = new GameObject[3];
-		for (int i = 0; i < 3; i++) { button.successText[i] = Off("text" + i); button.successText[i].AddComponent<SuccessText_222C3>(); }
+		for (int i = 0; i < 3; i++) { button.successText[i] = Hidden("text" + i); button.successText[i].AddComponent<SuccessText_222C3>(); }
 		star.SetActive(false);
 		gc.touchStarButton = star;
 		Engine.Step();
@@ -308,16 +304,16 @@ public class MiniGames3Tests
 		for (int ten = 30; ten <= 180; ten += 10)
 			for (int one = 1; one <= 8; one++) { var p = new GameObject((ten + one).ToString()); p.transform.position = new Vector3(50 + one, ten / 10, 0); points.Add(p); }
 		gc.stepPoints = points.ToArray();
-		gc.jump_Start_Ani = Off("jumpStart"); gc.jump_End_Ani = Off("jumpEnd");
+		gc.jump_Start_Ani = Hidden("jumpStart"); gc.jump_End_Ani = Hidden("jumpEnd");
 		gc.cameraParent = new GameObject("cameraParent");
 		gc.cameraCore = new GameObject("cameraCore").AddComponent<Camera>();
 		gc.carpet = new GameObject("carpet");
 		gc.carpetFrontPosition = new[] { new GameObject("cf0").transform, new GameObject("cf1").transform };
-		gc.dialogSuccess = Offs("good", 2); gc.dialogFail = Offs("fail", 2); gc.dialogComplete = Off("complete");
-		gc.tutSoundJump = Off("tutJump");
+		gc.dialogSuccess = Offs("good", 2); gc.dialogFail = Offs("fail", 2); gc.dialogComplete = Hidden("complete");
+		gc.tutSoundJump = Hidden("tutJump");
 		gc.tutDoraJumpPos = new[] { new GameObject("td0").transform, new GameObject("td1").transform };
 		gc.tutLampJumpPos = new[] { new GameObject("tl0").transform, new GameObject("tl1").transform };
-		gc.waitMessage = Waiting(); gc.touchSound = Off("touch");
+		gc.waitMessage = Waiting(); gc.touchSound = Hidden("touch");
 		foreach (var (name, x) in new[] { ("LeftButton", -3f), ("RightButton", 3f) })
 		{
 			var b = Scene.Box(name, new Vector3(x, -3, 0));
@@ -377,13 +373,13 @@ public class MiniGames3Tests
 		Scene.Fresh();
 		var cam = Scene.MainCamera();
 		var gc = new GameObject("Game").AddComponent<GameController_227C3G2>();
-		gc.completeScene = Off("complete"); gc.waitMessage = Waiting(); gc.soundFail = Off("fail");
-		gc.targetCamera = cam; gc.UICamera = cam; gc.doraHand = Off("hand");
+		gc.completeScene = Hidden("complete"); gc.waitMessage = Waiting(); gc.soundFail = Hidden("fail");
+		gc.targetCamera = cam; gc.UICamera = cam; gc.doraHand = Hidden("hand");
 		var rocks = Enumerable.Range(1, 4).Select(i =>
 		{
 			var r = Scene.Box("magic_banana_rock0" + i, new Vector3(-4.5f + i * 2, 1, 0)).AddComponent<BananaRock_227C3G2>();
-			r.GameController = gc; r.waitMessage = gc.waitMessage; r.stonbombEffect = Off("bomb" + i); r.dustEffect = Off("dust" + i);
-			r.dialogSuccess = Offs("good", 2); r.breakRockSound = Off("break" + i);
+			r.GameController = gc; r.waitMessage = gc.waitMessage; r.stonbombEffect = Hidden("bomb" + i); r.dustEffect = Hidden("dust" + i);
+			r.dialogSuccess = Offs("good", 2); r.breakRockSound = Hidden("break" + i);
 			return r;
 		}).ToArray();
 		var failZone = Scene.Box("failZoon", new Vector3(0, -3, 0));
@@ -415,7 +411,7 @@ public class MiniGames3Tests
 		var gc = go.AddComponent<GameController_242C2>();
 		gc.touchController = Touch(go, cam); gc.touchController.dragFeedback = true;
 		gc.waitingMessageObject = Waiting();
-		gc.sceneEnd = Off("end"); gc.dialogSuccess = Offs("good", 2); gc.dialogFail = Offs("fail", 2);
+		gc.sceneEnd = Hidden("end"); gc.dialogSuccess = Offs("good", 2); gc.dialogFail = Offs("fail", 2);
 		gc.ObjectParent = new GameObject("Objects").transform;
 		string[] names = { "BigQuadrilateral", "Hexagon", "SmallQuadrilateral", "Triangle" };
 		gc.successPoint = new Transform[4]; gc.borderEffectObject = Offs("border", 4);
@@ -426,7 +422,7 @@ public class MiniGames3Tests
 			o.basePosition = new GameObject("base" + i).transform; o.basePosition.position = shape.transform.position;
 			o.targetPoint = gc.successPoint[i] = new GameObject("target" + i).transform;
 			o.targetPoint.position = new Vector3(-3 + i * 2, 2, 0);
-			o.guideHand = Off("hand" + i);
+			o.guideHand = Hidden("hand" + i);
 		}
 		Engine.Step();
 		return gc;
@@ -480,9 +476,9 @@ public class MiniGames3Tests
 		var gc = go.AddComponent<GameController_242C2_2>();
 		gc.touchController = Touch(go, cam); gc.waitingMessageObject = Waiting();
 		var hammer = new GameObject("Hammer").AddComponent<Hammer_242C2_2>();
-		hammer.gameController = gc; hammer.moveSpeed = 0.1f; hammer.soundHammer = Off("bang"); hammer.soundMove = Off("whoosh");
+		hammer.gameController = gc; hammer.moveSpeed = 0.1f; hammer.soundHammer = Hidden("bang"); hammer.soundMove = Hidden("whoosh");
 		gc.hammer = hammer.gameObject; gc.Ladder = new GameObject("Ladder");
-		gc.sceneEnd = Off("end"); gc.sceneHalf = Off("half"); gc.tutorialNail = new GameObject("tut");
+		gc.sceneEnd = Hidden("end"); gc.sceneHalf = Hidden("half"); gc.tutorialNail = new GameObject("tut");
 		gc.NailParent = new GameObject[2];
 		for (int stage = 0; stage < 2; stage++)
 		{
@@ -490,7 +486,7 @@ public class MiniGames3Tests
 			for (int i = 0; i < 4 - stage; i++)
 			{
 				var nail = Scene.Box("Nail", new Vector3(-3 + i * 2, stage * 2 - 1, 0), gc.NailParent[stage].transform).AddComponent<Nail_242C2_2>();
-				nail.touchEffect = Off("effect"); nail.myPoint = new GameObject("point").transform; nail.myPoint.position = nail.transform.position + Vector3.up;
+				nail.touchEffect = Hidden("effect"); nail.myPoint = new GameObject("point").transform; nail.myPoint.position = nail.transform.position + Vector3.up;
 			}
 		}
 		var other = Scene.Box("Board", new Vector3(0, -3, 0));
@@ -530,7 +526,7 @@ public class MiniGames3Tests
 		var gc = go.AddComponent<GameController_242C3>();
 		gc.touchController = Touch(go, cam); gc.touchController.dragFeedback = true;
 		gc.waitingMessageObject = Waiting();
-		gc.sceneEnd = Off("end"); gc.pile = new[] { new GameObject("pile") }; gc.makeParent = new[] { new GameObject("wall") };
+		gc.sceneEnd = Hidden("end"); gc.pile = new[] { new GameObject("pile") }; gc.makeParent = new[] { new GameObject("wall") };
 		gc.dialogSuccess = Offs("good", 2); gc.dialogFail = Offs("fail", 2);
 		var sm = gc.slotManager = new GameObject("Slots").AddComponent<SlotManager_242C3>();
 		sm.gameController = gc;
@@ -641,7 +637,7 @@ public class MiniGames3Tests
 		{
 			var c = Scene.Box(owner + i, new Vector3(x0, 4, 0)); c.tag = "UFO";
 			var cell = c.AddComponent<CellItem_e109W2G1>();
-			cell.owner = owner; cell.id = i < 5 ? i : -1; cell.moveSpeed = 0.1f; cell.star = Off("star");
+			cell.owner = owner; cell.id = i < 5 ? i : -1; cell.moveSpeed = 0.1f; cell.star = Hidden("star");
 			return c;
 		}).ToArray();
 		Transform[] Slots(float x0) => Enumerable.Range(0, 9).Select(i =>
@@ -655,12 +651,12 @@ public class MiniGames3Tests
 		var qm = gc.questionManager = new GameObject("Questions").AddComponent<QuestionManager_e109W2G1>();
 		qm.gameObject.AddComponent<AudioSource>().playOnAwake = false;
 		qm.soundSpin = AudioClip.Create("spin", 100, 1, 44100, false); qm.soundEndSpin = AudioClip.Create("endSpin", 100, 1, 44100, false);
-		qm.item = Enumerable.Range(0, 5).Select(i => { var q = Off("card" + i).AddComponent<QuestionItem_e109W2G1>(); q.id = i; q.dialog = Off("say" + i); return q.gameObject; }).ToArray();
-		qm.playTime = 0.5f; qm.startSpinScene = Off("startSpin"); qm.endSpinScene = Off("endSpin");
+		qm.item = Enumerable.Range(0, 5).Select(i => { var q = Hidden("card" + i).AddComponent<QuestionItem_e109W2G1>(); q.id = i; q.dialog = Hidden("say" + i); return q.gameObject; }).ToArray();
+		qm.playTime = 0.5f; qm.startSpinScene = Hidden("startSpin"); qm.endSpinScene = Hidden("endSpin");
 		gc.stamp = Enumerable.Range(0, 2).Select(i => { var st = new GameObject("stamp" + i).AddComponent<Stamp_e109W2G1>(); st.moveSpeed = 0.1f; st.baseTransform = new GameObject("stampBase").transform; return st.gameObject; }).ToArray();
-		gc.dialogSuccess = Off("good"); gc.dialogFail = Offs("fail", 2); gc.dialogEnd = Off("end");
+		gc.dialogSuccess = Hidden("good"); gc.dialogFail = Offs("fail", 2); gc.dialogEnd = Hidden("end");
 		gc.line = Offs("line", 6); gc.guideHand = Enumerable.Range(0, 9).Select(i => new GameObject("hand" + i).transform).ToArray();
-		gc.guideHandParent = Off("hands"); gc.backPlane = new GameObject("backPlane"); gc.soundStartCard = Off("startCard");
+		gc.guideHandParent = Hidden("hands"); gc.backPlane = new GameObject("backPlane"); gc.soundStartCard = Hidden("startCard");
 		Engine.Step();
 		gc.CreateQuestion();
 		Engine.Run(1.3f);
@@ -744,19 +740,19 @@ public class MiniGames3Tests
 		var translate = new GameObject("translate").AddComponent<e102w2_actionTranslate>();
 		translate.acorn = acorn; translate.yTrans = 0.01f;
 		gm.acorn = acorn; gm.acornSpeed = 0.02f; gm.FailActionItem = new GameObject("fail"); gm.TimeWaitActionItem = new GameObject("timeWait");
-		gm.f_sound = Off("fSound"); gm.endScene = Off("end"); gm.mgrOff = new GameObject("mgrOff"); gm.InputSoundscene = Off("soundScene");
+		gm.f_sound = Hidden("fSound"); gm.endScene = Hidden("end"); gm.mgrOff = new GameObject("mgrOff"); gm.InputSoundscene = Hidden("soundScene");
 		im.targetCamera = cam; im.tico = new GameObject("tico"); im.tico.transform.position = new Vector3(0, -1.8f, 0);
 		im.ticoPosition = new[] { -3f, 0f, 3f }.Select(x => { var p = new GameObject("pos"); p.transform.position = new Vector3(x, -1.8f, 0); return p; }).ToArray();
 		im.ticocollider = Scene.Box("collider_tico", Vector3.zero, im.tico.transform); im.ticocollider.transform.localScale = Vector3.one * 0.4f; im.ticocollider.transform.localPosition = Vector3.zero;
 		im.SuccessActionItem = translate.gameObject; im.TimeWaitActionItem = gm.TimeWaitActionItem; im.InputSoundscene = gm.InputSoundscene;
-		im.mgr = mgrGo; im.acorn = acorn; im.cutscene = Offs("cut", 3); im.m_sound = Off("mSound");
+		im.mgr = mgrGo; im.acorn = acorn; im.cutscene = Offs("cut", 3); im.m_sound = Hidden("mSound");
 		im.TouchScreenActionItem = new GameObject("touchScreen");
 		Scene.Box("Cube", new Vector3(0, -2.6f, 0)).transform.localScale = new Vector3(20, 0.4f, 1);
 		var listen = acorn.AddComponent<e102w2_ColliderListener>();
 		listen.Mgr = mgrGo; listen.TimeWaitActionItem = gm.TimeWaitActionItem; listen.InputSoundCutscene = gm.InputSoundscene; listen.originSpeedActionItem = translate.gameObject; listen.InputMgr = im.gameObject;
 		var step = new GameObject("Step").AddComponent<Stepcontroller_e102w2>();
 		step.cam = cam; step.myCollider = Scene.Box("start", new Vector3(0, 3, 0)); step.controller = mgrGo;
-		step.successActionItem = new GameObject("story"); step.dialog = Off("hint"); step.time = 1;
+		step.successActionItem = new GameObject("story"); step.dialog = Hidden("hint"); step.time = 1;
 		Engine.Run(3.2f);
 		Scene.Tap(step.myCollider);
 		Engine.Step(3);
@@ -888,7 +884,7 @@ public class MiniGames3Tests
 		var m = new GameObject("meteor"); m.transform.position = new Vector3(-30, y, 0);
 		m.AddComponent<SphereCollider>(); m.AddComponent<Rigidbody>();
 		var met = m.AddComponent<Meteorite_223C3>();
-		met.rocket = gc.rocket; met.GameController = gc; met.dodgeSound = Off("dodge");
+		met.rocket = gc.rocket; met.GameController = gc; met.dodgeSound = Hidden("dodge");
 		return met;
 	}
 
@@ -901,8 +897,8 @@ public class MiniGames3Tests
 		var input = gc.touchInputManager = new GameObject("Input").AddComponent<TouchInput_223C3>();
 		input.waitingMessageObject = Waiting(); input.targetCamera = cam;
 		gc.rocket = input.moveTargetObject = Scene.Box("Big_rocket_001", new Vector3(-46, 0, 0));
-		gc.startScrollMap = Off("startScroll"); gc.stopScrollMap = Off("stopScroll"); gc.createMeteorite = Off("spawner");
-		gc.successDialog = Offs("good", 2); gc.failDialog = Offs("fail", 2); gc.completeDialog = Off("complete");
+		gc.startScrollMap = Hidden("startScroll"); gc.stopScrollMap = Hidden("stopScroll"); gc.createMeteorite = Hidden("spawner");
+		gc.successDialog = Offs("good", 2); gc.failDialog = Offs("fail", 2); gc.completeDialog = Hidden("complete");
 		gc.moon = new GameObject("moon"); gc.moonPosition = new GameObject("moonPos").transform; gc.playTime = 8;
 		var good = Scene.Box("GoodZone", new Vector3(-56, 0, 0)); good.transform.localScale = new Vector3(1, 100, 10); good.collider.isTrigger = true;
 		Engine.Step();
@@ -948,7 +944,7 @@ public class MiniGames3Tests
 		map.map1 = new GameObject("map1"); map.map2 = new GameObject("map2"); map.map2.transform.position = new Vector3(100, 0, 0);
 		map.map1EndPoint = new GameObject("end1").transform; map.map1EndPoint.parent = map.map1.transform; map.map1EndPoint.localPosition = new Vector3(20, 0, 0);
 		map.map2EndPoint = new GameObject("end2").transform; map.map2EndPoint.parent = map.map2.transform; map.map2EndPoint.localPosition = new Vector3(20, 0, 0);
-		map.map1Data = Off("data");
+		map.map1Data = Hidden("data");
 		Scene.Box("c_SwapPoint01", new Vector3(3, 0, 0), map.map1.transform);
 		Engine.Step();
 		map.StartScrollMap();
@@ -968,20 +964,20 @@ public class MiniGames3Tests
 		gc.targetCamera = cam; gc.CameraWrap = new GameObject("wrap");
 		gc.doraCarpet = Scene.Box("carpet", Vector3.zero); gc.doraCarpet.collider.isTrigger = true;
 		var body = gc.doraCarpet.AddComponent<Rigidbody>(); body.isKinematic = true; body.useGravity = false;
-		var carpet = gc.doraCarpet.AddComponent<Carpet_227C3>(); carpet.gameController = gc; carpet.wrongAni = Off("wrongAni");
+		var carpet = gc.doraCarpet.AddComponent<Carpet_227C3>(); carpet.gameController = gc; carpet.wrongAni = Hidden("wrongAni");
 		gc.doraPosition = Enumerable.Range(0, 3).Select(i => { var t = new GameObject("lane" + i).transform; t.position = new Vector3(i * 2 - 2, 0, 0); return t; }).ToArray();
 		var core = new GameObject("cameraCore").AddComponent<Camera>();
 		gc.dragonFoot = Enumerable.Range(0, 3).Select(i =>
 		{
 			var f = new GameObject("dragonFoot" + i); f.transform.position = new Vector3(i * 2 - 2, 0, 6);
 			var df = f.AddComponent<DragonFoot_227C3>();
-			df.gameController = gc; df.timeSpeed = 1; df.cameraCore = core; df.footSound = Off("stomp"); df.footEffect = Off("dust");
-			df.shadow = Off("shadow"); df.shadow.transform.parent = f.transform; df.shadow.AddComponent<MeshRenderer>();
+			df.gameController = gc; df.timeSpeed = 1; df.cameraCore = core; df.footSound = Hidden("stomp"); df.footEffect = Hidden("dust");
+			df.shadow = Hidden("shadow"); df.shadow.transform.parent = f.transform; df.shadow.AddComponent<MeshRenderer>();
 			df.foot = Scene.Box("foot", Vector3.zero, f.transform); df.foot.transform.localPosition = new Vector3(0, 0, 2.27f);
 			f.SetActive(false);
 			return f;
 		}).ToArray();
-		gc.dialogFail = Offs("fail", 2); gc.dialogSuccess = Offs("good", 2); gc.effectFail = Off("effectFail"); gc.completeCount = 3; gc.endScene = Off("end");
+		gc.dialogFail = Offs("fail", 2); gc.dialogSuccess = Offs("good", 2); gc.effectFail = Hidden("effectFail"); gc.completeCount = 3; gc.endScene = Hidden("end");
 		foreach (var (name, x) in new[] { ("LeftButton", -3f), ("RightButton", 3f) })
 		{
 			var b = Scene.Box(name, new Vector3(x, -3, -5)); b.AddComponent<MeshRenderer>();
@@ -1053,13 +1049,13 @@ public class MiniGames3Tests
 		gc.sMap = new GameObject("river").AddComponent<ScrollMap_222C1>();
 		gc.sMap.map1 = new GameObject("map1"); gc.sMap.map2 = new GameObject("map2");
 		gc.waitMessage = Waiting();
-		gc.dialogSuccess = Offs("good", 2); gc.dialogFailUpstream = Offs("upstream", 3); gc.dialogFailWaterbomb = Offs("bomb", 2); gc.dialogFailRock = Offs("rock", 3); gc.dialogHot = Off("hot");
+		gc.dialogSuccess = Offs("good", 2); gc.dialogFailUpstream = Offs("upstream", 3); gc.dialogFailWaterbomb = Offs("bomb", 2); gc.dialogFailRock = Offs("rock", 3); gc.dialogHot = Hidden("hot");
 		var upstream = new GameObject("upstream"); upstream.transform.position = new Vector3(50, 50, 0);
 		upstream.AddComponent<SphereCollider>(); var body = upstream.AddComponent<Rigidbody>(); body.isKinematic = true; body.useGravity = false;
 		var move = upstream.AddComponent<Move_227C2>(); move.GameController = gc; move.speed = 7;
 		create = new GameObject("Create").AddComponent<Create_227C2>();
 		create.startPoint = new GameObject("start").transform; create.startPoint.position = new Vector3(5, heroY < 1.5f ? 1 : 0.3f, 0);
-		create.obstacle = new[] { upstream, upstream, upstream }; create.soundCreate = Offs("splash", 3); create.endingScene = Off("ending"); create.completeCount = 2;
+		create.obstacle = new[] { upstream, upstream, upstream }; create.soundCreate = Offs("splash", 3); create.endingScene = Hidden("ending"); create.completeCount = 2;
 		Engine.Step();
 		return gc;
 	}
@@ -1112,10 +1108,10 @@ public class MiniGames3Tests
 		for (int n = 0; n < 2; n++)
 		{
 			var rock = new GameObject("rock" + n); var move = rock.AddComponent<MoveRock_227C2>();
-			move.core = new GameObject("core"); move.rockCube = new GameObject("cube"); move.rockBoom = Off("boom");
+			move.core = new GameObject("core"); move.rockCube = new GameObject("cube"); move.rockBoom = Hidden("boom");
 			var core = new GameObject("rockCore"); core.transform.position = gc.hero.transform.position + Vector3.right * 3;
 			core.AddComponent<SphereCollider>(); var body = core.AddComponent<Rigidbody>(); body.isKinematic = true; body.useGravity = false;
-			var rc = core.AddComponent<RockCore_227C3>(); rc.GameController = gc; rc.parentObject = rock; rc.rockCube = new GameObject("rc"); rc.rockBoom = Off("rb"); rc.soundCreate = new GameObject("rs");
+			var rc = core.AddComponent<RockCore_227C3>(); rc.GameController = gc; rc.parentObject = rock; rc.rockCube = new GameObject("rc"); rc.rockBoom = Hidden("rb"); rc.soundCreate = new GameObject("rs");
 			Engine.Step();
 			core.transform.position = gc.hero.transform.position;
 			Engine.Step(2);
@@ -1145,16 +1141,16 @@ public class MiniGames3Tests
 		var scoops = Items(new[] { "vanilla", "choco", "berry" }, -3);
 		var fillings = Items(new[] { "ham", "cheese", "lettuce" }, -1.5f);
 		gc.iceCreamObject = new GameObject("IceCream").AddComponent<IceCream_223C1>();
-		gc.iceCreamObject.demoItem = scoops.Select(o => Off("demo" + o.name)).ToArray();
+		gc.iceCreamObject.demoItem = scoops.Select(o => Hidden("demo" + o.name)).ToArray();
 		gc.iceCreamObject.demoPoint = Points("iceDemo", 3, 4, 0); gc.iceCreamObject.stackPoint = Points("iceStack", 4, 0, 3);
 		gc.sandwithObject = new GameObject("Sandwich").AddComponent<Sandwich_223C1>();
-		gc.sandwithObject.demoItem = fillings.Select(o => Off("demo" + o.name)).ToArray();
+		gc.sandwithObject.demoItem = fillings.Select(o => Hidden("demo" + o.name)).ToArray();
 		gc.sandwithObject.demoPoint = Points("sandDemo", 3, 4, 0); gc.sandwithObject.stackPoint = Points("sandStack", 4, 0, 3);
-		gc.successDialog = Offs("good", 2); gc.sandwithSuccessDialog = Off("sandGood"); gc.iceCreamSuccessDialog = Off("iceGood");
-		gc.levelSuccessDialog = Off("level"); gc.failDialog = Offs("fail", 2); gc.completeDialog = Off("complete");
-		gc.makeObject = Enumerable.Range(0, 6).Select(i => { var m = Off("make" + i); m.transform.position = new Vector3(0, 0.58f, 0); return m; }).ToArray();
+		gc.successDialog = Offs("good", 2); gc.sandwithSuccessDialog = Hidden("sandGood"); gc.iceCreamSuccessDialog = Hidden("iceGood");
+		gc.levelSuccessDialog = Hidden("level"); gc.failDialog = Offs("fail", 2); gc.completeDialog = Hidden("complete");
+		gc.makeObject = Enumerable.Range(0, 6).Select(i => { var m = Hidden("make" + i); m.transform.position = new Vector3(0, 0.58f, 0); return m; }).ToArray();
 		foreach (var m in gc.makeObject.Where((m, i) => i % 2 == 1)) new GameObject("BreadUP").transform.parent = m.transform;
-		gc.iceCreamShadow = Off("iceShadow"); gc.hamShadow = Off("hamShadow"); gc.cheeseShadow = Off("cheeseShadow"); gc.lettuceShadow = Off("lettuceShadow");
+		gc.iceCreamShadow = Hidden("iceShadow"); gc.hamShadow = Hidden("hamShadow"); gc.cheeseShadow = Hidden("cheeseShadow"); gc.lettuceShadow = Hidden("lettuceShadow");
 		Engine.Step();
 		gc.CreateQuestion();
 		Engine.Step();
@@ -1236,14 +1232,14 @@ public class MiniGames3Tests
 		var st = new GameObject("Stage2").AddComponent<Stage2Controller_242C1>();
 		st.targetCamera = cam; st.subStage = Offs("sub", 2); st.subStageFinish = Offs("finish", 2); st.guideStarCount = new int[2];
 		st.pieceOfPaper = new[] { new GameObject("paper0"), new GameObject("paper1") };
-		st.soundRip = Off("rip"); st.soundRipMove = Off("ripMove"); st.nextStage = Off("next");
+		st.soundRip = Hidden("rip"); st.soundRipMove = Hidden("ripMove"); st.nextStage = Hidden("next");
 		st.guideStarParent = new Transform[2]; st.waitingManager = new GameObject[2];
 		for (int k = 0; k < 2; k++)
 		{
 			st.guideStarParent[k] = new GameObject("stars" + k).transform; st.guideStarParent[k].parent = st.subStage[k].transform;
 			for (int i = 1; i <= 3; i++) Scene.Box("guide_star", new Vector3(i * 1.5f - 3, 0, 0), st.guideStarParent[k]).AddComponent<GuideStarItem_242C1>().index = i;
 			var wm = new GameObject("wait" + k).AddComponent<WaitingManager_242C1>();
-			wm.waitingMessageDialog = Offs("waitDialog", 1); wm.guideHand = Off("hand" + k); wm.guideStarParent = st.guideStarParent[k];
+			wm.waitingMessageDialog = Offs("waitDialog", 1); wm.guideHand = Hidden("hand" + k); wm.guideStarParent = st.guideStarParent[k];
 			st.waitingManager[k] = wm.gameObject;
 		}
 		Engine.Step();
@@ -1288,7 +1284,7 @@ public class MiniGames3Tests
 		st.roofLeftPoint = new[] { At("rl0", -2, 0), At("rl1", 0, 0), At("rl2", 0, 2) };
 		st.roofRightPoint = new[] { At("rr0", 2, 0), At("rr1", 0, 0), At("rr2", 0, 2) };
 		st.makeWallObject = new GameObject("makeWall").transform; st.makeRoofObject = new GameObject("makeRoof").transform;
-		st.endStage = Off("endStage"); st.soundPaste = Off("paste"); st.soundFail = Off("fail"); st.soundSelect = Off("select"); st.soundButton = Off("button");
+		st.endStage = Hidden("endStage"); st.soundPaste = Hidden("paste"); st.soundFail = Hidden("fail"); st.soundSelect = Hidden("select"); st.soundButton = Hidden("button");
 		var sm = st.slotManager = new GameObject("Slots").AddComponent<SlotManager_242C1>();
 		var prefab = Scene.Box("colorPaper", Vector3.zero); prefab.transform.localScale = Vector3.one * 0.5f;
 		var paper = prefab.AddComponent<Stage3Paper_242C1>(); paper.decoScale = Vector3.one * 0.4f; paper.moveSpeed = 0.1f; paper.scaleSpeed = 0.1f;
@@ -1362,7 +1358,7 @@ public class MiniGames3Tests
 		var st = go.AddComponent<Stage4Controller_242C1>();
 		st.touchController = Touch(go, cam); st.waitingMessageObject = Waiting();
 		st.leftDoor = Scene.Box("paper_door_center_L", new Vector3(-1, 0, 0)); st.rightDoor = Scene.Box("paper_door_center_R", new Vector3(1, 0, 0));
-		st.endScene = Off("end"); st.soundDoor = Off("door"); st.guideHand = Offs("hand", 2);
+		st.endScene = Hidden("end"); st.soundDoor = Hidden("door"); st.guideHand = Offs("hand", 2);
 		Engine.Step();
 		Scene.Tap(st.leftDoor);
 		Assert.False(st.touchController.isTouchEnable);
@@ -1380,7 +1376,7 @@ public class MiniGames3Tests
 		Assert.True(st.endScene.activeSelf);
 		// the drawing: four strokes reach the trigger
 		var trig = Scene.Box("drawTrigger", new Vector3(10, 0, 0)); trig.collider.isTrigger = true;
-		var t = trig.AddComponent<Trigger_242C1>(); t.completeScene = Off("complete"); t.alphaTextureObject = new GameObject("alpha");
+		var t = trig.AddComponent<Trigger_242C1>(); t.completeScene = Hidden("complete"); t.alphaTextureObject = new GameObject("alpha");
 		var body = trig.AddComponent<Rigidbody>(); body.isKinematic = true; body.useGravity = false;
 		var strokes = Enumerable.Range(0, 4).Select(i => { var d = new GameObject("drawColl"); d.transform.position = new Vector3(20 + i, 0, 0); d.AddComponent<SphereCollider>(); return d; }).ToArray();
 		for (int i = 0; i < 3; i++) strokes[i].transform.position = new Vector3(10, 0, 0);
@@ -1415,19 +1411,19 @@ public class MiniGames3Tests
 		}).ToArray();
 		foreach (var st in gc.stage) st.SetActive(true);
 		gc.feedback = Offs("feedback", 2); gc.dressObject = Offs("dressOn", 2); gc.laceObject = Offs("laceOn", 2);
-		gc.weMakeDaisyDress = new GameObject("daisyMade"); gc.daisyDress = Off("daisyDress"); gc.daisyBefore = new GameObject("daisyBefore"); gc.effectDress = Off("effectDress");
+		gc.weMakeDaisyDress = new GameObject("daisyMade"); gc.daisyDress = Hidden("daisyDress"); gc.daisyBefore = new GameObject("daisyBefore"); gc.effectDress = Hidden("effectDress");
 		gc.pointDress = new GameObject("pointDress").transform;
 		gc.question = Offs("question", 6); gc.guideHand = Offs("guide", 6); gc.backPlane = new GameObject("back");
 		Transform At(string n, float x, float y) { var t = new GameObject(n).transform; t.position = new Vector3(x, y, 0); return t; }
 		gc.line01 = new[] { At("l0", -0.5f, 0.5f), At("l1", 0.8f, -0.5f) }; gc.line02 = new[] { At("m0", 10, 10), At("m1", 11, 11) };
 		gc.centerPoint = At("center", 0.15f, 0);
-		gc.checkButton = Off("check_Button"); gc.checkButton.transform.position = new Vector3(-0.5f, -0.9f, 0); gc.checkButton.AddComponent<BoxCollider>().size = Vector3.one * 0.3f;
+		gc.checkButton = Hidden("check_Button"); gc.checkButton.transform.position = new Vector3(-0.5f, -0.9f, 0); gc.checkButton.AddComponent<BoxCollider>().size = Vector3.one * 0.3f;
 		gc.wearPerfumePosition = new[] { At("w0", 0, 0), At("w1", 0.2f, 0), At("w2", 0.4f, 0) };
-		gc.perfumeFeedback = Offs("perfumeFb", 1); gc.perfumeEffect = Offs("perfumeFx", 3); gc.completePerfume = Off("completePerfume");
+		gc.perfumeFeedback = Offs("perfumeFb", 1); gc.perfumeEffect = Offs("perfumeFx", 3); gc.completePerfume = Hidden("completePerfume");
 		gc.cameraCenterPosition = At("camCenter", 0.5f, 0);
 		gc.guideLine = new GameObject("guideLine").transform;
 		for (int i = 0; i < 2; i++) { var l = new GameObject("line" + i); l.transform.parent = gc.guideLine; l.AddComponent<LineRenderer>(); l.AddComponent<GuideLine_210C3>(); }
-		gc.soundQuestionStart = Off("q"); gc.soundPerfume = Off("sp"); gc.soundFail = Off("sf"); gc.soundSuccessDeco = Offs("sd", 4); gc.end = Off("end");
+		gc.soundQuestionStart = Hidden("q"); gc.soundPerfume = Hidden("sp"); gc.soundFail = Hidden("sf"); gc.soundSuccessDeco = Offs("sd", 4); gc.end = Hidden("end");
 		Engine.Step();
 		return gc;
 	}
@@ -1516,23 +1512,23 @@ public class MiniGames3Tests
 		GameObject Looping(string n, Vector3 at) { var o = new GameObject(n); o.transform.position = at; o.AddComponent<Animation>().AddClip(new AnimationClip("dora_loop", 1, WrapMode.Loop), "dora_loop"); return o; }
 		var mm = gc.movementManager = new GameObject("Movement").AddComponent<Movement_216C3>();
 		mm.gameController = gc; mm.leadingRunners = Looping("LeadingRunners", new Vector3(10, 0, 5)); mm.doraWarp = gc.doraWarp = Looping("doraWarp", Vector3.zero);
-		mm.doraCore = gc.doraCore = Scene.Box("doraCore", new Vector3(-3, 0, 0)); mm.soundWater = gc.soundWater = Off("water"); mm.animationSwimming = Off("swim"); mm._SPEED = 1;
+		mm.doraCore = gc.doraCore = Scene.Box("doraCore", new Vector3(-3, 0, 0)); mm.soundWater = gc.soundWater = Hidden("water"); mm.animationSwimming = Hidden("swim"); mm._SPEED = 1;
 		gc.doraCore.collider.enabled = false;
 		var star = new GameObject("starfishRoot"); var starChild = new GameObject("starfish"); starChild.transform.parent = star.transform; star.transform.position = new Vector3(50, 50, 0);
 		gc.myPrefabs = new[] { star };
-		gc.pauseDora = Off("pause"); gc.resumeDora = Off("resume"); gc.aniDora_grip = Off("grip");
+		gc.pauseDora = Hidden("pause"); gc.resumeDora = Hidden("resume"); gc.aniDora_grip = Hidden("grip");
 		string[] kinds = { "can", "box", "glass" };
 		gc.recycleBin = gc.recycleBinPosition = kinds.Select((k, i) =>
 		{
 			var bin = new GameObject("216_recycle_bin_" + k); bin.transform.position = new Vector3(-3 + i * 3, -3, 0);
-			var io = bin.AddComponent<ItemObject_216C3>(); io.gimmick = ItemObject_216C3_Java.recycle; io.gameController = gc; io.actionGimmick = Off("binShake" + k);
+			var io = bin.AddComponent<ItemObject_216C3>(); io.gimmick = ItemObject_216C3_Java.recycle; io.gameController = gc; io.actionGimmick = Hidden("binShake" + k);
 			return bin;
 		}).ToArray();
 		gc.recycleOpenAnimation = Offs("open", 3); gc.recycleCloseAnimation = Offs("close", 3);
 		gc.zoominPosition = new GameObject("zoomin").transform; gc.zoominPosition.position = new Vector3(0, 1.5f, 0);
-		gc.itemSoundEffect = Offs("itemSound", 3); gc.goodDialog = Offs("good", 2); gc.completeDialog = Off("complete");
-		gc.recycleOpenSound = Off("openSound"); gc.questionDialog = Off("question"); gc.failSound = Off("fail");
-		gc.soundTouch = Off("touch"); gc.soundRubbish = Off("rubbish"); gc.soundRubbishFail = Off("rubbishFail");
+		gc.itemSoundEffect = Offs("itemSound", 3); gc.goodDialog = Offs("good", 2); gc.completeDialog = Hidden("complete");
+		gc.recycleOpenSound = Hidden("openSound"); gc.questionDialog = Hidden("question"); gc.failSound = Hidden("fail");
+		gc.soundTouch = Hidden("touch"); gc.soundRubbish = Hidden("rubbish"); gc.soundRubbishFail = Hidden("rubbishFail");
 		gc._TOTALCOMPLETECOUNT = litter;
 		for (int i = 0; i < litter; i++)
 		{
@@ -1619,7 +1615,7 @@ public class MiniGames3Tests
 		var gc = Sea216C3(1);
 		var fugu = Scene.Box("npc_fugu", new Vector3(-1, 2, 0));
 		fugu.AddComponent<Animator>();
-		var io = fugu.AddComponent<ItemObject_216C3>(); io.gimmick = ItemObject_216C3_Java.fugu; io.gameController = gc; io.touchController = gc.touchController; io.actionGimmick = Off("fuguPuff");
+		var io = fugu.AddComponent<ItemObject_216C3>(); io.gimmick = ItemObject_216C3_Java.fugu; io.gameController = gc; io.touchController = gc.touchController; io.actionGimmick = Hidden("fuguPuff");
 		Engine.Step();
 		// gimmicks are off until the hero swims
 		Scene.Tap(fugu);
@@ -1651,7 +1647,7 @@ public class MiniGames3Tests
 		var src = source.AddComponent<Source_e109W1G3>();
 		src.gameController = controller; src.fryingpan = pan; src.basePosition = At("base", -3); src.moveSpeed = 0.4f;
 		src.centerPosition = At("center", 0); src.endPosition = At("end", 6); src.makeEffect = new GameObject("make"); src.touchEffect = new GameObject("touchFx");
-		src.clickSound = Off("click"); src.waitMessage = new GameObject("wait"); src.id = 2; src.dropSound = Off("drop");
+		src.clickSound = Hidden("click"); src.waitMessage = new GameObject("wait"); src.id = 2; src.dropSound = Hidden("drop");
 		var veg = Scene.Box("vegetable", new Vector3(3, -2, 0)).AddComponent<Vegetable_e109W1G3>();
 		veg.fryingpan = pan; veg.moveSpeed = 0.4f; veg.food = new GameObject("food"); veg.centerPosition = src.centerPosition; veg.endPosition = src.endPosition;
 		veg.successEnableFood = Offs("cooked", 2);

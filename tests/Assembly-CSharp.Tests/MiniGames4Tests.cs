@@ -1,22 +1,16 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
+using static Scene;
 
 // Mini-games (4): jobs of JOBS.md section "Mini-games (4)", each played from its entry class.
 public class MiniGames4Tests
 {
-	static GameObject Off(string name, Transform parent = null)
-	{
-		var go = new GameObject(name);
-		if (parent != null) go.transform.parent = parent;
-		go.SetActive(false);
-		return go;
-	}
 
 	static GameObject[] Offs(string name, int n)
 	{
 		var a = new GameObject[n];
-		for (int i = 0; i < n; i++) a[i] = Off(name + i);
+		for (int i = 0; i < n; i++) a[i] = Hidden(name + i);
 		return a;
 	}
 
@@ -70,8 +64,8 @@ public class MiniGames4Tests
 		r.gc.tableCenterPoint = new[] { r.center.transform };
 		r.gc.dialogSuccess = Offs("good", 2);
 		r.gc.dialogFail = Offs("bad", 2);
-		r.gc.soundFly = Off("soundFly");
-		r.gc.soundSelect = Off("soundSelect");
+		r.gc.soundFly = Hidden("soundFly");
+		r.gc.soundSelect = Hidden("soundSelect");
 		r.gc.tableFeedback = pulse.gameObject;
 		var touch = new GameObject("touch").AddComponent<Touch_Controller_Multi>();
 		touch.game_Controller = r.gc.gameObject;
@@ -95,7 +89,7 @@ public class MiniGames4Tests
 
 		r.qm = new GameObject("questionManager").AddComponent<QuestionManager_e109W2G2>();
 		r.qm.intervalTime = 0.5f;
-		r.qm.dialogEnd = Off("end");
+		r.qm.dialogEnd = Hidden("end");
 		r.qm.bennyTable = tables[0];
 		r.qm.notBennyTable = new[] { tables[1], tables[2], tables[3] };
 		r.benny = new GameObject("benny").AddComponent<Charactor_e109W2G2>();
@@ -109,10 +103,10 @@ public class MiniGames4Tests
 		r.benny.myFood = new[] { "cake" };
 		r.benny.handFood = Offs("hand", 1); r.benny.headFood = Offs("head", 1);
 		r.benny.questionDialog = Offs("ask", 1);
-		r.benny.speechBubble = Off("speech");
+		r.benny.speechBubble = Hidden("speech");
 		r.benny.speechBubbleScleAnimation = pulse.gameObject;
-		r.benny.pork = Off("pork"); r.benny.eatingAnimation = Off("eat");
-		r.benny.actionMoveIn = Off("moveIn"); r.benny.actionMoveOut = Off("moveOut"); r.benny.actionIdle = Off("idle");
+		r.benny.pork = Hidden("pork"); r.benny.eatingAnimation = Hidden("eat");
+		r.benny.actionMoveIn = Hidden("moveIn"); r.benny.actionMoveOut = Hidden("moveOut"); r.benny.actionIdle = Hidden("idle");
 		// The three other guests have already eaten and left.
 		var others = new GameObject[3];
 		for (int i = 0; i < 3; i++)
@@ -416,9 +410,9 @@ public class MiniGames4Tests
 		}
 		im.fish1 = fish[0]; im.fish2 = fish[1]; im.fish3 = fish[2];
 		im.ticoPosition1 = tico[0]; im.ticoPosition2 = tico[1]; im.ticoPosition3 = tico[2];
-		im.eff1 = Off("eff1"); im.eff2 = Off("eff2"); im.eff3 = Off("eff3");
+		im.eff1 = Hidden("eff1"); im.eff2 = Hidden("eff2"); im.eff3 = Hidden("eff3");
 		im.successAction = Ear("success").gameObject;
-		im.EndScene = Off("end");
+		im.EndScene = Hidden("end");
 		return im;
 	}
 
@@ -480,12 +474,12 @@ public class MiniGames4Tests
 			car.GameManager = gm.gameObject; car.myNumber = i;
 		}
 		gm.SE_Touch_Horn = Offs("horn", 3);
-		gm.SE_Wait_Horn = Off("waitHorn"); gm.SE_New_Episode = Off("newEpisode");
+		gm.SE_Wait_Horn = Hidden("waitHorn"); gm.SE_New_Episode = Hidden("newEpisode");
 		gm.touch_Effect = Offs("touchEff", 6);
-		gm.startCar_00 = Off("start0"); gm.startCar_01 = Off("start1");
+		gm.startCar_00 = Hidden("start0"); gm.startCar_01 = Hidden("start1");
 		gm.startCar_02 = Offs("start2_", 2); gm.startCar_03 = Offs("start3_", 2);
 		gm.startCar_04 = Offs("start4_", 2); gm.startCar_05 = Offs("start5_", 2);
-		gm.endScene_Effect = Off("endEff"); gm.endScene = Off("end");
+		gm.endScene_Effect = Hidden("endEff"); gm.endScene = Hidden("end");
 		gm.guideHand = new GameObject("guideHand");
 		return gm;
 	}
@@ -566,8 +560,8 @@ public class MiniGames4Tests
 		im.appleEff = Offs("appleEff", n);
 		im.numbers = Offs("number", n);
 		im.successAction = Ear("success").gameObject;
-		im.endCutscene = Off("end");
-		im.guideHand = Off("hand");
+		im.endCutscene = Hidden("end");
+		im.guideHand = Hidden("hand");
 		shaker = new GameObject("shaker").AddComponent<e201w3g3_Shaker>();
 		shaker.shakeObject = im.apples;
 		im.timeCheck = shaker.gameObject;
@@ -657,7 +651,7 @@ public class MiniGames4Tests
 		}
 		gm.touch_Wait_Effect = Offs("wait", 4); gm.success_Treasure_Effect = Offs("opened", 4);
 		gm.treasure_Box_Opened_Case = Offs("lid", 4);
-		gm.Intro_Dialog = Off("intro"); gm.ReIntro_Dialog = Off("reintro"); gm.good_Dialog = Off("good"); gm.ending_Dialog = Off("ending");
+		gm.Intro_Dialog = Hidden("intro"); gm.ReIntro_Dialog = Hidden("reintro"); gm.good_Dialog = Hidden("good"); gm.ending_Dialog = Hidden("ending");
 
 		var k = c.keys = new GameObject("matchGame").AddComponent<e201w4_match_SubGame01_Manager>();
 		gm.matchGame_Controller = k.gameObject;
@@ -667,21 +661,21 @@ public class MiniGames4Tests
 		{
 			k.key[i] = Scene.Box("treasure_key_" + "abcd"[i], Vector3.zero);
 			var key = k.key[i].AddComponent<e201w4_match_Key>();
-			key.myAlphabet = "abcd"[i].ToString(); key.drag_SE = Off("dragSE" + i); key.touch_SE = Off("touchSE" + i);
+			key.myAlphabet = "abcd"[i].ToString(); key.drag_SE = Hidden("dragSE" + i); key.touch_SE = Hidden("touchSE" + i);
 			k.key_Positions[i] = new GameObject("keyPos" + i);
 			k.key_Positions[i].transform.position = new Vector3(-4.5f + 2f * i, -20f, 0f);
 		}
 		k.Fail_Dialog = Offs("keyFail", 2); k.success_Alphabet_Dialog = Offs("letter", 4); k.Wait_Dialog = Offs("keyWait", 2);
-		k.success_Effect = Off("sparkle"); k.guide_Hand = Off("guide"); k.guide_Hand_Obect = new GameObject[0];
+		k.success_Effect = Hidden("sparkle"); k.guide_Hand = Hidden("guide"); k.guide_Hand_Obect = new GameObject[0];
 		k.dragGame_Camera = c.lockCam;
 
 		var l = c.locks = new GameObject("dragGame").AddComponent<e201w4_match_SubGame02_Manager>();
 		k.dragGame_Controller = l.gameObject;
 		l.targetCamera = c.lockCam; l.Game_Manager = gm.gameObject; l.matchGame_Controller = k.gameObject;
-		l.lock_Object_Group = Off("lockGroup"); l.lock_Object = Offs("lock", 2); l.lock_Open_Animation_Dialog = Offs("lockOpen", 2);
+		l.lock_Object_Group = Hidden("lockGroup"); l.lock_Object = Offs("lock", 2); l.lock_Open_Animation_Dialog = Offs("lockOpen", 2);
 		l.alphabet = Offs("bigLetter", 4); l.Fail_Dialog = Offs("traceFail", 2); l.move_Guide_Hand = Offs("traceGuide", 2);
-		l.start_Dialog = Offs("traceStart", 1); l.success_Dialog = Offs("quarter", 2); l.end_Action = Off("endAction");
-		l.drag_Effect = Off("trail"); l.rotation_Key = new GameObject("turningKey");
+		l.start_Dialog = Offs("traceStart", 1); l.success_Dialog = Offs("quarter", 2); l.end_Action = Hidden("endAction");
+		l.drag_Effect = Hidden("trail"); l.rotation_Key = new GameObject("turningKey");
 		GameObject point = l.mouseInputPoint = new GameObject("mouseInputPoint");
 		point.AddComponent<SphereCollider>().isTrigger = true;
 		point.GetComponent<SphereCollider>().radius = 0.1f;
@@ -833,8 +827,8 @@ public class MiniGames4Tests
 			gm.landingPosition[i].transform.position = new Vector3(-4.5f + 3f * i, 3f, 5f);
 		}
 		gm.touchEffect = new[] { new GameObject("fx0"), new GameObject("fx1"), new GameObject("fx2"), new GameObject("fx3") };
-		gm.cow_Dialog = Off("cowSays"); gm.duck_Dialog = Off("duckSays"); gm.pig_Dialog = Off("pigSays"); gm.sheep_Dialog = Off("sheepSays");
-		gm.ending_Dialog = Off("ending");
+		gm.cow_Dialog = Hidden("cowSays"); gm.duck_Dialog = Hidden("duckSays"); gm.pig_Dialog = Hidden("pigSays"); gm.sheep_Dialog = Hidden("sheepSays");
+		gm.ending_Dialog = Hidden("ending");
 		return gm;
 	}
 
@@ -867,8 +861,8 @@ public class MiniGames4Tests
 		GameObject target = Scene.Box("barn", new Vector3(3f, -20f, 0f));
 		target.GetComponent<BoxCollider>().isTrigger = true;
 		var check = target.AddComponent<CheckItem_e202w1>();
-		check.obj_CheckBoxEnter = new[] { Off("glow") };
-		check.dialog_Fail = Off("fail"); check.dialog_Success = Off("yes"); check.pressSound = Off("checkPress");
+		check.obj_CheckBoxEnter = new[] { Hidden("glow") };
+		check.dialog_Fail = Hidden("fail"); check.dialog_Success = Hidden("yes"); check.pressSound = Hidden("checkPress");
 		DragItem_e202w1 item = MakeDragItem("hay", new Vector3(-3f, -20f, 0f), 0);
 		MakeGameItem(target);
 		Camera.main.transform.position = new Vector3(0f, -20f, -10f);
@@ -887,17 +881,17 @@ public class MiniGames4Tests
 		GameObject go = Scene.Box(name, at);
 		go.AddComponent<Rigidbody>().useGravity = false;
 		var item = go.AddComponent<DragItem_e202w1>();
-		item.indexDragItem = index; item.pressSound = Off(name + "Sound");
+		item.indexDragItem = index; item.pressSound = Hidden(name + "Sound");
 		return item;
 	}
 
 	// A game item with two targets to fill (multi-answer): the first is the one played.
 	static CbGameItem_Main MakeGameItem(GameObject target)
 	{
-		var go = Off("gameItem");
+		var go = Hidden("gameItem");
 		var game = go.AddComponent<CbGameItem_Main>();
 		game.bMultiAnswerMode = true;
-		game.checkItems = new List<GameObject> { target, Off("otherTarget") };
+		game.checkItems = new List<GameObject> { target, Hidden("otherTarget") };
 		go.SetActive(true);
 		return game;
 	}
@@ -911,7 +905,7 @@ public class MiniGames4Tests
 		target.GetComponent<BoxCollider>().isTrigger = true;
 		var check = target.AddComponent<CheckItem_e202w1>();
 		check.obj_CheckBoxEnter = new GameObject[0];
-		check.dialog_Fail = Off("fail"); check.dialog_Success = Off("yes"); check.pressSound = Off("checkPress");
+		check.dialog_Fail = Hidden("fail"); check.dialog_Success = Hidden("yes"); check.pressSound = Hidden("checkPress");
 		check.bFailMode = false;
 		DragItem_e202w1 wrong = MakeDragItem("egg", new Vector3(-3f, 0f, 0f), 5);
 		MakeGameItem(target);
@@ -932,9 +926,9 @@ public class MiniGames4Tests
 	{
 		Scene.Fresh();
 		var wait = new GameObject("wait").AddComponent<WaitTimer_e202w1>();
-		wait.dialog = Off("hurry"); wait.dialogM = new GameObject[0];
+		wait.dialog = Hidden("hurry"); wait.dialogM = new GameObject[0];
 		var steps = new GameObject("steps").AddComponent<StepCount_e202w1>();
-		steps.nextScene = Off("next");
+		steps.nextScene = Hidden("next");
 		var look = new GameObject("look").AddComponent<LookAt_itween_e202w1>();
 		look.chracter = new GameObject("hero"); look.chracter2 = new GameObject("friend");
 		look.lookTarget = new GameObject("barn");
@@ -973,7 +967,7 @@ public class MiniGames4Tests
 			heroPos[i].transform.position = new Vector3(-4.5f + 3f * i, 0f, 3f);
 		}
 		Set(gm, "heroPos", heroPos); Set(gm, "hero", new GameObject("hero")); Set(gm, "targetCamera", cam);
-		Set(gm, "startDialog", Off("start")); Set(gm, "waitTouchDialog", Offs("hint", 2));
+		Set(gm, "startDialog", Hidden("start")); Set(gm, "waitTouchDialog", Offs("hint", 2));
 		Set(gm, "successDialog", Offs("yay", 1)); Set(gm, "successAction", Offs("found", 4));
 		Set(gm, "failDialog", Offs("nope", 2)); Set(gm, "touchEffect", Offs("sparkle", 4));
 		Set(gm, "object_Actions", Offs("objAct", 4)); Set(gm, "gotoDoraBoots", Offs("boots", 4));
@@ -1031,7 +1025,7 @@ public class MiniGames4Tests
 
 		Scene.Fresh();
 		MonoBehaviour sheep = MakeISpy<e202w2_ispy_sheep_GameManager>(SheepSpots);
-		Set(sheep, "SheepRot_Action", Off("sheepTurns"));
+		Set(sheep, "SheepRot_Action", Hidden("sheepTurns"));
 		Engine.Step(2);
 		Assert.False(Get<GameObject[]>(sheep, "touchEffect")[0].activeSelf);   // waits for the start dialog
 		Assert.Equal(HidingIndex(sheep) >= 1, Get<GameObject>(sheep, "SheepRot_Action").activeSelf);
@@ -1070,8 +1064,8 @@ public class MiniGames4Tests
 		var cakes = new GameObject[2];
 		for (int i = 0; i < 2; i++)
 		{
-			cakes[i] = Off(i == 0 ? "cake_choco" : "cake_berry");
-			foreach (string part in new[] { "cream_white", "cream_pink", "syrup_honey", "syrup_mint" }) Off(part, cakes[i].transform);
+			cakes[i] = Hidden(i == 0 ? "cake_choco" : "cake_berry");
+			foreach (string part in new[] { "cream_white", "cream_pink", "syrup_honey", "syrup_mint" }) Hidden(part, cakes[i].transform);
 		}
 		return cakes;
 	}
@@ -1131,7 +1125,7 @@ public class MiniGames4Tests
 		mg.targetCamera = cam;
 		mg.cutScenes = Offs("cut", 2);
 		mg.giftBox = new[] { new GameObject("box0"), new GameObject("box1") };
-		mg.effect01 = Off("stars");
+		mg.effect01 = Hidden("stars");
 		mg.dragStartSE = AudioClip.Create("pick", 4410, 1, 44100, false);
 		mg.dragEndSE = AudioClip.Create("drop", 4410, 1, 44100, false);
 		Scene.Box("Guiter", new Vector3(-3f, -2f, 0f)).AddComponent<ep201C0_gift>();
@@ -1147,7 +1141,7 @@ public class MiniGames4Tests
 		// Dress: tap the dress.
 		var dress = new GameObject("dress").AddComponent<ep201C0_Dress>();
 		dress.targetCamera = cam;
-		dress.nextCutScene = Off("nextCut"); dress.waitCutScene = Off("waitCut"); dress.touchEffect = new GameObject("dressFx");
+		dress.nextCutScene = Hidden("nextCut"); dress.waitCutScene = Hidden("waitCut"); dress.touchEffect = new GameObject("dressFx");
 		GameObject selectDress = Scene.Box("SelectDress", new Vector3(0f, 3f, 0f));
 		Engine.Step();
 		dress.SendMessage("StartWaitTouch");                 // from the scene
@@ -1177,8 +1171,8 @@ public class MiniGames4Tests
 		// Gift boxes: green, then blue.
 		var mgr = new GameObject("touchMgr").AddComponent<ep201C0_TouchMgr>();
 		mgr.targetCamera = cam;
-		mgr.goodReAction = Off("good"); mgr.badReAction = Off("bad");
-		mgr.doraGiftBoxNext = Off("doraNext"); mgr.bootsGiftBoxNext = Off("bootsNext");
+		mgr.goodReAction = Hidden("good"); mgr.badReAction = Hidden("bad");
+		mgr.doraGiftBoxNext = Hidden("doraNext"); mgr.bootsGiftBoxNext = Hidden("bootsNext");
 		mgr.doraTouchEffectParticlePrefab = new GameObject("doraFx");
 		GameObject green = Scene.Box("box_greenribbon", new Vector3(-2f, 2f, 0f)), blue = Scene.Box("box_blueribbon", new Vector3(2f, 2f, 0f));
 		mg.SendMessage("DisableTouch");
@@ -1212,8 +1206,8 @@ public class MiniGames4Tests
 
 		var mgr = new GameObject("touchMgr").AddComponent<ep201C0_TouchMgr>();
 		mgr.targetCamera = cam;
-		mgr.goodReAction = Off("good"); mgr.badReAction = Off("bad");
-		mgr.doraGiftBoxNext = Off("doraNext"); mgr.bootsGiftBoxNext = Off("bootsNext");
+		mgr.goodReAction = Hidden("good"); mgr.badReAction = Hidden("bad");
+		mgr.doraGiftBoxNext = Hidden("doraNext"); mgr.bootsGiftBoxNext = Hidden("bootsNext");
 		mgr.doraTouchEffectParticlePrefab = new GameObject("doraFx");
 		mg.SendMessage("DisableTouch");
 		Scene.Tap(Scene.Box("box_blueribbon", new Vector3(2f, 2f, 0f)));   // blue before green
@@ -1229,10 +1223,10 @@ public class MiniGames4Tests
 		Camera cam = Scene.MainCamera(true, 6f);
 		var g = new GameObject("ggoggo").AddComponent<ep202C1_Touch_GGoGGo>();
 		g.targetCamera = cam;
-		g.touch_Icon = Off("icon"); g.touch_Effect_Heart = Off("heart");
+		g.touch_Icon = Hidden("icon"); g.touch_Effect_Heart = Hidden("heart");
 		chick = Scene.Box("chick", new Vector3(-2f, 0f, 0f));
 		var t = chick.AddComponent<ep202C1_Touch_Object>();
-		t.success_Action = Off("yay");
+		t.success_Action = Hidden("yay");
 		return g;
 	}
 
@@ -1290,7 +1284,7 @@ public class MiniGames4Tests
 		for (int i = 0; i < 3; i++)
 		{
 			gc.hippo[i] = Scene.Box(Hippos[i], Vector3.zero);
-			gc.hippo[i].AddComponent<ep202C2_Object_Behavior>().drag_SE = Off("dragSE" + i);
+			gc.hippo[i].AddComponent<ep202C2_Object_Behavior>().drag_SE = Hidden("dragSE" + i);
 			gc.stage[i] = new GameObject("stage" + i);
 			gc.stage[i].AddComponent<ep202C2_Stage>();
 		}
@@ -1299,8 +1293,8 @@ public class MiniGames4Tests
 		gc.stage_Center_Position.transform.position = new Vector3(-2f, 0f, -17f);
 		gc.stage_Right_Position = new GameObject("right");
 		gc.stage_Right_Position.transform.position = new Vector3(8f, 0f, -17f);
-		gc.success_Step1_Dialog = Off("step1Done"); gc.selectFail = Off("fail");
-		gc.effect01 = Off("firework"); gc.successSound = Off("successSE");
+		gc.success_Step1_Dialog = Hidden("step1Done"); gc.selectFail = Hidden("fail");
+		gc.effect01 = Hidden("firework"); gc.successSound = Hidden("successSE");
 		gc.move_SE = AudioClip.Create("move", 4410, 1, 44100, false);
 		return gc;
 	}
@@ -1346,11 +1340,11 @@ public class MiniGames4Tests
 		for (int i = 0; i < 3; i++)
 		{
 			g2.grass[i] = Scene.Box(new[] { "grass_Big", "grass_Medium", "grass_Small" }[i], new Vector3(-2f + 2f * i, -100.7f, 2.3f));
-			g2.grass[i].AddComponent<ep202C2_Object_Behavior>().drag_SE = Off("grassSE" + i);
+			g2.grass[i].AddComponent<ep202C2_Object_Behavior>().drag_SE = Hidden("grassSE" + i);
 		}
 		g2.eat_Animation = Offs("eat", 3); g2.question_Scene = Offs("q", 3);
-		g2.success_Step2_Dialog = Off("step2Done"); g2.selectFail = Off("fail2");
-		g2.effect01 = Off("firework"); g2.successSound = Off("successSE");
+		g2.success_Step2_Dialog = Hidden("step2Done"); g2.selectFail = Hidden("fail2");
+		g2.effect01 = Hidden("firework"); g2.successSound = Hidden("successSE");
 		g2.move_SE = AudioClip.Create("move", 4410, 1, 44100, false);
 		Engine.Run(1.2f);
 		Assert.True(g2.question_Scene[0].activeSelf);
@@ -1410,7 +1404,7 @@ public class MiniGames4Tests
 		touch.targetCamera = cam;
 		Scene.Box("left_TouchPad", new Vector3(-3f, -4f, 5f)); Scene.Box("right_TouchPad", new Vector3(3f, -4f, 5f));
 		touch.touch_Button = new[] { new GameObject("leftButton"), new GameObject("rightButton") };
-		touch.move_SE = Off("hop");
+		touch.move_SE = Hidden("hop");
 		touch.heroPosition = new GameObject[3];
 		var gm = new GameObject("GameManager").AddComponent<ep202C3_Game_Manager>();
 		gm.touch_Mng = cam;
@@ -1441,8 +1435,8 @@ public class MiniGames4Tests
 		gm.save_Animal_Path = Offs("saved", 10);
 		gm.jaguar = Floater("npc_baby_jaguar_02", new Vector3(0f, 0.2f, -5f));
 		gm.jaguar_Rock = Floater("jaguarRock", new Vector3(0f, 0f, -9f));
-		gm.save_Jaguar = Off("savedJaguar"); gm.successEffect = Off("rescueFx");
-		gm.failDialog = Off("ouch"); gm.successDialog = Off("thanks");
+		gm.save_Jaguar = Hidden("savedJaguar"); gm.successEffect = Hidden("rescueFx");
+		gm.failDialog = Hidden("ouch"); gm.successDialog = Hidden("thanks");
 		var map = new GameObject("map").AddComponent<ep202C3_Move_Map>();
 		map.moveMap01 = new GameObject("tile1"); map.moveMap02 = new GameObject("tile2");
 		map.moveMap02.transform.position = new Vector3(0f, 0f, -5.13f);
@@ -1543,7 +1537,7 @@ public class MiniGames4Tests
 		icons.effect_UI = Offs("uiFx", 7);
 		icons.zoomPos = new GameObject("zoom"); icons.zoomPos.transform.position = new Vector3(0f, 2f, -5f);
 		icons.downPos = new GameObject("down"); icons.downPos.transform.position = new Vector3(0f, -5f, -5f);
-		icons.end_Dialog = Off("allFound");
+		icons.end_Dialog = Hidden("allFound");
 		icons.baseCharacter = hero;
 		icons.arrPoints = new GameObject[4];
 		for (int i = 0; i < 4; i++)
@@ -1647,7 +1641,7 @@ public class MiniGames4Tests
 	static ep204C1_Get_Boots_PutOn_Value Wardrobe()
 	{
 		var get = new GameObject("getBoots").AddComponent<ep204C1_Get_Boots_PutOn_Value>();
-		get.boots_PutOn_01 = Off("boots1"); get.boots_PutOn_02 = Off("boots2");
+		get.boots_PutOn_01 = Hidden("boots1"); get.boots_PutOn_02 = Hidden("boots2");
 		return get;
 	}
 

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Scene;
 
 // A scene object whose own class is not in the tree: it notes the messages it gets.
 public class Heard4b : MonoBehaviour
@@ -19,7 +20,6 @@ public class Heard4b : MonoBehaviour
 public class MiniGames4bTests
 {
 	static Heard4b Ear(string name) { return new GameObject(name).AddComponent<Heard4b>(); }
-	static GameObject Off(string name) { var g = new GameObject(name); g.SetActive(false); return g; }
 	static GameObject[] Ears(string name, int n) { return Enumerable.Range(0, n).Select(i => Ear(name + i).gameObject).ToArray(); }
 	static Heard4b H(GameObject g) { return g.GetComponent<Heard4b>(); }
 
@@ -43,12 +43,12 @@ public class MiniGames4bTests
 			b.tag = "CollisionBox"; b.collider.enabled = false; return b;
 		}).ToArray();
 		p.playActionItem = Ears("play", 3); p.stopActionItem = Ears("stop", 3);
-		p.instrument_introduce = Enumerable.Range(0, 3).Select(i => Off("intro" + i)).ToArray();
+		p.instrument_introduce = Enumerable.Range(0, 3).Select(i => Hidden("intro" + i)).ToArray();
 		p.sleepsong_instrument = Enumerable.Range(0, 3).Select(i => Sound("inst" + i, 2f)).ToArray();
 		p.sleepsong = Sound("lullaby", 12f);
 		p.startActionItem = Ear("start").gameObject; p.endActionItem = Ear("end").gameObject;
 		p.guideSuccessActionItem = Ear("guideOk").gameObject; p.guideEndActionItem = Ear("guideEnd").gameObject;
-		p.eff_touch = Off("eff");
+		p.eff_touch = Hidden("eff");
 		var wait = new GameObject("wait").AddComponent<ep207C3_SendMessage>();
 		wait.obj_Targets = Ears("target", 3); wait.string_Message = "Hint";
 		p.waitActionItem = wait.gameObject;
@@ -119,7 +119,7 @@ public class MiniGames4bTests
 		var toys = new GameObject("toys").AddComponent<ep207C3_Controller_toy_game>();
 		toys.cam = cam;
 		toys.UICheckItem = new[] { Scene.Box("toy0", new Vector3(-3, 0, 0)), Scene.Box("toy1", new Vector3(0, 0, 0)) };
-		toys.UISuccessActionItem = Ears("toyOk", 2); toys.guideDialogue = new[] { Off("d0"), Off("d1") };
+		toys.UISuccessActionItem = Ears("toyOk", 2); toys.guideDialogue = new[] { Hidden("d0"), Hidden("d1") };
 		toys.UIStartActionItem = Ear("toyStart").gameObject; toys.endActionItem = Ear("toyEnd").gameObject;
 		toys.waitActionItem = Ear("toyWait").gameObject;
 		var endButton = Scene.Box("ui_end_button", new Vector3(3, 0, 0));
@@ -134,7 +134,7 @@ public class MiniGames4bTests
 		Object.DestroyImmediate(toys.gameObject);
 
 		// gimmick: the third tap on its item fires the end action; further taps count no more.
-		var gOff = Off("gimmick");
+		var gOff = Hidden("gimmick");
 		var g = gOff.AddComponent<ep207C3_Player_gimmick>();
 		g.cam = cam; g.checkItem = toys.UICheckItem[1];
 		g.successActionItem = Ear("gOk").gameObject; g.startActionItem = Ear("gStart").gameObject;
@@ -148,7 +148,7 @@ public class MiniGames4bTests
 		gOff.SetActive(false);
 
 		// tickle: pressing spawns a cycling hand, releasing destroys it.
-		var hand = Off("hand");
+		var hand = Hidden("hand");
 		var motion = hand.AddComponent<ep207C3_Tickle_hand_motion>();
 		motion.delayTime = 0.2f;
 		motion.playMotionTarget = Enumerable.Range(0, 2).Select(i => { var f = new GameObject("frame" + i); f.transform.parent = hand.transform; return f; }).ToArray();
@@ -204,13 +204,11 @@ public class MiniGames4bTests
 		}
 		game = new GameObject("game").AddComponent<ep207C2_Controller_drag_game>();
 		game.startActionItem = Ear("start").gameObject; game.successActionItem = Ears("ok", 2);
-		game.failActionItem = Ear("fail").gameObject; game.eff_touch = Off("eff");
+		game.failActionItem = Ear("fail").gameObject; game.eff_touch = Hidden("eff");
 		game.checkItem = items.Select(x => x.gameObject).ToArray();
 		Engine.Step();
 		return items;
 	}
-
-	static void DragTo(GameObject what, Vector3 world) { Engine.Drag(Engine.ScreenPointOf(what), Camera.main.WorldToScreenPoint(world)); }
 
 	[Fact]
 	public void job_ep207c2()
@@ -270,7 +268,7 @@ public class MiniGames4bTests
 		r.boat = boatGo.AddComponent<ep207C1_Controller_boat>();
 		r.game = new GameObject("game").AddComponent<ep207C1_Controller_game>();
 		r.boat.target = r.root; r.boat.controller = r.game.gameObject; r.boat.bStart = true;
-		r.eff = new GameObject("wave"); r.landing = Off("splash");
+		r.eff = new GameObject("wave"); r.landing = Hidden("splash");
 		r.boat.eff = r.eff; r.boat.eff_jump_end = r.landing; r.boat.sound_move = Sound("row", 0.3f);
 		var crocGo = new GameObject("croc"); crocGo.transform.position = new Vector3(-3, 0, 0);
 		var body = new GameObject("crocBody"); body.transform.parent = crocGo.transform; body.transform.localPosition = Vector3.zero;

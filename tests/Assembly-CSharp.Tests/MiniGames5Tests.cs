@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Scene;
 
 // Stands in for the scene's objects whose scripts are not in the tree (action items, the painter, a
 // goal, a game controller): records each message it gets.
@@ -24,31 +25,10 @@ public class MG5Log : MonoBehaviour
 
 public class MiniGames5Tests
 {
-	static GameObject Obj(string name, bool active = true, Transform parent = null)
-	{
-		var go = new GameObject(name);
-		if (parent != null) go.transform.parent = parent;
-		go.SetActive(active);
-		return go;
-	}
 
 	static MG5Log Log(string name) { return new GameObject(name).AddComponent<MG5Log>(); }
 
-	static GameObject[] Objs(string name, int n, bool active = false)
-	{
-		return Enumerable.Range(0, n).Select(i => Obj(name + i, active)).ToArray();
-	}
-
 	// A component added to an inactive object gets its fields before Awake, as a scene's do.
-	static T Wired<T>(GameObject go, System.Action<T> wire) where T : Component
-	{
-		bool was = go.activeSelf;
-		go.SetActive(false);
-		T c = go.AddComponent<T>();
-		wire(c);
-		go.SetActive(was);
-		return c;
-	}
 
 	static AudioSource Sound(GameObject go, string clip)
 	{
@@ -57,8 +37,6 @@ public class MiniGames5Tests
 		a.clip = AudioClip.Create(clip, 4410, 1, 44100, false);
 		return a;
 	}
-
-	static Vector2 ScreenOf(Camera cam, Vector3 world) { Vector3 s = cam.WorldToScreenPoint(world); return new Vector2(s.x, s.y); }
 
 	static void Near(Vector3 expected, Vector3 actual) { Assert.True(Vector3.Distance(expected, actual) < 0.01f, expected + " != " + actual); }
 

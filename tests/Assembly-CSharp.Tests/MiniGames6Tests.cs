@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Scene;
 
 // A scene object that the games send messages to: records each one it gets.
 public class Got6 : MonoBehaviour
@@ -22,31 +23,10 @@ public class Got6 : MonoBehaviour
 
 public class MiniGames6Tests
 {
-	static GameObject Obj(string name, bool active = true, Transform parent = null)
-	{
-		var go = new GameObject(name);
-		if (parent != null) go.transform.parent = parent;
-		go.SetActive(active);
-		return go;
-	}
-
-	static GameObject[] Objs(string name, int n, bool active = false)
-	{
-		return Enumerable.Range(0, n).Select(i => Obj(name + i, active)).ToArray();
-	}
 
 	static Got6 Rec(string name) { return Obj(name).AddComponent<Got6>(); }
 
 	// A component added to an inactive object gets its fields before Awake, as a scene's do.
-	static T Wired<T>(GameObject go, System.Action<T> wire) where T : Component
-	{
-		bool was = go.activeSelf;
-		go.SetActive(false);
-		T c = go.AddComponent<T>();
-		wire(c);
-		go.SetActive(was);
-		return c;
-	}
 
 	static AudioSource Sound(string name)
 	{
@@ -55,8 +35,6 @@ public class MiniGames6Tests
 		a.clip = AudioClip.Create(name, 4410, 1, 44100, false);
 		return a;
 	}
-
-	static Vector2 ScreenOf(Camera cam, Vector3 world) { Vector3 s = cam.WorldToScreenPoint(world); return new Vector2(s.x, s.y); }
 
 	static void Drag(Camera cam, GameObject go, Vector3 to, int frames = 10)
 	{
@@ -399,8 +377,6 @@ public class MiniGames6Tests
 	}
 
 	// ---------------------------------------------------------------- s201c1
-
-	static AudioClip Clip(string name) { return AudioClip.Create(name, 4410, 1, 44100, false); }
 
 	static s201C1_02GiftSelectManager Gifts(Camera cam, s201C1_02GameManager houses)
 	{

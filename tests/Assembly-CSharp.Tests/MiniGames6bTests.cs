@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Scene;
 
 public class MiniGames6bTests
 {
@@ -15,28 +16,12 @@ public class MiniGames6bTests
 		return go;
 	}
 
-	static GameObject[] Objs(string name, int n, bool active = false)
-	{
-		return Enumerable.Range(0, n).Select(i => Obj(name + i, active)).ToArray();
-	}
-
 	static Transform[] Spots(string name, params float[] xs)
 	{
 		return xs.Select((x, i) => Obj(name + i, true, new Vector3(x, 0f, 0f)).transform).ToArray();
 	}
 
 	// A component added to an inactive object gets its fields before Awake, as a scene's do.
-	static T Wired<T>(GameObject go, System.Action<T> wire) where T : Component
-	{
-		bool was = go.activeSelf;
-		go.SetActive(false);
-		T c = go.AddComponent<T>();
-		wire(c);
-		go.SetActive(was);
-		return c;
-	}
-
-	static Vector2 ScreenOf(Camera cam, Vector3 world) { Vector3 s = cam.WorldToScreenPoint(world); return new Vector2(s.x, s.y); }
 
 	// ---------------------------------------------------------------- with111
 
@@ -360,8 +345,6 @@ public class MiniGames6bTests
 	}
 
 	// ---------------------------------------------------------------- s208c3
-
-	static AudioClip Clip(string name) { return AudioClip.Create(name, 4410, 1, 44100, false); }
 
 	// A scene manager on its own root, with its AudioSource, dialogs and the common fields.
 	static T PartyScene<T>(string name, Camera cam, GameObject next, GameObject ui, bool active = false) where T : Component

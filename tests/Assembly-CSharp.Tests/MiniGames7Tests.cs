@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
+using static Scene;
 
 // The scene's action items (cutscenes, note creator, characters) that take these messages: no class
 // of the tree is joined to them, so this one notes what each is sent.
@@ -20,15 +21,6 @@ public class MiniGames7Receiver : MonoBehaviour
 
 public class MiniGames7Tests
 {
-	static GameObject Hidden(string name, Transform parent = null)
-	{
-		var go = new GameObject(name);
-		if (parent != null) go.transform.parent = parent;
-		go.SetActive(false);
-		return go;
-	}
-	static GameObject[] Hiddens(string name, int n) { return Enumerable.Range(0, n).Select(i => Hidden(name + i)).ToArray(); }
-	static AudioClip Clip(string name, float seconds = 0.1f) { return AudioClip.Create(name, (int)(44100 * seconds), 1, 44100, false); }
 	static AudioSource Sound(string clip, GameObject go = null)
 	{
 		var s = (go ?? new GameObject(clip)).AddComponent<AudioSource>();

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Scene;
 
 // A scene object whose own class is not in the tree: it notes the messages it gets.
 public class Heard8 : MonoBehaviour
@@ -39,22 +40,6 @@ public class Remind8 : MonoBehaviour
 
 public class MiniGames8Tests
 {
-	static GameObject Hidden(string name, Transform parent = null)
-	{
-		var go = new GameObject(name);
-		if (parent != null) go.transform.parent = parent;
-		go.SetActive(false);
-		return go;
-	}
-	static GameObject[] Hiddens(string name, int n) { return Enumerable.Range(0, n).Select(i => Hidden(name + i)).ToArray(); }
-	static AudioClip Clip(string name) { return AudioClip.Create(name, 4410, 1, 44100, false); }
-	static AudioSource Source(GameObject go, string clip = null)
-	{
-		var s = go.AddComponent<AudioSource>();
-		s.playOnAwake = false;
-		if (clip != null) s.clip = Clip(clip);
-		return s;
-	}
 	static Heard8 Heard(string name) { return new GameObject(name).AddComponent<Heard8>(); }
 	static Texture2D Tex(int w, int h, Color c)
 	{

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Scene;
 
 // The quiz controller's side, where a test drives an answer step alone: it notes the replies it gets.
 public class Replies17 : MonoBehaviour
@@ -37,29 +38,7 @@ public class Timed17 : MonoBehaviour
 
 public class Quizzes8Tests
 {
-	static GameObject Hidden(string name, Transform parent = null)
-	{
-		var go = new GameObject(name);
-		if (parent != null) go.transform.parent = parent;
-		go.SetActive(false);
-		return go;
-	}
-	static AudioSource Source(GameObject go, string clip)
-	{
-		var s = go.AddComponent<AudioSource>();
-		s.playOnAwake = false;
-		s.clip = AudioClip.Create(clip, 4410, 1, 44100, false);
-		return s;
-	}
 	static Replies17 Replies() { return new GameObject("GameController").AddComponent<Replies17>(); }
-	static T Wired<T>(GameObject go, System.Action<T> wire) where T : Component
-	{
-		go.SetActive(false);
-		T c = go.AddComponent<T>();
-		wire(c);
-		go.SetActive(true);
-		return c;
-	}
 	static bool Until(System.Func<bool> done, float seconds = 8f)
 	{
 		for (int i = 0; i < seconds * 30; i++) { if (done()) return true; Engine.Step(); }
