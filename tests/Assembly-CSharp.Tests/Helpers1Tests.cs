@@ -19,7 +19,6 @@ public class TouchMessages : MonoBehaviour
 
 public class Helpers1Tests
 {
-
 	// An ActionStart receiver made of the project's own helpers: SendMessageEvent passes AddCount on to
 	// Count, which shows one more of its objects each time; its cnt tells how often ActionStart came.
 	static Count Counter(string name)

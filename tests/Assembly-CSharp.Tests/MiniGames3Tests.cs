@@ -6,7 +6,6 @@ using static Scene;
 
 public class MiniGames3Tests
 {
-	static GameObject[] Offs(string name, int n) { return Enumerable.Range(0, n).Select(i => Hidden(name + i)).ToArray(); }
 	static Touch_Controller Touch(GameObject controller, Camera cam)
 	{
 		var t = new GameObject("Touch").AddComponent<Touch_Controller>();
@@ -32,7 +31,7 @@ public class MiniGames3Tests
 		var go = new GameObject("Game");
 		var gc = go.AddComponent<Game_Controller_210C1>();
 		gc.touch_Controller = Touch(go, cam);
-		gc.waiting_Dialog = Offs("wait", 2); gc.waiting_sound = Hidden("waitSound");
+		gc.waiting_Dialog = Hiddens("wait", 2); gc.waiting_sound = Hidden("waitSound");
 		gc.success_sound = Hidden("ok"); gc.complete_dialog = Hidden("complete"); gc.find_daisy_shoes_scene = Hidden("daisy");
 		gc.shoes = new GameObject[24];
 		for (int i = 0; i < 24; i++)
@@ -102,8 +101,8 @@ public class MiniGames3Tests
 		var gc = go.AddComponent<Game_Controller_210C2>();
 		gc.touchController = Touch(go, cam);
 		gc.touchController.raycastDistance = 100;
-		gc.waitingDialog = Offs("wait", 1); gc.failDialog = Offs("fail", 2); gc.failTenDialog = Hidden("fail10");
-		gc.questionDialog = Offs("question", 10); gc.successDialog = Offs("success", 1);
+		gc.waitingDialog = Hiddens("wait", 1); gc.failDialog = Hiddens("fail", 2); gc.failTenDialog = Hidden("fail10");
+		gc.questionDialog = Hiddens("question", 10); gc.successDialog = Hiddens("success", 1);
 		gc.completeDialog = Hidden("complete"); gc.endSound = Hidden("endSound"); gc.successSound = Hidden("ok"); gc.failSound = Hidden("no"); gc.endEffect = Hidden("effect");
 		var objects = new GameObject("Objects");
 		gc.number = new GameObject("Number"); gc.number.transform.parent = objects.transform;
@@ -182,7 +181,7 @@ public class MiniGames3Tests
 		Assert.True(gc.failTenDialog.activeSelf);
 	}
 
-	static WaitingMessage Waiting() { var w = new GameObject("Waiting").AddComponent<WaitingMessage>(); w.waitingDialog = Offs("waitDialog", 1); return w; }
+	static WaitingMessage Waiting() { var w = new GameObject("Waiting").AddComponent<WaitingMessage>(); w.waitingDialog = Hiddens("waitDialog", 1); return w; }
 
 	static GameController_222C2 Web222C2()
 	{
@@ -191,7 +190,7 @@ public class MiniGames3Tests
 		var gc = go.AddComponent<GameController_222C2>();
 		gc.touchController = Touch(go, cam);
 		gc.waitingMessageObject = Waiting();
-		gc.dotLine = Offs("dot", 4); gc.okIcon = Offs("ok", 4); gc.dialogFail = Offs("fail", 2); gc.dialogSuccess = Offs("good", 2);
+		gc.dotLine = Hiddens("dot", 4); gc.okIcon = Hiddens("ok", 4); gc.dialogFail = Hiddens("fail", 2); gc.dialogSuccess = Hiddens("good", 2);
 		gc.dialogEnd = Hidden("end"); gc.successSound = Hidden("s"); gc.failSound = Hidden("f"); gc.completeSound = Hidden("c");
 		string[] colours = { "Blue", "Pink", "Red", "Yellow" };
 		gc.guideHand = colours.Select(c => Hidden("GuideHand_Ver3_" + c)).ToArray();
@@ -251,7 +250,7 @@ public class MiniGames3Tests
 		var star = Scene.Box("star", Vector3.zero);
 		var button = star.AddComponent<StarButton_222C3>();
 		button.outline = Hidden("outline"); button.outline.transform.parent = star.transform;
-		button.waitMessage = gc.waitMessage; button.drumSoundEffect = Offs("drum", 2);
+		button.waitMessage = gc.waitMessage; button.drumSoundEffect = Hiddens("drum", 2);
 		button.successText = new GameObject[3];
 		for (int i = 0; i < 3; i++) { button.successText[i] = Hidden("text" + i); button.successText[i].AddComponent<SuccessText_222C3>(); }
 		star.SetActive(false);
@@ -309,7 +308,7 @@ public class MiniGames3Tests
 		gc.cameraCore = new GameObject("cameraCore").AddComponent<Camera>();
 		gc.carpet = new GameObject("carpet");
 		gc.carpetFrontPosition = new[] { new GameObject("cf0").transform, new GameObject("cf1").transform };
-		gc.dialogSuccess = Offs("good", 2); gc.dialogFail = Offs("fail", 2); gc.dialogComplete = Hidden("complete");
+		gc.dialogSuccess = Hiddens("good", 2); gc.dialogFail = Hiddens("fail", 2); gc.dialogComplete = Hidden("complete");
 		gc.tutSoundJump = Hidden("tutJump");
 		gc.tutDoraJumpPos = new[] { new GameObject("td0").transform, new GameObject("td1").transform };
 		gc.tutLampJumpPos = new[] { new GameObject("tl0").transform, new GameObject("tl1").transform };
@@ -379,7 +378,7 @@ public class MiniGames3Tests
 		{
 			var r = Scene.Box("magic_banana_rock0" + i, new Vector3(-4.5f + i * 2, 1, 0)).AddComponent<BananaRock_227C3G2>();
 			r.GameController = gc; r.waitMessage = gc.waitMessage; r.stonbombEffect = Hidden("bomb" + i); r.dustEffect = Hidden("dust" + i);
-			r.dialogSuccess = Offs("good", 2); r.breakRockSound = Hidden("break" + i);
+			r.dialogSuccess = Hiddens("good", 2); r.breakRockSound = Hidden("break" + i);
 			return r;
 		}).ToArray();
 		var failZone = Scene.Box("failZoon", new Vector3(0, -3, 0));
@@ -411,10 +410,10 @@ public class MiniGames3Tests
 		var gc = go.AddComponent<GameController_242C2>();
 		gc.touchController = Touch(go, cam); gc.touchController.dragFeedback = true;
 		gc.waitingMessageObject = Waiting();
-		gc.sceneEnd = Hidden("end"); gc.dialogSuccess = Offs("good", 2); gc.dialogFail = Offs("fail", 2);
+		gc.sceneEnd = Hidden("end"); gc.dialogSuccess = Hiddens("good", 2); gc.dialogFail = Hiddens("fail", 2);
 		gc.ObjectParent = new GameObject("Objects").transform;
 		string[] names = { "BigQuadrilateral", "Hexagon", "SmallQuadrilateral", "Triangle" };
-		gc.successPoint = new Transform[4]; gc.borderEffectObject = Offs("border", 4);
+		gc.successPoint = new Transform[4]; gc.borderEffectObject = Hiddens("border", 4);
 		for (int i = 0; i < 4; i++)
 		{
 			var shape = Scene.Box(names[i], new Vector3(-3 + i * 2, -3, 0), gc.ObjectParent);
@@ -527,7 +526,7 @@ public class MiniGames3Tests
 		gc.touchController = Touch(go, cam); gc.touchController.dragFeedback = true;
 		gc.waitingMessageObject = Waiting();
 		gc.sceneEnd = Hidden("end"); gc.pile = new[] { new GameObject("pile") }; gc.makeParent = new[] { new GameObject("wall") };
-		gc.dialogSuccess = Offs("good", 2); gc.dialogFail = Offs("fail", 2);
+		gc.dialogSuccess = Hiddens("good", 2); gc.dialogFail = Hiddens("fail", 2);
 		var sm = gc.slotManager = new GameObject("Slots").AddComponent<SlotManager_242C3>();
 		sm.gameController = gc;
 		sm.stageSlot = Enumerable.Range(0, 8).Select(f => new BrickSlotArrayClass { Floor = Enumerable.Range(0, f == 0 ? 2 : 1).Select(i =>
@@ -654,8 +653,8 @@ public class MiniGames3Tests
 		qm.item = Enumerable.Range(0, 5).Select(i => { var q = Hidden("card" + i).AddComponent<QuestionItem_e109W2G1>(); q.id = i; q.dialog = Hidden("say" + i); return q.gameObject; }).ToArray();
 		qm.playTime = 0.5f; qm.startSpinScene = Hidden("startSpin"); qm.endSpinScene = Hidden("endSpin");
 		gc.stamp = Enumerable.Range(0, 2).Select(i => { var st = new GameObject("stamp" + i).AddComponent<Stamp_e109W2G1>(); st.moveSpeed = 0.1f; st.baseTransform = new GameObject("stampBase").transform; return st.gameObject; }).ToArray();
-		gc.dialogSuccess = Hidden("good"); gc.dialogFail = Offs("fail", 2); gc.dialogEnd = Hidden("end");
-		gc.line = Offs("line", 6); gc.guideHand = Enumerable.Range(0, 9).Select(i => new GameObject("hand" + i).transform).ToArray();
+		gc.dialogSuccess = Hidden("good"); gc.dialogFail = Hiddens("fail", 2); gc.dialogEnd = Hidden("end");
+		gc.line = Hiddens("line", 6); gc.guideHand = Enumerable.Range(0, 9).Select(i => new GameObject("hand" + i).transform).ToArray();
 		gc.guideHandParent = Hidden("hands"); gc.backPlane = new GameObject("backPlane"); gc.soundStartCard = Hidden("startCard");
 		Engine.Step();
 		gc.CreateQuestion();
@@ -745,7 +744,7 @@ public class MiniGames3Tests
 		im.ticoPosition = new[] { -3f, 0f, 3f }.Select(x => { var p = new GameObject("pos"); p.transform.position = new Vector3(x, -1.8f, 0); return p; }).ToArray();
 		im.ticocollider = Scene.Box("collider_tico", Vector3.zero, im.tico.transform); im.ticocollider.transform.localScale = Vector3.one * 0.4f; im.ticocollider.transform.localPosition = Vector3.zero;
 		im.SuccessActionItem = translate.gameObject; im.TimeWaitActionItem = gm.TimeWaitActionItem; im.InputSoundscene = gm.InputSoundscene;
-		im.mgr = mgrGo; im.acorn = acorn; im.cutscene = Offs("cut", 3); im.m_sound = Hidden("mSound");
+		im.mgr = mgrGo; im.acorn = acorn; im.cutscene = Hiddens("cut", 3); im.m_sound = Hidden("mSound");
 		im.TouchScreenActionItem = new GameObject("touchScreen");
 		Scene.Box("Cube", new Vector3(0, -2.6f, 0)).transform.localScale = new Vector3(20, 0.4f, 1);
 		var listen = acorn.AddComponent<e102w2_ColliderListener>();
@@ -898,7 +897,7 @@ public class MiniGames3Tests
 		input.waitingMessageObject = Waiting(); input.targetCamera = cam;
 		gc.rocket = input.moveTargetObject = Scene.Box("Big_rocket_001", new Vector3(-46, 0, 0));
 		gc.startScrollMap = Hidden("startScroll"); gc.stopScrollMap = Hidden("stopScroll"); gc.createMeteorite = Hidden("spawner");
-		gc.successDialog = Offs("good", 2); gc.failDialog = Offs("fail", 2); gc.completeDialog = Hidden("complete");
+		gc.successDialog = Hiddens("good", 2); gc.failDialog = Hiddens("fail", 2); gc.completeDialog = Hidden("complete");
 		gc.moon = new GameObject("moon"); gc.moonPosition = new GameObject("moonPos").transform; gc.playTime = 8;
 		var good = Scene.Box("GoodZone", new Vector3(-56, 0, 0)); good.transform.localScale = new Vector3(1, 100, 10); good.collider.isTrigger = true;
 		Engine.Step();
@@ -977,7 +976,7 @@ public class MiniGames3Tests
 			f.SetActive(false);
 			return f;
 		}).ToArray();
-		gc.dialogFail = Offs("fail", 2); gc.dialogSuccess = Offs("good", 2); gc.effectFail = Hidden("effectFail"); gc.completeCount = 3; gc.endScene = Hidden("end");
+		gc.dialogFail = Hiddens("fail", 2); gc.dialogSuccess = Hiddens("good", 2); gc.effectFail = Hidden("effectFail"); gc.completeCount = 3; gc.endScene = Hidden("end");
 		foreach (var (name, x) in new[] { ("LeftButton", -3f), ("RightButton", 3f) })
 		{
 			var b = Scene.Box(name, new Vector3(x, -3, -5)); b.AddComponent<MeshRenderer>();
@@ -1049,13 +1048,13 @@ public class MiniGames3Tests
 		gc.sMap = new GameObject("river").AddComponent<ScrollMap_222C1>();
 		gc.sMap.map1 = new GameObject("map1"); gc.sMap.map2 = new GameObject("map2");
 		gc.waitMessage = Waiting();
-		gc.dialogSuccess = Offs("good", 2); gc.dialogFailUpstream = Offs("upstream", 3); gc.dialogFailWaterbomb = Offs("bomb", 2); gc.dialogFailRock = Offs("rock", 3); gc.dialogHot = Hidden("hot");
+		gc.dialogSuccess = Hiddens("good", 2); gc.dialogFailUpstream = Hiddens("upstream", 3); gc.dialogFailWaterbomb = Hiddens("bomb", 2); gc.dialogFailRock = Hiddens("rock", 3); gc.dialogHot = Hidden("hot");
 		var upstream = new GameObject("upstream"); upstream.transform.position = new Vector3(50, 50, 0);
 		upstream.AddComponent<SphereCollider>(); var body = upstream.AddComponent<Rigidbody>(); body.isKinematic = true; body.useGravity = false;
 		var move = upstream.AddComponent<Move_227C2>(); move.GameController = gc; move.speed = 7;
 		create = new GameObject("Create").AddComponent<Create_227C2>();
 		create.startPoint = new GameObject("start").transform; create.startPoint.position = new Vector3(5, heroY < 1.5f ? 1 : 0.3f, 0);
-		create.obstacle = new[] { upstream, upstream, upstream }; create.soundCreate = Offs("splash", 3); create.endingScene = Hidden("ending"); create.completeCount = 2;
+		create.obstacle = new[] { upstream, upstream, upstream }; create.soundCreate = Hiddens("splash", 3); create.endingScene = Hidden("ending"); create.completeCount = 2;
 		Engine.Step();
 		return gc;
 	}
@@ -1146,8 +1145,8 @@ public class MiniGames3Tests
 		gc.sandwithObject = new GameObject("Sandwich").AddComponent<Sandwich_223C1>();
 		gc.sandwithObject.demoItem = fillings.Select(o => Hidden("demo" + o.name)).ToArray();
 		gc.sandwithObject.demoPoint = Points("sandDemo", 3, 4, 0); gc.sandwithObject.stackPoint = Points("sandStack", 4, 0, 3);
-		gc.successDialog = Offs("good", 2); gc.sandwithSuccessDialog = Hidden("sandGood"); gc.iceCreamSuccessDialog = Hidden("iceGood");
-		gc.levelSuccessDialog = Hidden("level"); gc.failDialog = Offs("fail", 2); gc.completeDialog = Hidden("complete");
+		gc.successDialog = Hiddens("good", 2); gc.sandwithSuccessDialog = Hidden("sandGood"); gc.iceCreamSuccessDialog = Hidden("iceGood");
+		gc.levelSuccessDialog = Hidden("level"); gc.failDialog = Hiddens("fail", 2); gc.completeDialog = Hidden("complete");
 		gc.makeObject = Enumerable.Range(0, 6).Select(i => { var m = Hidden("make" + i); m.transform.position = new Vector3(0, 0.58f, 0); return m; }).ToArray();
 		foreach (var m in gc.makeObject.Where((m, i) => i % 2 == 1)) new GameObject("BreadUP").transform.parent = m.transform;
 		gc.iceCreamShadow = Hidden("iceShadow"); gc.hamShadow = Hidden("hamShadow"); gc.cheeseShadow = Hidden("cheeseShadow"); gc.lettuceShadow = Hidden("lettuceShadow");
@@ -1230,7 +1229,7 @@ public class MiniGames3Tests
 		Scene.Fresh();
 		var cam = Scene.MainCamera();
 		var st = new GameObject("Stage2").AddComponent<Stage2Controller_242C1>();
-		st.targetCamera = cam; st.subStage = Offs("sub", 2); st.subStageFinish = Offs("finish", 2); st.guideStarCount = new int[2];
+		st.targetCamera = cam; st.subStage = Hiddens("sub", 2); st.subStageFinish = Hiddens("finish", 2); st.guideStarCount = new int[2];
 		st.pieceOfPaper = new[] { new GameObject("paper0"), new GameObject("paper1") };
 		st.soundRip = Hidden("rip"); st.soundRipMove = Hidden("ripMove"); st.nextStage = Hidden("next");
 		st.guideStarParent = new Transform[2]; st.waitingManager = new GameObject[2];
@@ -1239,7 +1238,7 @@ public class MiniGames3Tests
 			st.guideStarParent[k] = new GameObject("stars" + k).transform; st.guideStarParent[k].parent = st.subStage[k].transform;
 			for (int i = 1; i <= 3; i++) Scene.Box("guide_star", new Vector3(i * 1.5f - 3, 0, 0), st.guideStarParent[k]).AddComponent<GuideStarItem_242C1>().index = i;
 			var wm = new GameObject("wait" + k).AddComponent<WaitingManager_242C1>();
-			wm.waitingMessageDialog = Offs("waitDialog", 1); wm.guideHand = Hidden("hand" + k); wm.guideStarParent = st.guideStarParent[k];
+			wm.waitingMessageDialog = Hiddens("waitDialog", 1); wm.guideHand = Hidden("hand" + k); wm.guideStarParent = st.guideStarParent[k];
 			st.waitingManager[k] = wm.gameObject;
 		}
 		Engine.Step();
@@ -1358,7 +1357,7 @@ public class MiniGames3Tests
 		var st = go.AddComponent<Stage4Controller_242C1>();
 		st.touchController = Touch(go, cam); st.waitingMessageObject = Waiting();
 		st.leftDoor = Scene.Box("paper_door_center_L", new Vector3(-1, 0, 0)); st.rightDoor = Scene.Box("paper_door_center_R", new Vector3(1, 0, 0));
-		st.endScene = Hidden("end"); st.soundDoor = Hidden("door"); st.guideHand = Offs("hand", 2);
+		st.endScene = Hidden("end"); st.soundDoor = Hidden("door"); st.guideHand = Hiddens("hand", 2);
 		Engine.Step();
 		Scene.Tap(st.leftDoor);
 		Assert.False(st.touchController.isTouchEnable);
@@ -1410,20 +1409,20 @@ public class MiniGames3Tests
 			return st;
 		}).ToArray();
 		foreach (var st in gc.stage) st.SetActive(true);
-		gc.feedback = Offs("feedback", 2); gc.dressObject = Offs("dressOn", 2); gc.laceObject = Offs("laceOn", 2);
+		gc.feedback = Hiddens("feedback", 2); gc.dressObject = Hiddens("dressOn", 2); gc.laceObject = Hiddens("laceOn", 2);
 		gc.weMakeDaisyDress = new GameObject("daisyMade"); gc.daisyDress = Hidden("daisyDress"); gc.daisyBefore = new GameObject("daisyBefore"); gc.effectDress = Hidden("effectDress");
 		gc.pointDress = new GameObject("pointDress").transform;
-		gc.question = Offs("question", 6); gc.guideHand = Offs("guide", 6); gc.backPlane = new GameObject("back");
+		gc.question = Hiddens("question", 6); gc.guideHand = Hiddens("guide", 6); gc.backPlane = new GameObject("back");
 		Transform At(string n, float x, float y) { var t = new GameObject(n).transform; t.position = new Vector3(x, y, 0); return t; }
 		gc.line01 = new[] { At("l0", -0.5f, 0.5f), At("l1", 0.8f, -0.5f) }; gc.line02 = new[] { At("m0", 10, 10), At("m1", 11, 11) };
 		gc.centerPoint = At("center", 0.15f, 0);
 		gc.checkButton = Hidden("check_Button"); gc.checkButton.transform.position = new Vector3(-0.5f, -0.9f, 0); gc.checkButton.AddComponent<BoxCollider>().size = Vector3.one * 0.3f;
 		gc.wearPerfumePosition = new[] { At("w0", 0, 0), At("w1", 0.2f, 0), At("w2", 0.4f, 0) };
-		gc.perfumeFeedback = Offs("perfumeFb", 1); gc.perfumeEffect = Offs("perfumeFx", 3); gc.completePerfume = Hidden("completePerfume");
+		gc.perfumeFeedback = Hiddens("perfumeFb", 1); gc.perfumeEffect = Hiddens("perfumeFx", 3); gc.completePerfume = Hidden("completePerfume");
 		gc.cameraCenterPosition = At("camCenter", 0.5f, 0);
 		gc.guideLine = new GameObject("guideLine").transform;
 		for (int i = 0; i < 2; i++) { var l = new GameObject("line" + i); l.transform.parent = gc.guideLine; l.AddComponent<LineRenderer>(); l.AddComponent<GuideLine_210C3>(); }
-		gc.soundQuestionStart = Hidden("q"); gc.soundPerfume = Hidden("sp"); gc.soundFail = Hidden("sf"); gc.soundSuccessDeco = Offs("sd", 4); gc.end = Hidden("end");
+		gc.soundQuestionStart = Hidden("q"); gc.soundPerfume = Hidden("sp"); gc.soundFail = Hidden("sf"); gc.soundSuccessDeco = Hiddens("sd", 4); gc.end = Hidden("end");
 		Engine.Step();
 		return gc;
 	}
@@ -1524,9 +1523,9 @@ public class MiniGames3Tests
 			var io = bin.AddComponent<ItemObject_216C3>(); io.gimmick = ItemObject_216C3_Java.recycle; io.gameController = gc; io.actionGimmick = Hidden("binShake" + k);
 			return bin;
 		}).ToArray();
-		gc.recycleOpenAnimation = Offs("open", 3); gc.recycleCloseAnimation = Offs("close", 3);
+		gc.recycleOpenAnimation = Hiddens("open", 3); gc.recycleCloseAnimation = Hiddens("close", 3);
 		gc.zoominPosition = new GameObject("zoomin").transform; gc.zoominPosition.position = new Vector3(0, 1.5f, 0);
-		gc.itemSoundEffect = Offs("itemSound", 3); gc.goodDialog = Offs("good", 2); gc.completeDialog = Hidden("complete");
+		gc.itemSoundEffect = Hiddens("itemSound", 3); gc.goodDialog = Hiddens("good", 2); gc.completeDialog = Hidden("complete");
 		gc.recycleOpenSound = Hidden("openSound"); gc.questionDialog = Hidden("question"); gc.failSound = Hidden("fail");
 		gc.soundTouch = Hidden("touch"); gc.soundRubbish = Hidden("rubbish"); gc.soundRubbishFail = Hidden("rubbishFail");
 		gc._TOTALCOMPLETECOUNT = litter;
@@ -1638,7 +1637,7 @@ public class MiniGames3Tests
 		Scene.Fresh();
 		Scene.MainCamera();
 		PlayerPrefs.SetInt("MakePie_e109W1G2", 1);
-		var pies = new GameObject("pies").AddComponent<SetPie_e109W1G3>(); pies.pie = Offs("pie", 2);
+		var pies = new GameObject("pies").AddComponent<SetPie_e109W1G3>(); pies.pie = Hiddens("pie", 2);
 		// the pan and the cooking controller of this game are not in the project: their messages go unanswered
 		var pan = new GameObject("fryingpan"); var controller = new GameObject("controller");
 		Transform At(string n, float x) { var t = new GameObject(n).transform; t.position = new Vector3(x, 0, 0); return t; }
@@ -1650,7 +1649,7 @@ public class MiniGames3Tests
 		src.clickSound = Hidden("click"); src.waitMessage = new GameObject("wait"); src.id = 2; src.dropSound = Hidden("drop");
 		var veg = Scene.Box("vegetable", new Vector3(3, -2, 0)).AddComponent<Vegetable_e109W1G3>();
 		veg.fryingpan = pan; veg.moveSpeed = 0.4f; veg.food = new GameObject("food"); veg.centerPosition = src.centerPosition; veg.endPosition = src.endPosition;
-		veg.successEnableFood = Offs("cooked", 2);
+		veg.successEnableFood = Hiddens("cooked", 2);
 		Engine.Step();
 		Assert.True(pies.pie[1].activeSelf);
 		Assert.False(PlayerPrefs.HasKey("MakePie_e109W1G2"));
@@ -1672,7 +1671,7 @@ public class MiniGames3Tests
 		Assert.Equal(new Vector3(6, 0, 0), veg.transform.position);
 		Scene.NoErrors();
 		// without a saved pie the first one shows
-		new GameObject("pies2").AddComponent<SetPie_e109W1G3>().pie = Offs("plain", 2);
+		new GameObject("pies2").AddComponent<SetPie_e109W1G3>().pie = Hiddens("plain", 2);
 		Engine.Step();
 		Assert.True(GameObject.Find("plain0").activeSelf);
 	}

@@ -6,14 +6,6 @@ using static Scene;
 // Mini-games (4): jobs of JOBS.md section "Mini-games (4)", each played from its entry class.
 public class MiniGames4Tests
 {
-
-	static GameObject[] Offs(string name, int n)
-	{
-		var a = new GameObject[n];
-		for (int i = 0; i < n; i++) a[i] = Hidden(name + i);
-		return a;
-	}
-
 	static void Path(string name, params Vector3[] nodes)
 	{
 		var p = new GameObject(name).AddComponent<iTweenPath>();
@@ -62,8 +54,8 @@ public class MiniGames4Tests
 		r.gc.table = tables;
 		r.gc.tableSelectPoint = new[] { r.point.transform };
 		r.gc.tableCenterPoint = new[] { r.center.transform };
-		r.gc.dialogSuccess = Offs("good", 2);
-		r.gc.dialogFail = Offs("bad", 2);
+		r.gc.dialogSuccess = Hiddens("good", 2);
+		r.gc.dialogFail = Hiddens("bad", 2);
 		r.gc.soundFly = Hidden("soundFly");
 		r.gc.soundSelect = Hidden("soundSelect");
 		r.gc.tableFeedback = pulse.gameObject;
@@ -101,8 +93,8 @@ public class MiniGames4Tests
 		r.benny.pathOut = new[] { "jump_out", "jump_out", "walk_out" };
 		r.benny.moveTime = 0.5f; r.benny.jumpTime = 0.3f; r.benny.rotateTime = 0.1f;
 		r.benny.myFood = new[] { "cake" };
-		r.benny.handFood = Offs("hand", 1); r.benny.headFood = Offs("head", 1);
-		r.benny.questionDialog = Offs("ask", 1);
+		r.benny.handFood = Hiddens("hand", 1); r.benny.headFood = Hiddens("head", 1);
+		r.benny.questionDialog = Hiddens("ask", 1);
 		r.benny.speechBubble = Hidden("speech");
 		r.benny.speechBubbleScleAnimation = pulse.gameObject;
 		r.benny.pork = Hidden("pork"); r.benny.eatingAnimation = Hidden("eat");
@@ -473,12 +465,12 @@ public class MiniGames4Tests
 			var car = gm.car_Object[i].AddComponent<e201w3g2_Car>();
 			car.GameManager = gm.gameObject; car.myNumber = i;
 		}
-		gm.SE_Touch_Horn = Offs("horn", 3);
+		gm.SE_Touch_Horn = Hiddens("horn", 3);
 		gm.SE_Wait_Horn = Hidden("waitHorn"); gm.SE_New_Episode = Hidden("newEpisode");
-		gm.touch_Effect = Offs("touchEff", 6);
+		gm.touch_Effect = Hiddens("touchEff", 6);
 		gm.startCar_00 = Hidden("start0"); gm.startCar_01 = Hidden("start1");
-		gm.startCar_02 = Offs("start2_", 2); gm.startCar_03 = Offs("start3_", 2);
-		gm.startCar_04 = Offs("start4_", 2); gm.startCar_05 = Offs("start5_", 2);
+		gm.startCar_02 = Hiddens("start2_", 2); gm.startCar_03 = Hiddens("start3_", 2);
+		gm.startCar_04 = Hiddens("start4_", 2); gm.startCar_05 = Hiddens("start5_", 2);
 		gm.endScene_Effect = Hidden("endEff"); gm.endScene = Hidden("end");
 		gm.guideHand = new GameObject("guideHand");
 		return gm;
@@ -557,8 +549,8 @@ public class MiniGames4Tests
 			im.positions[i].transform.position = new Vector3(-5f + i, -3f, 0f);
 		}
 		im.appleBool = new bool[n];
-		im.appleEff = Offs("appleEff", n);
-		im.numbers = Offs("number", n);
+		im.appleEff = Hiddens("appleEff", n);
+		im.numbers = Hiddens("number", n);
 		im.successAction = Ear("success").gameObject;
 		im.endCutscene = Hidden("end");
 		im.guideHand = Hidden("hand");
@@ -649,8 +641,8 @@ public class MiniGames4Tests
 			gm.treasure_Positions[i] = new GameObject("slot" + i);
 			gm.treasure_Positions[i].transform.position = new Vector3(-4.5f + 3f * i, 0f, 0f);
 		}
-		gm.touch_Wait_Effect = Offs("wait", 4); gm.success_Treasure_Effect = Offs("opened", 4);
-		gm.treasure_Box_Opened_Case = Offs("lid", 4);
+		gm.touch_Wait_Effect = Hiddens("wait", 4); gm.success_Treasure_Effect = Hiddens("opened", 4);
+		gm.treasure_Box_Opened_Case = Hiddens("lid", 4);
 		gm.Intro_Dialog = Hidden("intro"); gm.ReIntro_Dialog = Hidden("reintro"); gm.good_Dialog = Hidden("good"); gm.ending_Dialog = Hidden("ending");
 
 		var k = c.keys = new GameObject("matchGame").AddComponent<e201w4_match_SubGame01_Manager>();
@@ -665,16 +657,16 @@ public class MiniGames4Tests
 			k.key_Positions[i] = new GameObject("keyPos" + i);
 			k.key_Positions[i].transform.position = new Vector3(-4.5f + 2f * i, -20f, 0f);
 		}
-		k.Fail_Dialog = Offs("keyFail", 2); k.success_Alphabet_Dialog = Offs("letter", 4); k.Wait_Dialog = Offs("keyWait", 2);
+		k.Fail_Dialog = Hiddens("keyFail", 2); k.success_Alphabet_Dialog = Hiddens("letter", 4); k.Wait_Dialog = Hiddens("keyWait", 2);
 		k.success_Effect = Hidden("sparkle"); k.guide_Hand = Hidden("guide"); k.guide_Hand_Obect = new GameObject[0];
 		k.dragGame_Camera = c.lockCam;
 
 		var l = c.locks = new GameObject("dragGame").AddComponent<e201w4_match_SubGame02_Manager>();
 		k.dragGame_Controller = l.gameObject;
 		l.targetCamera = c.lockCam; l.Game_Manager = gm.gameObject; l.matchGame_Controller = k.gameObject;
-		l.lock_Object_Group = Hidden("lockGroup"); l.lock_Object = Offs("lock", 2); l.lock_Open_Animation_Dialog = Offs("lockOpen", 2);
-		l.alphabet = Offs("bigLetter", 4); l.Fail_Dialog = Offs("traceFail", 2); l.move_Guide_Hand = Offs("traceGuide", 2);
-		l.start_Dialog = Offs("traceStart", 1); l.success_Dialog = Offs("quarter", 2); l.end_Action = Hidden("endAction");
+		l.lock_Object_Group = Hidden("lockGroup"); l.lock_Object = Hiddens("lock", 2); l.lock_Open_Animation_Dialog = Hiddens("lockOpen", 2);
+		l.alphabet = Hiddens("bigLetter", 4); l.Fail_Dialog = Hiddens("traceFail", 2); l.move_Guide_Hand = Hiddens("traceGuide", 2);
+		l.start_Dialog = Hiddens("traceStart", 1); l.success_Dialog = Hiddens("quarter", 2); l.end_Action = Hidden("endAction");
 		l.drag_Effect = Hidden("trail"); l.rotation_Key = new GameObject("turningKey");
 		GameObject point = l.mouseInputPoint = new GameObject("mouseInputPoint");
 		point.AddComponent<SphereCollider>().isTrigger = true;
@@ -967,11 +959,11 @@ public class MiniGames4Tests
 			heroPos[i].transform.position = new Vector3(-4.5f + 3f * i, 0f, 3f);
 		}
 		Set(gm, "heroPos", heroPos); Set(gm, "hero", new GameObject("hero")); Set(gm, "targetCamera", cam);
-		Set(gm, "startDialog", Hidden("start")); Set(gm, "waitTouchDialog", Offs("hint", 2));
-		Set(gm, "successDialog", Offs("yay", 1)); Set(gm, "successAction", Offs("found", 4));
-		Set(gm, "failDialog", Offs("nope", 2)); Set(gm, "touchEffect", Offs("sparkle", 4));
-		Set(gm, "object_Actions", Offs("objAct", 4)); Set(gm, "gotoDoraBoots", Offs("boots", 4));
-		Set(gm, "gotoCamera", Offs("view", 5)); Set(gm, "scaleInOutAction", new GameObject("twinkle"));
+		Set(gm, "startDialog", Hidden("start")); Set(gm, "waitTouchDialog", Hiddens("hint", 2));
+		Set(gm, "successDialog", Hiddens("yay", 1)); Set(gm, "successAction", Hiddens("found", 4));
+		Set(gm, "failDialog", Hiddens("nope", 2)); Set(gm, "touchEffect", Hiddens("sparkle", 4));
+		Set(gm, "object_Actions", Hiddens("objAct", 4)); Set(gm, "gotoDoraBoots", Hiddens("boots", 4));
+		Set(gm, "gotoCamera", Hiddens("view", 5)); Set(gm, "scaleInOutAction", new GameObject("twinkle"));
 		return gm;
 	}
 
@@ -1123,7 +1115,7 @@ public class MiniGames4Tests
 		var mg = new GameObject("giftbox").AddComponent<ep201C0_Giftbox_minigame>();
 		mg.gameObject.AddComponent<AudioSource>().playOnAwake = false;
 		mg.targetCamera = cam;
-		mg.cutScenes = Offs("cut", 2);
+		mg.cutScenes = Hiddens("cut", 2);
 		mg.giftBox = new[] { new GameObject("box0"), new GameObject("box1") };
 		mg.effect01 = Hidden("stars");
 		mg.dragStartSE = AudioClip.Create("pick", 4410, 1, 44100, false);
@@ -1288,7 +1280,7 @@ public class MiniGames4Tests
 			gc.stage[i] = new GameObject("stage" + i);
 			gc.stage[i].AddComponent<ep202C2_Stage>();
 		}
-		gc.question_Scene = Offs("question", 3);
+		gc.question_Scene = Hiddens("question", 3);
 		gc.stage_Center_Position = new GameObject("center");
 		gc.stage_Center_Position.transform.position = new Vector3(-2f, 0f, -17f);
 		gc.stage_Right_Position = new GameObject("right");
@@ -1342,7 +1334,7 @@ public class MiniGames4Tests
 			g2.grass[i] = Scene.Box(new[] { "grass_Big", "grass_Medium", "grass_Small" }[i], new Vector3(-2f + 2f * i, -100.7f, 2.3f));
 			g2.grass[i].AddComponent<ep202C2_Object_Behavior>().drag_SE = Hidden("grassSE" + i);
 		}
-		g2.eat_Animation = Offs("eat", 3); g2.question_Scene = Offs("q", 3);
+		g2.eat_Animation = Hiddens("eat", 3); g2.question_Scene = Hiddens("q", 3);
 		g2.success_Step2_Dialog = Hidden("step2Done"); g2.selectFail = Hidden("fail2");
 		g2.effect01 = Hidden("firework"); g2.successSound = Hidden("successSE");
 		g2.move_SE = AudioClip.Create("move", 4410, 1, 44100, false);
@@ -1432,7 +1424,7 @@ public class MiniGames4Tests
 			gm.rock[i] = Floater("rock" + i, new Vector3(0f, 0f, -9f));
 			gm.rock[i].GetComponent<Collider>().enabled = false;
 		}
-		gm.save_Animal_Path = Offs("saved", 10);
+		gm.save_Animal_Path = Hiddens("saved", 10);
 		gm.jaguar = Floater("npc_baby_jaguar_02", new Vector3(0f, 0.2f, -5f));
 		gm.jaguar_Rock = Floater("jaguarRock", new Vector3(0f, 0f, -9f));
 		gm.save_Jaguar = Hidden("savedJaguar"); gm.successEffect = Hidden("rescueFx");
@@ -1534,7 +1526,7 @@ public class MiniGames4Tests
 			icons.items_UI[i] = new GameObject("ui" + i);
 			icons.items_UI[i].transform.position = new Vector3(i, 5f, 3f);
 		}
-		icons.effect_UI = Offs("uiFx", 7);
+		icons.effect_UI = Hiddens("uiFx", 7);
 		icons.zoomPos = new GameObject("zoom"); icons.zoomPos.transform.position = new Vector3(0f, 2f, -5f);
 		icons.downPos = new GameObject("down"); icons.downPos.transform.position = new Vector3(0f, -5f, -5f);
 		icons.end_Dialog = Hidden("allFound");

@@ -25,7 +25,6 @@ public class MG5Log : MonoBehaviour
 
 public class MiniGames5Tests
 {
-
 	static MG5Log Log(string name) { return new GameObject(name).AddComponent<MG5Log>(); }
 
 	// A component added to an inactive object gets its fields before Awake, as a scene's do.

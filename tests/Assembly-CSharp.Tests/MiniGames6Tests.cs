@@ -23,7 +23,6 @@ public class Got6 : MonoBehaviour
 
 public class MiniGames6Tests
 {
-
 	static Got6 Rec(string name) { return Obj(name).AddComponent<Got6>(); }
 
 	// A component added to an inactive object gets its fields before Awake, as a scene's do.
