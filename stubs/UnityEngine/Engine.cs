@@ -31,8 +31,6 @@ namespace UnityEngine
 		public static bool Echo = true;
 		/// <summary>Work of other stand-ins to clear on Reset (iTween's registry, web server state...).</summary>
 		public static event Action Resetting;
-		/// <summary>Per-frame work of other stand-ins, after Update.</summary>
-		public static event Action FrameHooks;
 		internal static event Action FixedStep;
 		internal static event Action BeforeUpdate;
 
@@ -54,6 +52,7 @@ namespace UnityEngine
 			Application.ResetState();
 			Input.ResetState();
 			PlayerPrefs.ResetStore();
+			Resources.Clear();
 			Random.InitState(0);
 			Screen.width = 1024; Screen.height = 768;
 		}
@@ -95,13 +94,11 @@ namespace UnityEngine
 				if (go.activeInHierarchy)
 					foreach (Component c in go.components.ToArray())
 						if (!c.destroyed) Guard(() => c.EngineFrame(dt));
-			FrameHooks?.Invoke();
 			ForEachBehaviour(mb => Messages.Callback(mb, "LateUpdate"));
 			ForEachBehaviour(mb => Messages.Callback(mb, "OnGUI"));
 			RunCoroutines(true);
 			RunDestroys();
 			if (pendingLevel != null) DoLoadLevel();
-			Input.EndFrame();
 		}
 
 		internal static void Guard(Action a)

@@ -112,8 +112,6 @@ namespace UnityEngine
 			}
 		}
 
-		internal static void EndFrame() { }
-
 		internal static void ResetState()
 		{
 			fingers.Clear(); events.Clear(); keyEvents.Clear(); keys.Clear(); keysDown.Clear(); keysUp.Clear();
@@ -123,7 +121,6 @@ namespace UnityEngine
 		}
 
 		internal static Vector2 MouseScreen { get { return mouse; } }
-		internal static bool MouseHeld { get { return button[0]; } }
 	}
 
 	public static partial class Engine

@@ -483,7 +483,6 @@ namespace UnityEngine
 		{
 			MethodInfo m = Find(mb.GetType(), name, arg, hasArg);
 			if (m == null) return null;
-			if (hasArg && m.GetParameters().Length == 0 && name.StartsWith("On")) return Call(mb, m, null);
 			object r = Call(mb, m, arg);
 			if (r is IEnumerator e && name != "Awake" && !mb.destroyed && mb.gameObject.activeInHierarchy) Engine.StartCoroutine(mb, e, name);
 			return r;
