@@ -67,10 +67,7 @@ public static class DoraPlatform
         WWWForm form = request.GetForm();
         form.AddField("access_token", World.login_accesstoken);
         WWW www = new WWW(World.url_ApiBase + ApiRequestSecession.API, form);
-        do
-        {
-            yield return null;
-        } while (!www.isDone);
+        yield return www;
 
         ApiResultData result = new ApiResultData(www.error, string.IsNullOrEmpty(www.error) ? www.text : null);
         www.Dispose();
