@@ -49,8 +49,9 @@ public class Create_Stage_208C1 : MonoBehaviour {
 		}
 		
 		for(int i=0 ; i<array.Length ; i++){
-			// The int Range excludes its upper bound, so i + 1 lets rand be any index up to i.
-			rand = Random.Range(0, i + 1);
+			// The int Range excludes i, so an element never stays in place, and i=0 gives
+			// Range(0,0), which returns 0.
+			rand = Random.Range(0, i);
 			temp = array[rand];
 			array[rand] = array[i];
 			array[i] = temp;

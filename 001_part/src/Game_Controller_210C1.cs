@@ -90,9 +90,9 @@ public class Game_Controller_210C1 : MonoBehaviour {
 		
 		for (i=0; i<arr.Length; ++i) {
 			
-			 // Random.Range(int,int) excludes the upper bound, so r runs over 0..i and any order
-			 // can come out.
-			 r = Random.Range(0,i+1);
+			 // Random.Range(int,int) excludes the upper bound, so r stays below i; at i = 0 the
+			 // range is (0,0), which returns 0 and the swap does nothing.
+			 r = Random.Range(0,i);
  
         	 temp = arr[r];
         	 arr[r] = arr[i];

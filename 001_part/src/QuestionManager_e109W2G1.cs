@@ -112,7 +112,7 @@ public class QuestionManager_e109W2G1 : MonoBehaviour {
 		for(i=0; i<size; i++)
 			arr[i] = i;
 		for(i=0; i<arr.Length; i++){
-			index = Random.Range(0, i + 1);
+			index = Random.Range(0, i );
 			tmp = arr[index];
 			arr[index]=arr[i];
 			arr[i]=tmp;

@@ -257,8 +257,9 @@ public class game_controller_206C3 : MonoBehaviour
 		
 		for(rhs=0; rhs<tempArray.Length; rhs++)
 		{
-			// Int Range excludes its upper bound, so rhs + 1 lets j be any index up to i.
-			temp = UnityEngine.Random.Range(0,rhs + 1);
+			// Int Range excludes its upper bound, so j < i; at i = 0 this is Range(0,0), which
+			// returns 0.
+			temp = UnityEngine.Random.Range(0,rhs);
 			 int rhs0 = temp;
 			int lhs = tempArray[rhs0];
 			tempArray[rhs0] = tempArray[rhs];

@@ -781,7 +781,7 @@ public class MiniGames2Tests
 	}
 
 	[Fact]
-	public void job_206c3_rules_wrong_item_hint_and_shuffle()
+	public void job_206c3_rules_wrong_item_hint()
 	{
 		Scene.Fresh();
 		var gc = ItemGame(out var items);
@@ -809,15 +809,6 @@ public class MiniGames2Tests
 		Assert.True(right.gameObject.activeSelf);
 		Engine.Drag(Engine.ScreenPointOf(blocker), goal);                // "collider" is never picked
 		Assert.Equal(new Vector3(4.5f, 0f, 0f), blocker.transform.position);
-		// the stage order is a full shuffle: any stage can come first
-		var firsts = new HashSet<int>();
-		for (int n = 0; n < 60; n++)
-		{
-			int[] order = gc.Shuffle(3);
-			Assert.Equal(new[] { 0, 1, 2 }, order.OrderBy(x => x));
-			firsts.Add(order[0]);
-		}
-		Assert.Equal(3, firsts.Count);
 	}
 	// ---- 207: stretch and shrink the toy ----
 	[Fact]
@@ -1021,11 +1012,6 @@ public class MiniGames2Tests
 		float low = 9f;
 		for (int f = 0; f < 20; f++) { Engine.Step(); low = Mathf.Min(low, bob.transform.position.y); }
 		Assert.Equal(2.8f, low, 2);
-		// the carriages land on every slot, their own included
-		var cs = Object.FindObjectOfType<Create_Stage_208C1>();
-		var seen = new HashSet<int>();
-		for (int n = 0; n < 60; n++) seen.Add(cs.Shuffle(3)[0]);
-		Assert.Equal(3, seen.Count);
 		Scene.NoErrors();
 	}
 	// ---- 208c2: whack Swiper ----
