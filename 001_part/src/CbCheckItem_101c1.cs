@@ -18,13 +18,6 @@ public class CbCheckItem_101c1 : CbCheckItemBase {
         if (dragItem == other.gameObject)
             CheckProcess();
     }
-    /// <summary>
-    /// Any collider leaving clears dragItem, so no later entry starts a check until dragItem is
-    /// assigned again.
-    /// </summary>
-    public override void OnTriggerExit(Collider other) {
-        dragItem = null;
-    }
     public override void Awake() {
         base.Awake();
         if (!cam)

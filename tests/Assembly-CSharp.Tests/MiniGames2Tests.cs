@@ -1131,6 +1131,7 @@ public class MiniGames2Tests
 		DropOn(stray, a.gameObject);                               // not the wired drag item: ignored
 		Assert.True(a.gameObject.activeSelf);
 		Assert.False(shownA.activeSelf);
+		DropOn(stray, b.gameObject);                               // it passes on: A keeps its own piece
 		DropOn(dragA, a.gameObject);
 		Assert.True(shownA.activeSelf);
 		Assert.True(more.activeSelf);                              // one more to go
@@ -1171,7 +1172,6 @@ public class MiniGames2Tests
 		Engine.Run(1.2f);
 		Assert.Equal(1, mgr.countFail);
 		dragB.transform.position = new Vector3(2f, -4f, 0f); Engine.Step(2);
-		Assert.Null(b.dragItem);                                    // any exit clears the wired item
 		DropOn(dragA, a.gameObject);                                // A first: in order
 		Assert.True(ok.activeSelf);
 		Assert.False(a.gameObject.activeSelf || b.gameObject.activeSelf);
