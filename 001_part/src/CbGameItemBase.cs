@@ -596,6 +596,22 @@ public class CbGameItemBase : MonoBehaviour {
 	}
 	#endregion
 	
+	#region SuccessActionItem, FailActionItem 하위 게임아이템 결과
+	/// <summary>
+	/// A sub game item whose parentActionItem is this item reports here; its result counts as the
+	/// step this item is on, as a check item's SuccessStep / FailStep do.
+	/// </summary>
+	public virtual void SuccessActionItem()
+	{
+		SuccessStep(CurrentCount);
+	}
+
+	public virtual void FailActionItem()
+	{
+		FailStep(CurrentCount);
+	}
+	#endregion
+	
 	#region SetIndex 인덱스 설정
 	public virtual void SetIndex(int index)
 	{

@@ -1180,15 +1180,6 @@ public class MiniGames2Tests
 		Scene.NoErrors();
 	}
 	// ---- 114c2: touch the listed objects (sub game item) ----
-	// The parent action item a scene wires: SuccessActionItem/FailActionItem have no receiver in
-	// the project, so this one records what reaches it.
-	class Parent114 : MonoBehaviour
-	{
-		public int success, fail;
-		void SuccessActionItem() { success++; }
-		void FailActionItem() { fail++; }
-	}
-
 	static GameObject Touchable(string name, float x)
 	{
 		var go = Scene.Box(name, new Vector3(x, 0f, 0f));
@@ -1201,12 +1192,14 @@ public class MiniGames2Tests
 	{
 		Scene.Fresh();
 		Scene.MainCamera();
-		var parent = new GameObject("parent").AddComponent<Parent114>();
+		var mgr = Manager();
+		var main = new GameObject("parent").AddComponent<CbGameItem_Main>();   // the parent game item
+		main.successStepDelayTime = main.failStepDelayTime = 0f;
 		GameObject a = Touchable("A", -2f), b = Touchable("B", 2f);
 		var subObj = new GameObject("sub"); subObj.SetActive(false);
 		var sub = subObj.AddComponent<CbGameItem_Sub_114c2>();
 		sub.checkItems = new List<GameObject> { a, b };
-		sub.parentActionItem = parent.gameObject;
+		sub.parentActionItem = main.gameObject;
 		sub.success_InteractionItems = new List<GameObject> { Reaction("ok", out var ok) };
 		sub.fail_InteractionItems = new List<GameObject> { Reaction("oops", out var oops) };
 		subObj.SetActive(true);
@@ -1218,18 +1211,18 @@ public class MiniGames2Tests
 		Assert.False(a.activeSelf || b.activeSelf);
 		Engine.Run(1.2f);                                           // replay mode: reset, parent not told
 		Assert.True(a.activeSelf && b.activeSelf);
-		Assert.Equal(0, parent.fail);
+		Assert.Equal(0, mgr.countFail);
 		Scene.Tap(a);
 		Assert.True(ok.activeSelf);
 		Assert.False(a.activeSelf || b.activeSelf);
 		Engine.Run(1.2f);
-		Assert.Equal(1, parent.success);
+		Assert.Equal(1, mgr.countSuccess);
 		// without replay the parent hears the failure
 		sub.bReplayModeOnFailure = false;
 		sub.StartAction(); Engine.Step();
 		Scene.Tap(b);
 		Engine.Run(2.2f);                                           // the pending next-count wait, then the fail delay
-		Assert.Equal(1, parent.fail);
+		Assert.Equal(1, mgr.countFail);
 		Assert.False(a.activeSelf);
 		Scene.NoErrors();
 	}

@@ -5,13 +5,16 @@ using Xunit;
 // The step engine (CbGameItemBase family) with its check items and manager, and the idle prompt.
 public class StepEngineTests
 {
-	// A parent action item as a scene wires it: SuccessActionItem/FailActionItem have no receiver
-	// in the project, so this one records what reaches the parent.
-	class ParentRecorder : MonoBehaviour
+	// The parent game item a sub game item reports to, under the mini-game manager that counts
+	// what the parent passes on; ActionStart on its fail reaction shows `lost`.
+	static CbMiniGameMgr Parent(out GameObject parent, out GameObject lost)
 	{
-		public int success, fail;
-		void SuccessActionItem() { success++; }
-		void FailActionItem() { fail++; }
+		CbMiniGameMgr mgr = new GameObject("MiniGameMgr") { tag = "MiniGameMgr" }.AddComponent<CbMiniGameMgr>();
+		var main = new GameObject("parent").AddComponent<CbGameItem_Main>();
+		main.successStepDelayTime = main.failStepDelayTime = 0f;
+		main.fail_InteractionItems = new List<GameObject> { Reaction("lost", out lost) };
+		parent = main.gameObject;
+		return mgr;
 	}
 
 	// An answer to tap: a box with a CbCheckItem_114c2 that checks hits on itself.
@@ -83,14 +86,14 @@ public class StepEngineTests
 		Scene.Fresh();
 		Scene.MainCamera();
 		GameInfoManager.GetInstance().QuitGamePlay();   // the shared guide count starts at 0
-		var parent = new GameObject("parent").AddComponent<ParentRecorder>();
+		CbMiniGameMgr parent = Parent(out GameObject parentObj, out _);
 		GameObject right = Answer("right", -2f), wrong = Answer("wrong", 2f);
 		var toyObj = new GameObject("toy");
 		toyObj.SetActive(false);
 		var toy = toyObj.AddComponent<CbGameItem_ToySub02>();
 		Wire(toy, right, wrong);
 		toy.bSelectMode = true;
-		toy.parentActionItem = parent.gameObject;
+		toy.parentActionItem = parentObj;
 		toy.successStepDelayTime2 = 0.5f;
 		toy.success_InteractionItems = new List<GameObject> { Reaction("plain", out GameObject plain) };
 		toy.success_InteractionItems1 = new List<GameObject> { Reaction("toyJoy", out GameObject joy) };
@@ -104,14 +107,14 @@ public class StepEngineTests
 		Engine.Run(1.2f);
 		Assert.True(right.activeSelf);
 		Assert.False(wrong.activeSelf);
-		Assert.Equal(0, parent.fail);
+		Assert.Equal(0, parent.countFail);
 
 		Scene.Tap(right);                          // right: the alternate reaction (guide count 0 >= -1)
 		Assert.True(joy.activeSelf);
 		Assert.False(plain.activeSelf);
 		Assert.Equal(1, GameInfoManager.GetInstance().GetGuideActionCount());
 		Engine.Run(0.6f);                          // successStepDelayTime2
-		Assert.Equal(1, parent.success);
+		Assert.Equal(1, parent.countSuccess);
 		Scene.NoErrors();
 	}
 
@@ -121,20 +124,21 @@ public class StepEngineTests
 		Scene.Fresh();
 		Scene.MainCamera();
 		GameInfoManager.GetInstance().QuitGamePlay();
-		var parent = new GameObject("parent").AddComponent<ParentRecorder>();
+		CbMiniGameMgr parent = Parent(out GameObject parentObj, out GameObject lost);
 		GameObject right = Answer("right", -2f), wrong = Answer("wrong", 2f);
 		var toyObj = new GameObject("toy");
 		toyObj.SetActive(false);
 		var toy = toyObj.AddComponent<CbGameItem_ToySub>();
 		Wire(toy, right, wrong);
 		toy.bReplayModeOnFailure = false;
-		toy.parentActionItem = parent.gameObject;
+		toy.parentActionItem = parentObj;
 		toyObj.SetActive(true);
 		toyObj.SendMessage("StartAction");
 		Engine.Step();
 		Scene.Tap(wrong);
 		Engine.Run(1.2f);
-		Assert.Equal(1, parent.fail);
+		Assert.True(lost.activeSelf);              // the parent plays its fail reaction
+		Assert.Equal(1, parent.countFail);
 		Assert.False(right.activeSelf || wrong.activeSelf);
 
 		// ToySub02 below its guide threshold plays the plain reaction; a short alternate list
@@ -195,14 +199,14 @@ public class StepEngineTests
 	{
 		Scene.Fresh();
 		Scene.MainCamera();
-		var parent = new GameObject("parent").AddComponent<ParentRecorder>();
+		CbMiniGameMgr parent = Parent(out GameObject parentObj, out _);
 		GameObject a = Answer("a", -2f), b = Answer("b", 2f);
 		var subObj = new GameObject("sub");
 		subObj.SetActive(false);
 		var sub = subObj.AddComponent<CbGameItem_Sub>();
 		sub.checkItems = new List<GameObject> { a, b };
 		sub.bMultiAnswerMode = true;
-		sub.parentActionItem = parent.gameObject;
+		sub.parentActionItem = parentObj;
 		sub.success_InteractionItems = new List<GameObject> { Reaction("ra", out GameObject ra), Reaction("rb", out GameObject rb) };
 		sub.waitingActionItem = Reaction("hint", out GameObject hint);
 		subObj.SetActive(true);
@@ -212,11 +216,11 @@ public class StepEngineTests
 		Scene.Tap(a);                              // one of two answers: not finished yet
 		Assert.True(ra.activeSelf && b.activeSelf);
 		Engine.Run(1.2f);
-		Assert.Equal(0, parent.success);
+		Assert.Equal(0, parent.countSuccess);
 		Scene.Tap(b);                              // every answer given: the parent hears it
 		Assert.True(rb.activeSelf);
 		Engine.Run(1.2f);
-		Assert.Equal(1, parent.success);
+		Assert.Equal(1, parent.countSuccess);
 
 		// Index mode plays success_InteractionItems[index]; an index past the list plays nothing.
 		GameObject x = Scene.Box("x", new Vector3(-2f, 3f, 0f)), y = Scene.Box("y", new Vector3(2f, 3f, 0f));
@@ -231,14 +235,14 @@ public class StepEngineTests
 		var idx = idxObj.AddComponent<CbGameItem_Sub>();
 		idx.checkItems = new List<GameObject> { x, y };
 		idx.bIndexMode = true;
-		idx.parentActionItem = parent.gameObject;
+		idx.parentActionItem = parentObj;
 		idx.success_InteractionItems = new List<GameObject> { Reaction("r0", out GameObject r0) };
 		idxObj.SetActive(true);
 		idxObj.SendMessage("StartAction");
 		Scene.Tap(y);
 		Assert.False(r0.activeSelf);
 		Engine.Run(1.2f);
-		Assert.Equal(2, parent.success);
+		Assert.Equal(2, parent.countSuccess);
 		Scene.NoErrors();
 	}
 }
