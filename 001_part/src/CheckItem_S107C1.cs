@@ -45,7 +45,7 @@ public class CheckItem_S107C1 : CbCheckItemBase
 			
 		if(bStartDrag)
 		{
-			if(Input.GetMouseButtonUp(0)) bStartDrag = false;
+			if(Input.GetMouseButtonUp(0)) { bStartDrag = false; CheckProcess(); }
 		}
 		else
 		{

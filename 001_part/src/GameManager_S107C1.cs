@@ -158,6 +158,14 @@ public class GameManager_S107C1 : MonoBehaviour
 	}
 
 	/// <summary>
+	/// The step item (a sub game item whose parentActionItem is this manager) has succeeded.
+	/// </summary>
+	public virtual void SuccessActionItem()
+	{
+		GoToNextGameItem();
+	}
+
+	/// <summary>
 	/// Adds to the running total that is passed on when the game succeeds.
 	/// </summary>
 	public virtual void SetSuccessCount( int count )

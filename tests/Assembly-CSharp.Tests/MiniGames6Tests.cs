@@ -49,7 +49,7 @@ public class MiniGames6Tests
 	public void job_s107c1()
 	{
 		Scene.Fresh();
-		Scene.MainCamera();
+		Camera cam = Scene.MainCamera();
 		GameObject stepGo = Obj("StepManager");
 		GameObject eff = Obj("eff", false), dialog = Obj("dialog", false), ui = Obj("UImenu");
 		StepController_S107C1 step = Wired<StepController_S107C1>(stepGo, s =>
@@ -64,6 +64,8 @@ public class MiniGames6Tests
 		{
 			g.miniGameItems = items.ToList(); g.successInteractionItem = success.gameObject; g.stepManager = stepGo;
 		});
+		var (check, piece, shown) = DragSetup(cam, 0);   // step 0, a sub game item under the manager
+		Wired<CbGameItem_Sub>(items[0], s => { s.checkItems = new List<GameObject> { check.gameObject }; s.dragItems = new List<GameObject> { piece }; s.parentActionItem = gm.gameObject; });
 		Engine.Run(0.3f);
 		Assert.True(step.startHorse[step.rand].activeSelf);
 		Assert.Equal(new[] { true, false, false }, items.Select(i => i.activeSelf));
@@ -71,7 +73,12 @@ public class MiniGames6Tests
 
 		// rand 0: the step after item 0 skips item 1 (the horse's turn) and turns the merry-go-round.
 		step.rand = 0;
-		gm.SendMessage("GoToNextGameItem");
+		piece.SendMessage("ClickProcess");
+		Drag(cam, piece, check.transform.position);
+		Engine.MouseUp(); Engine.Step();           // the release checks the drop
+		Assert.True(shown.activeSelf);
+		Assert.False(piece.activeSelf);
+		Engine.Run(1.1f);                          // the step's success reaches the manager
 		Assert.Equal(new[] { false, false, true }, items.Select(i => i.activeSelf));
 		Assert.Empty(success.got);
 		Engine.Run(2.5f);
