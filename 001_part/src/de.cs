@@ -180,6 +180,18 @@ public class de : MonoBehaviour {
 		yield return StartCoroutine("WaitForRequest",filename);      	
 	}
 	
+	// Waits until Update has written the whole file, keeps its listed version, and opens it as a cached file opens.
+	public IEnumerator WaitForRequest(string filename)
+	{
+		while (bDownloading)
+			yield return null;
+		string episodename = filename.Replace("_Android.unity3d", "");
+		foreach (World.DoraXmlData data in World.DoraXmlInfos)
+			if (data.name == episodename)
+				PlayerPrefs.SetInt(episodename + "_version", data.version);
+		yield return StartCoroutine(LoadAssetbundle(path, episodename));
+	}
+	
 	public void Delete_Assetbundle(string episodename)
     {
         string ttpath = Application.temporaryCachePath+"/../UnityCache/Shared";

@@ -229,26 +229,27 @@ public class AppFlowTests
 	public void job_app_bundle_socket()
 	{
 		using GameServer server = Fresh();
-		World.DoraXmlInfos.Add(new World.DoraXmlData { id = 1, name = "episode001", version = 1 });
-		string file = Path.Combine(Application.temporaryCachePath, "episode001_Android.unity3d");
+		World.DoraXmlInfos.Add(new World.DoraXmlData { id = 2, name = "episode002", version = 2 });
+		string file = Path.Combine(Application.temporaryCachePath, "episode002_Android.unity3d");
 		File.Delete(file);
 		var loader = new GameObject("Loader").AddComponent<de>();
 		Engine.Step();
-		loader.StartCoroutine(loader.CheckOrDown_AssetBundle("episode001"));
-		byte[] expected = GameServer.BundleBytes("episode001", 1);
-		// The socket is read once a frame, as the data comes in.
+		loader.StartCoroutine(loader.CheckOrDown_AssetBundle("episode002"));
+		// The socket is read once a frame, as the data comes in; the whole file opens the episode's intro.
 		var clock = System.Diagnostics.Stopwatch.StartNew();
-		while (clock.Elapsed.TotalSeconds < 10 && !Scene.Logged("Downloaded: " + expected.Length + " of ")) { Engine.Step(); System.Threading.Thread.Sleep(1); }
-		Engine.Step(2);
-		Assert.Equal(expected, File.ReadAllBytes(file));
+		while (clock.Elapsed.TotalSeconds < 10 && Application.loadedLevelName != "episode002_intro") { Engine.Step(); System.Threading.Thread.Sleep(1); }
+		Assert.Equal("episode002_intro", Application.loadedLevelName);
+		Assert.Equal(GameServer.BundleBytes("episode002", 2), File.ReadAllBytes(file));
+		Assert.Equal(2, PlayerPrefs.GetInt("episode002_version"));
 
-		// The file kept at the listed version (saved under "<name>_version", as the select screen saves it) is
-		// loaded from disk and opens the episode's intro.
-		World.DoraXmlInfos[0].version = 2;
-		PlayerPrefs.SetInt("episode001_version", 2);
-		loader.StartCoroutine(loader.CheckOrDown_AssetBundle("episode001"));
-		RunUntilLevel("episode001_intro");
-		Assert.Equal("episode001_intro", PlayerPrefs.GetString("World.loadedLevelName"));
+		// A second tap opens the kept file, with no new download.
+		Application.LoadLevel("SelectEpisode");
+		Engine.Step();
+		loader = new GameObject("Loader").AddComponent<de>();
+		Engine.Step();
+		loader.StartCoroutine(loader.CheckOrDown_AssetBundle("episode002"));
+		RunUntilLevel("episode002_intro");
+		Assert.Equal("episode002_intro", PlayerPrefs.GetString("World.loadedLevelName"));
 		Assert.Equal(1, server.RequestCount("FILE"));
 		Scene.NoErrors();
 	}
