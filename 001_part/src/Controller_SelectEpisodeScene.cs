@@ -333,6 +333,7 @@ public class Controller_SelectEpisodeScene : MonoBehaviour
 		Debug.Log("Downloading" + AssetBundleManager.progress);
 		
 		myLoadedAssetBundle = AssetBundleManager.getAssetBundle(url, version);
+		PlayerPrefs.SetInt(episodename + "_version", version);
 		
 		// The scene change is requested before the blocker is hidden.
 		GoToIntro(episodename);

@@ -156,7 +156,7 @@ public class AppFlowTests
 	public void job_app_episode_select()
 	{
 		using GameServer server = Fresh();
-		World.DoraXmlInfos.Add(new World.DoraXmlData { id = 1, name = "episode001", version = 1 });
+		World.DoraXmlInfos.Add(new World.DoraXmlData { id = 1, name = "episode001", version = 2 });
 		Mgr_Episode mgr = AppMgr();
 		mgr.checkSuccessChapters[0] = true;
 		Controller_SelectEpisodeScene select = SelectScene(true);
@@ -171,7 +171,7 @@ public class AppFlowTests
 		Assert.Contains(Directory.GetDirectories(SharedCache), d => d.Contains("episode001"));
 		Assert.True(select.progress_loading.value > 0f);
 
-		// Back on the select screen: the bundle is cached and reused, without the blocker or a new download.
+		// Back on the select screen: the bundle is cached at its version and reused, without the blocker or a new download.
 		Application.LoadLevel("SelectEpisode");
 		Engine.Step();
 		select = SelectScene(true);
