@@ -507,8 +507,10 @@ public class AppFlowTests
 		Camera cam = Scene.MainCamera();
 		var touch = new GameObject("TouchController").AddComponent<doraWorld_Touch_Controller>();
 		touch.targetCamera = cam;
-		var data = new GameObject("DataManager").AddComponent<DataManagerProbe>();
+		var data = new GameObject("DataManager").AddComponent<doraWorld_Data_Manager>();
 		touch.DataManager = data.gameObject;
+		data.location_items = new GameObject[4];
+		data.location_items[3] = new GameObject("BeachItems");
 		GameObject mapObject = Scene.Box("Map_Object", new Vector3(-1.2f, 0f, 1f));
 		mapObject.transform.localScale = new Vector3(30f, 8f, 1f);
 		touch.map_object = mapObject;
@@ -517,6 +519,7 @@ public class AppFlowTests
 		icon.locationName = "beach";
 		var controller = new GameObject("WorldController").AddComponent<doraWorld_Controller>();
 		controller.targetCamera = cam;
+		data.doraWorld_controller = controller;
 		var popup = new GameObject("Popup").AddComponent<doraWorld_Popup_Window>();
 		popup.transform.position = new Vector3(5f, 5f, 0f);
 		popup.transform.localScale = Vector3.zero;
@@ -525,7 +528,6 @@ public class AppFlowTests
 		popup.windows_background = Hidden("WindowBackground");
 		popup.itemPerant = new GameObject("ItemParent");
 		new GameObject("Items").transform.parent = popup.itemPerant.transform;
-		new GameObject("Item3").transform.parent = popup.itemPerant.transform;
 		popup.dragPanel = new GameObject("DragPanel").AddComponent<UIPanel>();
 		GameObject exit = Scene.Box("Exit", new Vector3(0f, -2f, -1f));
 		Engine.Step(2);
@@ -549,16 +551,19 @@ public class AppFlowTests
 		Engine.Run(0.5f);
 		Assert.Equal(-1.2f - 2.665f, mapObject.transform.position.x, 3);
 
-		// An icon tells the data manager its place and items; its popup closes back to the icon, clearing the items.
+		// An icon saves its place and opens the popup with the place's items; it closes back to the icon, clearing them.
 		Scene.Tap(icon.gameObject);
-		Assert.Equal("beach", data.location);
-		Assert.Equal(3, data.item);
-		controller.OpenWindows(icon.gameObject);
+		Assert.Equal("beach", PlayerPrefs.GetString("CurrentLocationName"));
+		Assert.Equal(new[] { "Items", "BeachItems(Clone)" }, popup.itemPerant.transform.Cast<Transform>().Select(t => t.name));
 		Engine.Run(1.2f);
 		Assert.True(popup.windows_background.activeSelf);
 		Assert.False(touch.GetTouch());
 		Assert.Equal(Vector3.one, popup.transform.localScale);
+		// Its close button closes it on release (the map still holds the icon it was pressed on, and lets go then).
+		Engine.MouseDown(Vector2.zero);
+		Engine.Step();
 		popup.CloseWindows();
+		Engine.MouseUp();
 		Engine.Run(1.2f);
 		Assert.True(touch.GetTouch());
 		Assert.True(Vector3.Distance(icon.transform.position, popup.transform.position) < 1e-3f);
@@ -673,14 +678,5 @@ public class AppFlowTests
 		Engine.Step();
 		Assert.False(PlayerPrefs.HasKey("keep"));
 		Scene.NoErrors();
-	}
-
-	// Stands for the world map's data manager, which no file of the project holds: records what the map sends it.
-	class DataManagerProbe : MonoBehaviour
-	{
-		public string location;
-		public int item;
-		public void SaveCurrentLocationName(string name) { location = name; }
-		public void CreateItem(int id) { item = id; }
 	}
 }
