@@ -156,7 +156,7 @@ public class AppFlowTests
 	public void job_app_episode_select()
 	{
 		using GameServer server = Fresh();
-		World.DoraXmlInfos.Add(new World.DoraXmlData { id = 1, name = "episode001", version = 1 });
+		World.DoraXmlInfos.Add(new World.DoraXmlData { id = 1, name = "episode001", version = 2 });
 		Mgr_Episode mgr = AppMgr();
 		mgr.checkSuccessChapters[0] = true;
 		Controller_SelectEpisodeScene select = SelectScene(true);
@@ -171,7 +171,7 @@ public class AppFlowTests
 		Assert.Contains(Directory.GetDirectories(SharedCache), d => d.Contains("episode001"));
 		Assert.True(select.progress_loading.value > 0f);
 
-		// Back on the select screen: the bundle is cached and reused, without the blocker or a new download.
+		// Back on the select screen: the bundle is cached at its version and reused, without the blocker or a new download.
 		Application.LoadLevel("SelectEpisode");
 		Engine.Step();
 		select = SelectScene(true);
@@ -229,26 +229,27 @@ public class AppFlowTests
 	public void job_app_bundle_socket()
 	{
 		using GameServer server = Fresh();
-		World.DoraXmlInfos.Add(new World.DoraXmlData { id = 1, name = "episode001", version = 1 });
-		string file = Path.Combine(Application.temporaryCachePath, "episode001_Android.unity3d");
+		World.DoraXmlInfos.Add(new World.DoraXmlData { id = 2, name = "episode002", version = 2 });
+		string file = Path.Combine(Application.temporaryCachePath, "episode002_Android.unity3d");
 		File.Delete(file);
 		var loader = new GameObject("Loader").AddComponent<de>();
 		Engine.Step();
-		loader.StartCoroutine(loader.CheckOrDown_AssetBundle("episode001"));
-		byte[] expected = GameServer.BundleBytes("episode001", 1);
-		// The socket is read once a frame, as the data comes in.
+		loader.StartCoroutine(loader.CheckOrDown_AssetBundle("episode002"));
+		// The socket is read once a frame, as the data comes in; the whole file opens the episode's intro.
 		var clock = System.Diagnostics.Stopwatch.StartNew();
-		while (clock.Elapsed.TotalSeconds < 10 && !Scene.Logged("Downloaded: " + expected.Length + " of ")) { Engine.Step(); System.Threading.Thread.Sleep(1); }
-		Engine.Step(2);
-		Assert.Equal(expected, File.ReadAllBytes(file));
+		while (clock.Elapsed.TotalSeconds < 10 && Application.loadedLevelName != "episode002_intro") { Engine.Step(); System.Threading.Thread.Sleep(1); }
+		Assert.Equal("episode002_intro", Application.loadedLevelName);
+		Assert.Equal(GameServer.BundleBytes("episode002", 2), File.ReadAllBytes(file));
+		Assert.Equal(2, PlayerPrefs.GetInt("episode002_version"));
 
-		// The file kept at the listed version (saved under "<name>_version", as the select screen saves it) is
-		// loaded from disk and opens the episode's intro.
-		World.DoraXmlInfos[0].version = 2;
-		PlayerPrefs.SetInt("episode001_version", 2);
-		loader.StartCoroutine(loader.CheckOrDown_AssetBundle("episode001"));
-		RunUntilLevel("episode001_intro");
-		Assert.Equal("episode001_intro", PlayerPrefs.GetString("World.loadedLevelName"));
+		// A second tap opens the kept file, with no new download.
+		Application.LoadLevel("SelectEpisode");
+		Engine.Step();
+		loader = new GameObject("Loader").AddComponent<de>();
+		Engine.Step();
+		loader.StartCoroutine(loader.CheckOrDown_AssetBundle("episode002"));
+		RunUntilLevel("episode002_intro");
+		Assert.Equal("episode002_intro", PlayerPrefs.GetString("World.loadedLevelName"));
 		Assert.Equal(1, server.RequestCount("FILE"));
 		Scene.NoErrors();
 	}
@@ -506,8 +507,10 @@ public class AppFlowTests
 		Camera cam = Scene.MainCamera();
 		var touch = new GameObject("TouchController").AddComponent<doraWorld_Touch_Controller>();
 		touch.targetCamera = cam;
-		var data = new GameObject("DataManager").AddComponent<DataManagerProbe>();
+		var data = new GameObject("DataManager").AddComponent<doraWorld_Data_Manager>();
 		touch.DataManager = data.gameObject;
+		data.location_items = new GameObject[4];
+		data.location_items[3] = new GameObject("BeachItems");
 		GameObject mapObject = Scene.Box("Map_Object", new Vector3(-1.2f, 0f, 1f));
 		mapObject.transform.localScale = new Vector3(30f, 8f, 1f);
 		touch.map_object = mapObject;
@@ -516,6 +519,7 @@ public class AppFlowTests
 		icon.locationName = "beach";
 		var controller = new GameObject("WorldController").AddComponent<doraWorld_Controller>();
 		controller.targetCamera = cam;
+		data.doraWorld_controller = controller;
 		var popup = new GameObject("Popup").AddComponent<doraWorld_Popup_Window>();
 		popup.transform.position = new Vector3(5f, 5f, 0f);
 		popup.transform.localScale = Vector3.zero;
@@ -524,7 +528,6 @@ public class AppFlowTests
 		popup.windows_background = Hidden("WindowBackground");
 		popup.itemPerant = new GameObject("ItemParent");
 		new GameObject("Items").transform.parent = popup.itemPerant.transform;
-		new GameObject("Item3").transform.parent = popup.itemPerant.transform;
 		popup.dragPanel = new GameObject("DragPanel").AddComponent<UIPanel>();
 		GameObject exit = Scene.Box("Exit", new Vector3(0f, -2f, -1f));
 		Engine.Step(2);
@@ -548,16 +551,19 @@ public class AppFlowTests
 		Engine.Run(0.5f);
 		Assert.Equal(-1.2f - 2.665f, mapObject.transform.position.x, 3);
 
-		// An icon tells the data manager its place and items; its popup closes back to the icon, clearing the items.
+		// An icon saves its place and opens the popup with the place's items; it closes back to the icon, clearing them.
 		Scene.Tap(icon.gameObject);
-		Assert.Equal("beach", data.location);
-		Assert.Equal(3, data.item);
-		controller.OpenWindows(icon.gameObject);
+		Assert.Equal("beach", PlayerPrefs.GetString("CurrentLocationName"));
+		Assert.Equal(new[] { "Items", "BeachItems(Clone)" }, popup.itemPerant.transform.Cast<Transform>().Select(t => t.name));
 		Engine.Run(1.2f);
 		Assert.True(popup.windows_background.activeSelf);
 		Assert.False(touch.GetTouch());
 		Assert.Equal(Vector3.one, popup.transform.localScale);
+		// Its close button closes it on release (the map still holds the icon it was pressed on, and lets go then).
+		Engine.MouseDown(Vector2.zero);
+		Engine.Step();
 		popup.CloseWindows();
+		Engine.MouseUp();
 		Engine.Run(1.2f);
 		Assert.True(touch.GetTouch());
 		Assert.True(Vector3.Distance(icon.transform.position, popup.transform.position) < 1e-3f);
@@ -672,14 +678,5 @@ public class AppFlowTests
 		Engine.Step();
 		Assert.False(PlayerPrefs.HasKey("keep"));
 		Scene.NoErrors();
-	}
-
-	// Stands for the world map's data manager, which no file of the project holds: records what the map sends it.
-	class DataManagerProbe : MonoBehaviour
-	{
-		public string location;
-		public int item;
-		public void SaveCurrentLocationName(string name) { location = name; }
-		public void CreateItem(int id) { item = id; }
 	}
 }
