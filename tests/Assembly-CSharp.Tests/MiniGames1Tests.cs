@@ -513,7 +513,7 @@ public class MiniGames1Tests
 	// ---- ispy-clickmove ----
 	static Controller_ClickMove ISpy()
 	{
-		Scene.MainCamera();
+		Camera cam = Scene.MainCamera();
 		var cm = new GameObject("ClickMove").AddComponent<Controller_ClickMove>();
 		GameObject Item(string name, float x) { var b = Scene.Box(name, new Vector3(x, 0, 0)); b.tag = "CollisionBox"; return b; }
 		cm.interactionItems = new[] { Item("door", -4), Item("box", -2), Item("lamp", 0) };
@@ -521,7 +521,8 @@ public class MiniGames1Tests
 		cm.obj_NPC = Item("npc", 0); cm.obj_NPC.transform.position = new Vector3(0, 3, 0);
 		Scene.Box("floor", new Vector3(0, -3, 0));
 		cm.actionItem_FindInteractionItem = Enumerable.Range(0, 3).Select(i => Receiver("interact" + i, Hidden("interactFx" + i))).ToArray();
-		cm.actionItem_MoveCam = Receiver("moveCam", Hidden("camMoving"));
+		cm.actionItem_MoveCam = cam.gameObject;                          // the camera flies to the find
+		cam.gameObject.AddComponent<CbActionItem_MoveObject>();
 		cm.actionItem_FindItem = Receiver("findItem", Hidden("found"));
 		cm.actionItem_FindItemEnding = Receiver("findEnding", Hidden("allFound")); cm.actionItem_FindItemEnding.SetActive(false);
 		cm.actionItem_Ending = Receiver("ending", Hidden("endFx")); cm.actionItem_Ending.SetActive(false);
@@ -532,9 +533,9 @@ public class MiniGames1Tests
 	}
 	static void TapAndMove(Controller_ClickMove cm, string name)
 	{
-		Shown(cm.actionItem_MoveCam).SetActive(false);
 		Scene.Tap(GameObject.Find(name));
 		cm.SendMessage("SetTargetCamera");
+		Engine.Run(0.6f);
 	}
 
 	[Fact]
@@ -544,18 +545,17 @@ public class MiniGames1Tests
 		var cm = ISpy();
 		TapAndMove(cm, "door");
 		Assert.True(Shown(cm.actionItem_FindInteractionItem[0]).activeSelf);
-		Assert.Equal(new Vector3(-4, 0, -1), cm.temp_CamPos.transform.position);
-		Assert.True(Shown(cm.actionItem_MoveCam).activeSelf);
+		Assert.Equal(new Vector3(-4, 0, -1), Camera.main.transform.position);
 		TapAndMove(cm, "npc");
 		Assert.True(cm.actionItem_NPC.activeSelf && Shown(cm.actionItem_NPC).activeSelf);
 		Assert.False(cm.actionItem_Ending.activeSelf);
 		TapAndMove(cm, "ball");
-		Assert.Equal(new Vector3(2, 0, -1), cm.temp_CamPos.transform.position);
+		Assert.Equal(new Vector3(2, 0, -1), Camera.main.transform.position);
 		Assert.True(Shown(cm.actionItem_FindItem).activeSelf);
 		Assert.False(cm.actionItem_FindItemEnding.activeSelf);
 		TapAndMove(cm, "cup");
 		Assert.True(cm.actionItem_FindItemEnding.activeSelf && Shown(cm.actionItem_FindItemEnding).activeSelf);
-		Assert.True(Shown(cm.actionItem_MoveCam).activeSelf);
+		Assert.Equal(new Vector3(4, 0, -1), Camera.main.transform.position);
 		TapAndMove(cm, "npc");
 		Assert.True(cm.actionItem_Ending.activeSelf && Shown(cm.actionItem_Ending).activeSelf);
 		Scene.NoErrors();
@@ -569,7 +569,7 @@ public class MiniGames1Tests
 		Scene.Tap(GameObject.Find("lamp"));
 		Scene.Tap(GameObject.Find("floor"));                            // not a CollisionBox
 		cm.SendMessage("SetTargetCamera");
-		Assert.False(Shown(cm.actionItem_MoveCam).activeSelf);
+		Assert.Null(cm.actionItem_MoveCam.GetComponent<CbActionItem_MoveObject>().posTarget);
 		Assert.False(Shown(cm.actionItem_FindInteractionItem[2]).activeSelf);
 		Scene.Tap(GameObject.Find("lamp"));
 		Time.timeScale = 0f;

@@ -327,18 +327,19 @@ public class MiniGames4Tests
 		tr.interactionItems = new[] { key1 };
 		tr.actionItem_FindInteractionItem = new[] { f1.gameObject };
 		tr.answerItems = new[] { key2, key1 };
-		Hear cam = Ear("moveCam"), find = Ear("findItem"), findEnd = Ear("findEnd", false), end2 = Ear("end2", false);
-		tr.actionItem_MoveCam = cam.gameObject; tr.actionItem_FindItem = find.gameObject;
+		Hear find = Ear("findItem"), findEnd = Ear("findEnd", false), end2 = Ear("end2", false);
+		tr.actionItem_MoveCam = Camera.main.gameObject; tr.actionItem_FindItem = find.gameObject;
+		var cam = tr.actionItem_MoveCam.AddComponent<CbActionItem_MoveObject>();
 		tr.actionItem_FindItemEnding = findEnd.gameObject; tr.actionItem_Ending = end2.gameObject;
 		tr.temp_CamPos = new GameObject("camPos");
 		Scene.Tap(key1); tr.SendMessage("SetTargetCamera");
-		Assert.Empty(cam.got);
+		Assert.Null(cam.posTarget);
 		tr.SendMessage("SetOnClick");
 		Scene.Tap(key1); tr.SendMessage("SetTargetCamera");
 		Assert.Equal(2, f1.Count("ActionStart"));
 		Assert.Equal(new List<string> { "SetIndex1", "ActionStart" }, find.got);
-		Assert.Equal(new Vector3(-3f, 0f, 1f), tr.temp_CamPos.transform.position);
-		Assert.Equal(1, cam.Count("ActionStart"));
+		Engine.Run(0.6f);
+		Assert.Equal(new Vector3(-3f, 0f, 1f), cam.transform.position);
 		Scene.Tap(key2); tr.SendMessage("SetTargetCamera");
 		Assert.True(findEnd.gameObject.activeSelf);
 		Assert.False(end2.gameObject.activeSelf);                   // the ending waits for a later tap
@@ -357,20 +358,20 @@ public class MiniGames4Tests
 		var tr = new GameObject("treasure").AddComponent<Controller_ClickMove_E201_w4_treasure>();
 		tr.interactionItems = new GameObject[0];
 		tr.answerItems = new[] { key1 };
-		Hear cam = Ear("moveCam"), find = Ear("findItem");
-		tr.actionItem_MoveCam = cam.gameObject; tr.actionItem_FindItem = find.gameObject;
+		tr.actionItem_MoveCam = Camera.main.gameObject; tr.actionItem_FindItem = Ear("findItem").gameObject;
+		var cam = tr.actionItem_MoveCam.AddComponent<CbActionItem_MoveObject>();
 		tr.actionItem_FindItemEnding = Ear("findEnd", false).gameObject;
 		tr.temp_CamPos = new GameObject("camPos");
 		tr.SendMessage("SetOnClick");
 		Scene.Tap(key1); Scene.Tap(rock);                           // the rock cancels the key
 		tr.SendMessage("SetTargetCamera");
-		Assert.Empty(cam.got);
+		Assert.Null(cam.posTarget);
 		Time.timeScale = 0f;
 		Scene.Tap(key1); tr.SendMessage("SetTargetCamera");         // paused: ignored
 		Time.timeScale = 1f;
-		Assert.Empty(cam.got);
+		Assert.Null(cam.posTarget);
 		Scene.Tap(key1); tr.SendMessage("SetTargetCamera");
-		Assert.Equal(1, cam.Count("ActionStart"));
+		Assert.Same(tr.temp_CamPos.transform, cam.posTarget);
 		Scene.NoErrors();
 	}
 
@@ -1551,10 +1552,11 @@ public class MiniGames4Tests
 		var click = new GameObject("clickMove").AddComponent<ep203C2_Controller_ClickMove>();
 		GameObject drum = Spot("Drum_box", -2f), bell = Spot("Bell_box", 2f);
 		click.interactionItems = new[] { bell, drum };
-		Hear f0 = Ear("bellAct"), f1 = Ear("drumAct"), moveCam = Ear("moveCam"), find = Ear("findItem"), findEnd = Ear("findEnd", false);
+		Hear f0 = Ear("bellAct"), f1 = Ear("drumAct"), find = Ear("findItem"), findEnd = Ear("findEnd", false);
 		click.actionItem_FindInteractionItem = new[] { f0.gameObject, f1.gameObject };
 		click.answerItems = new[] { drum };
-		click.actionItem_MoveCam = moveCam.gameObject; click.actionItem_FindItem = find.gameObject;
+		click.actionItem_MoveCam = cam.gameObject; click.actionItem_FindItem = find.gameObject;
+		cam.gameObject.AddComponent<CbActionItem_MoveObject>();
 		click.actionItem_FindItemEnding = findEnd.gameObject;
 		click.temp_CamPos = new GameObject("camPos");
 		click.itemActionController = icons.gameObject;
@@ -1577,10 +1579,10 @@ public class MiniGames4Tests
 		Assert.Equal(new List<string> { "SetIndex0", "ActionStart" }, find.got);
 		Assert.Equal(new Vector3(-2f, 0f, 1f), click.temp_CamPos.transform.position);
 		Assert.True(findEnd.gameObject.activeSelf);
-		Assert.Equal(1, moveCam.Count("ActionStart"));
 
 		icons.SendMessage("Get_Drum");                       // the find action collects the drum
 		Engine.Run(1f);
+		Assert.Equal(new Vector3(-2f, 0f, 1f), cam.transform.position);
 		Assert.True(Vector3.Distance(icons.items[4].transform.position, icons.zoomPos.transform.position) < 0.01f);
 		Engine.Run(2.6f);
 		Assert.False(icons.items[4].activeSelf);
@@ -1615,8 +1617,8 @@ public class MiniGames4Tests
 		CamMode rig = cam.gameObject.AddComponent<CamMode>();
 		var click = new GameObject("clickMove").AddComponent<ep203C2_Controller_ClickMove>();
 		click.camController = camCtl.gameObject; click.itemActionController = icons.gameObject;
-		Hear moveCam = Ear("moveCam");
-		click.actionItem_MoveCam = moveCam.gameObject;
+		click.actionItem_MoveCam = cam.gameObject;
+		var moveCam = cam.gameObject.AddComponent<CbActionItem_MoveObject>();
 		Scene.Tap(Scene.Box("rotateMode_Boots", new Vector3(0f, 3f, 0f)));
 		Assert.True(rig.modes[^1]);                          // the boots: rotating camera for 3 s
 		Engine.Run(3.1f);
@@ -1624,7 +1626,7 @@ public class MiniGames4Tests
 		Scene.Tap(Spot("Drum_box", -2f));
 		Scene.Tap(Scene.Box("wall", new Vector3(2f, -3f, 0f)));   // another collider clears the target
 		click.SendMessage("SetTargetCamera");
-		Assert.Empty(moveCam.got);
+		Assert.Null(moveCam.posTarget);
 		Scene.NoErrors();
 	}
 

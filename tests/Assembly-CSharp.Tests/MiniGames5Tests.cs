@@ -17,7 +17,6 @@ public class MG5Log : MonoBehaviour
 	public void SetDisableGuideObject() { got.Add("SetDisableGuideObject"); }
 	public void SetPaintable(bool b) { got.Add("SetPaintable " + b); }
 	public void SetTargetObject(GameObject g) { got.Add("SetTargetObject " + g.name); }
-	public void SetTransform(Transform t) { got.Add("SetTransform " + t.name); }
 	public void TwinkleStart() { got.Add("TwinkleStart"); }
 	public void TwinkleStop() { got.Add("TwinkleStop"); }
 	public void PlayDisable() { got.Add("PlayDisable"); }
@@ -443,15 +442,15 @@ public class MiniGames5Tests
 
 	// ---------------------------------------------------------------- s104c2
 
-	static s104C2_controller_iceberg_break Iceberg(int items, out MG5Log[] found, out MG5Log start, out MG5Log end, out MG5Log touch)
+	static s104C2_controller_iceberg_break Iceberg(int items, out CbActionItem_MoveObject[] found, out MG5Log start, out MG5Log end, out MG5Log touch)
 	{
-		found = Enumerable.Range(0, items).Select(i => Log(i < 3 ? "Key" + i : i == 3 ? "Box" : "Other" + i)).ToArray();
+		found = Enumerable.Range(0, items).Select(i => Obj(i < 3 ? "Key" + i : i == 3 ? "Box" : "Other" + i).AddComponent<CbActionItem_MoveObject>()).ToArray();
 		MG5Log s = start = Log("Start"), e = end = Log("End"), t = touch = Log("Touch");
-		MG5Log[] f = found;
+		CbActionItem_MoveObject[] f = found;
 		return Wired<s104C2_controller_iceberg_break>(new GameObject("Controller"), c =>
 		{
 			c.successActionItem = f.Select(l => l.gameObject).ToArray();
-			c.itemTransform = Enumerable.Range(0, 6).Select(i => Obj("Spot" + i).transform).ToArray();
+			c.itemTransform = Enumerable.Range(0, 6).Select(i => { Transform p = Obj("Spot" + i).transform; p.position = new Vector3(i, 2f, 0f); return p; }).ToArray();
 			c.startActionItem = s.gameObject; c.endActionItem = e.gameObject; c.touchActionItem = t.gameObject;
 		});
 	}
@@ -460,22 +459,20 @@ public class MiniGames5Tests
 	public void job_s104c2()
 	{
 		Scene.Fresh();
-		var game = Iceberg(4, out MG5Log[] found, out MG5Log start, out MG5Log end, out MG5Log touch);
+		var game = Iceberg(4, out CbActionItem_MoveObject[] found, out MG5Log start, out MG5Log end, out MG5Log touch);
 		Engine.Step();
 		Assert.Equal(new[] { "ActionStart" }, start.got);
 		// Four finds reveal the three keys and the box, each once, at the spot of its find.
 		for (int i = 0; i < 4; i++)
 		{
 			game.SendMessage("SetSuccessStep", i);
-			Assert.Equal(i + 1, found.Count(f => f.got.Count > 0));
+			Assert.Equal(i + 1, found.Count(f => f.posTarget != null));
 			Assert.Equal(i == 3 ? 1 : 0, end.got.Count);
 		}
-		Assert.Equal(new[] { "SetTransform Spot0", "SetTransform Spot1", "SetTransform Spot2", "SetTransform Spot3" },
-			found.Select(f => f.got[0]).OrderBy(x => x));
-		Assert.All(found, f => Assert.Equal("ActionStart", f.got[1]));
+		Engine.Run(0.6f);
+		Assert.Equal(Enumerable.Range(0, 4).Select(i => new Vector3(i, 2f, 0f)), found.Select(f => f.transform.position).OrderBy(p => p.x));
 		// After the end, finds are ignored; a touch still plays its action.
 		game.SendMessage("SetSuccessStep", 4);
-		Assert.Equal(8, found.Sum(f => f.got.Count));
 		Assert.Single(end.got);
 		game.SendMessage("TouchEvent");
 		Assert.Equal(new[] { "ActionStart" }, touch.got);
@@ -486,13 +483,13 @@ public class MiniGames5Tests
 	public void s104c2_ends_only_with_three_keys_and_the_box()
 	{
 		Scene.Fresh();
-		var game = Iceberg(6, out MG5Log[] found, out MG5Log start, out MG5Log end, out MG5Log touch);
+		var game = Iceberg(6, out CbActionItem_MoveObject[] found, out MG5Log start, out MG5Log end, out MG5Log touch);
 		Engine.Step();
 		for (int i = 0; i < 6 && end.got.Count == 0; i++)
 		{
 			// Before a find, the game has not ended; it ends on the find that completes keys + box.
 			game.SetSuccessStep(i);
-			bool all = found.Take(4).All(f => f.got.Count > 0);
+			bool all = found.Take(4).All(f => f.posTarget != null);
 			Assert.Equal(all ? 1 : 0, end.got.Count);
 		}
 		Assert.Single(end.got);
