@@ -1507,12 +1507,7 @@ public class MiniGames4Tests
 
 	// ---------------------------------------------------------------- ep203c2
 
-	// The camera rig of the scene (outside the project): records the mode it is told.
-	class CamMode : MonoBehaviour
-	{
-		public List<bool> modes = new List<bool>();
-		void SetCamMode(bool b) { modes.Add(b); }
-	}
+	static bool Faces(Camera cam, GameObject g) { return Vector3.Angle(cam.transform.forward, g.transform.position - cam.transform.position) < 0.1f; }
 
 	static readonly string[] Instruments = { "Castanets", "Cymbals", "Triangle", "Xylophone", "Drum", "Maracas", "Tembourine" };
 
@@ -1548,6 +1543,7 @@ public class MiniGames4Tests
 		Scene.Fresh();
 		Camera cam = Scene.MainCamera(true, 6f);
 		var hero = new GameObject("dora");
+		hero.transform.position = new Vector3(3f, 0f, 0f);
 		ep203C2_GetIconAction icons = MakeIcons(hero);
 		var click = new GameObject("clickMove").AddComponent<ep203C2_Controller_ClickMove>();
 		GameObject drum = Spot("Drum_box", -2f), bell = Spot("Bell_box", 2f);
@@ -1562,15 +1558,16 @@ public class MiniGames4Tests
 		click.itemActionController = icons.gameObject;
 		var camCtl = new GameObject("camController").AddComponent<ep203C2_CamActionController>();
 		camCtl.targetCamera = cam; camCtl.baseCharacter = hero;
-		CamMode rig = cam.gameObject.AddComponent<CamMode>();
+		cam.gameObject.AddComponent<ep203C2_CamModeController>().baseCharacter = hero;
 		camCtl.crossRoads_Point = new[] { new GameObject("cross") };
 		camCtl.crossRoads_Point[0].transform.position = new Vector3(0f, 0f, 3f);
 		click.camController = camCtl.gameObject;
 		Engine.Step();
-		Assert.Equal(new List<bool> { true }, rig.modes);    // near the crossroad: rotating camera
+		Assert.True(Faces(cam, hero));                       // near the crossroad: the camera turns to dora
+		Quaternion turned = cam.transform.rotation;
 		hero.transform.position = new Vector3(0f, 0f, 10f);
-		Engine.Step();
-		Assert.False(rig.modes[^1]);                         // away: fixed camera
+		Engine.Step(2);
+		Assert.Equal(turned, cam.transform.rotation);        // away: fixed camera
 
 		Scene.Tap(drum);
 		Assert.False(icons.IsInvoking("Swap_Item"));         // Stop_Swap_Item
@@ -1594,6 +1591,7 @@ public class MiniGames4Tests
 			icons.SendMessage("Get_" + n);
 		Engine.Run(3.6f);
 		Assert.True(icons.end_Dialog.activeSelf);            // all seven
+		Assert.False(Scene.Logged("has no receiver"));
 		Scene.NoErrors();
 	}
 
@@ -1614,15 +1612,18 @@ public class MiniGames4Tests
 
 		var camCtl = new GameObject("camController").AddComponent<ep203C2_CamActionController>();
 		camCtl.targetCamera = cam; camCtl.baseCharacter = hero; camCtl.crossRoads_Point = new GameObject[0];
-		CamMode rig = cam.gameObject.AddComponent<CamMode>();
+		cam.gameObject.AddComponent<ep203C2_CamModeController>().baseCharacter = hero;
 		var click = new GameObject("clickMove").AddComponent<ep203C2_Controller_ClickMove>();
 		click.camController = camCtl.gameObject; click.itemActionController = icons.gameObject;
 		click.actionItem_MoveCam = cam.gameObject;
 		var moveCam = cam.gameObject.AddComponent<CbActionItem_MoveObject>();
+		hero.transform.position = new Vector3(3f, 0f, 0f);
 		Scene.Tap(Scene.Box("rotateMode_Boots", new Vector3(0f, 3f, 0f)));
-		Assert.True(rig.modes[^1]);                          // the boots: rotating camera for 3 s
+		Assert.True(Faces(cam, hero));                       // the boots: rotating camera for 3 s
 		Engine.Run(3.1f);
-		Assert.False(rig.modes[^1]);
+		hero.transform.position = new Vector3(-3f, 0f, 0f);
+		Engine.Step();
+		Assert.False(Faces(cam, hero));
 		Scene.Tap(Spot("Drum_box", -2f));
 		Scene.Tap(Scene.Box("wall", new Vector3(2f, -3f, 0f)));   // another collider clears the target
 		click.SendMessage("SetTargetCamera");
