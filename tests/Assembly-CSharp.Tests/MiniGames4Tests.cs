@@ -327,18 +327,19 @@ public class MiniGames4Tests
 		tr.interactionItems = new[] { key1 };
 		tr.actionItem_FindInteractionItem = new[] { f1.gameObject };
 		tr.answerItems = new[] { key2, key1 };
-		Hear cam = Ear("moveCam"), find = Ear("findItem"), findEnd = Ear("findEnd", false), end2 = Ear("end2", false);
-		tr.actionItem_MoveCam = cam.gameObject; tr.actionItem_FindItem = find.gameObject;
+		Hear find = Ear("findItem"), findEnd = Ear("findEnd", false), end2 = Ear("end2", false);
+		tr.actionItem_MoveCam = Camera.main.gameObject; tr.actionItem_FindItem = find.gameObject;
+		var cam = tr.actionItem_MoveCam.AddComponent<CbActionItem_MoveObject>();
 		tr.actionItem_FindItemEnding = findEnd.gameObject; tr.actionItem_Ending = end2.gameObject;
 		tr.temp_CamPos = new GameObject("camPos");
 		Scene.Tap(key1); tr.SendMessage("SetTargetCamera");
-		Assert.Empty(cam.got);
+		Assert.Null(cam.posTarget);
 		tr.SendMessage("SetOnClick");
 		Scene.Tap(key1); tr.SendMessage("SetTargetCamera");
 		Assert.Equal(2, f1.Count("ActionStart"));
 		Assert.Equal(new List<string> { "SetIndex1", "ActionStart" }, find.got);
-		Assert.Equal(new Vector3(-3f, 0f, 1f), tr.temp_CamPos.transform.position);
-		Assert.Equal(1, cam.Count("ActionStart"));
+		Engine.Run(0.6f);
+		Assert.Equal(new Vector3(-3f, 0f, 1f), cam.transform.position);
 		Scene.Tap(key2); tr.SendMessage("SetTargetCamera");
 		Assert.True(findEnd.gameObject.activeSelf);
 		Assert.False(end2.gameObject.activeSelf);                   // the ending waits for a later tap
@@ -357,20 +358,20 @@ public class MiniGames4Tests
 		var tr = new GameObject("treasure").AddComponent<Controller_ClickMove_E201_w4_treasure>();
 		tr.interactionItems = new GameObject[0];
 		tr.answerItems = new[] { key1 };
-		Hear cam = Ear("moveCam"), find = Ear("findItem");
-		tr.actionItem_MoveCam = cam.gameObject; tr.actionItem_FindItem = find.gameObject;
+		tr.actionItem_MoveCam = Camera.main.gameObject; tr.actionItem_FindItem = Ear("findItem").gameObject;
+		var cam = tr.actionItem_MoveCam.AddComponent<CbActionItem_MoveObject>();
 		tr.actionItem_FindItemEnding = Ear("findEnd", false).gameObject;
 		tr.temp_CamPos = new GameObject("camPos");
 		tr.SendMessage("SetOnClick");
 		Scene.Tap(key1); Scene.Tap(rock);                           // the rock cancels the key
 		tr.SendMessage("SetTargetCamera");
-		Assert.Empty(cam.got);
+		Assert.Null(cam.posTarget);
 		Time.timeScale = 0f;
 		Scene.Tap(key1); tr.SendMessage("SetTargetCamera");         // paused: ignored
 		Time.timeScale = 1f;
-		Assert.Empty(cam.got);
+		Assert.Null(cam.posTarget);
 		Scene.Tap(key1); tr.SendMessage("SetTargetCamera");
-		Assert.Equal(1, cam.Count("ActionStart"));
+		Assert.Same(tr.temp_CamPos.transform, cam.posTarget);
 		Scene.NoErrors();
 	}
 
@@ -1506,12 +1507,7 @@ public class MiniGames4Tests
 
 	// ---------------------------------------------------------------- ep203c2
 
-	// The camera rig of the scene (outside the project): records the mode it is told.
-	class CamMode : MonoBehaviour
-	{
-		public List<bool> modes = new List<bool>();
-		void SetCamMode(bool b) { modes.Add(b); }
-	}
+	static bool Faces(Camera cam, GameObject g) { return Vector3.Angle(cam.transform.forward, g.transform.position - cam.transform.position) < 0.1f; }
 
 	static readonly string[] Instruments = { "Castanets", "Cymbals", "Triangle", "Xylophone", "Drum", "Maracas", "Tembourine" };
 
@@ -1547,28 +1543,31 @@ public class MiniGames4Tests
 		Scene.Fresh();
 		Camera cam = Scene.MainCamera(true, 6f);
 		var hero = new GameObject("dora");
+		hero.transform.position = new Vector3(3f, 0f, 0f);
 		ep203C2_GetIconAction icons = MakeIcons(hero);
 		var click = new GameObject("clickMove").AddComponent<ep203C2_Controller_ClickMove>();
 		GameObject drum = Spot("Drum_box", -2f), bell = Spot("Bell_box", 2f);
 		click.interactionItems = new[] { bell, drum };
-		Hear f0 = Ear("bellAct"), f1 = Ear("drumAct"), moveCam = Ear("moveCam"), find = Ear("findItem"), findEnd = Ear("findEnd", false);
+		Hear f0 = Ear("bellAct"), f1 = Ear("drumAct"), find = Ear("findItem"), findEnd = Ear("findEnd", false);
 		click.actionItem_FindInteractionItem = new[] { f0.gameObject, f1.gameObject };
 		click.answerItems = new[] { drum };
-		click.actionItem_MoveCam = moveCam.gameObject; click.actionItem_FindItem = find.gameObject;
+		click.actionItem_MoveCam = cam.gameObject; click.actionItem_FindItem = find.gameObject;
+		cam.gameObject.AddComponent<CbActionItem_MoveObject>();
 		click.actionItem_FindItemEnding = findEnd.gameObject;
 		click.temp_CamPos = new GameObject("camPos");
 		click.itemActionController = icons.gameObject;
 		var camCtl = new GameObject("camController").AddComponent<ep203C2_CamActionController>();
 		camCtl.targetCamera = cam; camCtl.baseCharacter = hero;
-		CamMode rig = cam.gameObject.AddComponent<CamMode>();
+		cam.gameObject.AddComponent<ep203C2_CamModeController>().baseCharacter = hero;
 		camCtl.crossRoads_Point = new[] { new GameObject("cross") };
 		camCtl.crossRoads_Point[0].transform.position = new Vector3(0f, 0f, 3f);
 		click.camController = camCtl.gameObject;
 		Engine.Step();
-		Assert.Equal(new List<bool> { true }, rig.modes);    // near the crossroad: rotating camera
+		Assert.True(Faces(cam, hero));                       // near the crossroad: the camera turns to dora
+		Quaternion turned = cam.transform.rotation;
 		hero.transform.position = new Vector3(0f, 0f, 10f);
-		Engine.Step();
-		Assert.False(rig.modes[^1]);                         // away: fixed camera
+		Engine.Step(2);
+		Assert.Equal(turned, cam.transform.rotation);        // away: fixed camera
 
 		Scene.Tap(drum);
 		Assert.False(icons.IsInvoking("Swap_Item"));         // Stop_Swap_Item
@@ -1577,10 +1576,10 @@ public class MiniGames4Tests
 		Assert.Equal(new List<string> { "SetIndex0", "ActionStart" }, find.got);
 		Assert.Equal(new Vector3(-2f, 0f, 1f), click.temp_CamPos.transform.position);
 		Assert.True(findEnd.gameObject.activeSelf);
-		Assert.Equal(1, moveCam.Count("ActionStart"));
 
 		icons.SendMessage("Get_Drum");                       // the find action collects the drum
 		Engine.Run(1f);
+		Assert.Equal(new Vector3(-2f, 0f, 1f), cam.transform.position);
 		Assert.True(Vector3.Distance(icons.items[4].transform.position, icons.zoomPos.transform.position) < 0.01f);
 		Engine.Run(2.6f);
 		Assert.False(icons.items[4].activeSelf);
@@ -1592,6 +1591,7 @@ public class MiniGames4Tests
 			icons.SendMessage("Get_" + n);
 		Engine.Run(3.6f);
 		Assert.True(icons.end_Dialog.activeSelf);            // all seven
+		Assert.False(Scene.Logged("has no receiver"));
 		Scene.NoErrors();
 	}
 
@@ -1612,19 +1612,22 @@ public class MiniGames4Tests
 
 		var camCtl = new GameObject("camController").AddComponent<ep203C2_CamActionController>();
 		camCtl.targetCamera = cam; camCtl.baseCharacter = hero; camCtl.crossRoads_Point = new GameObject[0];
-		CamMode rig = cam.gameObject.AddComponent<CamMode>();
+		cam.gameObject.AddComponent<ep203C2_CamModeController>().baseCharacter = hero;
 		var click = new GameObject("clickMove").AddComponent<ep203C2_Controller_ClickMove>();
 		click.camController = camCtl.gameObject; click.itemActionController = icons.gameObject;
-		Hear moveCam = Ear("moveCam");
-		click.actionItem_MoveCam = moveCam.gameObject;
+		click.actionItem_MoveCam = cam.gameObject;
+		var moveCam = cam.gameObject.AddComponent<CbActionItem_MoveObject>();
+		hero.transform.position = new Vector3(3f, 0f, 0f);
 		Scene.Tap(Scene.Box("rotateMode_Boots", new Vector3(0f, 3f, 0f)));
-		Assert.True(rig.modes[^1]);                          // the boots: rotating camera for 3 s
+		Assert.True(Faces(cam, hero));                       // the boots: rotating camera for 3 s
 		Engine.Run(3.1f);
-		Assert.False(rig.modes[^1]);
+		hero.transform.position = new Vector3(-3f, 0f, 0f);
+		Engine.Step();
+		Assert.False(Faces(cam, hero));
 		Scene.Tap(Spot("Drum_box", -2f));
 		Scene.Tap(Scene.Box("wall", new Vector3(2f, -3f, 0f)));   // another collider clears the target
 		click.SendMessage("SetTargetCamera");
-		Assert.Empty(moveCam.got);
+		Assert.Null(moveCam.posTarget);
 		Scene.NoErrors();
 	}
 
