@@ -14,7 +14,6 @@ public class Heard4b : MonoBehaviour
 	void Hint() { got.Add("Hint"); }
 	void SetIndex(int i) { got.Add("SetIndex" + i); }
 	void Move(int lane) { got.Add("Move" + lane); }
-	void AttachHuddle(Vector3 p) { got.Add("AttachHuddle" + p.x); }
 }
 
 public class MiniGames4bTests
@@ -277,7 +276,9 @@ public class MiniGames4bTests
 		r.game.cam = cam;
 		r.game.checkItem = Enumerable.Range(0, 3).Select(i => Scene.Box("lane" + i, new Vector3(-3 + 3 * i, -3, 0))).ToArray();
 		r.game.controller_boat = boatGo; r.game.controller_croc = new[] { crocGo };
-		r.game.controller_huddle = Ear("huddles").gameObject;
+		var placer = new GameObject("huddles").AddComponent<ep207C1_Controller_huddle>();
+		placer.huddle = new[] { Hurdle("gate", Vector3.zero, ep207C1_huddle_info.SUCCESS) }; placer.huddle[0].SetActive(false);
+		r.game.controller_huddle = placer.gameObject;
 		r.game.startActionItem = Ear("start").gameObject; r.game.successActionItem = Ear("ok").gameObject;
 		r.game.failActionItem = Ear("fail").gameObject; r.game.endActionItem = Ear("end").gameObject;
 		Engine.Step();
@@ -299,8 +300,10 @@ public class MiniGames4bTests
 		Assert.Equal(1, H(r.game.startActionItem).Count("ActionStart"));
 		var bad = Hurdle("rock", new Vector3(4, 0, 0), ep207C1_huddle_info.FAIL);
 		var good = Hurdle("ring", new Vector3(7, 0, 2), ep207C1_huddle_info.SUCCESS);
-		var map = Scene.Box("mapEnd", new Vector3(12, 0, 0)); map.collider.isTrigger = true; map.transform.localScale = new Vector3(1, 1, 10);
-		var check = map.AddComponent<ep207C1_CheckNextMap>(); check.controller = r.game.gameObject; check.nextMap = new GameObject("map2");
+		ep207C1_CheckNextMap MapEnd(float x) { var m = Scene.Box("mapEnd", new Vector3(x, 0, 0)); m.collider.isTrigger = true; m.transform.localScale = new Vector3(1, 1, 10);
+			var c = m.AddComponent<ep207C1_CheckNextMap>(); c.controller = r.game.gameObject; return c; }
+		// two map ends leapfrog, each moving the other on when the boat reaches it
+		var check = MapEnd(12); var check2 = MapEnd(-50); check.nextMap = check2.gameObject; check2.nextMap = check.gameObject;
 		Scene.Tap(r.game.checkItem[0]);
 		Assert.True(r.boat.sound_move.isPlaying);
 		Engine.Run(0.6f);
@@ -315,9 +318,16 @@ public class MiniGames4bTests
 		Assert.False(r.game.checkItem[0].collider.enabled);
 		Assert.Empty(H(r.game.failActionItem).got);
 		Engine.Run(1.5f);
-		Assert.True(r.game.checkItem[0].collider.enabled);
 		Assert.Equal(12f + 28.9f, check.nextMap.transform.position.x, 2);
-		Assert.Equal(2, H(r.game.controller_huddle).got.Count);
+		// at each map end a pair of hurdles goes ahead in the boat's lane, and the boat meets them; the seventh request ends the course
+		int Placed() { return GameObject.FindGameObjectsWithTag("CollisionBox").Length - 2; }
+		Assert.Equal(2, Placed());
+		Assert.Equal(2, H(r.game.successActionItem).Count("ActionStart"));
+		Engine.Run(17f);
+		Assert.Equal(1, H(r.game.endActionItem).Count("ActionStart"));
+		Assert.Equal(12, Placed());
+		Assert.Equal(13, H(r.game.successActionItem).Count("ActionStart"));
+		Assert.True(r.game.checkItem[0].collider.enabled);
 		Scene.NoErrors();
 	}
 
@@ -358,7 +368,7 @@ public class MiniGames4bTests
 	}
 
 	[Fact]
-	public void ep207c1_same_lane_other_hits_and_the_end()
+	public void ep207c1_same_lane_other_hits_and_close_requests()
 	{
 		Scene.Fresh();
 		var r = BoatRace();
@@ -368,17 +378,9 @@ public class MiniGames4bTests
 		Engine.Run(0.6f);
 		Assert.False(r.boat.sound_move.isPlaying);
 		Assert.Equal(0f, r.boat.transform.position.z);
-		// placements: the first, one too close (none), then more than 10 on; the 7th call ends the game.
-		var huddles = H(r.game.controller_huddle);
-		r.game.gameObject.SendMessage("AttachHuddle", new Vector3(5, 0, 0));
-		r.game.gameObject.SendMessage("AttachHuddle", new Vector3(12, 0, 0));
-		r.game.gameObject.SendMessage("AttachHuddle", new Vector3(30, 0, 0));
-		Assert.Equal(new[] { "AttachHuddle5", "AttachHuddle20", "AttachHuddle30", "AttachHuddle45" }, huddles.got);
-		for (int i = 0; i < 3; i++) r.game.gameObject.SendMessage("AttachHuddle", new Vector3(50 + 20 * i, 0, 0));
-		Assert.Empty(H(r.game.endActionItem).got);
-		r.game.gameObject.SendMessage("AttachHuddle", new Vector3(200, 0, 0));
-		Assert.Equal(1, H(r.game.endActionItem).Count("ActionStart"));
-		Assert.Equal(10, huddles.got.Count);
+		// placements, 10 ahead: the first pair, none for one too close, then a pair for one more than 10 on.
+		foreach (int x in new[] { 5, 12, 30 }) r.game.gameObject.SendMessage("AttachHuddle", new Vector3(x, 0, 0));
+		Assert.Equal(new[] { 15f, 30f, 40f, 55f }, GameObject.FindGameObjectsWithTag("CollisionBox").Select(h => h.transform.position.x));
 		Scene.NoErrors();
 	}
 }
