@@ -1635,40 +1635,53 @@ public class MiniGames3Tests
 	public void job_e109w1g3_sauce_and_vegetables_into_the_pan()
 	{
 		Scene.Fresh();
-		Scene.MainCamera();
+		var cam = Scene.MainCamera();
 		PlayerPrefs.SetInt("MakePie_e109W1G2", 1);
 		var pies = new GameObject("pies").AddComponent<SetPie_e109W1G3>(); pies.pie = Hiddens("pie", 2);
-		// the pan and the cooking controller of this game are not in the project: their messages go unanswered
-		var pan = new GameObject("fryingpan"); var controller = new GameObject("controller");
+		// the pan carries the trigger; the controller's stages are the sauce, then the vegetable
+		var pan = Scene.Box("fryingpan", Vector3.zero); pan.collider.isTrigger = true; pan.AddComponent<Rigidbody>().isKinematic = true;
+		var inPan = pan.AddComponent<FryingPan_e109W1G3>().food = Hiddens("inPan", 3);
+		var controller = new GameObject("controller").AddComponent<GameController_e109W1G3>(); controller.endDialog = Hidden("end");
+		var trigger = pan.AddComponent<TriggerObject_e109W1G3>(); trigger.gameController = controller.gameObject; trigger.fryingpanObject = pan;
 		Transform At(string n, float x) { var t = new GameObject(n).transform; t.position = new Vector3(x, 0, 0); return t; }
 		var source = Scene.Box("source", new Vector3(-3, -2, 0));
 		source.AddComponent<Animation>().clip = new AnimationClip("pour", 1);
 		var src = source.AddComponent<Source_e109W1G3>();
-		src.gameController = controller; src.fryingpan = pan; src.basePosition = At("base", -3); src.moveSpeed = 0.4f;
+		src.gameController = controller.gameObject; src.fryingpan = pan; src.basePosition = At("base", -3); src.moveSpeed = 0.4f;
 		src.centerPosition = At("center", 0); src.endPosition = At("end", 6); src.makeEffect = new GameObject("make"); src.touchEffect = new GameObject("touchFx");
 		src.clickSound = Hidden("click"); src.waitMessage = new GameObject("wait"); src.id = 2; src.dropSound = Hidden("drop");
-		var veg = Scene.Box("vegetable", new Vector3(3, -2, 0)).AddComponent<Vegetable_e109W1G3>();
-		veg.fryingpan = pan; veg.moveSpeed = 0.4f; veg.food = new GameObject("food"); veg.centerPosition = src.centerPosition; veg.endPosition = src.endPosition;
-		veg.successEnableFood = Hiddens("cooked", 2);
+		var veg = Scene.Box("vegetable", new Vector3(3, 0, 0)).AddComponent<Vegetable_e109W1G3>();
+		veg.fryingpan = pan; veg.basePosition = At("vbase", 3); veg.moveSpeed = 0.4f; veg.food = new GameObject("food"); veg.centerPosition = src.centerPosition; veg.endPosition = src.endPosition;
+		veg.id = 1; veg.successEnableFood = Hiddens("cooked", 2);
+		controller.stage = new[] { source, veg.gameObject }; veg.gameObject.SetActive(false);
 		Engine.Step();
 		Assert.True(pies.pie[1].activeSelf);
 		Assert.False(PlayerPrefs.HasKey("MakePie_e109W1G2"));
 		Scene.Tap(source);
 		Assert.True(src.clickSound.activeSelf && src.dropSound.activeSelf);
 		Assert.False(src.touchEffect.activeSelf || src.waitMessage.activeSelf);
-		Assert.True(source.animation.isPlaying);
+		Assert.True(source.animation.isPlaying && inPan[2].activeSelf);
 		Engine.Run(0.3f);
 		Assert.Equal(Vector3.zero, source.transform.position);
 		Engine.Run(7f);
 		Assert.Equal(new Vector3(6, 0, 0), source.transform.position);
 		Assert.False(src.makeEffect.activeSelf);
-		Assert.True(Scene.Logged("SetFood has no receiver") && Scene.Logged("NextStage has no receiver"));
-		veg.SuccessAction();
-		Engine.Run(0.4f);
+		// the next stage: the vegetable, dropped off the pan, goes home
+		Assert.True(veg.gameObject.activeSelf && !controller.endDialog.activeSelf);
+		Scene.DragTo(veg.gameObject, new Vector3(3, 3, 0));
+		Engine.Run(0.5f);
+		Assert.Equal(new Vector3(3, 0, 0), veg.transform.position);
+		// held over the pan, the pan grows; let go there, the vegetable goes in and the game ends
+		Engine.MouseDown(Engine.ScreenPointOf(veg.gameObject)); Engine.Step();
+		Engine.MouseMove(ScreenOf(cam, Vector3.zero)); Engine.Step(2);
+		Assert.Equal(1.2f, pan.transform.localScale.x, 3);
+		Engine.MouseUp(); Engine.Run(0.4f);
 		Assert.False(veg.food.activeSelf);
-		Assert.True(veg.successEnableFood.All(f => f.activeSelf));
+		Assert.True(veg.successEnableFood.All(f => f.activeSelf) && inPan[1].activeSelf && controller.endDialog.activeSelf);
+		Assert.Equal(1f, pan.transform.localScale.x);
 		Engine.Run(1.1f);
 		Assert.Equal(new Vector3(6, 0, 0), veg.transform.position);
+		Assert.False(Scene.Logged("has no receiver"));
 		Scene.NoErrors();
 		// without a saved pie the first one shows
 		new GameObject("pies2").AddComponent<SetPie_e109W1G3>().pie = Hiddens("plain", 2);
