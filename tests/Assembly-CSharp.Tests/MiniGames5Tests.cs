@@ -6,15 +6,12 @@ using UnityEngine;
 using Xunit;
 using static Scene;
 
-// Stands in for the scene's objects whose scripts are not in the tree (action items, the painter, a
-// goal, a game controller): records each message it gets.
+// Stands in for the scene's objects whose scripts are not in the tree (action items, the painter and the
+// like): records each message it gets.
 public class MG5Log : MonoBehaviour
 {
 	public List<string> got = new List<string>();
 	public void ActionStart() { got.Add("ActionStart"); }
-	public void NextStage() { got.Add("NextStage"); }
-	public void SetEnableSuccessObject() { got.Add("SetEnableSuccessObject"); }
-	public void SetDisableGuideObject() { got.Add("SetDisableGuideObject"); }
 	public void SetPaintable(bool b) { got.Add("SetPaintable " + b); }
 	public void SetTargetObject(GameObject g) { got.Add("SetTargetObject " + g.name); }
 	public void SetTransform(Transform t) { got.Add("SetTransform " + t.name); }
@@ -43,56 +40,70 @@ public class MiniGames5Tests
 
 	// ---------------------------------------------------------------- lv1_review_3rd_c2
 
-	static DragObject_lv1_Review_3rd_C2 Piece(MG5Log controller)
+	// Pieces at (-3, 2i), their goals at (3, 2i), dragged by a Touch_Controller_Multi.
+	static GameController_lv1_Review_3rd_C2 Pieces(int n)
 	{
-		GameObject piece = Scene.Box("Piece", new Vector3(-3f, 0f, 0f));
-		var drag = piece.AddComponent<DragObject_lv1_Review_3rd_C2>();
-		drag.moveSpeed = 1f;
-		drag.basePosition = Obj("Base").transform;
-		drag.basePosition.position = new Vector3(-3f, -2f, 0f);
-		drag.gameController = controller.gameObject;
-		return drag;
+		Camera cam = Scene.MainCamera();
+		var game = new GameObject("GameController").AddComponent<GameController_lv1_Review_3rd_C2>();
+		game.DISTANCEVALUE = 1f;
+		game.endDialog = Obj("EndDialog", false);
+		game.dragObject = new GameObject[n]; game.successPoint = new GameObject[n];
+		var touch = new GameObject("Touch").AddComponent<Touch_Controller_Multi>();
+		touch.game_Controller = game.gameObject; touch.targetCamera = cam;
+		for (int i = 0; i < n; i++)
+		{
+			var drag = (game.dragObject[i] = Scene.Box("Piece" + i, new Vector3(-3f, 2f * i, 0f))).AddComponent<DragObject_lv1_Review_3rd_C2>();
+			drag.moveSpeed = 0.5f; drag.gameController = game.gameObject;
+			drag.basePosition = Obj("Base" + i).transform; drag.basePosition.position = drag.transform.position;
+			var goal = (game.successPoint[i] = Obj("Goal" + i)).AddComponent<SuccessPoint_lv1_Review_3rd_C2>();
+			goal.transform.position = new Vector3(3f, 2f * i, 0f);
+			goal.successObject = Obj("Success", false, goal.transform); goal.guideObject = Obj("Guide", true, goal.transform);
+		}
+		Engine.Step();
+		return game;
 	}
+
+	static void Drop(GameObject piece, Vector3 at) { DragTo(piece, at); Engine.Step(); } // the ended touch still counts on its frame
 
 	[Fact]
 	public void job_lv1_review_3rd_c2()
 	{
 		Scene.Fresh();
-		MG5Log controller = Log("GameController"), goal = Log("Goal");
-		var drag = Piece(controller);
-		drag.SendMessage("SetSuccessPoint", goal.gameObject);
-		drag.SendMessage("GotoTargetPosition", new Vector3(2f, 1f, 0f));
-		Engine.Run(0.5f);
-		// Mid-glide: the piece can't be grabbed, and nothing is told yet.
-		Assert.False(drag.GetComponent<Collider>().enabled);
-		Assert.True(drag.gameObject.activeSelf);
-		Assert.InRange(drag.transform.position.x, -2.9f, 1.9f);
-		Assert.Empty(controller.got);
+		var game = Pieces(2);
+		GameObject piece = game.dragObject[0];
+		var goal = game.successPoint[0].GetComponent<SuccessPoint_lv1_Review_3rd_C2>();
+		// Dropped on another piece's goal: it glides home.
+		Drop(piece, new Vector3(3f, 2f, 0f));
 		Engine.Run(0.6f);
-		Near(new Vector3(2f, 1f, 0f), drag.transform.position);
-		Assert.False(drag.gameObject.activeSelf);
-		Assert.Equal(new[] { "SetEnableSuccessObject", "SetDisableGuideObject" }, goal.got);
-		Assert.Equal(new[] { "NextStage" }, controller.got);
+		Near(new Vector3(-3f, 0f, 0f), piece.transform.position);
+		// Dropped near its own goal: it glides in, not grabbable meanwhile, then goes; the goal shows success.
+		Drop(piece, new Vector3(2.5f, 0.5f, 0f));
+		Assert.False(piece.GetComponent<Collider>().enabled);
+		Assert.False(goal.successObject.activeSelf);
+		Engine.Run(0.6f);
+		Near(new Vector3(3f, 0f, 0f), piece.transform.position);
+		Assert.False(piece.activeSelf);
+		Assert.True(goal.successObject.activeSelf);
+		Assert.False(goal.guideObject.activeSelf);
+		Assert.False(game.endDialog.activeSelf);
+		// The last piece on its goal ends the game.
+		Drop(game.dragObject[1], new Vector3(3f, 2f, 0f));
+		Engine.Run(0.6f);
+		Assert.True(game.endDialog.activeSelf);
+		Assert.False(Logged("no receiver"));
 		Scene.NoErrors();
 	}
 
 	[Fact]
-	public void lv1_review_3rd_c2_goal_without_point_and_going_back()
+	public void lv1_review_3rd_c2_goal_without_point()
 	{
 		Scene.Fresh();
-		MG5Log controller = Log("GameController");
-		// Going back to base: a tween with no callback, the piece stays and nothing advances.
-		var drag = Piece(controller);
-		drag.GotoBasePosition();
-		Engine.Run(1.2f);
-		Near(new Vector3(-3f, -2f, 0f), drag.transform.position);
-		Assert.True(drag.gameObject.activeSelf);
-		Assert.Empty(controller.got);
-		// No success point: the game still advances.
-		drag.GotoTargetPosition(Vector3.zero);
-		Engine.Run(1.2f);
-		Assert.False(drag.gameObject.activeSelf);
-		Assert.Equal(new[] { "NextStage" }, controller.got);
+		var game = Pieces(1);
+		// No success point: the piece still goes and the game advances.
+		game.dragObject[0].SendMessage("GotoTargetPosition", Vector3.zero);
+		Engine.Run(0.6f);
+		Assert.False(game.dragObject[0].activeSelf);
+		Assert.True(game.endDialog.activeSelf);
 		Scene.NoErrors();
 	}
 
