@@ -6,14 +6,12 @@ using UnityEngine;
 using Xunit;
 using static Scene;
 
-// Stands in for the scene's objects whose scripts are not in the tree (action items, the painter and the
-// like): records each message it gets.
+// Stands in for the scene's objects whose scripts are not in the tree (action items and the like):
+// records each message it gets.
 public class MG5Log : MonoBehaviour
 {
 	public List<string> got = new List<string>();
 	public void ActionStart() { got.Add("ActionStart"); }
-	public void SetPaintable(bool b) { got.Add("SetPaintable " + b); }
-	public void SetTargetObject(GameObject g) { got.Add("SetTargetObject " + g.name); }
 	public void SetTransform(Transform t) { got.Add("SetTransform " + t.name); }
 	public void TwinkleStart() { got.Add("TwinkleStart"); }
 	public void TwinkleStop() { got.Add("TwinkleStop"); }
@@ -109,7 +107,20 @@ public class MiniGames5Tests
 
 	// ---------------------------------------------------------------- lv1_review_4th_c2
 
-	class Paint { public GameController_lv1_Review_4th_C2 game; public MG5Log painter; public GameObject board, panel; public Camera cam; }
+	class Paint { public GameController_lv1_Review_4th_C2 game; public GameObject board, panel; public Camera cam; }
+
+	// Each picture's two dots lie at (-3, 3) and (-1, 3).
+	static GameObject Picture(string name, GameObject game)
+	{
+		var picture = Obj(name).AddComponent<GuideDotObject_lv1_Review_4th_C2>();
+		picture.gameController = game;
+		picture.guideDot = new[] { -3f, -1f }.Select(x => Scene.Box("dot", new Vector3(x, 3f, 0f), picture.transform).transform).ToArray();
+		return picture.gameObject;
+	}
+
+	static bool[] Dots(GameObject picture) { return picture.GetComponent<GuideDotObject_lv1_Review_4th_C2>().guideDot.Select(d => d.gameObject.activeSelf).ToArray(); }
+
+	static void PaintDots(Camera cam) { Engine.Drag(ScreenOf(cam, new Vector3(-3f, 3f, 0f)), ScreenOf(cam, new Vector3(-1f, 3f, 0f))); }
 
 	static Paint PaintScene()
 	{
@@ -118,12 +129,13 @@ public class MiniGames5Tests
 		p.panel = Obj("WaitingPanel", false);
 		var waiting = new GameObject("Waiting").AddComponent<WaitingMessage2>();
 		waiting.waitingPanel = p.panel; waiting.waitingTime = 2f;
-		p.painter = Log("Painter");
 		p.board = Obj("Board");
+		var painter = Obj("Painter", true, p.board.transform).AddComponent<Painter_lv1_Review_4th_C2>();
+		painter.paintRange = 0.5f;
 		p.game = new GameObject("GameController").AddComponent<GameController_lv1_Review_4th_C2>();
 		p.game.waitingMessageObject = waiting; p.game.moveTargetObject = p.board; p.game.targetCamera = p.cam;
-		p.game.painter = p.painter.gameObject;
-		p.game.paintPlan = new[] { Obj("owl"), Obj("pig"), Obj("rabbit") };
+		p.game.painter = painter.gameObject;
+		p.game.paintPlan = new[] { "owl", "pig", "rabbit" }.Select(n => Picture(n, p.game.gameObject)).ToArray();
 		p.game.completeAction = Objs("animal", 5);
 		p.game.endDialog = Obj("EndDialog", false);
 		Engine.Step();
@@ -135,10 +147,8 @@ public class MiniGames5Tests
 	{
 		Scene.Fresh();
 		Paint p = PaintScene();
-		Assert.Equal(new[] { "SetPaintable False" }, p.painter.got);
 		p.game.gameObject.SendMessage("EnableInput");
 		p.game.gameObject.SendMessage("ChangePaintPlan", "pig");
-		Assert.Equal(new[] { "SetPaintable False", "SetPaintable True", "SetTargetObject pig" }, p.painter.got);
 		// Idle: the waiting panel shows; a press hides it and the board follows the mouse at z -1.
 		Engine.Run(2.1f);
 		Assert.True(p.panel.activeSelf);
@@ -151,17 +161,17 @@ public class MiniGames5Tests
 		Near(new Vector3(3f, -2f, -1f), p.board.transform.position);
 		Engine.Run(2.1f);
 		Assert.True(p.panel.activeSelf);
-		// Pictures finished: each picture's dots all gone sends AddCompleteCount; counts 2..4 show animals.
-		for (int n = 0; n < 4; n++)
-		{
-			var picture = new GameObject("Picture" + n).AddComponent<GuideDotObject_lv1_Review_4th_C2>();
-			picture.gameController = p.game.gameObject;
-			picture.guideDot = new[] { Obj("dot", false).transform, Obj("dot", false).transform };
-			picture.SendMessage("IsComplete");
-		}
-		Assert.Equal(new[] { false, false, true, true, true }, p.game.completeAction.Select(a => a.activeSelf));
+		// The pen painted along the pig's dots clears them, not the owl's; a second picture done shows an animal.
+		PaintDots(p.cam);
+		Assert.Equal(new[] { false, false }, Dots(p.game.paintPlan[1]));
+		Assert.Equal(new[] { true, true }, Dots(p.game.paintPlan[0]));
+		Assert.DoesNotContain(p.game.completeAction, a => a.activeSelf);
+		p.game.ChangePaintPlan("rabbit");
+		PaintDots(p.cam);
+		Assert.Equal(new[] { false, false, true, false, false }, p.game.completeAction.Select(a => a.activeSelf));
 		p.game.End();
 		Assert.True(p.game.endDialog.activeSelf);
+		Assert.False(Logged("no receiver"));
 		Scene.NoErrors();
 	}
 
@@ -173,12 +183,13 @@ public class MiniGames5Tests
 		// Input off: a drag does not move the board.
 		Engine.Drag(ScreenOf(p.cam, Vector3.zero), ScreenOf(p.cam, new Vector3(2f, 2f, 0f)));
 		Near(Vector3.zero, p.board.transform.position);
-		// An unknown plan leaves the painter as it was.
-		p.painter.got.Clear();
+		// An unknown plan leaves the painter on its picture.
+		p.game.ChangePaintPlan("owl");
 		p.game.ChangePaintPlan("cat");
-		Assert.Empty(p.painter.got);
-		// DisableInput stops a drag in progress.
 		p.game.EnableInput();
+		PaintDots(p.cam);
+		Assert.Equal(new[] { false, false }, Dots(p.game.paintPlan[0]));
+		// DisableInput stops a drag in progress.
 		Engine.MouseDown(ScreenOf(p.cam, Vector3.zero)); Engine.Step();
 		p.game.DisableInput();
 		Engine.MouseMove(ScreenOf(p.cam, new Vector3(2f, 2f, 0f))); Engine.Step();
