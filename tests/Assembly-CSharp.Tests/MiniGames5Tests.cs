@@ -6,17 +6,12 @@ using UnityEngine;
 using Xunit;
 using static Scene;
 
-// Stands in for the scene's objects whose scripts are not in the tree (action items, the painter, a
-// goal, a game controller): records each message it gets.
+// Stands in for the scene's objects whose scripts are not in the tree (action items and the like):
+// records each message it gets.
 public class MG5Log : MonoBehaviour
 {
 	public List<string> got = new List<string>();
 	public void ActionStart() { got.Add("ActionStart"); }
-	public void NextStage() { got.Add("NextStage"); }
-	public void SetEnableSuccessObject() { got.Add("SetEnableSuccessObject"); }
-	public void SetDisableGuideObject() { got.Add("SetDisableGuideObject"); }
-	public void SetPaintable(bool b) { got.Add("SetPaintable " + b); }
-	public void SetTargetObject(GameObject g) { got.Add("SetTargetObject " + g.name); }
 	public void TwinkleStart() { got.Add("TwinkleStart"); }
 	public void TwinkleStop() { got.Add("TwinkleStop"); }
 	public void PlayDisable() { got.Add("PlayDisable"); }
@@ -42,62 +37,89 @@ public class MiniGames5Tests
 
 	// ---------------------------------------------------------------- lv1_review_3rd_c2
 
-	static DragObject_lv1_Review_3rd_C2 Piece(MG5Log controller)
+	// Pieces at (-3, 2i), their goals at (3, 2i), dragged by a Touch_Controller_Multi.
+	static GameController_lv1_Review_3rd_C2 Pieces(int n)
 	{
-		GameObject piece = Scene.Box("Piece", new Vector3(-3f, 0f, 0f));
-		var drag = piece.AddComponent<DragObject_lv1_Review_3rd_C2>();
-		drag.moveSpeed = 1f;
-		drag.basePosition = Obj("Base").transform;
-		drag.basePosition.position = new Vector3(-3f, -2f, 0f);
-		drag.gameController = controller.gameObject;
-		return drag;
+		Camera cam = Scene.MainCamera();
+		var game = new GameObject("GameController").AddComponent<GameController_lv1_Review_3rd_C2>();
+		game.DISTANCEVALUE = 1f;
+		game.endDialog = Obj("EndDialog", false);
+		game.dragObject = new GameObject[n]; game.successPoint = new GameObject[n];
+		var touch = new GameObject("Touch").AddComponent<Touch_Controller_Multi>();
+		touch.game_Controller = game.gameObject; touch.targetCamera = cam;
+		for (int i = 0; i < n; i++)
+		{
+			var drag = (game.dragObject[i] = Scene.Box("Piece" + i, new Vector3(-3f, 2f * i, 0f))).AddComponent<DragObject_lv1_Review_3rd_C2>();
+			drag.moveSpeed = 0.5f; drag.gameController = game.gameObject;
+			drag.basePosition = Obj("Base" + i).transform; drag.basePosition.position = drag.transform.position;
+			var goal = (game.successPoint[i] = Obj("Goal" + i)).AddComponent<SuccessPoint_lv1_Review_3rd_C2>();
+			goal.transform.position = new Vector3(3f, 2f * i, 0f);
+			goal.successObject = Obj("Success", false, goal.transform); goal.guideObject = Obj("Guide", true, goal.transform);
+		}
+		Engine.Step();
+		return game;
 	}
+
+	static void Drop(GameObject piece, Vector3 at) { DragTo(piece, at); Engine.Step(); } // the ended touch still counts on its frame
 
 	[Fact]
 	public void job_lv1_review_3rd_c2()
 	{
 		Scene.Fresh();
-		MG5Log controller = Log("GameController"), goal = Log("Goal");
-		var drag = Piece(controller);
-		drag.SendMessage("SetSuccessPoint", goal.gameObject);
-		drag.SendMessage("GotoTargetPosition", new Vector3(2f, 1f, 0f));
-		Engine.Run(0.5f);
-		// Mid-glide: the piece can't be grabbed, and nothing is told yet.
-		Assert.False(drag.GetComponent<Collider>().enabled);
-		Assert.True(drag.gameObject.activeSelf);
-		Assert.InRange(drag.transform.position.x, -2.9f, 1.9f);
-		Assert.Empty(controller.got);
+		var game = Pieces(2);
+		GameObject piece = game.dragObject[0];
+		var goal = game.successPoint[0].GetComponent<SuccessPoint_lv1_Review_3rd_C2>();
+		// Dropped on another piece's goal: it glides home.
+		Drop(piece, new Vector3(3f, 2f, 0f));
 		Engine.Run(0.6f);
-		Near(new Vector3(2f, 1f, 0f), drag.transform.position);
-		Assert.False(drag.gameObject.activeSelf);
-		Assert.Equal(new[] { "SetEnableSuccessObject", "SetDisableGuideObject" }, goal.got);
-		Assert.Equal(new[] { "NextStage" }, controller.got);
+		Near(new Vector3(-3f, 0f, 0f), piece.transform.position);
+		// Dropped near its own goal: it glides in, not grabbable meanwhile, then goes; the goal shows success.
+		Drop(piece, new Vector3(2.5f, 0.5f, 0f));
+		Assert.False(piece.GetComponent<Collider>().enabled);
+		Assert.False(goal.successObject.activeSelf);
+		Engine.Run(0.6f);
+		Near(new Vector3(3f, 0f, 0f), piece.transform.position);
+		Assert.False(piece.activeSelf);
+		Assert.True(goal.successObject.activeSelf);
+		Assert.False(goal.guideObject.activeSelf);
+		Assert.False(game.endDialog.activeSelf);
+		// The last piece on its goal ends the game.
+		Drop(game.dragObject[1], new Vector3(3f, 2f, 0f));
+		Engine.Run(0.6f);
+		Assert.True(game.endDialog.activeSelf);
+		Assert.False(Logged("no receiver"));
 		Scene.NoErrors();
 	}
 
 	[Fact]
-	public void lv1_review_3rd_c2_goal_without_point_and_going_back()
+	public void lv1_review_3rd_c2_goal_without_point()
 	{
 		Scene.Fresh();
-		MG5Log controller = Log("GameController");
-		// Going back to base: a tween with no callback, the piece stays and nothing advances.
-		var drag = Piece(controller);
-		drag.GotoBasePosition();
-		Engine.Run(1.2f);
-		Near(new Vector3(-3f, -2f, 0f), drag.transform.position);
-		Assert.True(drag.gameObject.activeSelf);
-		Assert.Empty(controller.got);
-		// No success point: the game still advances.
-		drag.GotoTargetPosition(Vector3.zero);
-		Engine.Run(1.2f);
-		Assert.False(drag.gameObject.activeSelf);
-		Assert.Equal(new[] { "NextStage" }, controller.got);
+		var game = Pieces(1);
+		// No success point: the piece still goes and the game advances.
+		game.dragObject[0].SendMessage("GotoTargetPosition", Vector3.zero);
+		Engine.Run(0.6f);
+		Assert.False(game.dragObject[0].activeSelf);
+		Assert.True(game.endDialog.activeSelf);
 		Scene.NoErrors();
 	}
 
 	// ---------------------------------------------------------------- lv1_review_4th_c2
 
-	class Paint { public GameController_lv1_Review_4th_C2 game; public MG5Log painter; public GameObject board, panel; public Camera cam; }
+	class Paint { public GameController_lv1_Review_4th_C2 game; public GameObject board, panel; public Camera cam; }
+
+	// Each picture's two dots lie at (-3, 3) and (-1, 3).
+	static GameObject Picture(string name, GameObject game)
+	{
+		var picture = Obj(name).AddComponent<GuideDotObject_lv1_Review_4th_C2>();
+		picture.gameController = game;
+		picture.guideDot = new[] { -3f, -1f }.Select(x => Scene.Box("dot", new Vector3(x, 3f, 0f), picture.transform).transform).ToArray();
+		return picture.gameObject;
+	}
+
+	static bool[] Dots(GameObject picture) { return picture.GetComponent<GuideDotObject_lv1_Review_4th_C2>().guideDot.Select(d => d.gameObject.activeSelf).ToArray(); }
+
+	static void PaintDots(Camera cam) { Engine.Drag(ScreenOf(cam, new Vector3(-3f, 3f, 0f)), ScreenOf(cam, new Vector3(-1f, 3f, 0f))); }
 
 	static Paint PaintScene()
 	{
@@ -106,12 +128,13 @@ public class MiniGames5Tests
 		p.panel = Obj("WaitingPanel", false);
 		var waiting = new GameObject("Waiting").AddComponent<WaitingMessage2>();
 		waiting.waitingPanel = p.panel; waiting.waitingTime = 2f;
-		p.painter = Log("Painter");
 		p.board = Obj("Board");
+		var painter = Obj("Painter", true, p.board.transform).AddComponent<Painter_lv1_Review_4th_C2>();
+		painter.paintRange = 0.5f;
 		p.game = new GameObject("GameController").AddComponent<GameController_lv1_Review_4th_C2>();
 		p.game.waitingMessageObject = waiting; p.game.moveTargetObject = p.board; p.game.targetCamera = p.cam;
-		p.game.painter = p.painter.gameObject;
-		p.game.paintPlan = new[] { Obj("owl"), Obj("pig"), Obj("rabbit") };
+		p.game.painter = painter.gameObject;
+		p.game.paintPlan = new[] { "owl", "pig", "rabbit" }.Select(n => Picture(n, p.game.gameObject)).ToArray();
 		p.game.completeAction = Objs("animal", 5);
 		p.game.endDialog = Obj("EndDialog", false);
 		Engine.Step();
@@ -123,10 +146,8 @@ public class MiniGames5Tests
 	{
 		Scene.Fresh();
 		Paint p = PaintScene();
-		Assert.Equal(new[] { "SetPaintable False" }, p.painter.got);
 		p.game.gameObject.SendMessage("EnableInput");
 		p.game.gameObject.SendMessage("ChangePaintPlan", "pig");
-		Assert.Equal(new[] { "SetPaintable False", "SetPaintable True", "SetTargetObject pig" }, p.painter.got);
 		// Idle: the waiting panel shows; a press hides it and the board follows the mouse at z -1.
 		Engine.Run(2.1f);
 		Assert.True(p.panel.activeSelf);
@@ -139,17 +160,17 @@ public class MiniGames5Tests
 		Near(new Vector3(3f, -2f, -1f), p.board.transform.position);
 		Engine.Run(2.1f);
 		Assert.True(p.panel.activeSelf);
-		// Pictures finished: each picture's dots all gone sends AddCompleteCount; counts 2..4 show animals.
-		for (int n = 0; n < 4; n++)
-		{
-			var picture = new GameObject("Picture" + n).AddComponent<GuideDotObject_lv1_Review_4th_C2>();
-			picture.gameController = p.game.gameObject;
-			picture.guideDot = new[] { Obj("dot", false).transform, Obj("dot", false).transform };
-			picture.SendMessage("IsComplete");
-		}
-		Assert.Equal(new[] { false, false, true, true, true }, p.game.completeAction.Select(a => a.activeSelf));
+		// The pen painted along the pig's dots clears them, not the owl's; a second picture done shows an animal.
+		PaintDots(p.cam);
+		Assert.Equal(new[] { false, false }, Dots(p.game.paintPlan[1]));
+		Assert.Equal(new[] { true, true }, Dots(p.game.paintPlan[0]));
+		Assert.DoesNotContain(p.game.completeAction, a => a.activeSelf);
+		p.game.ChangePaintPlan("rabbit");
+		PaintDots(p.cam);
+		Assert.Equal(new[] { false, false, true, false, false }, p.game.completeAction.Select(a => a.activeSelf));
 		p.game.End();
 		Assert.True(p.game.endDialog.activeSelf);
+		Assert.False(Logged("no receiver"));
 		Scene.NoErrors();
 	}
 
@@ -161,12 +182,13 @@ public class MiniGames5Tests
 		// Input off: a drag does not move the board.
 		Engine.Drag(ScreenOf(p.cam, Vector3.zero), ScreenOf(p.cam, new Vector3(2f, 2f, 0f)));
 		Near(Vector3.zero, p.board.transform.position);
-		// An unknown plan leaves the painter as it was.
-		p.painter.got.Clear();
+		// An unknown plan leaves the painter on its picture.
+		p.game.ChangePaintPlan("owl");
 		p.game.ChangePaintPlan("cat");
-		Assert.Empty(p.painter.got);
-		// DisableInput stops a drag in progress.
 		p.game.EnableInput();
+		PaintDots(p.cam);
+		Assert.Equal(new[] { false, false }, Dots(p.game.paintPlan[0]));
+		// DisableInput stops a drag in progress.
 		Engine.MouseDown(ScreenOf(p.cam, Vector3.zero)); Engine.Step();
 		p.game.DisableInput();
 		Engine.MouseMove(ScreenOf(p.cam, new Vector3(2f, 2f, 0f))); Engine.Step();
