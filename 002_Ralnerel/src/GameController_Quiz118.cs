@@ -791,7 +791,9 @@ Debug.Log("Game End :: effectSelected....Position is effectSelected-Position");
 
 
         // When isAnswer is true, the pending result state is shown and the round's answer
-        // animation starts. When it is false, the round ends directly.
+        // animation starts, unless EndAnswer_Right has already ended it. When it is false, the
+        // round ends directly.
+        if(isAnswer && isEndAnswer) return;
         if(isAnswer) {
             switch(successCount) {
                 case 0:

@@ -101,10 +101,10 @@ public class Quizzes8Tests
 	static List<string> Got(GameObject go) { return go.GetComponent<Replies17>().got; }
 
 	// ---- quizs109 ----
-	static AnswerAction_QuizS109_01_04 DragStep(Camera cam, Replies17 ctl)
+	static AnswerAction_QuizS109_01_04 DragStep(Camera cam, GameObject ctl)
 	{
 		var step = new GameObject("quiz_01_04").AddComponent<AnswerAction_QuizS109_01_04>();
-		step.GameContoller = ctl.gameObject; step.GameCamera = cam; step.maxPlayTime = 5f;
+		step.GameContoller = ctl; step.GameCamera = cam; step.maxPlayTime = 5f;
 		step.quizItem = Hidden("quizItem"); step.answerItem = Hidden("answerItem"); step.timeOverClock = Hidden("clock");
 		step.touchItems = new[] { Scene.Box("touch0", new Vector3(-3, -3, 0)), Scene.Box("touch1", new Vector3(3, -3, 0)) };
 		foreach (var t in step.touchItems) t.tag = "TargetPoint";
@@ -117,58 +117,55 @@ public class Quizzes8Tests
 		step.sndFail = Source(step.gameObject, "fail"); step.sndDrag = Hidden("dragSound");
 		return step;
 	}
+	static AnswerAction_QuizS109_01_01 ShowStep(GameObject ctl, string name)
+	{
+		var s = Hidden(name).AddComponent<AnswerAction_QuizS109_01_01>();
+		s.GameContoller = ctl; s.quizItem = Hidden(name + "quiz"); s.answerItem = Hidden(name + "answer");
+		s.answerItem.AddComponent<Timed17>();                         // the answer animation ends by itself
+		return s;
+	}
 
 	[Fact]
 	public void job_quizs109()
 	{
 		Scene.Fresh();
 		Camera cam = Scene.MainCamera();
-		Replies17 ctl = Replies();
-		// _01_01: the quiz item shows; the answer shows, and its hiding itself ends the step.
-		var s1 = new GameObject("quiz_01_01").AddComponent<AnswerAction_QuizS109_01_01>();
-		s1.GameContoller = ctl.gameObject; s1.quizItem = Hidden("quiz1"); s1.answerItem = Hidden("answer1");
-		Engine.Step();
-		s1.SendMessage("ActionQuizStart");
+		var go = new GameObject("GameController");
+		// the S109 scene: rounds tap (_01_01), camera move (_01_02), tap (_01_01), drag (_01_04), run by Quiz118
+		var s1 = ShowStep(go, "round0");
+		var s2 = Hidden("round1").AddComponent<AnswerAction_QuizS109_01_02>();
+		s2.GameContoller = go; s2.quizItem = Hidden("quiz2"); s2.answerItem = Hidden("answer2");
+		s2.moveCamera = new GameObject("sceneCam"); s2.moveTime = 1f; s2.answerItemWaitTime = 1f;
+		s2.moveCameraPoint = Point("camPoint", new Vector3(4, 1, -10)); s2.moveCameraPoint.eulerAngles = new Vector3(0, 30, 0);
+		AnswerAction_QuizS109_01_04 s4 = DragStep(cam, go);
+		s4.gameObject.SetActive(false); s4.answerItem.AddComponent<Timed17>();
+		GameObject[] rounds = { s1.gameObject, s2.gameObject, ShowStep(go, "round2").gameObject, s4.gameObject };
+		for (int i = 0; i < 4; i++) PlayerPrefs.SetInt("Used Quiz S109_1_" + i, 1);
+		int[] answers = { 1, 0, 1, 0 };
+		var ctl = Wired<GameController_Quiz118>(go, c => {
+			WireQuiz(c, cam, new[] { rounds, Scenes("unused", 4) }, answers);
+			c.touchItemIndex = new[] { Nums(0, 0, 0, 0), Nums(0, 0, 0, 0) }; c.quizTypeIndex = new[] { Nums(0, 0, 0, 1), Nums(0, 0, 0, 1) };
+			c.isAwakeActiveScene = true; });
+		for (int r = 0; r < 3; r++)
+		{
+			Assert.True(Until(() => ctl.isInputUser && ctl.successCount == r, 10f));
+			Assert.True(rounds[r].activeSelf);
+			Scene.Tap(ctl.touchItems[answers[r]]);
+			if (r == 1) Assert.True(Until(() => s2.answerItem.activeSelf));   // shows halfway through the camera move
+		}
+		Assert.Equal(new Vector3(4, 1, -10), s2.moveCamera.transform.position);
+		Assert.Equal(30f, s2.moveCamera.transform.eulerAngles.y, 1);
 		Assert.True(s1.quizItem.activeSelf);
-		s1.SendMessage("ActionAnswerStart");
-		Engine.Run(1f);
-		Assert.True(s1.answerItem.activeSelf);
-		Assert.Empty(ctl.got);
-		s1.answerItem.SetActive(false);
-		Engine.Run(0.4f);
-		Assert.Equal(new[] { "EndAnswer" }, ctl.got);
-		// _01_02: the camera turns and moves to its point; the answer shows halfway and is cut after its wait.
-		var s2 = new GameObject("quiz_01_02").AddComponent<AnswerAction_QuizS109_01_02>();
-		s2.GameContoller = ctl.gameObject; s2.quizItem = Hidden("quiz2"); s2.answerItem = Hidden("answer2");
-		s2.moveCamera = cam.gameObject; s2.moveTime = 1f; s2.answerItemWaitTime = 1f;
-		s2.moveCameraPoint = new GameObject("camPoint").transform;
-		s2.moveCameraPoint.position = new Vector3(4, 1, -10); s2.moveCameraPoint.eulerAngles = new Vector3(0, 30, 0);
-		Engine.Step();
-		s2.SendMessage("ActionAnswerStart");
-		Engine.Run(0.4f);
-		Assert.False(s2.answerItem.activeSelf);
-		Engine.Run(0.2f);
-		Assert.True(s2.answerItem.activeSelf);                      // at moveTime/2
-		Engine.Run(0.6f);
-		Assert.Equal(new Vector3(4, 1, -10), cam.transform.position);
-		Assert.Equal(30f, cam.transform.eulerAngles.y, 1);
-		Engine.Run(0.6f);
-		Assert.False(s2.answerItem.activeSelf);                     // forced off after answerItemWaitTime
-		Assert.Equal(new[] { "EndAnswer", "EndAnswer" }, ctl.got);
-		// _01_04: the right piece dragged onto the right slot.
-		cam.transform.position = new Vector3(0, 0, -10); cam.transform.eulerAngles = Vector3.zero;
-		ctl.got.Clear();
-		AnswerAction_QuizS109_01_04 s4 = DragStep(cam, ctl);
-		Engine.Step();
-		s4.SendMessage("TouchAndDragStart");
+		// the last round: the right piece dragged onto the right slot
+		Assert.True(Until(() => ctl.isInputUser && ctl.successCount == 3, 10f));
 		Engine.Drag(Engine.ScreenPointOf(s4.touchItems[1]), Engine.ScreenPointOf(s4.completeItems[0]), 8);
-		Assert.Equal(new[] { "DisableTouch_Successed" }, ctl.got);
 		Assert.True(s4.answerItem.activeSelf);
 		Assert.Equal(new Vector3(3, -3, 0), s4.dragItems[1].transform.position); // pieces back
 		Assert.DoesNotContain("fail", Engine.SoundsPlayed);
-		s4.answerItem.SetActive(false);
-		Engine.Run(0.4f);
-		Assert.Equal(new[] { "DisableTouch_Successed", "EndAnswer_Right" }, ctl.got);
+		Assert.True(Until(() => ctl.sceneType == GameController_Quiz118.SCENE_TYPE.GameEnd, 15f));
+		Assert.Equal(4, ctl.rightAnswerCount);                        // each right answer counted once
+		Assert.Equal(4, ctl.successCount);
+		Assert.True(ctl.mainScene.activeSelf && !s4.gameObject.activeSelf);
 		Scene.NoErrors();
 	}
 
@@ -178,7 +175,7 @@ public class Quizzes8Tests
 		Scene.Fresh();
 		Camera cam = Scene.MainCamera();
 		Replies17 ctl = Replies();
-		AnswerAction_QuizS109_01_04 s4 = DragStep(cam, ctl);
+		AnswerAction_QuizS109_01_04 s4 = DragStep(cam, ctl.gameObject);
 		Engine.Step();
 		s4.SendMessage("TouchAndDragStart");
 		// right piece, wrong slot; then wrong piece on the right slot
