@@ -329,13 +329,11 @@ public class GameController_QuizS104 : MonoBehaviour
 				{
 					isActiveStart = true;
 					ActivePanel(false);
-					CheckNextScene();
 				}
 				else if(!isActiveStart && !DialogData[(int)sceneType].activeSelf)
 				{
 					isActiveStart = true;
 					ActivePanel(false);
-					CheckNextScene();
 				}				
 			break;	
 			case SCENE_TYPE.Wait01:
@@ -664,6 +662,7 @@ public class GameController_QuizS104 : MonoBehaviour
 		}
 		
 		uiPanel.SetActive(false);
+		if(sceneType == SCENE_TYPE.TimeOver) CheckNextScene();
 	}
 	
 	void CheckNextScene()

@@ -207,10 +207,10 @@ public class Quizzes8Tests
 	}
 
 	// ---- quizs104 ----
-	static GameController_QuizS104 S104(Camera cam, int variant, GameObject[][] scenes, int[] answers)
+	static GameController_QuizS104 S104(Camera cam, int variant, GameObject[][] scenes, int[] answers, int items = 2)
 	{
 		for (int i = 0; i < answers.Length; i++) PlayerPrefs.SetInt("Used Quiz S104_" + (1 - variant) + "_" + i, 1);
-		return Wired<GameController_QuizS104>(new GameObject("GameController"), c => WireQuiz(c, cam, scenes, answers));
+		return Wired<GameController_QuizS104>(new GameObject("GameController"), c => WireQuiz(c, cam, scenes, answers, items));
 	}
 
 	[Fact]
@@ -266,8 +266,8 @@ public class Quizzes8Tests
 		Scene.Fresh();
 		Camera cam = Scene.MainCamera();
 		GameObject[][] scenes = { Scenes("quiz0_", 4), Scenes("quiz1_", 4) };
-		var ctl = S104(cam, 1, scenes, new[] { 1, 0, 1, 0 });
-		ctl.NEXT_WAITTIME = 2f;
+		var ctl = S104(cam, 1, scenes, new[] { 1, 2, 1, 0 }, 4);
+		ctl.NEXT_WAITTIME = 2f; ctl.quizTypeIndex[1].no[1] = 2;          // round 1 asks with items 2 and 3
 		var a21 = scenes[1][0].AddComponent<AnswerAction_QuizS104_02_01>();
 		a21.GameCamera = cam; a21.answerItem = new GameObject("star"); a21.effTrail = Hidden("trail");
 		a21.effMovingSound = Hidden("whoosh"); a21.pathMoveTime = 1f;
@@ -292,8 +292,14 @@ public class Quizzes8Tests
 		Assert.True(Until(() => ctl.quizDialog[1].Obj[1].activeSelf, 3f));
 		Assert.True(Until(() => Got(ctl.shakeCamera).Count == 2, 6f));   // TimeOver shakes
 		Assert.False(ctl.isInputUser);
-		Assert.Equal(2, ctl.successCount);                              // the round is counted
 		Assert.True(Until(() => !ctl.uiPanel.activeSelf, 1f));
+		Assert.Equal(2, ctl.successCount);                              // the round is counted once the panel is down
+		// round 2: only its own pair is up, and its right item is judged right
+		Assert.True(Until(() => ctl.isInputUser && ctl.successCount == 2, 10f));
+		Assert.True(ctl.touchItems[0].activeSelf && ctl.touchItems[1].activeSelf && !ctl.touchItems[2].activeSelf && !ctl.touchItems[3].activeSelf);
+		Scene.Tap(ctl.touchItems[1]);
+		Assert.True(Until(() => ctl.successDialog[1].Obj[2].activeSelf));
+		Assert.Equal(1, ctl.rightAnswerCount);
 		Scene.NoErrors();
 	}
 
