@@ -11,8 +11,6 @@ public class Heard8 : MonoBehaviour
 	public List<string> got = new List<string>();
 	void ActionStart() { got.Add("ActionStart"); }
 	void SetIndex(int i) { got.Add("SetIndex" + i); }
-	void PlaySound() { got.Add("PlaySound"); }
-	void DestoryRecordingSound() { got.Add("DestoryRecordingSound"); }
 	void SuccessCleanning() { got.Add("SuccessCleanning"); }
 	void CleanningComplete() { got.Add("CleanningComplete"); }
 	void ShowNumber() { got.Add("ShowNumber"); }
@@ -253,7 +251,9 @@ public class MiniGames8Tests
 		Scene.Fresh();
 		Camera cam = Scene.MainCamera();
 		Scene.Box("ground", Vector3.zero).transform.localScale = new Vector3(20, 20, 1);
-		Heard8 record = Heard("RecordObjectTarget"), bg = Heard("background");
+		AudioSource record = Source(new GameObject("RecordObjectTarget"), "voice");
+		record.gameObject.AddComponent<ep205C3_RecordObjectTarget>();
+		Heard8 bg = Heard("background");
 		var run = new GameObject("running").AddComponent<ep205C3_Controller_running_game>();
 		var chars = new GameObject("chars").AddComponent<ep205C3_Controller_charactor>();
 		chars.actors = new[] { new GameObject("trey").AddComponent<Animator>(), new GameObject("dog").AddComponent<Animator>() };
@@ -268,7 +268,7 @@ public class MiniGames8Tests
 		Assert.Equal(2.2f, bg.speed, 3);
 		Assert.Equal(111f, chars.actors[0].GetFloat("LoopActionType"));      // run from 2 up
 		Assert.Equal(60f, chars.actors[1].GetFloat("LoopActionType"));
-		Assert.Equal(6, record.got.Count(g => g == "PlaySound"));
+		Assert.Equal(6, Engine.SoundsPlayed.Count(c => c == "voice"));
 		Assert.Equal(6, Object.FindObjectsOfType(typeof(GameObject)).Cast<GameObject>().Count(g => g.name == "touchFx(Clone)" && g.activeSelf));
 		Assert.Equal(6, run.successActionItem.GetComponent<Heard8>().got.Count);
 		Engine.Run(1.5f);
@@ -279,9 +279,9 @@ public class MiniGames8Tests
 		Assert.Equal(59f, chars.actors[1].GetFloat("LoopActionType"));
 		Engine.Run(2.5f);
 		Assert.Single(run.endActionItem.GetComponent<Heard8>().got);
-		Assert.Contains("DestoryRecordingSound", record.got);
+		Assert.Null(record.clip);                                           // the recording is dropped
 		Scene.Tap(GameObject.Find("ground"));                               // after the end: ignored
-		Assert.Equal(6, record.got.Count(g => g == "PlaySound"));
+		Assert.Equal(6, Engine.SoundsPlayed.Count(c => c == "voice"));
 		Scene.NoErrors();
 	}
 
