@@ -14,8 +14,6 @@ public class Heard8 : MonoBehaviour
 	void SuccessCleanning() { got.Add("SuccessCleanning"); }
 	void CleanningComplete() { got.Add("CleanningComplete"); }
 	void ShowNumber() { got.Add("ShowNumber"); }
-	void HarvestBerry(GameObject g) { got.Add("HarvestBerry " + g.name); }
-	void StartBlueBerryGame(int n) { got.Add("StartBlueBerryGame" + n); }
 	public float speed;
 	void SetSpeed(float v) { speed = v; }
 }
@@ -321,7 +319,7 @@ public class MiniGames8Tests
 	}
 
 	// ---- ep213_c1 ----
-	class Forest { public EP213_C1_Game02_GameManager gm; public GameObject dora, tree, berry, star, ground; public Heard8 basket; public EP213_C2_DialogManager dialogs; public Camera cam; }
+	class Forest { public EP213_C1_Game02_GameManager gm; public GameObject dora, tree, berry, berry1, star, ground; public EP213_C1_Game02_CountManager count; public EP213_C2_DialogManager dialogs; public Camera cam; }
 	static Forest Berries()
 	{
 		var f = new Forest();
@@ -330,7 +328,8 @@ public class MiniGames8Tests
 		f.ground = Scene.Box("ground", Vector3.zero); f.ground.transform.localScale = new Vector3(40, 0.2f, 40); f.ground.tag = "TouchAble";
 		f.tree = Scene.Box("tree0", new Vector3(6, 1, 0)); f.tree.tag = "CollisionBox";
 		f.berry = Scene.Box("berry0", new Vector3(6, 1, 3)); f.berry.tag = "CollisionBox"; f.berry.collider.enabled = false;
-		var tree = f.tree.AddComponent<EP213_C1_Game02_Tree>(); tree.TreeObj = f.tree; tree.Berrys = new[] { f.berry }; tree.Eff_Touch = Hidden("treeFx");
+		f.berry1 = Scene.Box("berry1", new Vector3(6, 1, -3)); f.berry1.tag = "CollisionBox"; f.berry1.collider.enabled = false;
+		var tree = f.tree.AddComponent<EP213_C1_Game02_Tree>(); tree.TreeObj = f.tree; tree.Berrys = new[] { f.berry, f.berry1 }; tree.Eff_Touch = Hidden("treeFx");
 		f.star = Scene.Box("star_ep105", new Vector3(-6, 1, 6)); f.star.AddComponent<Animator>();
 		var star = f.star.AddComponent<EP213_C1_Game02_StarBerry>();
 		star.StarBerry = f.star; star.HarvestPosition = new GameObject("harvest"); star.DefaultPosition = new GameObject("starHome");
@@ -338,8 +337,13 @@ public class MiniGames8Tests
 		star.SE_ActionTypes = Enumerable.Range(0, 4).Select(i => { var g = new GameObject("se" + i); Source(g, "starSe"); return g; }).ToArray();
 		f.dialogs = new GameObject("dialogs").AddComponent<EP213_C2_DialogManager>();
 		f.dialogs.CS_Hints = new[] { Hidden("hint") }; f.dialogs.CS_ReadyCount = Hidden("ready");
-		f.basket = Heard("basket");
+		f.count = new GameObject("count").AddComponent<EP213_C1_Game02_CountManager>();
+		f.count.BerryPositionObj = new[] { new GameObject("b1"), new GameObject("b2") };
+		f.count.CountPositions = new[] { new GameObject("c1"), new GameObject("c2") };
+		f.count.CountPositions[1].transform.position = new Vector3(3, 2, 1);
+		f.count.NumberObjs = new[] { Heard("n1").gameObject, Heard("n2").gameObject };
 		f.gm = new GameObject("GameManager").AddComponent<EP213_C1_Game02_GameManager>();
+		var basket = new GameObject("basket").AddComponent<EP213_C1_Game02_Basket>(); basket.GameManager = f.gm.gameObject; basket.CountManager = f.count.gameObject;
 		f.dora = new GameObject("dora"); f.dora.transform.position = new Vector3(0, 0.1f, 0);
 		f.dora.AddComponent<Animator>(); f.dora.AddComponent<ActorChar>(); f.dora.AddComponent<NavMeshAgent>().speed = 10f;
 		var agent = f.dora.AddComponent<EP213_C1_Game02_DoraAgent>();
@@ -350,9 +354,9 @@ public class MiniGames8Tests
 		agent.SE_Land = new GameObject("land"); Source(agent.SE_Land, "land");
 		agent.SE_Tree = new GameObject("treeSe"); Source(agent.SE_Tree, "treeSe");
 		f.gm.DialogManager = f.dialogs.gameObject; f.gm.DoraObj = f.dora; f.gm.TreeObjs = new[] { f.tree };
-		f.gm.CS_CameraMove = Hiddens("camMove", 2); f.gm.BasketObj = f.basket.gameObject;
+		f.gm.CS_CameraMove = Hiddens("camMove", 2); f.gm.BasketObj = basket.gameObject;
 		f.gm.DefaultDoraPosition = new GameObject("home"); f.gm.DefaultDoraPosition.transform.position = new Vector3(0, 0.1f, -2);
-		f.gm.TouchHand = Hidden("hand"); f.gm.TouchCamera = f.cam; f.gm.nClearCount = 3;
+		f.gm.TouchHand = Hidden("hand"); f.gm.TouchCamera = f.cam; f.gm.nClearCount = 2;
 		Engine.Step();
 		return f;
 	}
@@ -385,13 +389,18 @@ public class MiniGames8Tests
 		Assert.True(f.gm.CS_CameraMove[1].activeSelf);
 		Assert.False(f.gm.isTouchEnable);
 		Assert.False(f.tree.collider.enabled || f.tree.GetComponent<EP213_C1_Game02_Tree>().Eff_Touch.activeSelf);
-		f.gm.SendMessage("StartBlueBerryGame", "3");
+		f.gm.SendMessage("StartBlueBerryGame", "2");
 		Assert.True(f.gm.isPlaying && f.berry.collider.enabled);
 		Assert.Equal(0, f.gm.nClearCount);
-		Scene.Tap(f.berry);                                             // harvest
-		Scene.Tap(f.berry);                                             // touch off until SetTouchAble
-		Assert.Equal(new[] { "StartBlueBerryGame3", "HarvestBerry berry0" }, f.basket.got);
-		f.gm.SendMessage("ClearBlueBerryGame");
+		Scene.Tap(f.berry);                                             // harvested into the basket
+		Engine.Run(0.6f);
+		Assert.False(f.berry.activeSelf);
+		Assert.True(f.gm.isPlaying && f.gm.isTouchEnable);              // the next berry
+		Scene.Tap(f.berry1);                                            // the second: the round is over
+		Engine.Run(0.6f);
+		Assert.Equal(new Vector3(3, 2, 1), f.count.BerryPositionObj[1].transform.position);
+		Assert.Equal(new Vector3(2, 2, 2), f.count.BerryPositionObj[1].transform.localScale);
+		Assert.Equal(new[] { "ShowNumber" }, f.count.NumberObjs[1].GetComponent<Heard8>().got);
 		Assert.True(f.tree.GetComponent<EP213_C1_Game02_Tree>().isClear);
 		Assert.True(f.gm.isClear && f.dialogs.CS_ReadyCount.activeSelf);
 		Assert.False(f.gm.TouchHand.activeSelf);
@@ -429,16 +438,6 @@ public class MiniGames8Tests
 		f.tree.SendMessage("EnableTree");                               // a cleared tree stays off
 		f.tree.SendMessage("StartBlueBerryGame");
 		Assert.False(f.tree.collider.enabled || f.berry.collider.enabled);
-		var count = new GameObject("count").AddComponent<EP213_C1_Game02_CountManager>();
-		count.BerryPositionObj = new[] { new GameObject("b1"), new GameObject("b2") };
-		count.CountPositions = new[] { new GameObject("c1"), new GameObject("c2") };
-		count.CountPositions[1].transform.position = new Vector3(3, 2, 1);
-		count.NumberObjs = new[] { Heard("n1").gameObject, Heard("n2").gameObject };
-		count.SendMessage("CountNumber", "2");
-		Engine.Run(0.6f);
-		Assert.Equal(new Vector3(3, 2, 1), count.BerryPositionObj[1].transform.position);
-		Assert.Equal(new Vector3(2, 2, 2), count.BerryPositionObj[1].transform.localScale);
-		Assert.Equal(new[] { "ShowNumber" }, count.NumberObjs[1].GetComponent<Heard8>().got);
 		Scene.NoErrors();
 	}
 
