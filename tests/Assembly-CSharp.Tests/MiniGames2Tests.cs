@@ -732,7 +732,7 @@ public class MiniGames2Tests
 		gc.success_position = new GameObject("goal"); gc.success_position.transform.position = new Vector3(0f, 2.5f, 0f);
 		gc.dialog_End = Hidden("dEnd"); gc.sound_Good = Hidden("good"); gc.sound_Bad = Hidden("bad"); gc.sound_Complete = Hidden("complete"); gc.sound_Drag = Hidden("drag");
 		gc.good_effect = Hidden("goodFx"); gc.completeEffect = Hidden("completeFx"); gc.completeEffect_Boom = Hidden("boom");
-		gc.select_GuideLine = new[] { new GameObject("lineL"), new GameObject("lineR") };
+		gc.select_GuideLine = new[] { "lineL", "lineR" }.Select(n => new GameObject(n).AddComponent<TwinkleAction>().gameObject).ToArray();
 		items = new List<item_config_206C3>();
 		for (int k = 0; k < 7; k++)
 		{
@@ -889,7 +889,7 @@ public class MiniGames2Tests
 		gc.azzle = Scene.Box("azzle", new Vector3(-27f, 5f, 0f));
 		gc.azzleTrain = Enumerable.Range(0, 5).Select(k =>
 		{
-			var slot = new GameObject("slot" + k); slot.transform.parent = gc.azzle.transform;
+			var slot = new GameObject("slot" + k); slot.transform.parent = gc.azzle.transform; slot.AddComponent<TwinkleAction>();
 			slot.transform.localPosition = new Vector3(-1.5f * (5 - k), 0f, 0f); return slot;
 		}).ToArray();
 		gc.dragTrain = new GameObject[5];

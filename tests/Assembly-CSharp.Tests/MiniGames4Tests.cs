@@ -963,7 +963,7 @@ public class MiniGames4Tests
 		Set(gm, "successDialog", Hiddens("yay", 1)); Set(gm, "successAction", Hiddens("found", 4));
 		Set(gm, "failDialog", Hiddens("nope", 2)); Set(gm, "touchEffect", Hiddens("sparkle", 4));
 		Set(gm, "object_Actions", Hiddens("objAct", 4)); Set(gm, "gotoDoraBoots", Hiddens("boots", 4));
-		Set(gm, "gotoCamera", Hiddens("view", 5)); Set(gm, "scaleInOutAction", new GameObject("twinkle"));
+		Set(gm, "gotoCamera", Hiddens("view", 5)); Set(gm, "scaleInOutAction", new GameObject("twinkle").AddComponent<TwinkleAction>().gameObject);
 		return gm;
 	}
 
@@ -1040,12 +1040,15 @@ public class MiniGames4Tests
 		Assert.DoesNotContain(Get<GameObject[]>(pig, "waitTouchDialog"), d => d.activeSelf);
 		Engine.Run(1.2f);
 		Assert.Contains(Get<GameObject[]>(pig, "waitTouchDialog"), d => d.activeSelf);
-		Assert.True(Scene.Logged("TwinkleStart"));           // sent to the twinkle (no receiver in the project)
+		Transform twinkle = Get<GameObject>(pig, "scaleInOutAction").transform;
+		Assert.True(twinkle.localScale.x > 1.05f);           // the twinkle hint pulses
 		Time.timeScale = 0f;
 		Scene.Tap(GameObject.Find("mud_clod"));
 		Time.timeScale = 1f;
 		Engine.Step(2);
 		Assert.DoesNotContain(Get<GameObject[]>(pig, "gotoDoraBoots"), d => d.activeSelf);
+		Scene.Tap(GameObject.Find("mud_clod"));
+		Assert.Equal(Vector3.one, twinkle.localScale);       // a pick stops it
 		Scene.NoErrors();
 	}
 

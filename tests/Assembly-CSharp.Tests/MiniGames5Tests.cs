@@ -18,8 +18,6 @@ public class MG5Log : MonoBehaviour
 	public void SetPaintable(bool b) { got.Add("SetPaintable " + b); }
 	public void SetTargetObject(GameObject g) { got.Add("SetTargetObject " + g.name); }
 	public void SetTransform(Transform t) { got.Add("SetTransform " + t.name); }
-	public void TwinkleStart() { got.Add("TwinkleStart"); }
-	public void TwinkleStop() { got.Add("TwinkleStop"); }
 	public void PlayDisable() { got.Add("PlayDisable"); }
 }
 
@@ -621,7 +619,7 @@ public class MiniGames5Tests
 	{
 		GameObject go = Scene.Box(name, new Vector3(x, 0f, 0f));
 		go.tag = tag;
-		go.AddComponent<MG5Log>();
+		go.AddComponent<MG5Log>(); go.AddComponent<TwinkleAction>();
 		return go;
 	}
 
@@ -654,14 +652,14 @@ public class MiniGames5Tests
 		// Idle: the guide hand, the twinkles and the waiting action.
 		Engine.Run(1.1f);
 		Assert.True(p.game.guideHand.activeSelf);
-		Assert.Equal(new[] { "TwinkleStart" }, Got(p.ufo));
+		Assert.True(p.ufo.transform.localScale.x > 1f);
 		Assert.Equal(new[] { "ActionStart" }, p.wait.got);
 		// Press on the right one: it grows 20%, twinkles stop, the hand goes; release: success, saved 0.
 		Engine.MouseDown(Engine.ScreenPointOf(p.right)); Engine.Step();
 		Assert.Equal(1.2f, p.right.transform.localScale.x, 3);
 		Assert.False(p.game.guideHand.activeSelf);
-		Assert.Equal(new[] { "TwinkleStart", "TwinkleStop", "PlayDisable" }, Got(p.right));
-		Assert.Equal(new[] { "TwinkleStart", "TwinkleStop" }, Got(p.ufo));
+		Assert.Equal(new[] { "PlayDisable" }, Got(p.right));
+		Assert.Equal(Vector3.one, p.ufo.transform.localScale);
 		Engine.MouseUp(); Engine.Step();
 		Assert.Equal(1f, p.right.transform.localScale.x, 3);
 		Assert.Equal(new[] { "ActionStart" }, p.ok.got);
