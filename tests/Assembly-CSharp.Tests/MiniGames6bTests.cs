@@ -250,7 +250,8 @@ public class MiniGames6bTests
 			g.failDialog = Objs("fail", 2);
 			g.finalSuccessDialog = Objs("final", 3);
 			g.pickupPosition = Enumerable.Range(0, 6).Select(i => Obj("pickup" + i, true, new Vector3(i, 9f, 5f + i)).transform).ToArray();
-			g.ghost = Obj("ghost", true, new Vector3(0f, 2f, -20f));
+			g.ghost = Obj("ghost", true, new Vector3(0f, 2f, -20f)); g.ghost.AddComponent<Ghost_s210C1>();
+			g.arrivalPosition = Enumerable.Range(0, 4).Select(i => Obj("arrival" + i, true, new Vector3(5f, 2f, 5f + 4f * i)).transform).ToArray();
 			g.ghostDirect = Obj("ghostDirect", true, new Vector3(1f, 2f, 3f));
 			g.ghostPickupHierarchy = Obj("ghostPickup").transform;
 			g.ghostPickupHierarchy.parent = g.ghost.transform;
@@ -289,6 +290,15 @@ public class MiniGames6bTests
 		Assert.Equal(new Vector3(good, 2f, 5f + good), gc.ghost.transform.position);
 		gc.SendMessage("PickupGhost");
 		Assert.Same(gc.ghostPickupHierarchy, right.transform.parent);
+
+		// Where no tween carries it, the ghost turns and flies there itself: to the farmer, then to Tico.
+		gc.SendMessage("MoveToFarmer");
+		Engine.Run(2.1f);
+		Assert.Equal(gc.arrivalPosition[0].position, gc.ghost.transform.position);
+		gc.SendMessage("MoveToTico");
+		Assert.True(gc.ghost.transform.forward == Vector3.forward);
+		Engine.Run(2.1f);
+		Assert.Equal(gc.arrivalPosition[1].position, gc.ghost.transform.position);
 
 		// The next question takes the next pair.
 		gc.SendMessage("CreateQuestion");
