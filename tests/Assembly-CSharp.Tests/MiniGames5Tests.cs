@@ -12,8 +12,6 @@ public class MG5Log : MonoBehaviour
 {
 	public List<string> got = new List<string>();
 	public void ActionStart() { got.Add("ActionStart"); }
-	public void TwinkleStart() { got.Add("TwinkleStart"); }
-	public void TwinkleStop() { got.Add("TwinkleStop"); }
 	public void PlayDisable() { got.Add("PlayDisable"); }
 }
 
@@ -640,7 +638,7 @@ public class MiniGames5Tests
 	{
 		GameObject go = Scene.Box(name, new Vector3(x, 0f, 0f));
 		go.tag = tag;
-		go.AddComponent<MG5Log>();
+		go.AddComponent<MG5Log>(); go.AddComponent<TwinkleAction>();
 		return go;
 	}
 
@@ -673,14 +671,14 @@ public class MiniGames5Tests
 		// Idle: the guide hand, the twinkles and the waiting action.
 		Engine.Run(1.1f);
 		Assert.True(p.game.guideHand.activeSelf);
-		Assert.Equal(new[] { "TwinkleStart" }, Got(p.ufo));
+		Assert.True(p.ufo.transform.localScale.x > 1f);
 		Assert.Equal(new[] { "ActionStart" }, p.wait.got);
 		// Press on the right one: it grows 20%, twinkles stop, the hand goes; release: success, saved 0.
 		Engine.MouseDown(Engine.ScreenPointOf(p.right)); Engine.Step();
 		Assert.Equal(1.2f, p.right.transform.localScale.x, 3);
 		Assert.False(p.game.guideHand.activeSelf);
-		Assert.Equal(new[] { "TwinkleStart", "TwinkleStop", "PlayDisable" }, Got(p.right));
-		Assert.Equal(new[] { "TwinkleStart", "TwinkleStop" }, Got(p.ufo));
+		Assert.Equal(new[] { "PlayDisable" }, Got(p.right));
+		Assert.Equal(Vector3.one, p.ufo.transform.localScale);
 		Engine.MouseUp(); Engine.Step();
 		Assert.Equal(1f, p.right.transform.localScale.x, 3);
 		Assert.Equal(new[] { "ActionStart" }, p.ok.got);
