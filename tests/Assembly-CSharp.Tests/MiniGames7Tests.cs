@@ -6,17 +6,13 @@ using UnityEngine;
 using Xunit;
 using static Scene;
 
-// The scene's action items (cutscenes, note creator, characters) that take these messages: no class
-// of the tree is joined to them, so this one notes what each is sent.
+// The scene's action items (cutscenes) that take these messages: no class of the tree is joined to
+// them, so this one notes what each is sent.
 public class MiniGames7Receiver : MonoBehaviour
 {
 	public List<string> got = new List<string>();
 	void SetIndex(int i) { got.Add("SetIndex " + i); }
 	void ActionStart() { got.Add("ActionStart"); }
-	void SetSuccessStep() { got.Add("SetSuccessStep"); }
-	void PlayAction() { got.Add("PlayAction"); }
-	void IdleLoopAction() { got.Add("IdleLoopAction"); }
-	void PlayLoopAction() { got.Add("PlayLoopAction"); }
 }
 
 public class MiniGames7Tests
@@ -885,28 +881,33 @@ public class MiniGames7Tests
 		Assert.Equal(4, Engine.SoundsPlayed.Count(s => s == "touch"));
 
 		var rhythm = new GameObject("rhythm").AddComponent<e205W2_RythmeGameController>();
-		MiniGames7Receiver[] chars = Enumerable.Range(0, 4).Select(i => Receiver("dancer" + i)).ToArray();
-		rhythm.charactors = chars.Select(r => r.gameObject).ToArray();
+		rhythm.charactors = Enumerable.Range(0, 4).Select(i => { var c = new GameObject("dancer" + i); c.AddComponent<Animator>(); c.AddComponent<e205W2_Charactor>(); return c; }).ToArray();
+		bool Acts(int i, string state) => rhythm.charactors[i].GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName(state);
 		rhythm.playCutscene = Hiddens("cut", 4); rhythm.cam = cam;
-		var notes = Receiver("notes"); rhythm.noteCreator = notes.gameObject;
 		var end = Receiver("end"); rhythm.endActionItem = end.gameObject;
 		rhythm.bgm = Sound("song"); rhythm.bgm.clip = Clip("song", 1f);
-		GameObject note = Tagged("note", new Vector3(0f, 3f, 0f), "CollisionBox");
+		var notes = new GameObject("notes").AddComponent<e205W2_NoteCreator>(); rhythm.noteCreator = notes.gameObject;
+		notes.bgm = rhythm.bgm; notes.interval = 0.5f;
+		notes.notes = Enumerable.Range(0, 4).Select(i => Tagged("note" + i, new Vector3(i, 3f, 0f), "CollisionBox")).ToArray();
+		foreach (GameObject n in notes.notes) n.SetActive(false);
+		GameObject note = notes.notes[3];
 		Engine.Step();
 		Assert.True(rhythm.playCutscene[3].activeSelf);
-		Assert.All(chars, c => Assert.Contains("IdleLoopAction", c.got));
+		Assert.All(Enumerable.Range(0, 4), i => Assert.True(Acts(i, "IdleLoopAction")));
 		rhythm.SendMessage("ActionStart");
 		Engine.Step();
 		Assert.True(rhythm.bgm.isPlaying);
-		Assert.Equal(new[] { "SetIndex 3", "ActionStart" }, notes.got);
-		Assert.Contains("PlayLoopAction", chars[0].got);
-		Assert.DoesNotContain("PlayLoopAction", chars[3].got);
+		Assert.True(note.activeSelf && !notes.notes[0].activeSelf);       // the playing kid's note
+		Assert.True(Acts(0, "PlayLoopAction") && Acts(3, "IdleLoopAction"));
 		Scene.Tap(note);
 		Engine.Click(new Vector2(5f, 5f));                                 // not a note: nothing
-		Assert.Single(notes.got, s => s == "SetSuccessStep");
-		Assert.Single(chars[3].got, s => s == "PlayAction");
-		Engine.Run(1.1f);
+		Assert.False(note.activeSelf);
+		Assert.True(Acts(3, "PlayAction"));
+		Engine.Run(0.5f);
+		Assert.True(note.activeSelf);                                      // the next note
+		Engine.Run(0.6f);
 		Assert.Equal(new[] { "SetIndex 3", "ActionStart" }, end.got);
+		Assert.False(note.activeSelf);                                     // the song is over
 		Scene.NoErrors();
 	}
 
