@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// One step of a cutscene: what the actor does. A MoveTo step moves the actor to pos, which is
-/// taken from target's position when the scene is set up.
+/// taken from target's position when the scene is set up, over time seconds.
 /// </summary>
 [System.Serializable]
 public class CutsceneStep
@@ -16,4 +16,5 @@ public class CutsceneStep
 	public GameObject actor;
 	public Transform target;
 	public Vector3 pos;
+	public float time;
 }

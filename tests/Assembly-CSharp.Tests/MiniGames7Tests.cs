@@ -976,7 +976,7 @@ public class MiniGames7Tests
 		g.incorrectReactionScenes = Hiddens("incorrect", 1); g.clothCompleteReactionScenes = Hiddens("complete", 1);
 		g.introWaitScenes = Hiddens("introWait", 1); g.dragWaitScenes = Hiddens("dragWait", 1);
 		var speaker = new GameObject("speaker"); AudioSource voice = Sound("keepBox", speaker); voice.clip = Clip("keepBox", 2f);
-		g.introWaitScenes[0].AddComponent<CutsceneMgr>().steps = new[] { new CutsceneStep { actor = speaker } };
+		g.introWaitScenes[0].AddComponent<CutsceneMgr>().steps = new[] { new CutsceneStep { actor = speaker, pos = Vector3.right, time = 1f } };
 		g.dragWaitScenes[0].AddComponent<CutsceneMgr>().steps = new CutsceneStep[0];
 		g.conbeyorbelt = new GameObject("belt");
 		var belt = g.conbeyorbelt.AddComponent<Animation>(); belt.clip = new AnimationClip("belt", 1f, WrapMode.Loop); belt.AddClip(belt.clip, "belt");
@@ -994,9 +994,10 @@ public class MiniGames7Tests
 		Assert.True(g.boxesTouchInduceEffs.All(e => e.activeSelf));
 		Engine.Run(10.2f);
 		Assert.True(g.introWaitScenes[0].activeSelf);                       // idle 10 s
+		Assert.InRange(speaker.transform.position.x, 0.1f, 0.9f);          // its step moves the speaker
 		voice.Play();
 		Scene.Tap(wrong);                                                   // wrong box
-		Assert.False(voice.isPlaying);
+		Assert.False(voice.isPlaying || g.introWaitScenes[0].activeSelf);  // the wait scene ends
 		Assert.False(wrong.collider.enabled);
 		Assert.True(g.boxFailScenes[1].activeSelf && g.incorrectReactionScenes[0].activeSelf);
 		Scene.Tap(right);
@@ -1028,6 +1029,7 @@ public class MiniGames7Tests
 			Engine.Run(1.1f);
 		}
 		Assert.True(g.clothCompleteReactionScenes[0].activeSelf);
+		Assert.True(speaker.transform.position.x < 0.99f);                 // and stopped short of pos
 		Engine.Run(0.6f);
 		Assert.True((g.shadowPlane.transform.position - g.shadowPlaneUpPos.position).magnitude < 0.01f);
 		g.SendMessage("MoveCamOriginPosition");
