@@ -17,8 +17,6 @@ public class Got6 : MonoBehaviour
 	public void TimerStop() { got.Add("TimerStop"); }
 	public void Create() { got.Add("Create"); }
 	public void GameEnd() { got.Add("GameEnd"); }
-	public List<Vector3> moved = new List<Vector3>();
-	public void Move(Vector3 by) { moved.Add(by); }   // a leaf of the s204c2 scene
 }
 
 public class MiniGames6Tests
@@ -638,15 +636,19 @@ public class MiniGames6Tests
 
 	// ---------------------------------------------------------------- s204c2
 
-	static s204C2_controller_collect_leaf Sweeper(Camera cam, out Got6 leaf, out Got6 rock)
+	static s204C2_controller_collect_leaf Sweeper(Camera cam, out s204C2_Leaf leaf, out s204C2_Leaf leaf2)
 	{
 		GameObject go = Scene.Box("sweeper", Vector3.zero);
 		go.GetComponent<Collider>().isTrigger = true;
 		go.AddComponent<Rigidbody>().useGravity = false;
-		leaf = Scene.Box("leaf", new Vector3(3f, 0f, 0f)).AddComponent<Got6>();
-		rock = Scene.Box("rock", new Vector3(3f, 2f, 0f)).AddComponent<Got6>();
-		rock.tag = "CollisionBox";
-		return Wired<s204C2_controller_collect_leaf>(go, c => { c.cam = cam; c.successTotalCount = 2; c.endActionItem = Rec("end").gameObject; });
+		GameObject pile = Scene.Box("pile", new Vector3(6f, -1f, 0f));
+		pile.transform.localScale = new Vector3(1f, 6f, 1f);
+		pile.tag = "CollisionBox";
+		pile.GetComponent<Collider>().isTrigger = true;
+		var c = Wired<s204C2_controller_collect_leaf>(go, k => { k.cam = cam; k.successTotalCount = 2; k.endActionItem = Rec("end").gameObject; });
+		s204C2_Leaf Leaf(Vector3 at) { var l = Scene.Box("leaf", at).AddComponent<s204C2_Leaf>(); l.controller = c; l.gameObject.AddComponent<Rigidbody>().isKinematic = true; return l; }
+		leaf = Leaf(new Vector3(3f, 0f, 0f)); leaf2 = Leaf(new Vector3(3f, -3f, 0f));
+		return c;
 	}
 
 	[Fact]
@@ -654,27 +656,31 @@ public class MiniGames6Tests
 	{
 		Scene.Fresh();
 		Camera cam = Scene.MainCamera();
-		s204C2_controller_collect_leaf sweep = Sweeper(cam, out Got6 leaf, out Got6 rock);
+		s204C2_controller_collect_leaf sweep = Sweeper(cam, out s204C2_Leaf leaf, out s204C2_Leaf leaf2);
 		Engine.Step();
 		Drag(cam, sweep.gameObject, new Vector3(3f, 0.5f, 0f), 20);
 		Assert.True(Vector3.Distance(new Vector3(3f, 0.5f, 0f), sweep.transform.position) < 0.01f);   // follows the pointer
-		Assert.NotEmpty(leaf.moved);                                           // the leaf inside is swept along
-		Assert.All(leaf.moved, m => Assert.True(m.x > 0f && m.z == 0f));
-		Assert.Empty(rock.moved);                                              // CollisionBox objects are not
-		int n = leaf.moved.Count;
+		Vector3 at = leaf.transform.position;
+		Assert.True(at.x > 3.1f && at.z == 0f);                                 // the leaf it meets is swept along
+		Assert.Equal(-3f, leaf2.transform.position.y);                          // the other is not
 		Engine.MouseMove(ScreenOf(cam, new Vector3(3f, 0.5f, 0f)) + new Vector2(3f, 0f)); Engine.Step();
-		Assert.Equal(new Vector3(15f, 0f, 0f), leaf.moved.Last());             // a short move counts 5 times
+		Assert.Equal(at.x + 0.15f, leaf.transform.position.x, 3);              // a short move counts 5 times
 		Engine.MouseMove(ScreenOf(cam, new Vector3(3f, 0.5f, 0f)) + new Vector2(3.5f, 0.5f)); Engine.Step();
-		Assert.Equal(n + 1, leaf.moved.Count);                                 // 1 px or less sends nothing
+		Assert.Equal(at.x + 0.15f, leaf.transform.position.x, 3);              // 1 px or less sends nothing
 		Engine.MouseMove(new Vector2(-5f, 300f)); Engine.Step();
-		Assert.Equal(n + 1, leaf.moved.Count);                                 // off the screen: the frame is skipped
+		Assert.Equal(at.x + 0.15f, leaf.transform.position.x, 3);              // off the screen: the frame is skipped
 		Assert.True(sweep.transform.position.x > 2f);
 		Engine.MouseUp(); Engine.Step();
 
-		sweep.SendMessage("SuccessStep");
+		Drag(cam, sweep.gameObject, new Vector3(6f, 0.5f, 0f), 20);              // into the pile: one of two
+		Assert.True(leaf == null);
 		Assert.Empty(sweep.endActionItem.GetComponent<Got6>().got);
-		sweep.SendMessage("SuccessStep");
+		Engine.MouseUp(); Engine.Step();
+		Engine.MouseDown(ScreenOf(cam, new Vector3(1.5f, -3f, 0f))); Engine.Step();
+		Drag(cam, sweep.gameObject, new Vector3(6f, -3f, 0f), 20);
+		Assert.True(leaf2 == null);
 		Assert.Equal(new[] { "ActionStart" }, sweep.endActionItem.GetComponent<Got6>().got);
+		Engine.MouseUp(); Engine.Step();
 		Drag(cam, sweep.gameObject, new Vector3(-3f, 0f, 0f));
 		Assert.True(sweep.transform.position.x > 2f);   // drag off
 		Scene.NoErrors();
