@@ -25,6 +25,16 @@ public class MiniGames6bTests
 
 	// ---------------------------------------------------------------- with111
 
+	// A dialog as the quiz's scene holds it: on, but clear until the quiz fades it in.
+	static GameObject Dialog(string name)
+	{
+		GameObject d = Obj(name);
+		d.AddComponent<MeshRenderer>().material.color = Color.clear;
+		d.AddComponent<DialogFader_with111>();
+		return d;
+	}
+	static float Alpha(GameObject dialog) { return dialog.GetComponent<Renderer>().material.color.a; }
+
 	// The card quiz as its scene wires it: three cards (id = question) resting below the screen, three
 	// stars, the controller, the timer and the dialogs.
 	static QuestionManager_with111 Quiz(int questions = 3)
@@ -55,13 +65,14 @@ public class MiniGames6bTests
 		qm.successCardMoveLeftPos = Spots("left", -3f, -2f, -1f);
 		qm.successCardMoveRightPos = Spots("right", 1f, 2f, 3f);
 		qm.questionDialog = Objs("question", questions);
-		qm.dialogUI = Objs("dialogUI", 2, true);
-		qm.targetDialogUI = Objs("target", questions, true);
+		qm.targetDialogUI = Enumerable.Range(0, questions).Select(i => Dialog("target" + i)).ToArray();
 		qm.nextButton = Obj("nextButton");
 		qm.nextButton.AddComponent<UnityEngine.UI.Button>();
-		foreach (string n in new[] { "nextDialog", "failDialog", "endDialog", "viewResultDialog", "end4Dialog", "pauseDialog", "goodAnswerDialog", "badAnswerDialog",
-			"questionStartSound", "questionEndSound", "successSound", "failSound", "endSound" })
+		foreach (string n in new[] { "endDialog", "viewResultDialog", "questionStartSound", "questionEndSound", "successSound", "failSound", "endSound" })
 			typeof(QuestionManager_with111).GetField(n).SetValue(qm, Obj(n, false));
+		foreach (string n in new[] { "nextDialog", "failDialog", "end4Dialog", "pauseDialog", "goodAnswerDialog", "badAnswerDialog" })
+			typeof(QuestionManager_with111).GetField(n).SetValue(qm, Dialog(n));
+		qm.dialogUI = new[] { qm.goodAnswerDialog, qm.badAnswerDialog };
 		qm.successEffect = new[] { Obj("fx", false), Obj("fx", false) };
 		qm.getHeart = Enumerable.Range(0, questions).Select(i => { GameObject h = Obj("heart" + i, false); h.AddComponent<Heart_with111>(); return h; }).ToArray();
 		qm.getHeartPosition = Spots("heartPos", 4f, 4.5f, 5f);
@@ -101,11 +112,13 @@ public class MiniGames6bTests
 		Assert.Equal(1.08f, right.transform.localScale.x, 2);
 		Assert.Equal(1f, decoy.transform.localScale.x, 2);
 		Assert.True(qm.nextButton.GetComponent<UnityEngine.UI.Button>().interactable);
+		Assert.True(Alpha(qm.pauseDialog) > 0.9f);
 
 		qm.SendMessage("ShakeDevice_Debug");   // the next button
 		Engine.Run(0.5f);
 		Assert.Equal(1, PlayerPrefs.GetInt("SuccessCount_With111_0", -1));
 		Assert.True(qm.successSound.activeSelf && qm.getHeart[0].activeSelf);
+		Assert.True(Alpha(qm.goodAnswerDialog) > 0.9f && Alpha(qm.pauseDialog) < 0.1f);
 		Assert.NotNull(GameObject.Find("fx(Clone)"));
 		float side = right.transform.position.x < 0 ? -3f : 1f;   // the stars fly to the right card's side
 		Assert.Equal(side, qm.stars[0].transform.position.x, 2);
@@ -114,6 +127,7 @@ public class MiniGames6bTests
 		Engine.Run(2f);   // ReSet: the cards go back
 		Assert.True(qm.questionEndSound.activeSelf);
 		Assert.Equal(-8f, right.transform.position.y, 2);
+		Assert.Equal(0f, Alpha(qm.goodAnswerDialog));
 		Engine.Run(1f);   // NextQuestion waits for the next shake
 		Assert.True(qm.nextButton.GetComponent<UnityEngine.UI.Button>().interactable);
 		qm.SendMessage("ShakeDevice_Debug");
@@ -139,6 +153,7 @@ public class MiniGames6bTests
 		Assert.False(qm.gc.GetTouchState());
 		Engine.Run(1.6f);   // the right card is shown
 		Assert.Equal(1.08f, right.transform.localScale.x, 2);
+		Assert.True(Alpha(qm.badAnswerDialog) > 0.9f);
 		Assert.True(qm.successSound.activeSelf);
 		Engine.Run(2.6f);
 		qm.SendMessage("ShakeDevice_Debug");
