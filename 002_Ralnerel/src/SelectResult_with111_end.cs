@@ -13,9 +13,12 @@ public class SelectResult_with111_end : MonoBehaviour {
 	}
 	void OnEnable()
 	{
-		// Reads only the "SuccessCount" key; more than 2 picks resultScene[0], missing or lower
-		// picks resultScene[1].
-		if(PlayerPrefs.HasKey("SuccessCount") && PlayerPrefs.GetInt("SuccessCount") >2)
+		// Counts the right answers the quiz saved, one "SuccessCount_With111_<i>" key a question (1
+		// right, 0 not); 3 or more pick resultScene[0], fewer resultScene[1].
+		int successCount = 0;
+		for(int i = 0; PlayerPrefs.HasKey("SuccessCount_With111_" + i); i++)
+			successCount += PlayerPrefs.GetInt("SuccessCount_With111_" + i);
+		if(successCount >2)
 		{
 			resultScene[0].SetActive(true);
 		}

@@ -218,10 +218,10 @@ public class MiniGames6bTests
 		Engine.Run(0.6f);
 		Assert.Equal("with111_game", Application.loadedLevelName);
 
-		// The result scene reads "SuccessCount" alone: above 2 shows the first result, else the second.
-		foreach (int n in new[] { -1, 2, 3 })
+		// The result scene counts the right answers the quiz saved: 3 of 5 show the first result, 2 the second.
+		foreach (int n in new[] { 2, 3 })
 		{
-			if (n >= 0) PlayerPrefs.SetInt("SuccessCount", n);
+			for (int i = 0; i < 5; i++) PlayerPrefs.SetInt("SuccessCount_With111_" + i, i < n ? 1 : 0);
 			var r = Wired<SelectResult_with111_end>(Obj("end", false), s => s.resultScene = Objs("result", 2));
 			r.gameObject.SetActive(true);
 			Assert.Equal(n > 2, r.resultScene[0].activeSelf);
