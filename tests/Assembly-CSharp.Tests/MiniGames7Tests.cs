@@ -6,17 +6,13 @@ using UnityEngine;
 using Xunit;
 using static Scene;
 
-// The scene's action items (cutscenes, note creator, characters) that take these messages: no class
-// of the tree is joined to them, so this one notes what each is sent.
+// The scene's action items (cutscenes) that take these messages: no class of the tree is joined to
+// them, so this one notes what each is sent.
 public class MiniGames7Receiver : MonoBehaviour
 {
 	public List<string> got = new List<string>();
 	void SetIndex(int i) { got.Add("SetIndex " + i); }
 	void ActionStart() { got.Add("ActionStart"); }
-	void SetSuccessStep() { got.Add("SetSuccessStep"); }
-	void PlayAction() { got.Add("PlayAction"); }
-	void IdleLoopAction() { got.Add("IdleLoopAction"); }
-	void PlayLoopAction() { got.Add("PlayLoopAction"); }
 }
 
 public class MiniGames7Tests
@@ -885,28 +881,33 @@ public class MiniGames7Tests
 		Assert.Equal(4, Engine.SoundsPlayed.Count(s => s == "touch"));
 
 		var rhythm = new GameObject("rhythm").AddComponent<e205W2_RythmeGameController>();
-		MiniGames7Receiver[] chars = Enumerable.Range(0, 4).Select(i => Receiver("dancer" + i)).ToArray();
-		rhythm.charactors = chars.Select(r => r.gameObject).ToArray();
+		rhythm.charactors = Enumerable.Range(0, 4).Select(i => { var c = new GameObject("dancer" + i); c.AddComponent<Animator>(); c.AddComponent<e205W2_Charactor>(); return c; }).ToArray();
+		bool Acts(int i, string state) => rhythm.charactors[i].GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName(state);
 		rhythm.playCutscene = Hiddens("cut", 4); rhythm.cam = cam;
-		var notes = Receiver("notes"); rhythm.noteCreator = notes.gameObject;
 		var end = Receiver("end"); rhythm.endActionItem = end.gameObject;
 		rhythm.bgm = Sound("song"); rhythm.bgm.clip = Clip("song", 1f);
-		GameObject note = Tagged("note", new Vector3(0f, 3f, 0f), "CollisionBox");
+		var notes = new GameObject("notes").AddComponent<e205W2_NoteCreator>(); rhythm.noteCreator = notes.gameObject;
+		notes.bgm = rhythm.bgm; notes.interval = 0.5f;
+		notes.notes = Enumerable.Range(0, 4).Select(i => Tagged("note" + i, new Vector3(i, 3f, 0f), "CollisionBox")).ToArray();
+		foreach (GameObject n in notes.notes) n.SetActive(false);
+		GameObject note = notes.notes[3];
 		Engine.Step();
 		Assert.True(rhythm.playCutscene[3].activeSelf);
-		Assert.All(chars, c => Assert.Contains("IdleLoopAction", c.got));
+		Assert.All(Enumerable.Range(0, 4), i => Assert.True(Acts(i, "IdleLoopAction")));
 		rhythm.SendMessage("ActionStart");
 		Engine.Step();
 		Assert.True(rhythm.bgm.isPlaying);
-		Assert.Equal(new[] { "SetIndex 3", "ActionStart" }, notes.got);
-		Assert.Contains("PlayLoopAction", chars[0].got);
-		Assert.DoesNotContain("PlayLoopAction", chars[3].got);
+		Assert.True(note.activeSelf && !notes.notes[0].activeSelf);       // the playing kid's note
+		Assert.True(Acts(0, "PlayLoopAction") && Acts(3, "IdleLoopAction"));
 		Scene.Tap(note);
 		Engine.Click(new Vector2(5f, 5f));                                 // not a note: nothing
-		Assert.Single(notes.got, s => s == "SetSuccessStep");
-		Assert.Single(chars[3].got, s => s == "PlayAction");
-		Engine.Run(1.1f);
+		Assert.False(note.activeSelf);
+		Assert.True(Acts(3, "PlayAction"));
+		Engine.Run(0.5f);
+		Assert.True(note.activeSelf);                                      // the next note
+		Engine.Run(0.6f);
 		Assert.Equal(new[] { "SetIndex 3", "ActionStart" }, end.got);
+		Assert.False(note.activeSelf);                                     // the song is over
 		Scene.NoErrors();
 	}
 
@@ -975,7 +976,7 @@ public class MiniGames7Tests
 		g.incorrectReactionScenes = Hiddens("incorrect", 1); g.clothCompleteReactionScenes = Hiddens("complete", 1);
 		g.introWaitScenes = Hiddens("introWait", 1); g.dragWaitScenes = Hiddens("dragWait", 1);
 		var speaker = new GameObject("speaker"); AudioSource voice = Sound("keepBox", speaker); voice.clip = Clip("keepBox", 2f);
-		g.introWaitScenes[0].AddComponent<CutsceneMgr>().steps = new[] { new CutsceneStep { actor = speaker } };
+		g.introWaitScenes[0].AddComponent<CutsceneMgr>().steps = new[] { new CutsceneStep { actor = speaker, pos = Vector3.right, time = 1f } };
 		g.dragWaitScenes[0].AddComponent<CutsceneMgr>().steps = new CutsceneStep[0];
 		g.conbeyorbelt = new GameObject("belt");
 		var belt = g.conbeyorbelt.AddComponent<Animation>(); belt.clip = new AnimationClip("belt", 1f, WrapMode.Loop); belt.AddClip(belt.clip, "belt");
@@ -993,9 +994,10 @@ public class MiniGames7Tests
 		Assert.True(g.boxesTouchInduceEffs.All(e => e.activeSelf));
 		Engine.Run(10.2f);
 		Assert.True(g.introWaitScenes[0].activeSelf);                       // idle 10 s
+		Assert.InRange(speaker.transform.position.x, 0.1f, 0.9f);          // its step moves the speaker
 		voice.Play();
 		Scene.Tap(wrong);                                                   // wrong box
-		Assert.False(voice.isPlaying);
+		Assert.False(voice.isPlaying || g.introWaitScenes[0].activeSelf);  // the wait scene ends
 		Assert.False(wrong.collider.enabled);
 		Assert.True(g.boxFailScenes[1].activeSelf && g.incorrectReactionScenes[0].activeSelf);
 		Scene.Tap(right);
@@ -1027,6 +1029,7 @@ public class MiniGames7Tests
 			Engine.Run(1.1f);
 		}
 		Assert.True(g.clothCompleteReactionScenes[0].activeSelf);
+		Assert.True(speaker.transform.position.x < 0.99f);                 // and stopped short of pos
 		Engine.Run(0.6f);
 		Assert.True((g.shadowPlane.transform.position - g.shadowPlaneUpPos.position).magnitude < 0.01f);
 		g.SendMessage("MoveCamOriginPosition");
