@@ -153,10 +153,10 @@ public class Controller_IntroSystem : MonoBehaviour
         Debug.Log(RuntimeServices.op_Addition("ProcessInduce str_EnglishEpisodeName ", this.str_EnglishEpisodeName));
         if (this.index_Level == 1)
         {
-            // For level 1, both prompts are enabled before the played flags are checked, so each
-            // one shows no matter what the branches below decide.
-            this.cutscenes_InduceLevel01[0].SetActive(true);
-            this.cutscenes_InduceLevel01[1].SetActive(true);
+            // For level 1, both prompts are hidden before the played flags are checked, so only
+            // the branches below decide which one shows.
+            this.cutscenes_InduceLevel01[0].SetActive(false);
+            this.cutscenes_InduceLevel01[1].SetActive(false);
             // Per-episode "Play_<name>" flags record which language version has already been
             // prompted. Each branch marks a newly prompted version as 1 and shows its prompt.
             if (PlayerPrefs.GetInt(RuntimeServices.op_Addition("Play_", this.str_EpisodeName), 0) == 0 && PlayerPrefs.GetInt(RuntimeServices.op_Addition("Play_", this.str_EnglishEpisodeName), 0) == 0)
