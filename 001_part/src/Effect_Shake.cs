@@ -26,6 +26,10 @@ public class Effect_Shake : MonoBehaviour
         bStartAction = true;
         bDelayTime = true;
         bSpeedCheck = false;
+        if (count % 2 == 1)
+            obj_Target.transform.Rotate(0, rotation, 0);
+        else if (count > 0)
+            obj_Target.transform.Rotate(0, -rotation, 0);
         count = 0;
 
         StopCoroutine("TimeCheck");
