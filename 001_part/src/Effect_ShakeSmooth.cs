@@ -50,7 +50,8 @@ public class Effect_ShakeSmooth : MonoBehaviour {
 			if (bActionStart)
 			{
 				yield return new WaitForSeconds(delayTime);
-				StartCoroutine(ActionPlay());
+				if (bActionStart)
+					StartCoroutine(ActionPlay());
 				// Clearing the flag after the wait stops the same request from starting ActionPlay
 				// again.
 				bActionStart = false;
