@@ -11,6 +11,8 @@ public class FaceAnimation_223C1 : MonoBehaviour
 
 	private int materialNumber;
 
+	private bool isStopped;
+
 	public virtual void Start()
 	{
 		base.transform.renderer.material = face[materialNumber];
@@ -36,21 +38,26 @@ public class FaceAnimation_223C1 : MonoBehaviour
 	public virtual IEnumerator TalkOne()
 	{
 		// Stopping first prevents more coroutines starting during the 0.1 s mouth frame.
-		StopTalk();
+		isTalk = false;
 		base.transform.renderer.material = face[1];
 		yield return new WaitForSeconds(0.1f);
 		base.transform.renderer.material = face[0];
-		StartTalk();
+		if (!isStopped)
+		{
+			StartTalk();
+		}
 	}
 
 	public virtual void StartTalk()
 	{
 		isTalk = true;
+		isStopped = false;
 	}
 
 	public virtual void StopTalk()
 	{
 		isTalk = false;
+		isStopped = true;
 	}
 
 	public virtual void Main()
