@@ -74,7 +74,7 @@ public class GameController_206C1 : MonoBehaviour
 	
 	public virtual void Setup_Stage()
 	{
-		// stage counts order stages started, so 0 and 1 open random stages, 2 opens free drawing
+		// stage counts stages started, so 0 and 1 open random stages, 2 opens free drawing
 		// and 3 ends; other values do nothing.
 		switch(stage)
 		{
@@ -93,6 +93,7 @@ public class GameController_206C1 : MonoBehaviour
 			case 2 : 
 			{
 				Set_eFreeStage();
+				stage ++ ;
 				break;
 			}					
 			

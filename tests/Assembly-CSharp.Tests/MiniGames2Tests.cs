@@ -526,6 +526,8 @@ public class MiniGames2Tests
 		gc.SendMessage("Setup_Stage"); Engine.Step();
 		Assert.True(gc.gameFreeDrawStage.activeSelf);
 		Assert.False(gc.dialog_End.activeSelf);
+		gc.SendMessage("Setup_Stage"); Engine.Step();
+		Assert.True(gc.dialog_End.activeSelf);                             // the fourth call ends
 		gc.Set_eEnd(); Engine.Step();
 		Assert.True(gc.dialog_End.activeSelf);
 		int loads = 0; Engine.LevelLoaded += (i, n) => loads++;
