@@ -72,6 +72,8 @@ public class GameController_222C3 : MonoBehaviour
 		{
 			CancelInvoke("CreateButton");
 		}
+		CancelInvoke("SetComboButton");
+		comboPointIndex = 0;
 	}
 
 	public virtual void CreateButton()

@@ -286,6 +286,12 @@ public class MiniGames3Tests
 		}
 		Assert.Contains(Enumerable.Range(0, Mathf.Max(0, seen.Count - 3)), i =>
 			seen.Skip(i).Take(4).Select(p => p.y).SequenceEqual(new[] { -2f, -1f, 0f, 1f }) && seen.Skip(i).Take(4).All(p => p.x == seen[i].x));
+		// StopSong in the middle of the next combo burst (18 s stretch) stops the stars for good
+		gc.StopSong(); gc.PlaySong();
+		Engine.Run(19.2f);
+		gc.StopSong();
+		Engine.Run(3f);
+		Assert.Null(GameObject.Find("star(Clone)"));
 		Scene.NoErrors();
 	}
 
