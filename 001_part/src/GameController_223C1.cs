@@ -173,6 +173,7 @@ public class GameController_223C1 : MonoBehaviour
 				gameObject2.transform.localScale = hitObject.gameObject.GetComponent<Item_223C1>().GetBaseScale();
 				gameObject2.transform.localRotation = hitObject.gameObject.GetComponent<Item_223C1>().GetBaseRotation();
 				gameObject2.transform.parent = hitObject.gameObject.transform.parent;
+				gameObject2.name = hitObject.name;
 				hitObject.transform.parent = makeObject[completeCount].transform;
 				hitObject.gameObject.GetComponent<Item_223C1>().MoveAndJumpPosition(vector);
 				string text = hitObject.name.ToString();
