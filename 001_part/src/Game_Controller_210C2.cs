@@ -139,8 +139,8 @@ public class Game_Controller_210C2 : MonoBehaviour {
 			} //floor < 8
 		
 		} else if (moveFloor  == "down") {
-		// Random.Range gets a lower maximum than minimum here, e.g. floor 6 gives (5,2).
-		answerPosition =  slot + Random.Range(floor-1, floor-_SAMPLENUMBER);
+		// The answer is one to three floors down and never below floor 1, e.g. floor 6 gives 3, 4 or 5.
+		answerPosition =  slot + Random.Range(Mathf.Max(floor-_SAMPLENUMBER+1, 1), floor);
 		} //if up
 		
 		GameObject answerObject = null;
