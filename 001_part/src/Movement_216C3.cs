@@ -55,9 +55,9 @@ public class Movement_216C3 : MonoBehaviour
 
     public virtual void ReSetDoraRotation()
     {
-        Quaternion rotation = doraCore.transform.localRotation;
+        Vector3 rotation = doraCore.transform.localEulerAngles;
         rotation.y = 0;
-        doraCore.transform.localRotation = rotation;
+        doraCore.transform.localEulerAngles = rotation;
     }
 
     public virtual void EnableDoraCollider()
