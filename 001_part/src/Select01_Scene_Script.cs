@@ -22,6 +22,8 @@ public class Select01_Scene_Script : MonoBehaviour
 	public GameObject selectHeart;
 
 	private bool isTouch;
+	private bool isTapPending;
+	private Vector3 tapPosition;
 	public GameObject[] DoraHand01;	//단계별로 DoraHand 출력
 	public GameObject[] DoraHand02;
 	public GameObject[] DoraHand03;
@@ -30,17 +32,29 @@ public class Select01_Scene_Script : MonoBehaviour
 	public AudioClip soundEffect01;
 	
 	public void Start () {}
+
+	// Taps are read every frame and kept until the next physics step handles them.
+	void Update ()
+	{
+		if(Input.GetMouseButtonDown(0) && Time.timeScale != 0)
+		{
+			isTapPending = true;
+			tapPosition = Input.mousePosition;
+		}
+	}
 	
 	public void FixedUpdate ()
 	{		
 		RaycastHit hit01 = new RaycastHit();
 		GameObject targetObject = null;
 
-		Ray ray = targetCamera.ScreenPointToRay(Input.mousePosition);
+		bool tapped = isTapPending;
+		isTapPending = false;
+		Ray ray = targetCamera.ScreenPointToRay(tapPosition);
 	
 		// Taps are ignored while isTouch is false, its default, so nothing is selectable until
 		// EnableTouch is called. The ray reaches only 20 units from the camera.
-		if(Input.GetMouseButtonDown(0) && getIsTouch() && Physics.Raycast(ray, out hit01, 20)) 
+		if(tapped && getIsTouch() && Physics.Raycast(ray, out hit01, 20)) 
 		{
 			// A tap is ignored while the game is paused, so no choice is saved and no pickup
 			// starts.
