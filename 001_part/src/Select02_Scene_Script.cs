@@ -45,6 +45,8 @@ public class Select02_Scene_Script : MonoBehaviour
 	
 	private bool isTouch;
 	
+	private bool mouseDownPending;
+	
 	public GameObject[] DoraHand0101;
 	
 	public GameObject[] DoraHand0102;
@@ -69,15 +71,25 @@ public class Select02_Scene_Script : MonoBehaviour
 	{
 	}
 	
+	private void Update()
+	{
+		if (Input.GetMouseButtonDown(0) && Time.timeScale != (float)0)
+		{
+			mouseDownPending=true;
+		}
+	}
+	
 	public virtual new void FixedUpdate()
 	{
 		RaycastHit hit=default(RaycastHit);
 		GameObject targetObject=null;
 		Ray ray=targetCamera.ScreenPointToRay(Input.mousePosition);
+		bool mouseDown=mouseDownPending;
+		mouseDownPending=false;
 		// Input only counts while isTouch is true and the ray hits something within 20 units of
 		// targetCamera; isTouch starts false, so EnableTouch must be called before any tap
 		// registers.
-		if (Input.GetMouseButtonDown(0) && (getIsTouch() && Physics.Raycast(ray,out hit,(float)20F)))
+		if (mouseDown && (getIsTouch() && Physics.Raycast(ray,out hit,(float)20F)))
 		{
 			// A paused game (timeScale 0) ignores taps here, so the choice is not saved and the
 			// coroutine is not started while paused.
