@@ -67,7 +67,10 @@ public class Stepcontroller_e102w2 : MonoBehaviour
             // runs once it drops below zero.
             delayTime -= Time.deltaTime;
             if (!(delayTime >= 0))
+            {
+                autoPlay = false;
                 ActionPlay();
+            }
         }
         if (Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer)
         {

@@ -812,6 +812,20 @@ public class MiniGames3Tests
 		Assert.Equal(1, probe.started);
 	}
 
+	[Fact]
+	public void job_e102w2_story_step_auto_plays_once()
+	{
+		Scene.Fresh();
+		var step = new GameObject("Step").AddComponent<Stepcontroller_e102w2>();
+		step.cam = Scene.MainCamera(); step.myCollider = Scene.Box("start", Vector3.zero); step.controller = Hidden("ctrl");
+		step.successActionItem = new GameObject("story"); step.dialog = Hidden("hint");
+		step.autoPlay = true; step.delayTime = 0.1f; step.replayMode = true;
+		var probe = step.successActionItem.AddComponent<ActionProbe>();
+		Engine.Run(1f);
+		Assert.True(step.controller.activeSelf);
+		Assert.Equal(1, probe.started);
+	}
+
 	static e106_w2_game1_painter Painter106(out GameObject plane)
 	{
 		var cam = Scene.MainCamera();
