@@ -451,12 +451,15 @@ public class Touch2_106C2 : MonoBehaviour
 
 	/// <summary>
 	/// Runs after the lift tween. After the fourth stamp the shape cutters close and the next scene
-	/// opens; after the eighth the end scene opens. Touch comes back on in every case.
+	/// opens; after the eighth the end scene opens. Touch comes back on until the eighth stamp.
 	/// </summary>
 	public virtual void isNextScence()
 	{
-		EnableTouch();
 		uint counter = endSelectCounter;
+		if (counter < TOTALSELECTSTEPS)
+		{
+			EnableTouch();
+		}
 		if (counter == 4)
 		{
 			CutterShapes.active = false;

@@ -187,6 +187,7 @@ public class MiniGames2Tests
 		Assert.True(t.ActiveNextScene.activeSelf);
 		foreach (string n in animals) { Scene.Tap(cutters[n]); Engine.Run(3.1f); }
 		Assert.True(t.ActiveEndScene.activeSelf);
+		Scene.Tap(Scene.Box("Elephant", new Vector3(5f, -3f, 0f), animalSet.transform)); // a ninth tap does nothing
 		Assert.Equal(8, before.transform.Cast<Transform>().Count(c => c.gameObject.activeSelf));
 		Assert.Equal(8, t.arrSelectedItems.length);
 		Scene.NoErrors();
