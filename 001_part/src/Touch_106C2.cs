@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityScript.Lang;
 
 /// <summary>
-/// Drives the ingredient scene: each tap on a named ingredient shows its bowl item, plays a drop
+/// Drives the ingredient scene: the first tap on each named ingredient shows its bowl item, plays a drop
 /// sound and adds one to the selection count.
 /// </summary>
 [Serializable]
@@ -61,8 +61,8 @@ public class Touch_106C2 : MonoBehaviour
 		RaycastHit hit = default(RaycastHit);
 		GameObject hitObject = null;
 		Ray ray = UICamera.ScreenPointToRay(Input.mousePosition);
-		// Touch begins off, since isTouch defaults to false, until EnableTouch is called. Taps are
-		// not turned off here, so tapping the same ingredient again adds to the count again.
+		// Touch begins off, since isTouch defaults to false, until EnableTouch is called. An
+		// ingredient whose bowl item is already shown is not counted again.
 		if (Input.GetMouseButtonDown(0) && Physics.Raycast(ray, out hit, 20f) && getTouch())
 		{
 			if (!((double)Time.timeScale > 0.0))
@@ -72,7 +72,7 @@ public class Touch_106C2 : MonoBehaviour
 			oldTime = Time.time;
 			hitObject = ((Component)hit.transform).gameObject;
 			string name = ((UnityEngine.Object)hitObject).name;
-			if (name == "Item01_Butter")
+			if (name == "Item01_Butter" && !setActiveButter.active)
 			{
 				((Component)this).audio.PlayOneShot(dropButterSE);
 				setActiveButter.active = true;
@@ -80,7 +80,7 @@ public class Touch_106C2 : MonoBehaviour
 				endSelectCounter = (uint)((int)endSelectCounter + 1);
 				ResetWaitingTimer();
 			}
-			else if (name == "Item02_Sugar")
+			else if (name == "Item02_Sugar" && !setActiveSugar.active)
 			{
 				((Component)this).audio.PlayOneShot(dropSugarSE);
 				setActiveSugar.active = true;
@@ -88,7 +88,7 @@ public class Touch_106C2 : MonoBehaviour
 				endSelectCounter = (uint)((int)endSelectCounter + 1);
 				ResetWaitingTimer();
 			}
-			else if (name == "Item03_Egg")
+			else if (name == "Item03_Egg" && !setActiveEgg.active)
 			{
 				((Component)this).audio.PlayOneShot(dropEggSE);
 				setActiveEgg.active = true;
@@ -96,7 +96,7 @@ public class Touch_106C2 : MonoBehaviour
 				endSelectCounter = (uint)((int)endSelectCounter + 1);
 				ResetWaitingTimer();
 			}
-			else if (name == "Item04_Milk")
+			else if (name == "Item04_Milk" && !setActiveMilk.active)
 			{
 				setActiveMilk.active = true;
 				isTouch = true;
@@ -106,7 +106,7 @@ public class Touch_106C2 : MonoBehaviour
 				StartCoroutine_Auto(playDropMilkSE());
 				ResetWaitingTimer();
 			}
-			else if (name == "Item05_Flour")
+			else if (name == "Item05_Flour" && !setActiveFlour.active)
 			{
 				((Component)this).audio.PlayOneShot(dropSugarSE);
 				setActiveFlour.active = true;
@@ -114,7 +114,7 @@ public class Touch_106C2 : MonoBehaviour
 				endSelectCounter = (uint)((int)endSelectCounter + 1);
 				ResetWaitingTimer();
 			}
-			else if (name == "Item06_BakingSoda")
+			else if (name == "Item06_BakingSoda" && !setActiveBakingSoda.active)
 			{
 				((Component)this).audio.PlayOneShot(dropSugarSE);
 				setActiveBakingSoda.active = true;

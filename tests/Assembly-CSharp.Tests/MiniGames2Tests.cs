@@ -133,8 +133,8 @@ public class MiniGames2Tests
 		Assert.DoesNotContain("milk", Engine.SoundsPlayed);
 		Engine.Run(1.1f);
 		Assert.Contains("milk", Engine.SoundsPlayed);          // a second later
-		Scene.Tap(butter);                                    // the same ingredient counts again
-		Assert.Equal(3u, t.endSelectCounter);
+		Scene.Tap(butter);                                    // the same ingredient counts once
+		Assert.Equal(2u, t.endSelectCounter);
 		// idle hint: active ingredients pulse x1.3 and the waiting sound plays
 		t.StartWaitingTimer();
 		Engine.Run(5.9f);
