@@ -132,7 +132,7 @@ public class Touch_Controller : UnityEngine.MonoBehaviour
 			{
 				tmpScreenPos.x = oldMousePos.x + (Input.mousePosition.x - oldMousePos.x) * dragSlowSpeed;
 				tmpScreenPos.y = oldMousePos.y + (Input.mousePosition.y - oldMousePos.y) * dragSlowSpeed;
-				tmpScreenPos.z = targetScreenPos.z + (Input.mousePosition.z - oldMousePos.z) * dragSlowSpeed;
+				tmpScreenPos.z = targetScreenPos.z;
 			}
 			
 			Vector3 tmpPosition = targetCamera.ScreenToWorldPoint(tmpScreenPos) + targetOffset;

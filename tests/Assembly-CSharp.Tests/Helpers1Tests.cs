@@ -150,7 +150,7 @@ public class Helpers1Tests
 		touch.scopeMaxX = 3f; touch.freezeDragYaxis = true;
 		Engine.Drag(ScreenOf(cam, new Vector3(1.2f, 1.2f, 0f)), ScreenOf(cam, new Vector3(5f, -2f, 0f)));
 		Near(new Vector3(3f, 1f, 0f), a.transform.position);
-		// dragSlowSpeed 0.5: each frame the box covers half of what is left to the pointer (its depth drifts).
+		// dragSlowSpeed 0.5: each frame the box covers half of what is left to the pointer (at its own depth).
 		touch.scopeMaxX = 0f; touch.freezeDragYaxis = false; touch.dragSlowSpeed = 0.5f;
 		Engine.MouseDown(Engine.ScreenPointOf(a)); Engine.Step();
 		Engine.MouseMove(ScreenOf(cam, new Vector3(5f, 1f, 0f))); Engine.Step();
