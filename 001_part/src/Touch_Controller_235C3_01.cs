@@ -192,7 +192,7 @@ public class Touch_Controller_235C3_01 : MonoBehaviour
                     // advances the object by 5 pixels.
                     newTargetPos.x = oldMousePos.x + (Input.mousePosition.x - oldMousePos.x) * dragSlowSpeed;
                     newTargetPos.y = oldMousePos.y + (Input.mousePosition.y - oldMousePos.y) * dragSlowSpeed;
-                    newTargetPos.z = targetScreenPos.z + (Input.mousePosition.z - oldMousePos.z) * dragSlowSpeed;
+                    newTargetPos.z = targetScreenPos.z;
                 }
 
                 Vector3 dragWantPosition = targetCamera.ScreenToWorldPoint(newTargetPos) + targetOffset;
