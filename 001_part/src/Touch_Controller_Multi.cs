@@ -155,8 +155,8 @@ public class Touch_Controller_Multi : MonoBehaviour
                     newTargetPos.x = oldMousePos.x + ( touchPosition.x - oldMousePos.x ) * dragSlowSpeed;
                     newTargetPos.y = oldMousePos.y + ( touchPosition.y - oldMousePos.y ) * dragSlowSpeed;
                     // Touch positions are 2D, so touchPosition.z is normally 0. The depth then
-                    // drifts only by the stored oldMousePos.z.
-                    newTargetPos.z = targetScreenPos.z + ( touchPosition.z - oldMousePos.z ) * dragSlowSpeed; 
+                    // stays on the grab plane.
+                    newTargetPos.z = targetScreenPos.z; 
                 }                   
                 // The target keeps the offset captured at grab time, so it moves with the pointer
                 // without snapping its origin to it.
@@ -304,7 +304,7 @@ public class Touch_Controller_Multi : MonoBehaviour
                     {
                         newTargetPos.x = oldMousePos.x + (Input.mousePosition.x - oldMousePos.x) * dragSlowSpeed;
                         newTargetPos.y = oldMousePos.y + (Input.mousePosition.y - oldMousePos.y) * dragSlowSpeed;
-                        newTargetPos.z = targetScreenPos.z + (Input.mousePosition.z - oldMousePos.z) * dragSlowSpeed;
+                        newTargetPos.z = targetScreenPos.z;
                     }
                     Vector3 dragWantPosition = targetCamera.ScreenToWorldPoint(newTargetPos) + targetOffset;
 
