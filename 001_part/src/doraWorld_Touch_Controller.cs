@@ -71,7 +71,7 @@ public class doraWorld_Touch_Controller : MonoBehaviour {
 				targetOffset = target.transform.position - targetCamera.ScreenToWorldPoint (new Vector3 (Input.mousePosition.x, Input.mousePosition.y, targetScreenPos.z));				
 			}		
 		} else if (target && Input.GetMouseButtonUp (0) && GetTouch ()) {
-			if (GetTouch ()) {
+			if (onMouseDrag && GetTouch ()) {
 				// On release, a move of at least _mouseMoveGap (0.03) to the right goes back a
 				// page, and the same to the left goes forward. Turns stop at pages 0 and 4.
 				if (startXposition + _mouseMoveGap <= map_object.gameObject.transform.position.x && map_Iter > 0) {
