@@ -391,6 +391,8 @@ public class e106_w2_game1_painter : MonoBehaviour
         {
             // A new copy replaces the clear texture on every clear plane, so each release starts
             // them fresh.
+            if (clone_ClearTexture != null)
+                Destroy(clone_ClearTexture);
             clone_ClearTexture = (Texture2D)Instantiate(clearTex, new Vector3(0, 0, 0), Quaternion.identity);
             if (obj_ClearPlane != null)
                 obj_ClearPlane.renderer.material.mainTexture = clone_ClearTexture;
