@@ -44,8 +44,10 @@ public class e201w3g3_Shaker : MonoBehaviour {
 			startCheck = false;
 			bool flag = true;
 			Debug.Log("i : " + i);
-			// Draws keep going until an apple with GetBool still true turns up, so at least one
-			// such apple must remain whenever this is called.
+			// Draws keep going until an apple with GetBool still true turns up; when no such
+			// apple remains, nothing more is shaken.
+			if(!System.Array.Exists(shakeObject, o => o.GetComponent<e201w3g3_Applebool>().GetBool()))
+				return;
 			while(flag)
 			{
 				random = Random.Range(0, shakeObject.Length);
