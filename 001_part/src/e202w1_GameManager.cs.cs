@@ -68,6 +68,7 @@ public class e202w1_GameManager
 				switch ( hitGameObject.name )
 				{
 					case "puzzle_cow_3d_001_e202w1":{
+					hit.collider.enabled = false;
 					CompleteCount--;
 					// Input stays off from the tap until Finish_Jump, so a second tap mid-jump
 					// does nothing.
@@ -77,6 +78,7 @@ public class e202w1_GameManager
 					Jump( hitGameObject ) ;
 					break;
 					}					 case "puzzle_duck_3d_001_e202w1":{
+					hit.collider.enabled = false;
 					CompleteCount--;
 					gameSTATE = e202w1GameSTATE.eNothing;
 					duck_Dialog.SetActive( true );
@@ -84,6 +86,7 @@ public class e202w1_GameManager
 					Jump( hitGameObject ) ;
 					break;
 					}					 case "puzzle_pig_3d_001_e202w1":{
+					hit.collider.enabled = false;
 					CompleteCount--;
 					gameSTATE = e202w1GameSTATE.eNothing;
 					pig_Dialog.SetActive( true );
@@ -91,6 +94,7 @@ public class e202w1_GameManager
 					Jump( hitGameObject ) ;
 					break;
 					}					 case "puzzle_sheep_3d_001_e202w1":{
+					hit.collider.enabled = false;
 					CompleteCount--;
 					gameSTATE = e202w1GameSTATE.eNothing;
 					sheep_Dialog.SetActive( true );

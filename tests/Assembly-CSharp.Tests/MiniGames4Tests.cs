@@ -841,6 +841,8 @@ public class MiniGames4Tests
 		Engine.Run(1.2f);
 		Assert.Equal(gm.landingPosition[3].transform.position, cow.transform.position);
 		Assert.Equal(0.6f, cow.transform.localScale.x, 3);
+		Scene.Tap(cow);                                      // landed: counts once only
+		Assert.Equal(3, gm.CompleteCount);
 		foreach (string a in new[] { "duck", "pig", "sheep" })
 		{
 			Scene.Tap(GameObject.Find("puzzle_" + a + "_3d_001_e202w1"));
