@@ -90,9 +90,10 @@ public class ep202C2_Game_Controller2 : MonoBehaviour
 			gameSTATE = ep202C1GameSTATE2.eQuestion;
 			break;
 		case ep202C1GameSTATE2.eQuestion:
-			// This runs every frame during the one-second wait below, so Move_Objects is called
-			// repeatedly; isPlay_Sound keeps the move sound from stacking.
+			// The state is parked before the one-second wait below, so Move_Objects is called
+			// once; isPlay_Sound keeps the move sound from stacking.
 			Move_Objects(hippo [questionNumber].gameObject, stage [questionNumber].gameObject, (Vector3)position_Data [0]);
+			gameSTATE = ep202C1GameSTATE2.eNothing;
 
 			yield return new WaitForSeconds(1.0f);		// ask at delay time
 			question_Scene [questionNumber].SetActive(true);
@@ -200,6 +201,7 @@ public class ep202C2_Game_Controller2 : MonoBehaviour
 			if (nowSelectObject.gameObject.transform.position.x >= -0.20f &&  nowSelectObject.gameObject.transform.position.x <= 0.2f &&
 				nowSelectObject.gameObject.transform.position.y >= -100.10f &&  nowSelectObject.gameObject.transform.position.y <= -99.80f &&
 				((UnityEngine.Object)nowSelectObject.gameObject).name.ToString() == goodAnsure[questionNumber].ToString() ) {
+				gameSTATE = ep202C1GameSTATE2.eNothing;
 				Success_Effect();
 				yield return new WaitForSeconds(0.3f);
 				eat_Animation[questionNumber].SetActive(true);

@@ -1356,6 +1356,14 @@ public class MiniGames4Tests
 		Assert.Equal(0f, g2.grass[0].transform.localScale.x, 2);
 		Engine.Run(3f);
 		Assert.True(g2.question_Scene[1].activeSelf);       // the next hippo comes in and asks
+		g2.SendMessage("Set_eTouchListner");                 // at once: the question's wait does not park it again
+		Trace(cam, g2.grass[1].transform.position, new Vector3(0f, -99.95f, 2.3f));
+		Engine.MouseUp(); Engine.Step();
+		Engine.Click(cam.WorldToScreenPoint(new Vector3(0f, -99.95f, 2.3f)));   // a tap while it eats: no second score
+		Engine.Run(4.5f);
+		Assert.True(g2.eat_Animation[1].activeSelf);
+		Assert.True(g2.question_Scene[2].activeSelf);
+		Assert.False(g2.success_Step2_Dialog.activeSelf);
 		Scene.NoErrors();
 	}
 
