@@ -261,7 +261,10 @@ public class ep202C3_Game_Manager : MonoBehaviour
 	public virtual void Animal_Colleder(int animalType)
 	{
 		// Queues a restart of spawning, which GameState runs on the next Update.
-		Set_eReStartInvokeRepeating();
+		if (animalType != 10)
+		{
+			Set_eReStartInvokeRepeating();
+		}
 		Success_Effect();
 		Global_Stop();
 		touch_Mng.SendMessage("Set_Touch_Disable");

@@ -1495,6 +1495,20 @@ public class MiniGames4Tests
 	}
 
 	[Fact]
+	public void ep202c3_the_jaguar_rescue_ends_the_spawning()
+	{
+		Scene.Fresh();
+		ep202C3_Game_Manager gm = MakeRiver(out _);
+		Engine.Step();
+		gm.random_Animal.Clear();                            // all ten rescued
+		gm.SendMessage("Set_Start_Animal");                  // the jaguar comes down the hero's lane
+		Engine.Run(3f);
+		Assert.True(gm.save_Jaguar.activeSelf);
+		Assert.False(gm.IsInvoking("Random_Start_Object"));
+		Scene.NoErrors();
+	}
+
+	[Fact]
 	public void ep202c3_a_log_stops_all_and_pushes_the_hero_aside_and_edges_hold()
 	{
 		Scene.Fresh();
