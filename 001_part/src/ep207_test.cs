@@ -23,7 +23,10 @@ public class ep207_test : MonoBehaviour
 	public void OnUpdate () {
         // Inverse of the body's y scale, so head keeps its look; at y 2.4, head's y becomes 1/2.4,
         // about 0.42.
-        float scale = 1 / gameObject.transform.localScale.y;
+        float bodyY = gameObject.transform.localScale.y;
+        if (Mathf.Approximately(bodyY, 0f))
+            return;
+        float scale = 1 / bodyY;
 
         Vector3 tmpPos = head.transform.localScale;
         tmpPos.y = scale;
