@@ -64,6 +64,8 @@ public class gameManager_110c3 : MonoBehaviour
 	            		// index by it. SetNum needs at least setPos.Length entries.
 	            		SetNum[turn] = i;
 	            		
+	            		bStart = false;
+	            		
 	            		StampMoveDown();
 	            		
 	            		// The stamps take 0.5 s to come down. The prints appear after 1 s.
@@ -102,6 +104,10 @@ public class gameManager_110c3 : MonoBehaviour
 	            		if(turn == setPos.Length)
 	            		{
 	            			bStart = false;
+	            		}
+	            		else
+	            		{
+	            			bStart = true;
 	            		}
 	            	}	         
 	            }   

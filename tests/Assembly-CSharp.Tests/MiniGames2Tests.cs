@@ -489,6 +489,7 @@ public class MiniGames2Tests
 		gm.SendMessage("ClickEnable");
 		Scene.Tap(table);                                          // not a stamp
 		Scene.Tap(gm.stamp[0]);
+		Scene.Tap(gm.stamp[1]);                                    // during the print: ignored
 		Engine.Run(0.6f);
 		Assert.Equal(new Vector3(-3f, 1f, 5f), gm.moveStampLeft[0].transform.position);
 		Assert.Equal(new Vector3(1f, 1f, 5f), gm.moveStampRight[0].transform.position);
