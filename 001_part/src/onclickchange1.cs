@@ -36,6 +36,7 @@ public class onclickchange1 : MonoBehaviour {
 		if(autoPlay) {
 			delayTime -= Time.deltaTime;
 			if(delayTime < 0) {
+				autoPlay = false;
 				ActionPlay();
 			}
 		}

@@ -250,6 +250,9 @@ public class Helpers1Tests
 		Scene.Tap(other);
 		Scene.Tap(other);
 		Assert.Equal(3, count.cnt);
+		fresh.autoPlay = true; fresh.delayTime = 0.1f;
+		Engine.Run(0.3f);
+		Assert.Equal(4, count.cnt);
 		Count auto = Counter("Auto");
 		var play = new GameObject("Auto").AddComponent<OnClickCheck>();
 		play.cam = cam; play.myCollider = mine; play.successActionItem = auto.gameObject; play.dialog = Obj("D", false);
