@@ -18,6 +18,9 @@ public class s104C3_tunnel_select_game : MonoBehaviour {
 	// 실패한적이 있으면 이펙트, 효과음을 재생하지 않고 넘어갈 수 있도록 처리해주는 변수
 	bool	bFailOnce;
 
+	// 정답 처리가 이미 되었는지 여부
+	bool	bSuccessDone;
+
 	// 게임 시작하면서 시작 액션아이템 호출 ( 브금, Snowmobile 세팅, 텍스트 나오기
 	public void	Start()
 	{
@@ -76,6 +79,8 @@ public class s104C3_tunnel_select_game : MonoBehaviour {
 	/// </summary>
 	public	void	SuccessStep()
 	{
+		if ( bSuccessDone ) return;
+		bSuccessDone = true;
 		// snowmobile 이펙트 처리 초보자 실패 했으면 보내지지 않도록 하고, 효과음도 나오지 않도록함
 		manager.SendMessage("CloseStep", !bFailOnce, SendMessageOptions.DontRequireReceiver );
 		successActionItem.SendMessage("ActionStart", SendMessageOptions.DontRequireReceiver );

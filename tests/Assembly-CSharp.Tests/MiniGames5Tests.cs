@@ -591,6 +591,9 @@ public class MiniGames5Tests
 		Scene.Tap(r.tunnels.checkItem[1]);
 		Assert.Equal(new[] { "ActionStart" }, r.tunnelOk.got);
 		Assert.True(r.manager.icecube_obj[1].activeSelf);
+		Vector2 at = Engine.ScreenPointOf(r.tunnels.checkItem[1]);
+		Engine.Drag(at, at + new Vector2(6f, 0f));           // a finger sliding on it: no second success
+		Assert.Equal(new[] { "ActionStart" }, r.tunnelOk.got);
 		Engine.Run(0.5f);
 		Assert.True(r.parent.transform.position.z < z - 1f);
 		Assert.Empty(r.wait.got);
