@@ -133,6 +133,8 @@ public class s203C3_controller_grow_tree : MonoBehaviour {
 					bGuide = false;
 			}
 
+			curLightCount--;
+
 		} else {
 
 			if (bSuccess)

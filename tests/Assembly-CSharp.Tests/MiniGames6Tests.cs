@@ -574,6 +574,20 @@ public class MiniGames6Tests
 		Scene.NoErrors();
 	}
 
+	// With two guide lights, the second comes once the first is answered.
+	[Fact]
+	public void s203c3_second_guide_light()
+	{
+		Scene.Fresh();
+		Got6 light = Rec("light");
+		s203C3_controller_grow_tree tree = Wired<s203C3_controller_grow_tree>(Obj("tree"), t => { t.guideCount = 2; t.guideFellDownIndex = new[] { 0, 0 }; t.prefab_lights = new[] { light.gameObject }; t.successStepCount = new[] { 3 }; t.successActionItem = new[] { Rec("s").gameObject }; t.endActionItem = Rec("end").gameObject; });
+		tree.SendMessage("ActionStart");
+		Engine.Run(1.5f);
+		tree.SendMessage("SetSuccess", true);
+		Engine.Run(1.5f);
+		Assert.Equal(new[] { "Create", "Create" }, light.got);
+	}
+
 	// An ActionStart during the 1 s wait no longer freezes the loop; the game ends once and stays ended.
 	[Fact]
 	public void s203c3_second_action_start_does_not_spin()
