@@ -167,7 +167,7 @@ public class s208C3_04_balloon_Scene_Manager : MonoBehaviour
 			// Invoke Wait_Dialog
 			Invoke( "Play_Wait_Dialog", 15.0f );
 			// --------------------------------
-			if( nowSelectObject.gameObject.transform.position.y >= 0.0f ) 
+			if( nowSelectObject.gameObject.transform.position.y >= 0.0f && nowSelectObject.name != "check_Button" ) 
 			{
 				complateCount = complateCount + 1;
 				// --------------------------------
