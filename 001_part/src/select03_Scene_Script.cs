@@ -39,6 +39,9 @@ public class Select03_Scene_Script : MonoBehaviour
 	
 	bool isTouch = false;
 	
+	bool pressPending = false;
+	Vector3 pressPosition;
+	
 	public GameObject[] DoraHand0101;
 	public GameObject[] DoraHand0102;
 	public GameObject[] DoraHand0103;
@@ -61,18 +64,28 @@ public AudioClip soundEffect01;
 				
 	}
 	
+	private void Update()
+	{
+		if (Input.GetMouseButtonDown(0) && Time.timeScale != 0) {
+			pressPending = true;
+			pressPosition = Input.mousePosition;
+		}
+	}
+	
 	 public virtual void FixedUpdate()
 	{
+		bool pressed = pressPending;
+		pressPending = false;
 		
 			
 		 RaycastHit objectHit;
         GameObject objectTouch = null;
 		
 		
-			Ray ray = targetCamera.ScreenPointToRay(Input.mousePosition);
+			Ray ray = targetCamera.ScreenPointToRay(pressed ? pressPosition : Input.mousePosition);
         	// Only a fresh press counts, and only while touch is enabled and the ray hits a
         	// collider within 20 units of the camera.
-        	if (Input.GetMouseButtonDown(0) && getIsTouch() && Physics.Raycast(ray, out objectHit, 20))
+        	if (pressed && getIsTouch() && Physics.Raycast(ray, out objectHit, 20))
 			{	
 				// A paused game (timeScale 0) ignores taps, so no choice is saved and touch stays
 				// enabled.
