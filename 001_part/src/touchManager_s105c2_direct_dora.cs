@@ -55,6 +55,7 @@ public class touchManager_s105c2_direct_dora : MonoBehaviour
 			if( Physics.Raycast(ray, out hit, 100)) 
 			{
 				hitGameObject = hit.transform.gameObject;
+				bool bChosen = false;
 				
 				
 				// Only the first three entries of each group are checked; each array needs at
@@ -71,6 +72,7 @@ public class touchManager_s105c2_direct_dora : MonoBehaviour
 					
 					// The saved value is 0 for bear, 1 for rabbit and 2 for dinosaur.
 					PlayerPrefs.SetInt("S105C2_dora",0);
+					bChosen = true;
 					PlayerPrefs.Save();
 				}
 				else if(hitGameObject == CheckCollider_rabbit[0] || hitGameObject == CheckCollider_rabbit[1] || hitGameObject == CheckCollider_rabbit[2])
@@ -85,6 +87,7 @@ public class touchManager_s105c2_direct_dora : MonoBehaviour
 					
 					
 					PlayerPrefs.SetInt("S105C2_dora",1);
+					bChosen = true;
 					PlayerPrefs.Save();
 				}
 				else if(hitGameObject == CheckCollider_dinosaur[0] || hitGameObject == CheckCollider_dinosaur[1] || hitGameObject == CheckCollider_dinosaur[2])
@@ -98,14 +101,15 @@ public class touchManager_s105c2_direct_dora : MonoBehaviour
 					}
 					
 					PlayerPrefs.SetInt("S105C2_dora",2);
+					bChosen = true;
 					PlayerPrefs.Save();
 				}
 				
 				
 				
 				
-				// Runs for any raycast hit, including objects outside the groups, which then get
-				// ActionStart too.
+				// Runs only when one of the group objects was chosen.
+				if(!bChosen) return;
 				bTime = false;
 				bStart = false;
 				toucheff.SetActive(false);

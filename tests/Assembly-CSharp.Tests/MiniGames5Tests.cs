@@ -849,17 +849,17 @@ public class MiniGames5Tests
 		});
 		Engine.Run(1.1f);
 		Assert.True(game.waitDialog.activeSelf);
-		// A hit outside the groups: the cut-scene runs, nothing is saved, the groups stay on.
+		// A hit outside the groups does nothing: no cut-scene, nothing saved, the groups stay on.
 		Scene.Tap(tree);
-		Assert.True(game.camCutScene.activeSelf);
-		Assert.Equal(new[] { "ActionStart" }, success.got);
+		Assert.False(game.camCutScene.activeSelf);
+		Assert.Empty(success.got);
 		Assert.False(PlayerPrefs.HasKey("S105C2_dora"));
 		Assert.Empty(Engine.SoundsPlayed);
-		// A group's pick after EnableClick saves its number.
-		game.EnableClick();
+		// A group's pick then saves its number.
 		Scene.Tap(g[2][0]);
 		Assert.Equal(2, PlayerPrefs.GetInt("S105C2_dora"));
-		Assert.Equal(2, success.got.Count);
+		Assert.True(game.camCutScene.activeSelf);
+		Assert.Single(success.got);
 		Scene.NoErrors();
 	}
 
