@@ -178,7 +178,7 @@ public class AnswerAction_QuizS109_01_04 : MonoBehaviour
 			}
 		}
 
-		if(isActionAnswer && !answerItem.activeSelf){
+		if(isActionAnswer && (answerItem == null || !answerItem.activeSelf)){
 			isActionAnswer = false;
 			
 			if (GameContoller != null)
