@@ -131,6 +131,17 @@ public class GameController_006_C1_game : MonoBehaviour {
 				}
 			}
 			break;
+
+		case SCENE_TYPE.AutoWait:
+			// Once the hint dialog has been closed, an item is picked automatically.
+			if( !isActiveStart &&
+				!DialogData[ (int)sceneType ].activeSelf )
+			{
+				isActiveStart = true;
+
+				AutoSelected();
+			}
+			break;
 		}
 
 		CheckTouchInput();

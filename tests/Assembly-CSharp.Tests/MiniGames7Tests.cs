@@ -551,6 +551,9 @@ public class MiniGames7Tests
 		Assert.True(g.DialogData[6].activeSelf);                           // AutoWait: input off
 		Scene.Tap(laundrys[0]);
 		Assert.False(g.effectSelect[0].activeSelf);
+		Close(g.DialogData[6]);                                            // the hint closes: a piece is picked by itself
+		Engine.Run(2.5f);
+		Assert.Single(laundrys, l => !l.activeSelf);
 		Scene.NoErrors();
 	}
 
