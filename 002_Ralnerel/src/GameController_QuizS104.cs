@@ -45,7 +45,7 @@ public class GameController_QuizS104 : MonoBehaviour
 	/// Non. Adding or reordering enum values shifts every slot, including the hard-coded 7 and 9
 	/// used in CheckSuccess.
 	/// </summary>
-	public GameObject[] DialogData = new GameObject[12];
+	public GameObject[] DialogData = new GameObject[(int)SCENE_TYPE.Non];
 	
 	public GameObject spaceWarp;
 	public bool isSelectIndex_Sequential = false;
@@ -109,6 +109,8 @@ public class GameController_QuizS104 : MonoBehaviour
 	private bool isZoomIn = true;
 	
 	private int waitTimeCount = 0;
+	
+	private int panelItemIndex = 0;
 	
 	
 	void Awake()
@@ -638,8 +640,9 @@ public class GameController_QuizS104 : MonoBehaviour
 		}
 		else
 		{
-			// EndDownPanel runs when the tween finishes and hides the items. successCount must not
-			// change before then, or the wrong pair will be hidden.
+			// EndDownPanel runs when the tween finishes and hides the items. The pair is recorded
+			// here, so successCount may change before then.
+			panelItemIndex = quizTypeIndex[quizIndex].no[successCount];
 			iTween.MoveTo(uiPanel, iTween.Hash("y", uiPanel.transform.position.y + panelDownValue,"time", panelMoveTime,  "easetype",iTween.EaseType.easeOutBounce, "oncomplete", "EndDownPanel", "oncompletetarget", gameObject));
 			
 			if(sndUiPanelDown != null)
@@ -656,7 +659,7 @@ public class GameController_QuizS104 : MonoBehaviour
 			touchItems[i].SendMessage("ActionStop", SendMessageOptions.DontRequireReceiver);			
 		}
 		
-		for (int i=quizTypeIndex[quizIndex].no[successCount]; i<2+quizTypeIndex[quizIndex].no[successCount]; i++)
+		for (int i=panelItemIndex; i<2+panelItemIndex; i++)
 		{			
 			touchItems[i].SetActive(false);
 		}

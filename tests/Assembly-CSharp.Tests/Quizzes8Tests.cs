@@ -277,6 +277,7 @@ public class Quizzes8Tests
 		ctl.SendMessage("GameStart");
 		Assert.True(Until(() => ctl.isInputUser));
 		Assert.Equal(1, ctl.quizIndex);
+		ctl.failDialog[1].Obj[0].GetComponent<Timed17>().life = 0.1f;  // a Failed line shorter than the panel's drop
 		Scene.Tap(ctl.touchItems[0]);                                   // wrong
 		Assert.True(Until(() => ctl.failDialog[1].Obj[0].activeSelf));
 		Assert.Contains("ActionStartSmall", Got(ctl.touchItems[0]));
@@ -289,6 +290,7 @@ public class Quizzes8Tests
 		Assert.Equal(0, ctl.rightAnswerCount);
 		// round 1: no touch; after NEXT_WAITTIME the question replays, after the second the round times out
 		Assert.True(Until(() => ctl.isInputUser && ctl.successCount == 1));
+		Assert.True(!ctl.touchItems[0].activeSelf && !ctl.touchItems[1].activeSelf && ctl.touchItems[2].activeSelf);   // round 0's pair went down
 		Assert.True(Until(() => ctl.quizDialog[1].Obj[1].activeSelf, 3f));
 		Assert.True(Until(() => Got(ctl.shakeCamera).Count == 2, 6f));   // TimeOver shakes
 		Assert.False(ctl.isInputUser);
