@@ -47,6 +47,7 @@ public class GuideController_Witch : MonoBehaviour {
 		//애니메이션 동작함.
 
 		if( isAwakeActive ){				//Awake시에 isStarting = false 주기. 시작 안해줌.
+			StopAllCoroutines();
 			isStarting = false;
 		}
 
