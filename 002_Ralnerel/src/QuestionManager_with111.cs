@@ -232,6 +232,7 @@ public class QuestionManager_with111 : MonoBehaviour {
 		SetNextActionString("result");
 		SelectedCard = go;
 		tm.StopTimer();
+		CancelInvoke("dialogOn"); CancelInvoke("dialogOff");
 		StopZoomCard();
 		SelectedCard.SendMessage("ScaleUpFix");
 		PauseDialog();

@@ -139,6 +139,21 @@ public class MiniGames6bTests
 		Scene.NoErrors();
 	}
 
+	// A pick while the hint blinks (after 10 s) stops the blink, which would read past the last question.
+	[Fact]
+	public void with111_pick_during_the_hint_blink()
+	{
+		Scene.Fresh();
+		QuestionManager_with111 qm = Quiz(1);
+		Ask(qm);
+		Engine.Run(10.5f);
+		Scene.Tap(qm.ActiveCard[0]);
+		qm.SendMessage("ShakeDevice_Debug");
+		Engine.Run(3f);
+		Assert.Equal(1, PlayerPrefs.GetInt("SuccessCount_With111_0", -1));
+		Scene.NoErrors();
+	}
+
 	[Fact]
 	public void with111_wrong_pick_timeout_and_the_end()
 	{
