@@ -251,7 +251,6 @@ public class WitchMultiTouchController : MonoBehaviour {
 				{
 					isActiveStart = true;
 					Debug.Log("AutoHint Start..............This Scene is Null....");
-					SwiperHintStart();
 				}
 				else if( DialogData[(int)sceneType].activeSelf == false)
 				{
@@ -437,6 +436,7 @@ public class WitchMultiTouchController : MonoBehaviour {
 	{
 		DeActiveEffHand_Touch();
 		
+		pointAutoSelected.gameObject.SetActive(true);
 		pointAutoSelected.FindChild("UI_effhand").gameObject.SetActive(true);
 		pointAutoSelected.FindChild("UI_effhand_eff_01").gameObject.SetActive(true);
 		
@@ -446,6 +446,7 @@ public class WitchMultiTouchController : MonoBehaviour {
 	{
 		yield return new WaitForSeconds(hintDelayTime);
 		pointAutoSelected.gameObject.SetActive(false);
+		EffHandTouch.transform.position = posHandTouch_Org;
 		
 		SwiperHintStart();
 	}

@@ -1013,12 +1013,18 @@ public class Helpers2Tests
 		Scene.Tap(items[1]);
 		Engine.Run(0.9f);
 		dialogs[2].SetActive(false);
+		// Idle 1 s, then the hand moves (1 s) and rests on the target (1 s) before it selects.
 		Engine.Run(1.3f);
+		Assert.True(witch.EffHandTouch.activeSelf);
+		Assert.False(witch.isTouched[0]);
+		Engine.Run(2f);
 		Assert.True(witch.isTouched[0]);
 		Assert.Equal(0, witch.selectIndex);
 		Engine.Run(0.9f);
 		dialogs[2].SetActive(false);
-		Engine.Run(1.3f);
+		Engine.Run(2.5f);
+		Assert.True(witch.pointAutoSelected.gameObject.activeSelf);
+		Engine.Run(0.8f);
 		Assert.True(Scene.Logged("TargetPoint Index is Nothing"));
 		Assert.Equal(-1, witch.selectIndex);
 		Assert.Equal(2, Count("eff_starstamp_scale(Clone)"));
