@@ -193,8 +193,8 @@ public class WitchOneTouchController : MonoBehaviour {
                 break;
 
             case SCENE_TYPE.AutoWait01:
-                // Selects the target once the auto dialog is closed. With slot 4 empty, it runs on
-                // the first frame in this state.
+                // Selects the target once the auto dialog is closed. With slot 4 empty, the hand
+                // move selects it instead.
                 if (isActiveStart == false && DialogData[(int)sceneType] == null)
                 {
                     isActiveStart = true;
@@ -536,7 +536,7 @@ public class WitchOneTouchController : MonoBehaviour {
                     MoveHand();
                 }
 
-                isActiveStart = false;
+                isActiveStart = this.DialogData[(int)type] == null;
                 sceneType = type;
 
                 break;

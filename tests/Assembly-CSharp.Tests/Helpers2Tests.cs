@@ -934,13 +934,16 @@ public class Helpers2Tests
 		Scene.Tap(item);
 		Time.timeScale = 1f;
 		Assert.Equal(0, Count("eff_starstamp_scale(Clone)"));
-		// Idle: the Wait01 hint shows, then AutoWait01 (no dialog) selects the target by itself.
+		// Idle: the Wait01 hint shows, then AutoWait01 (no dialog) moves the hand, which selects the target once.
 		Engine.Run(1.2f);
 		Assert.True(dialogs[3].activeSelf);
+		Assert.True(witch.EffHandTouch.activeSelf);
+		Engine.Run(1.5f);
 		Assert.Equal(1, Count("eff_starstamp_scale(Clone)"));
 		Assert.False(witch.EffHandTouch.activeSelf);
 		Engine.Run(1f);
 		Assert.True(dialogs[2].activeSelf);
+		Assert.Equal(1, Count("eff_starstamp_scale(Clone)"));
 		Scene.NoErrors();
 	}
 
