@@ -171,7 +171,7 @@ public class WitchTouchController : MonoBehaviour {
                 break;
 
             case SCENE_TYPE.AutoWait01:
-                // With slot 3 empty, the select runs on the first frame in this state.
+                // With slot 3 empty, the hand move makes the select, and this step stays latched.
                 if (isActiveStart == false && DialogData[(int)sceneType] == null)
                 {
                     isActiveStart = true;
@@ -483,7 +483,7 @@ public class WitchTouchController : MonoBehaviour {
                     MoveHand();
                 }
 
-                isActiveStart = false;
+                isActiveStart = (this.DialogData[(int)type] == null);
                 sceneType = type;
 
                 break;
