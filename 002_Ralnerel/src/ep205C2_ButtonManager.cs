@@ -34,7 +34,7 @@ public class ep205C2_ButtonManager : MonoBehaviour
         else if (Input.GetMouseButtonUp(0))
             bMouseDown = false;
 
-        if(bMouseDown)
+        if(bMouseDown && Time.timeScale != 0.0f)
         {
             // CheckProcess returns -1 for the left button, 1 for the right button and 0 for
             // anything else, including paused frames.
