@@ -84,13 +84,13 @@ public class ep207C1_Controller_boat : MonoBehaviour
         else if (bJumpEnd)
         {
             // The fall undoes the rise steps in reverse order.
-            jumpCount--;
             pos.y -= 0.25f / jumpCount;
             jumpYChange -= 0.25f / jumpCount;
+            jumpCount--;
             speed *= 1.01f;
             pos.y = Mathf.Round(pos.y / 0.01f) * 0.01f;
             // The landing also ends the fall once y drops below 0.5.
-            if (jumpYChange <= 0 || pos.y < 0.5)
+            if (jumpYChange <= 0 || pos.y < 0.5 || jumpCount <= 0)
             {
                 jumpCount = 0;
                 jumpYChange = 0;

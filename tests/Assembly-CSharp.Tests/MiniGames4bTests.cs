@@ -364,6 +364,14 @@ public class MiniGames4bTests
 		Assert.True(r.landing.activeSelf);
 		Engine.Run(1.6f);
 		Assert.False(r.landing.activeSelf); Assert.True(r.eff.activeSelf);
+		// resting at y 1 the fall never goes below 0.5: it undoes all the rise steps and lands back at 1
+		Scene.Fresh();
+		r = BoatRace();
+		r.root.transform.position = Vector3.up;
+		Scene.Box("jump", new Vector3(2, 1, 0), new GameObject("ramp").transform).collider.isTrigger = true;
+		Engine.Run(2f);
+		Assert.InRange(r.root.transform.position.y, 0.9f, 1.1f);
+		Assert.True(r.landing.activeSelf);
 		Scene.NoErrors();
 	}
 
