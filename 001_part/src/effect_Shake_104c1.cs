@@ -23,6 +23,15 @@ public class Effect_Shake_104c1 : MonoBehaviour {
 		bDelayTime 		= true;
 		bSpeedCheck 	= false;
 		bStart 			= true;
+		// A burst cut short leaves the target off its rest angle; turn it back before the count restarts.
+		if(count > 0)
+		{
+			float back = count%2 == 1 ? rotation : -rotation;
+			if(bRotateZ)
+				obj_Target.transform.Rotate(0,0, back);
+			else
+				obj_Target.transform.Rotate(0, back,0);
+		}
 		count 			= 0;
 		// Stops any running loop first so repeated calls do not stack coroutines.
 		StopCoroutine("TimeCheck");
