@@ -22,6 +22,8 @@ public class Ep103C3_Painter : MonoBehaviour
 		Debug.Log("SetClearTexture");
 		if (clearTex != null)
 		{
+			if (clone_ClearTexture != null)
+				Destroy(clone_ClearTexture);
 			clone_ClearTexture = (Texture2D)Instantiate(clearTex, new Vector3(0, 0, 0), Quaternion.identity);
 			if (obj_ClearPlane != null)
 				obj_ClearPlane.renderer.material.mainTexture = clone_ClearTexture;
