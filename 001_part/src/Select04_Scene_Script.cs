@@ -59,6 +59,8 @@ public class Select04_Scene_Script : MonoBehaviour
 	/// Starts false, so taps do nothing until EnableTouch is called.
 	/// </summary>
 	private bool		isTouch;
+	private bool		isTapPending;
+	private Vector3		tapPosition;
 	
 	///////////
 	public GameObject dish;//이펙트 나올 오브젝트
@@ -71,13 +73,25 @@ public class Select04_Scene_Script : MonoBehaviour
     	selectedStrawberry = false;
 	}
 	
+	// Taps are read every frame and kept until the next physics step handles them.
+	void Update ()
+	{
+		if (Input.GetMouseButtonDown (0) && Time.timeScale != 0)
+		{
+			isTapPending = true;
+			tapPosition = Input.mousePosition;
+		}
+	}
+	
 	public virtual void FixedUpdate ()
 	{
 		RaycastHit hit = new RaycastHit();
 		GameObject targetObject = null;
-		Ray ray1  = targetCamera.ScreenPointToRay (Input.mousePosition);
+		bool tapped = isTapPending;
+		isTapPending = false;
+		Ray ray1  = targetCamera.ScreenPointToRay (tapPosition);
 		
-		if (Input.GetMouseButtonDown (0) && getIsTouch ())
+		if (tapped && getIsTouch ())
 		{					
 			if (Physics.Raycast (ray1, out hit, 20.0f))
 			{
