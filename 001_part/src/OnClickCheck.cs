@@ -40,12 +40,14 @@ public class OnClickCheck : MonoBehaviour
 
 		if( autoPlay == true)
 		{
-			// Keeps decreasing each frame, so once below zero a new ActionPlay starts every frame
-			// until bActionStart turns false.
+			// Once delayTime drops below zero, ActionPlay starts once and autoPlay turns off.
 			delayTime -= Time.deltaTime;
 			
 			if( delayTime < 0)
+			{
+				autoPlay = false;
 				StartCoroutine(ActionPlay());
+			}
 		}	
 
 		if( Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer)

@@ -244,7 +244,7 @@ public class Helpers1Tests
 		Scene.Tap(mine);
 		Scene.Tap(mine);
 		Assert.Equal(1, count.cnt);
-		// With replayMode every tap plays, and autoPlay fires every frame once delayTime is over.
+		// With replayMode every tap plays; autoPlay fires once when delayTime is over.
 		var fresh = new GameObject("Change2").AddComponent<onclickchange1>();
 		fresh.cam = cam; fresh.myCollider = other; fresh.successActionItem = count.gameObject; fresh.replayMode = true;
 		Scene.Tap(other);
@@ -258,7 +258,7 @@ public class Helpers1Tests
 		play.cam = cam; play.myCollider = mine; play.successActionItem = auto.gameObject; play.dialog = Obj("D", false);
 		play.autoPlay = true; play.delayTime = 0.1f; play.replayMode = true;
 		Engine.Run(0.3f);
-		Assert.True(auto.cnt >= 5);
+		Assert.Equal(1, auto.cnt);
 		Scene.NoErrors();
 	}
 
