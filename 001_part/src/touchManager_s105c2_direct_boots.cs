@@ -58,6 +58,7 @@ public class touchManager_s105c2_direct_boots : MonoBehaviour
 			if( Physics.Raycast(ray, out hit, 100)) 
 			{
 				hitGameObject = hit.transform.gameObject;
+				bool bChosen = false;
 				
 				
 				// Only indices 0 to 2 are compared, so a fourth entry in a group is never matched
@@ -77,6 +78,7 @@ public class touchManager_s105c2_direct_boots : MonoBehaviour
 					// The saved value is 0 for fire, 1 for police and 2 for ambulance; another
 					// scene can read the pick from this key.
 					PlayerPrefs.SetInt("S105C2_boots",0);
+					bChosen = true;
 					PlayerPrefs.Save();
 				}
 				else if(hitGameObject == CheckCollider_police[0] || hitGameObject == CheckCollider_police[1] || hitGameObject == CheckCollider_police[2])
@@ -91,6 +93,7 @@ public class touchManager_s105c2_direct_boots : MonoBehaviour
 					
 					
 					PlayerPrefs.SetInt("S105C2_boots",1);
+					bChosen = true;
 					PlayerPrefs.Save();
 				}
 				else if(hitGameObject == CheckCollider_ambulance[0] || hitGameObject == CheckCollider_ambulance[1] || hitGameObject == CheckCollider_ambulance[2])
@@ -104,14 +107,15 @@ public class touchManager_s105c2_direct_boots : MonoBehaviour
 					}
 					
 					PlayerPrefs.SetInt("S105C2_boots",2);
+					bChosen = true;
 					PlayerPrefs.Save();
 				}
 				
 				
 				
 				
-				// These steps run for any raycast hit, even one outside the three groups, with no
-				// key saved in that case.
+				// These steps run only when one of the three groups was picked.
+				if(!bChosen) return;
 				bTime = false;
 				bStart = false;
 				toucheff.SetActive(false);

@@ -817,6 +817,8 @@ public class MiniGames5Tests
 		});
 		Engine.Step();
 		Assert.True(game.toucheff.activeSelf);
+		Scene.Tap(Scene.Box("Tree", new Vector3(0f, 4f, 0f)));   // outside the groups: nothing happens
+		Assert.False(game.camCutScene.activeSelf);
 		// Held on a police car for several frames: one pick, saved as 1.
 		Engine.MouseDown(Engine.ScreenPointOf(g[1][2])); Engine.Step(5);
 		Engine.MouseUp(); Engine.Step();
