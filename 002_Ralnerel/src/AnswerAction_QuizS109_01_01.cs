@@ -17,7 +17,7 @@ public class AnswerAction_QuizS109_01_01 : MonoBehaviour {
 	void Update () {
 		// The answer item turning itself off marks the end of its animation; the flag makes
 		// EndAnswer go out only once.
-		if(isActionAnswer && !answerItem.activeSelf){
+		if(isActionAnswer && (answerItem == null || !answerItem.activeSelf)){
 			isActionAnswer = false;
 
 			// With no controller nothing is sent, but the flag is still cleared.

@@ -206,6 +206,24 @@ public class Quizzes8Tests
 		Scene.NoErrors();
 	}
 
+	// A right answer with no answer item assigned ends the step at once, without a throw.
+	[Fact]
+	public void quizs109_right_answer_without_an_answer_item()
+	{
+		Scene.Fresh();
+		Replies17 ctl = Replies();
+		AnswerAction_QuizS109_01_04 s4 = DragStep(Scene.MainCamera(), ctl.gameObject);
+		AnswerAction_QuizS109_01_01 s1 = ShowStep(ctl.gameObject, "round0");
+		s4.answerItem = null; s1.answerItem = null; s1.gameObject.SetActive(true);
+		Engine.Step();
+		s4.SendMessage("TouchAndDragStart");
+		Engine.Drag(Engine.ScreenPointOf(s4.touchItems[1]), Engine.ScreenPointOf(s4.completeItems[0]), 8);
+		s1.SendMessage("ActionAnswerStart");
+		Engine.Run(0.5f);
+		Assert.Equal(new[] { "DisableTouch_Successed", "EndAnswer_Right", "EndAnswer" }, ctl.got);
+		Scene.NoErrors();
+	}
+
 	// ---- quizs104 ----
 	static GameController_QuizS104 S104(Camera cam, int variant, GameObject[][] scenes, int[] answers, int items = 2)
 	{
