@@ -44,7 +44,7 @@ public class GameController_Quiz118 : MonoBehaviour {
     public GameObject                timeOverClock;
     public GameObject                spaceWarp;
     //----------
-    public GameObject [] DialogData = new GameObject[12];
+    public GameObject [] DialogData = new GameObject[(int)SCENE_TYPE.Non];
     //----------
     public enum SCENE_TYPE
     {
