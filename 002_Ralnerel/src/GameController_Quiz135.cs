@@ -41,11 +41,9 @@ public class GameController_Quiz135 : MonoBehaviour
 
     /// <summary>
     /// Indexed by (int)SCENE_TYPE, so the array must be at least as long as the number of enum
-    /// values up to the highest state that reads it. GameOver is 13 and GameEnd is 14, so with the
-    /// default length of 12 those lookups run past the end unless the inspector supplies a longer
-    /// array.
+    /// values up to the highest state that reads it; the default has one slot per state before Non.
     /// </summary>
-    public GameObject[] DialogData = new GameObject[12];
+    public GameObject[] DialogData = new GameObject[(int)SCENE_TYPE.Non];
 
     public SCENE_TYPE sceneType_Next = SCENE_TYPE.Non;
 
