@@ -62,7 +62,7 @@ public class Penguin_235C3_01 : MonoBehaviour
         // The fall starts once the rise ends (lobTime plus the same 0.3 s delay), returning inner
         // to its starting height.
         iTween.MoveBy(inner, iTween.Hash("y", 0 - lobHeight, "time", lobTime, "delay", lobTime + 0.3f, "easeType", iTween.EaseType.easeInCubic));
-        iTween.MoveTo(outer, iTween.Hash("position", targetPos, "time", lobTime, "delay", 0.3f, "easeType", iTween.EaseType.linear, "oncomplete", "JumpSuccess", "oncompletetarget", ((Component)this).gameObject));
+        iTween.MoveTo(outer, iTween.Hash("position", targetPos, "time", lobTime, "delay", 0.3f, "easeType", iTween.EaseType.linear, "oncomplete", "JumpSuccess", "oncompletetarget", this.gameObject));
     }
 
     /// <summary>
@@ -71,7 +71,7 @@ public class Penguin_235C3_01 : MonoBehaviour
     /// </summary>
     public virtual IEnumerator JumpSuccess()
     {
-        yield return (object)new WaitForSeconds(0.3f);
+        yield return new WaitForSeconds(0.3f);
         if (jumpCount <= 2)
         {
             Penguin_235C3_01 penguin_235C3_ = (Penguin_235C3_01)(object)this;
@@ -91,7 +91,7 @@ public class Penguin_235C3_01 : MonoBehaviour
     public virtual void GotoWalk(Vector3 targetPos)
     {
         aniWalkStart.SetActive(true);
-        iTween.MoveTo(outer, iTween.Hash("position", targetPos, "time", 3, "easeType", iTween.EaseType.linear, "oncomplete", "EndMove", "oncompletetarget", ((Component)this).gameObject));
+        iTween.MoveTo(outer, iTween.Hash("position", targetPos, "time", 3, "easeType", iTween.EaseType.linear, "oncomplete", "EndMove", "oncompletetarget", this.gameObject));
     }
 
     public virtual void EndMove()
@@ -156,12 +156,12 @@ public class GameController_235C3_02 : MonoBehaviour
     public virtual void HitObject(Transform t)
     {
         waitingMessageObject.WaitingStop();
-        if ((bool)((UnityEngine.Object)((Component)t.transform).gameObject))
+        if ((bool)t.transform.gameObject)
         {
-            string text = ((UnityEngine.Object)((Component)t.transform).gameObject).name.ToString();
+            string text = t.transform.gameObject.name.ToString();
             if (text == "npc_father_penguin")
             {
-                hitObject = ((Component)t.transform).gameObject;
+                hitObject = t.transform.gameObject;
                 soundSuccess.SetActive(true);
                 ((Penguin_235C3_02)hitObject.GetComponent(typeof(Penguin_235C3_02))).SetCollider(false);
                 successAction[0].SetActive(true);
@@ -170,7 +170,7 @@ public class GameController_235C3_02 : MonoBehaviour
             else if (text == "npc_mother_penguin")
             {
                 soundSuccess.SetActive(true);
-                hitObject = ((Component)t.transform).gameObject;
+                hitObject = t.transform.gameObject;
                 ((Penguin_235C3_02)hitObject.GetComponent(typeof(Penguin_235C3_02))).SetCollider(false);
                 successAction[1].SetActive(true);
                 _successCount++;
@@ -178,7 +178,7 @@ public class GameController_235C3_02 : MonoBehaviour
             else if (text == "npc_basic_penguin")
             {
                 soundFail.SetActive(true);
-                hitObject = ((Component)t.transform).gameObject;
+                hitObject = t.transform.gameObject;
                 ((Penguin_235C3_02)hitObject.GetComponent(typeof(Penguin_235C3_02))).AniWing();
             }
         }
@@ -211,13 +211,13 @@ public class GameController_235C3_02 : MonoBehaviour
     {
         int num = 0;
         int num2 = default(int);
-        int[] array = new int[((Array)penguinPoint).Length];
-        array = Shuffle(((Array)penguinPoint).Length);
-        for (num = 0; num < ((Array)array).Length; num++)
+        int[] array = new int[penguinPoint.Length];
+        array = Shuffle(penguinPoint.Length);
+        for (num = 0; num < array.Length; num++)
         {
             num2 = array[num];
-            ((Point_235C3_02)((Component)penguinPoint[num2]).GetComponent(typeof(Point_235C3_02))).SetPenguin(penguin[num].gameObject);
-            ((Penguin_235C3_02)penguin[num].GetComponent(typeof(Penguin_235C3_02))).SetPoint(((Component)penguinPoint[num2]).transform);
+            ((Point_235C3_02)penguinPoint[num2].GetComponent(typeof(Point_235C3_02))).SetPenguin(penguin[num].gameObject);
+            ((Penguin_235C3_02)penguin[num].GetComponent(typeof(Penguin_235C3_02))).SetPoint(penguinPoint[num2].transform);
         }
     }
 
@@ -308,7 +308,7 @@ public class Penguin_235C3_02 : MonoBehaviour
 
     public virtual void Start()
     {
-        myAni = (Animator)((Component)this).GetComponent(typeof(Animator));
+        myAni = (Animator)this.GetComponent(typeof(Animator));
     }
 
     public virtual void FixedUpdate()
@@ -319,40 +319,40 @@ public class Penguin_235C3_02 : MonoBehaviour
     public virtual void SetPoint(Transform t)
     {
         myPoint = t;
-        ((Component)this).gameObject.transform.position = myPoint.position;
-        ((Component)this).gameObject.transform.localRotation = myPoint.localRotation;
-        outPathPoint = ((Point_235C3_02)((Component)myPoint).GetComponent(typeof(Point_235C3_02))).GetPathPoint();
+        this.gameObject.transform.position = myPoint.position;
+        this.gameObject.transform.localRotation = myPoint.localRotation;
+        outPathPoint = ((Point_235C3_02)myPoint.GetComponent(typeof(Point_235C3_02))).GetPathPoint();
     }
 
     public virtual void SetCollider(bool b)
     {
-        if ((bool)(SphereCollider)((Component)this).gameObject.GetComponent(typeof(SphereCollider)))
+        if ((bool)(SphereCollider)this.gameObject.GetComponent(typeof(SphereCollider)))
         {
-            ((Collider)(SphereCollider)((Component)this).gameObject.GetComponent(typeof(SphereCollider))).enabled = b;
+            ((SphereCollider)this.gameObject.GetComponent(typeof(SphereCollider))).enabled = b;
         }
-        else if ((bool)(BoxCollider)((Component)this).gameObject.GetComponent(typeof(BoxCollider)))
+        else if ((bool)(BoxCollider)this.gameObject.GetComponent(typeof(BoxCollider)))
         {
-            ((Collider)(BoxCollider)((Component)this).gameObject.GetComponent(typeof(BoxCollider))).enabled = b;
+            ((BoxCollider)this.gameObject.GetComponent(typeof(BoxCollider))).enabled = b;
         }
     }
 
     public virtual void GetOut()
     {
-        iTween.LookTo(((Component)this).gameObject, iTween.Hash("looktarget", ((Component)outPathPoint[iter]).transform.position, "time", 0.5f));
-        float time = ((OutPoint_235C3_02)((Component)outPathPoint[iter]).gameObject.GetComponent(typeof(OutPoint_235C3_02))).GetTime();
+        iTween.LookTo(this.gameObject, iTween.Hash("looktarget", outPathPoint[iter].transform.position, "time", 0.5f));
+        float time = ((OutPoint_235C3_02)outPathPoint[iter].gameObject.GetComponent(typeof(OutPoint_235C3_02))).GetTime();
         // iter is post-incremented after being read here, so the callback continues at the next
         // point; each leg waits 0.5 s for the turn.
-        iTween.MoveTo(((Component)this).gameObject, iTween.Hash("position", ((Component)outPathPoint[iter++]).transform.position, "time", time, "easeType", iTween.EaseType.linear, "delay", 0.5f, "oncomplete", "NextMovePath", "oncompletetarget", ((Component)this).gameObject));
+        iTween.MoveTo(this.gameObject, iTween.Hash("position", outPathPoint[iter++].transform.position, "time", time, "easeType", iTween.EaseType.linear, "delay", 0.5f, "oncomplete", "NextMovePath", "oncompletetarget", this.gameObject));
     }
 
     public virtual void NextMovePath()
     {
         // Chain stops after the last path point.
-        if (iter < ((Array)outPathPoint).Length)
+        if (iter < outPathPoint.Length)
         {
-            iTween.LookTo(((Component)this).gameObject, iTween.Hash("looktarget", ((Component)outPathPoint[iter]).transform.position, "time", 0.5f));
-            float time = ((OutPoint_235C3_02)((Component)outPathPoint[iter]).gameObject.GetComponent(typeof(OutPoint_235C3_02))).GetTime();
-            iTween.MoveTo(((Component)this).gameObject, iTween.Hash("position", ((Component)outPathPoint[iter++]).transform.position, "time", time, "easeType", iTween.EaseType.linear, "delay", 0.5f, "oncomplete", "NextMovePath", "oncompletetarget", ((Component)this).gameObject));
+            iTween.LookTo(this.gameObject, iTween.Hash("looktarget", outPathPoint[iter].transform.position, "time", 0.5f));
+            float time = ((OutPoint_235C3_02)outPathPoint[iter].gameObject.GetComponent(typeof(OutPoint_235C3_02))).GetTime();
+            iTween.MoveTo(this.gameObject, iTween.Hash("position", outPathPoint[iter++].transform.position, "time", time, "easeType", iTween.EaseType.linear, "delay", 0.5f, "oncomplete", "NextMovePath", "oncompletetarget", this.gameObject));
         }
     }
 
@@ -459,7 +459,7 @@ public class ep236_C1_Game02LineRenderer : MonoBehaviour
 
     public virtual void Start()
     {
-        lineRenderer = (LineRenderer)((Component)this).gameObject.GetComponent(typeof(LineRenderer));
+        lineRenderer = (LineRenderer)this.gameObject.GetComponent(typeof(LineRenderer));
         lineRenderer.SetColors(c1, c2);
         lineRenderer.SetWidth(0.001f, 0.001f);
         lineRenderer.SetVertexCount(lengthOfLineRenderer);
@@ -505,9 +505,9 @@ public class ep239_C1_ButtonAlpha : MonoBehaviour
     public virtual void Alpha100()
     {
         float num = 1f;
-        Color color = ((Component)this).renderer.material.color;
+        Color color = this.renderer.material.color;
         color.a = num;
-        ((Component)this).renderer.material.color = color;
+        this.renderer.material.color = color;
         if (IsInvoking("Alpha64"))
         {
             CancelInvoke("Alpha64");
@@ -518,9 +518,9 @@ public class ep239_C1_ButtonAlpha : MonoBehaviour
     public virtual void Alpha64()
     {
         float num = 0.25f;
-        Color color = ((Component)this).renderer.material.color;
+        Color color = this.renderer.material.color;
         color.a = num;
-        ((Component)this).renderer.material.color = color;
+        this.renderer.material.color = color;
     }
 
     public virtual void Main()

@@ -44,7 +44,7 @@ public class GuidePlan_235C3_01 : MonoBehaviour
         {
             CancelInvoke("FlickerOn");
         }
-        ((Renderer)(MeshRenderer)((Component)this).GetComponent(typeof(MeshRenderer))).enabled = true;
+        ((MeshRenderer)this.GetComponent(typeof(MeshRenderer))).enabled = true;
     }
 
     public virtual void Off()
@@ -57,18 +57,18 @@ public class GuidePlan_235C3_01 : MonoBehaviour
         {
             CancelInvoke("FlickerOn");
         }
-        ((Renderer)(MeshRenderer)((Component)this).GetComponent(typeof(MeshRenderer))).enabled = false;
+        ((MeshRenderer)this.GetComponent(typeof(MeshRenderer))).enabled = false;
     }
 
     public virtual void FlickerOn()
     {
-        ((Renderer)(MeshRenderer)((Component)this).GetComponent(typeof(MeshRenderer))).enabled = true;
+        ((MeshRenderer)this.GetComponent(typeof(MeshRenderer))).enabled = true;
         Invoke("FlickerOff", time);
     }
 
     public virtual void FlickerOff()
     {
-        ((Renderer)(MeshRenderer)((Component)this).GetComponent(typeof(MeshRenderer))).enabled = false;
+        ((MeshRenderer)this.GetComponent(typeof(MeshRenderer))).enabled = false;
         Invoke("FlickerOn", time);
     }
 
@@ -120,8 +120,8 @@ public class Object_235C3_01 : MonoBehaviour
         // The collider stays off during the move back and returns in the oncomplete callback, so
         // the piece cannot be grabbed mid-flight.
         SetCollider(false);
-        iTween.MoveTo(((Component)this).gameObject, iTween.Hash("position", baseTransform.position, "time", moveSpeed, "oncomplete", "CompleteGotoBasePosition", "oncompletetarget", ((Component)this).gameObject));
-        iTween.ScaleTo(((Component)this).gameObject, iTween.Hash("scale", baseTransform.localScale, "time", moveSpeed, "easetype", iTween.EaseType.linear));
+        iTween.MoveTo(this.gameObject, iTween.Hash("position", baseTransform.position, "time", moveSpeed, "oncomplete", "CompleteGotoBasePosition", "oncompletetarget", this.gameObject));
+        iTween.ScaleTo(this.gameObject, iTween.Hash("scale", baseTransform.localScale, "time", moveSpeed, "easetype", iTween.EaseType.linear));
     }
 
     public virtual void SetBasePosition(Transform t)
@@ -148,13 +148,13 @@ public class Object_235C3_01 : MonoBehaviour
         // Undoes the CoreUp lift from HitObject before the piece lands.
         CoreDown();
         // Travel takes a tenth of moveSpeed: 0.3 * 0.1 = 0.03 s.
-        iTween.MoveTo(((Component)this).gameObject, iTween.Hash("position", v, "time", moveSpeed * 0.1f, "easeType", iTween.EaseType.linear));
-        iTween.RotateTo(((Component)this).gameObject, iTween.Hash("y", 13f, "time", moveSpeed * 0.1f, "easeType", iTween.EaseType.linear));
+        iTween.MoveTo(this.gameObject, iTween.Hash("position", v, "time", moveSpeed * 0.1f, "easeType", iTween.EaseType.linear));
+        iTween.RotateTo(this.gameObject, iTween.Hash("y", 13f, "time", moveSpeed * 0.1f, "easeType", iTween.EaseType.linear));
     }
 
     public virtual void Ready()
     {
-        iTween.RotateTo(((Component)this).gameObject, iTween.Hash("x", 0, "y", 270, "z", 0, "time", 0.15f, "easeType", iTween.EaseType.linear));
+        iTween.RotateTo(this.gameObject, iTween.Hash("x", 0, "y", 270, "z", 0, "time", 0.15f, "easeType", iTween.EaseType.linear));
     }
 
     /// <summary>
@@ -162,8 +162,8 @@ public class Object_235C3_01 : MonoBehaviour
     /// </summary>
     public virtual void DropObject()
     {
-        ((Component)this).transform.position = baseTransform.position;
-        ((Component)this).transform.localRotation = baseTransform.localRotation;
+        this.transform.position = baseTransform.position;
+        this.transform.localRotation = baseTransform.localRotation;
         SetCollider(true);
     }
 
@@ -174,13 +174,13 @@ public class Object_235C3_01 : MonoBehaviour
             case ObjectType_235C301.circle:
             case ObjectType_235C301.cube:
             case ObjectType_235C301.FallenCylinder:
-                iTween.MoveBy(((Component)core).gameObject, iTween.Hash("y", upValue, "time", moveSpeed, "islocal", true));
+                iTween.MoveBy(core.gameObject, iTween.Hash("y", upValue, "time", moveSpeed, "islocal", true));
                 break;
             default:
                 // Cylinder lifts along local z, which points upward after its 270° x rotation.
                 if (type == ObjectType_235C301.cylinder)
                 {
-                    iTween.MoveBy(((Component)core).gameObject, iTween.Hash("z", upValue, "time", moveSpeed, "islocal", true));
+                    iTween.MoveBy(core.gameObject, iTween.Hash("z", upValue, "time", moveSpeed, "islocal", true));
                 }
                 break;
         }
@@ -189,26 +189,26 @@ public class Object_235C3_01 : MonoBehaviour
     public virtual void CoreDown()
     {
         // Lowers in world y by upValue without tweening, whereas CoreUp tweens in local space.
-        float y = ((Component)core).transform.position.y - upValue;
-        Vector3 position = ((Component)core).transform.position;
+        float y = core.transform.position.y - upValue;
+        Vector3 position = core.transform.position;
         position.y = y;
-        ((Component)core).transform.position = position;
+        core.transform.position = position;
     }
 
     public virtual void SetCollider(bool b)
     {
         // Only the first collider type found on core is toggled.
-        if ((bool)(SphereCollider)((Component)core).gameObject.GetComponent(typeof(SphereCollider)))
+        if ((bool)(SphereCollider)core.gameObject.GetComponent(typeof(SphereCollider)))
         {
-            ((Collider)(SphereCollider)((Component)core).gameObject.GetComponent(typeof(SphereCollider))).enabled = b;
+            ((SphereCollider)core.gameObject.GetComponent(typeof(SphereCollider))).enabled = b;
         }
-        else if ((bool)(BoxCollider)((Component)core).gameObject.GetComponent(typeof(BoxCollider)))
+        else if ((bool)(BoxCollider)core.gameObject.GetComponent(typeof(BoxCollider)))
         {
-            ((Collider)(BoxCollider)((Component)core).gameObject.GetComponent(typeof(BoxCollider))).enabled = b;
+            ((BoxCollider)core.gameObject.GetComponent(typeof(BoxCollider))).enabled = b;
         }
-        else if ((bool)(MeshCollider)((Component)core).gameObject.GetComponent(typeof(MeshCollider)))
+        else if ((bool)(MeshCollider)core.gameObject.GetComponent(typeof(MeshCollider)))
         {
-            ((Collider)(MeshCollider)((Component)core).gameObject.GetComponent(typeof(MeshCollider))).enabled = b;
+            ((MeshCollider)core.gameObject.GetComponent(typeof(MeshCollider))).enabled = b;
         }
     }
 

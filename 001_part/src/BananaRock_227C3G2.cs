@@ -37,7 +37,7 @@ public class BananaRock_227C3G2 : MonoBehaviour
 							dustEffect.transform.position.y,
 							dustEffect.transform.position.z),
 							Quaternion.Euler(new Vector3(282,0,0))
-							)as GameObject;
+							);
 		dustEffInstante.SetActive(true);
 		myHitCount--;
 		waitMessage.WaitingRestart();

@@ -124,7 +124,7 @@ public class CbCheckItem02_304 : CbCheckItemBase {
 	public override void SuccessStep () {
 		// The effect spawns at the ray origin shifted 5 units along world z, placing it in front
 		// of a camera that looks down +z.
-		GameObject touchEff = (GameObject)Instantiate(eff_touch, new Vector3(ray.origin.x, ray.origin.y, ray.origin.z + 5), Quaternion.identity);
+		GameObject touchEff = Instantiate(eff_touch, new Vector3(ray.origin.x, ray.origin.y, ray.origin.z + 5), Quaternion.identity);
 		touchEff.SetActive(true);
 		
 		base.SuccessStep();

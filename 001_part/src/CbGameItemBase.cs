@@ -588,7 +588,7 @@ public class CbGameItemBase : MonoBehaviour {
 	{
 		// The hit object must be the entry at CurrentCount. CurrentCount has to be below
 		// checkItems.Count here, or the list indexer throws.
-		if((GameObject)checkItems[CurrentCount] == hitObject)
+		if(checkItems[CurrentCount] == hitObject)
 			return true;
 		else
 			return false;

@@ -58,7 +58,7 @@ public class CbGameItem_Main_101c1 : CbGameItemBase {
         // [A, null, B], A gets 0 and B gets 1.
         foreach (GameObject obj in checkItems)
         {
-            item = (GameObject)obj;
+            item = obj;
             if (item != null)
             {
                 item.SetActive(true);
@@ -70,7 +70,7 @@ public class CbGameItem_Main_101c1 : CbGameItemBase {
         }
         foreach (GameObject obj in dragItems)
         {
-            item = (GameObject)obj;
+            item = obj;
             if (item != null)
             {
                 item.SendMessage("DynamicSetGameItem", this.gameObject, SendMessageOptions.DontRequireReceiver);
@@ -79,7 +79,7 @@ public class CbGameItem_Main_101c1 : CbGameItemBase {
         }
         // Success effects are only reset. They are not rebound to this game item.
         foreach (GameObject obj in success_InteractionItems) {
-            item = (GameObject)obj;
+            item = obj;
 
             if (item != null)
             {

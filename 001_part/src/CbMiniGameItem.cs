@@ -323,7 +323,7 @@ public class CbMiniGameItem : MonoBehaviour
 		if (success_InteractionItems != null && success_InteractionItems.Count != 0 && CurrentCount < success_InteractionItems.Count)
 		{
 			Debug.Log("success_InteractionItems [" + CurrentCount + "] = " + success_InteractionItems[CurrentCount]);
-			(success_InteractionItems[CurrentCount] as GameObject).BroadcastMessage("ActionStart",SendMessageOptions.DontRequireReceiver);	
+			success_InteractionItems[CurrentCount].BroadcastMessage("ActionStart",SendMessageOptions.DontRequireReceiver);	
 		}
 			
 		
@@ -370,7 +370,7 @@ public class CbMiniGameItem : MonoBehaviour
 		if (fail_InteractionItems != null && fail_InteractionItems.Count != 0 && CurrentCount < fail_InteractionItems.Count)
 		{
 			Debug.Log("fail_InteractionItems [" + CurrentCount + "] = " + fail_InteractionItems[CurrentCount]);
-			(fail_InteractionItems[CurrentCount] as GameObject).BroadcastMessage("ActionStart",SendMessageOptions.DontRequireReceiver);	
+			fail_InteractionItems[CurrentCount].BroadcastMessage("ActionStart",SendMessageOptions.DontRequireReceiver);	
 		}
 		
 		bFailStep=true;

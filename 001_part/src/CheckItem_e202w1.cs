@@ -61,7 +61,7 @@ public class CheckItem_e202w1 : CbCheckItemBase {
     }
 
     public override void OnTriggerEnter(Collider other) {
-        if (dragItem != (GameObject)null) {
+        if (dragItem != null) {
             // A second, different item entering clears the held reference, so nothing is checked
             // until both leave and one comes back.
             if (dragItem.name != other.gameObject.name) {

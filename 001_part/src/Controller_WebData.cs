@@ -88,7 +88,7 @@ public class Controller_WebData : MonoBehaviour
 		Dictionary<string, object> dic = new Dictionary<string, object>();
 		dic.Add("receipt-data", signature);
 		dic.Add("password", World.sharedSecretKey);
-		string data = MiniJSON.Json.Serialize((object)dic);
+		string data = MiniJSON.Json.Serialize(dic);
 		byte[] postData = Encoding.Default.GetBytes(data);
 		string url = "https://buy.itunes.apple.com/verifyReceipt";
 		WWW www = new WWW(url, postData);
@@ -122,7 +122,7 @@ public class Controller_WebData : MonoBehaviour
 		dic.Add("e000", 1111);
 		dic.Add("e000Gift", 222);
 		dic.Add("e000GiftBox", 111);
-		string data = MiniJSON.Json.Serialize((object)dic);
+		string data = MiniJSON.Json.Serialize(dic);
 		WWWForm form = new WWWForm();
 		form.AddField("udid", SystemInfo.deviceUniqueIdentifier);
 		form.AddField("gamedata", data);
@@ -217,7 +217,7 @@ public class Controller_WebData : MonoBehaviour
 					obj6 = (string) RuntimeServices.Coerce(obj6, typeof(string));
 				}
 				gameData = (string)obj6;
-				gameObject.SendMessage("NetworkMessagePopUp", (object) gameData, SendMessageOptions.DontRequireReceiver);
+				gameObject.SendMessage("NetworkMessagePopUp", gameData, SendMessageOptions.DontRequireReceiver);
 			}
 		}
 	}
@@ -424,9 +424,9 @@ public class Controller_WebData : MonoBehaviour
 						typeof(Dictionary<string, object>));
 				}
 				dict_GameData2 = ((Dictionary<string, object>) obj4);
-				PlayerPrefs.SetInt("infoCount", int.Parse((string)((string)dict_GameData2["episode_list_count"])));
-				Debug.Log(RuntimeServices.op_Addition("infoCount: ", int.Parse((string)((string)dict_GameData2["episode_list_count"]))));
-				count = (int.Parse((string)((string)dict_GameData2["episode_list_count"])));
+				PlayerPrefs.SetInt("infoCount", int.Parse((string)dict_GameData2["episode_list_count"]));
+				Debug.Log(RuntimeServices.op_Addition("infoCount: ", int.Parse((string)dict_GameData2["episode_list_count"])));
+				count = (int.Parse((string)dict_GameData2["episode_list_count"]));
 				List<object> tempList = dict_GameData2["items"] as List<object>;
 				int count_item = 0;
 				for (index = 0; index < count; index++)
@@ -441,7 +441,7 @@ public class Controller_WebData : MonoBehaviour
 					}
 					dict_GameData3 = ((Dictionary<string, object>) obj5);
 					World.DoraXmlData info = new World.DoraXmlData();
-					info.id = (int.Parse((string)((string)dict_GameData3["episode_schedule_id"]))) - 1;
+					info.id = (int.Parse((string)dict_GameData3["episode_schedule_id"])) - 1;
 					info.name = ((string)dict_GameData3["unity_path"]);
 					info.version = RuntimeServices.UnboxInt32(dict_GameData3["unity_version"]);
 					if (RuntimeServices.EqualityOperator(dict_GameData3["enable_flag"], "y"))
@@ -468,7 +468,7 @@ public class Controller_WebData : MonoBehaviour
 					{
 						info.buyEpisode = 0;
 					}
-					IEnumerator enumerator = UnityRuntimeServices.GetEnumerator((object)(dict_GameData3["user_data"] as List<object>));
+					IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(dict_GameData3["user_data"] as List<object>);
 					while (enumerator.MoveNext())
 					{
 						object category = enumerator.Current;
@@ -481,11 +481,11 @@ public class Controller_WebData : MonoBehaviour
 								typeof(Dictionary<string, object>));
 						}
 						dict_GameData4 = ((Dictionary<string, object>)obj6);
-						UnityRuntimeServices.Update(enumerator, (object)((object)category));
+						UnityRuntimeServices.Update(enumerator, category);
 						if (RuntimeServices.EqualityOperator(dict_GameData4["category_gb"], "lvl1") || RuntimeServices.EqualityOperator(dict_GameData4["category_gb"], "lvl2"))
 						{
 							info.name_English = ((string)dict_GameData4["unity_path"]);
-							info.version_English = (int.Parse((string)((string)dict_GameData4["unity_version"])));
+							info.version_English = (int.Parse((string)dict_GameData4["unity_version"]));
 						}
 					}
 					World.DoraXmlInfos.Add(info);
@@ -540,7 +540,7 @@ public class Controller_WebData : MonoBehaviour
 									obj9,
 									typeof(string));
 							}
-							World.currentEnglishIndex = (int.Parse((string)((string)obj9)) - 2);
+							World.currentEnglishIndex = (int.Parse((string)obj9) - 2);
 							PlayerPrefs.SetInt("currentEnglishIndex", World.currentEnglishIndex);
 						}
 						else if (RuntimeServices.EqualityOperator(dict_GameData5["category_gb"], "lvl2"))
@@ -564,7 +564,7 @@ public class Controller_WebData : MonoBehaviour
 									obj11,
 									typeof(string));
 							}
-							World.currentEnglishIndex = (int.Parse((string)((string)obj11)) - 2);
+							World.currentEnglishIndex = (int.Parse((string)obj11) - 2);
 							PlayerPrefs.SetInt("currentEnglishIndex", World.currentEnglishIndex);
 						}
 					}
@@ -588,7 +588,7 @@ public class Controller_WebData : MonoBehaviour
 					obj12 = (string) RuntimeServices.Coerce(obj12, typeof(string));
 				}
 				gameData = (string)obj12;
-				gameObject.SendMessage("NetworkMessagePopUp", (object) gameData, SendMessageOptions.DontRequireReceiver);
+				gameObject.SendMessage("NetworkMessagePopUp", gameData, SendMessageOptions.DontRequireReceiver);
 			}
 		}
 	}
@@ -700,7 +700,7 @@ public class Controller_WebData : MonoBehaviour
 			if (gameData == "success")
 			{
 				Debug.Log("Process_BuyEpisode ");
-				Debug.Log(((object)dict_GameData["message"]));
+				Debug.Log(dict_GameData["message"]);
 			}
 			else if (gameData == "failure")
 			{
@@ -710,7 +710,7 @@ public class Controller_WebData : MonoBehaviour
 					obj4 = (string) RuntimeServices.Coerce(obj4, typeof(string));
 				}
 				gameData = (string)obj4;
-				gameObject.SendMessage("NetworkMessagePopUp", (object) gameData, SendMessageOptions.DontRequireReceiver);
+				gameObject.SendMessage("NetworkMessagePopUp", gameData, SendMessageOptions.DontRequireReceiver);
 			}
 		}
 	}
@@ -805,7 +805,7 @@ public class Controller_WebData : MonoBehaviour
 			if (gameData == "success")
 			{
 				Debug.Log("Process_DownloadComplete ");
-				Debug.Log(((object)dict_GameData["message"]));
+				Debug.Log(dict_GameData["message"]);
 			}
 			else if (gameData == "failure")
 			{
@@ -815,7 +815,7 @@ public class Controller_WebData : MonoBehaviour
 					obj4 = (string) RuntimeServices.Coerce(obj4, typeof(string));
 				}
 				gameData = (string)obj4;
-				gameObject.SendMessage("NetworkMessagePopUp", (object) gameData, SendMessageOptions.DontRequireReceiver);
+				gameObject.SendMessage("NetworkMessagePopUp", gameData, SendMessageOptions.DontRequireReceiver);
 			}
 		}
 	}
@@ -902,7 +902,7 @@ public class Controller_WebData : MonoBehaviour
 			if (gameData == "success")
 			{
 				Debug.Log("Process_EnglishLevel ");
-				Debug.Log(((object)dict_GameData["message"]));
+				Debug.Log(dict_GameData["message"]);
 			}
 			else if (gameData == "failure")
 			{
@@ -912,7 +912,7 @@ public class Controller_WebData : MonoBehaviour
 					obj4 = (string) RuntimeServices.Coerce(obj4, typeof(string));
 				}
 				gameData = (string)obj4;
-				gameObject.SendMessage("NetworkMessagePopUp", (object) gameData, SendMessageOptions.DontRequireReceiver);
+				gameObject.SendMessage("NetworkMessagePopUp", gameData, SendMessageOptions.DontRequireReceiver);
 			}
 		}
 	}
@@ -987,7 +987,7 @@ public class Controller_WebData : MonoBehaviour
 			if (gameData == "success")
 			{	
 				Debug.Log("Process_ModifyPassword ");
-				Debug.Log(((object)dict_GameData["message"]));
+				Debug.Log(dict_GameData["message"]);
 				World.login_Password = password;
 				PlayerPrefs.SetString("login_Password", password);
 				gameObject.SendMessage("NoticeMessagePopUp", "Your password has been changed.", SendMessageOptions.DontRequireReceiver);
@@ -1000,7 +1000,7 @@ public class Controller_WebData : MonoBehaviour
 					obj4 = (string) RuntimeServices.Coerce(obj4, typeof(string));
 				}
 				gameData = (string)obj4;
-				gameObject.SendMessage("NetworkMessagePopUp", (object) gameData, SendMessageOptions.DontRequireReceiver);
+				gameObject.SendMessage("NetworkMessagePopUp", gameData, SendMessageOptions.DontRequireReceiver);
 			}
 		}
 	}
@@ -1072,7 +1072,7 @@ public class Controller_WebData : MonoBehaviour
 			if (gameData == "success")
 			{	
 				Debug.Log("Process_SendEmail ");
-				Debug.Log(((object)dict_GameData["message"]));
+				Debug.Log(dict_GameData["message"]);
 				gameObject.SendMessage("NoticeMessagePopUp", "You will receive a new password via e-mail.\n Log in with your new password first,\nthen you can change password.", SendMessageOptions.DontRequireReceiver);
 			}
 			else if (gameData == "failure")
@@ -1083,7 +1083,7 @@ public class Controller_WebData : MonoBehaviour
 					obj4 = (string) RuntimeServices.Coerce(obj4, typeof(string));
 				}
 				gameData = (string)obj4;
-				gameObject.SendMessage("NetworkMessagePopUp", (object) gameData, SendMessageOptions.DontRequireReceiver);
+				gameObject.SendMessage("NetworkMessagePopUp", gameData, SendMessageOptions.DontRequireReceiver);
 			}
 		}
 	}

@@ -35,9 +35,9 @@ public class CreateFlowerBehaviour : MonoBehaviour {
 	/// </summary>
 	public virtual void CreateFlower (){
 		
-		GameObject createFlower = (GameObject)Instantiate(flower[Random.Range(0 , flower.Length)] , 
-		new Vector3( startPoint.position.x , startPoint.position.y , startPoint.position.z) , 
-		Quaternion.Euler(new Vector3(270,0,0)));
+		GameObject createFlower = Instantiate(flower[Random.Range(0, flower.Length)],
+        new Vector3(startPoint.position.x, startPoint.position.y, startPoint.position.z),
+        Quaternion.Euler(new Vector3(270, 0, 0)));
 		
 		
 		float yPoint = Random.Range(minY ,maxY);
@@ -66,10 +66,10 @@ public class CreateFlowerBehaviour : MonoBehaviour {
 		if(yPoint >= maxY - 0.3f) {
 		//Big
 		
-			grass = (GameObject)Instantiate(bigGrass ,
-			new Vector3( startPoint.position.x , startPoint.position.y + 0.8f, 
-			startPoint.position.z - 0.02f)
-			, Quaternion.Euler(new Vector3(270,180,0)));
+			grass = Instantiate(bigGrass,
+            new Vector3(startPoint.position.x, startPoint.position.y + 0.8f,
+            startPoint.position.z - 0.02f)
+            , Quaternion.Euler(new Vector3(270, 180, 0)));
 		 
 		}else if(yPoint > minY+0.3f && yPoint < maxY - 0.3f) {
 		//Deafult -- (normalGrass[0]) with another fungus
@@ -77,10 +77,10 @@ public class CreateFlowerBehaviour : MonoBehaviour {
 			var randomPoisoning = Random.Range(0 , normalGrass.Length);
 
 
-			grass = (GameObject)Instantiate(normalGrass[randomPoisoning] ,
-			new Vector3( startPoint.position.x , startPoint.position.y + 0.8f, 
-			startPoint.position.z - 0.02f)
-			, Quaternion.Euler(new Vector3(270,180,0)));
+			grass = Instantiate(normalGrass[randomPoisoning],
+            new Vector3(startPoint.position.x, startPoint.position.y + 0.8f,
+            startPoint.position.z - 0.02f)
+            , Quaternion.Euler(new Vector3(270, 180, 0)));
 			
 			//let poisoning mushroom at an interval 
 			if(randomPoisoning == 0)
@@ -94,10 +94,10 @@ public class CreateFlowerBehaviour : MonoBehaviour {
 		}else{
 		//Small
 		
-			grass = (GameObject)Instantiate(smallGrass ,
-			new Vector3( startPoint.position.x , startPoint.position.y + 0.8f, 
-			startPoint.position.z - 0.02f)
-			, Quaternion.Euler(new Vector3(270,180,0)));
+			grass = Instantiate(smallGrass,
+            new Vector3(startPoint.position.x, startPoint.position.y + 0.8f,
+            startPoint.position.z - 0.02f)
+            , Quaternion.Euler(new Vector3(270, 180, 0)));
 		
 		}
 		

@@ -27,15 +27,15 @@ public class Create_227C2 : MonoBehaviour
 		switch (rand)
 		{
 			case 0:
-				ufo = (GameObject)Instantiate(obstacle[rand], new Vector3(startPoint.position.x, startPoint.position.y, startPoint.position.z), Quaternion.Euler(new Vector3(270, 0, 0)));
+				ufo = Instantiate(obstacle[rand], new Vector3(startPoint.position.x, startPoint.position.y, startPoint.position.z), Quaternion.Euler(new Vector3(270, 0, 0)));
 				soundCreate[rand].SetActive(true);
 				break;
 			case 1:
-				ufo = (GameObject)Instantiate(obstacle[rand], new Vector3(startPoint.position.x - 2.3f, startPoint.position.y - 1f, startPoint.position.z), Quaternion.Euler(new Vector3(270, 0, 0)));
+				ufo = Instantiate(obstacle[rand], new Vector3(startPoint.position.x - 2.3f, startPoint.position.y - 1f, startPoint.position.z), Quaternion.Euler(new Vector3(270, 0, 0)));
 				soundCreate[rand].SetActive(true);
 				break;
 			default:
-				ufo = (GameObject)Instantiate(obstacle[rand], new Vector3(startPoint.position.x, startPoint.position.y, startPoint.position.z), Quaternion.Euler(new Vector3(270, 0, 0)));
+				ufo = Instantiate(obstacle[rand], new Vector3(startPoint.position.x, startPoint.position.y, startPoint.position.z), Quaternion.Euler(new Vector3(270, 0, 0)));
 				soundCreate[rand].SetActive(true);
 				break;
 		}

@@ -136,7 +136,7 @@ public class DragHandeler_with111_JS : MonoBehaviour
 	public void Get_Screen_Rate()
 	{
 		float ratio;
-		ratio = (float)Screen.width / (float)Screen.height;
+		ratio = Screen.width / (float)Screen.height;
 		
 		// The ratio is width/height, so these are portrait ranges. For example, 768/1024 = 0.75
 		// gives 4x3, 720/1280 = 0.5625 gives 16x9, and 800/1280 = 0.625 gives 16x10. Anything else

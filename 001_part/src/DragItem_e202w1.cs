@@ -56,7 +56,7 @@ public class DragItem_e202w1 : MonoBehaviour {
     }
 
     public virtual void ResetPos() {
-        if (myTransform != (Transform)null)
+        if (myTransform != null)
             myTransform.localPosition = originPos;
     }
 
@@ -71,7 +71,7 @@ public class DragItem_e202w1 : MonoBehaviour {
         if (canMove) {
             if (Input.GetMouseButtonUp(0)) {
                 pressSound.SetActive(false);
-                if (temp != (GameObject)null) {
+                if (temp != null) {
                     Vector3 v;
                     v = temp.transform.position;
                     // Puts the pressed item back to z 0 before it returns to its start position.
@@ -79,7 +79,7 @@ public class DragItem_e202w1 : MonoBehaviour {
                     temp.transform.position = v;
                     temp = null;
                 }
-                if (release != (GameObject)null)
+                if (release != null)
                     release.SendMessage("ActionStart", SendMessageOptions.DontRequireReceiver);
 
                 canMove = false;
@@ -101,12 +101,12 @@ public class DragItem_e202w1 : MonoBehaviour {
                         v2.z = -0.1f;
                         hit.transform.position = v2;
                         pressSound.SetActive(true);
-                        if (press != (GameObject)null)
+                        if (press != null)
                             press.SendMessage("ActionStart", SendMessageOptions.DontRequireReceiver);
 
                         canMove = true;
 
-                        if (sound_Click != (AudioSource)null)
+                        if (sound_Click != null)
                             sound_Click.Play();
                     }
                 }

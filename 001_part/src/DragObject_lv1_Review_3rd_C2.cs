@@ -50,7 +50,7 @@ public class DragObject_lv1_Review_3rd_C2 : MonoBehaviour
 	{
 		gameObject.SetActive(false);
 		// Goals without a success point still advance the game.
-		if ((UnityEngine.Object)successPoint != (UnityEngine.Object)null)
+		if (successPoint != null)
 		{
 			successPoint.SendMessage("SetEnableSuccessObject");
 			successPoint.SendMessage("SetDisableGuideObject");
@@ -63,15 +63,15 @@ public class DragObject_lv1_Review_3rd_C2 : MonoBehaviour
 		// Only the first collider found, in order sphere, box, mesh, is toggled.
 		if ((bool)((SphereCollider)gameObject.GetComponent(typeof(SphereCollider))))
 		{
-			((Collider)(SphereCollider)gameObject.GetComponent(typeof(SphereCollider))).enabled = b;
+			((SphereCollider)gameObject.GetComponent(typeof(SphereCollider))).enabled = b;
 		}
 		else if ((bool)((BoxCollider)gameObject.GetComponent(typeof(BoxCollider))))
 		{
-			((Collider)(BoxCollider)gameObject.GetComponent(typeof(BoxCollider))).enabled = b;
+			((BoxCollider)gameObject.GetComponent(typeof(BoxCollider))).enabled = b;
 		}
 		else if ((bool)((MeshCollider)gameObject.GetComponent(typeof(MeshCollider))))
 		{
-			((Collider)(MeshCollider)gameObject.GetComponent(typeof(MeshCollider))).enabled = b;
+			((MeshCollider)gameObject.GetComponent(typeof(MeshCollider))).enabled = b;
 		}
 	}
 

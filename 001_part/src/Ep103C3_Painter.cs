@@ -24,7 +24,7 @@ public class Ep103C3_Painter : MonoBehaviour
 		{
 			if (clone_ClearTexture != null)
 				Destroy(clone_ClearTexture);
-			clone_ClearTexture = (Texture2D)Instantiate(clearTex, new Vector3(0, 0, 0), Quaternion.identity);
+			clone_ClearTexture = Instantiate(clearTex, new Vector3(0, 0, 0), Quaternion.identity);
 			if (obj_ClearPlane != null)
 				obj_ClearPlane.renderer.material.mainTexture = clone_ClearTexture;
 			for (int i = 0; i < obj_ClearPlanes.Length; i++)

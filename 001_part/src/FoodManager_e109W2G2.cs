@@ -32,7 +32,7 @@ public class FoodManager_e109W2G2 : MonoBehaviour
 	{
 		int i = Random.Range (0, food.Length);
 		// The copy is placed on the chosen template, whose own active state is left unchanged.
-		GameObject g = Instantiate (food [i].gameObject, food [i].gameObject.transform.position, food [i].gameObject.transform.rotation) as GameObject;
+		GameObject g = Instantiate (food [i].gameObject, food [i].gameObject.transform.position, food [i].gameObject.transform.rotation);
 		g.gameObject.SetActive (true);
 		
 		g.SendMessage ("MoveStart");

@@ -91,12 +91,12 @@ public class GameController : MonoBehaviour {
 		
 		
 			//Hit effect
-	   GameObject hitFlowerEffect = (GameObject)Instantiate(getEffect[0] , new Vector3(targetFlower.position.x - 0.1f , targetFlower.position.y + 1f , targetFlower.position.z) , Quaternion.identity);
+	   GameObject hitFlowerEffect = Instantiate(getEffect[0], new Vector3(targetFlower.position.x - 0.1f, targetFlower.position.y + 1f, targetFlower.position.z), Quaternion.identity);
 	   
 	   // The hive cell lights through PlayHiveEffect only when this 1 s tween completes.
 	   iTween.MoveTo(hitFlowerEffect.gameObject , iTween.Hash("position" , hiveCell[completeCount].gameObject.transform.position , "time" , 1f , "delay" , 0f , "islocal" , false , "easeType" , iTween.EaseType.easeOutCirc, "oncomplete" , "PlayHiveEffect", "oncompletetarget" , gameObject));
 	   
-	   	GameObject hitStar = (GameObject)Instantiate(getEffect[1] , new Vector3(targetFlower.position.x - 0.25f , targetFlower.position.y + 1.3f , targetFlower.position.z) , getEffect[1].transform.rotation);
+	   	GameObject hitStar = Instantiate(getEffect[1], new Vector3(targetFlower.position.x - 0.25f, targetFlower.position.y + 1.3f, targetFlower.position.z), getEffect[1].transform.rotation);
 		
 		hitStar.SetActive(true);
 	   

@@ -64,7 +64,7 @@ public class GameController2 : MonoBehaviour {
 	
 	public virtual void End (){
 		OffTouchEnable();
-		(followObject as Component).SendMessage("DeleteLine");
+		followObject.SendMessage("DeleteLine");
 		
 		completeSound.SetActive(true);
 		dialogEnd.SetActive(true);
@@ -87,7 +87,7 @@ public class GameController2 : MonoBehaviour {
 			waitingMessageObject.WaitingStart();
 			
 			followObject.transform.position = Vector3.zero;
-			(followObject as Component).SendMessage("DefaultSetLine");
+			followObject.SendMessage("DefaultSetLine");
 			
 			if(!isSuccess)
 			{
@@ -190,7 +190,7 @@ public class GameController2 : MonoBehaviour {
 			onMouseDrag = false;
 			followObject.transform.position = Vector3.zero;
 			
-			(followObject as Component).SendMessage("DefaultSetLine");
+			followObject.SendMessage("DefaultSetLine");
 		}
 		
 	}

@@ -259,7 +259,7 @@ public class GameController_206C2 : MonoBehaviour
 		{
 			case "figure" :
 			{
-			    GameObject theEffect = (GameObject) Instantiate(figureEffect, v, figureEffect.gameObject.transform.rotation);
+			    GameObject theEffect = Instantiate(figureEffect, v, figureEffect.gameObject.transform.rotation);
 			    theEffect.SetActive( true );  
 			    // Figure effects live 5 seconds and the finish effect 1 second before being
 			    // destroyed.
@@ -268,7 +268,7 @@ public class GameController_206C2 : MonoBehaviour
 			}				
 			case "finish" :
 			{
-			    GameObject theEffect = (GameObject) Instantiate(completeEffect, v, Quaternion.identity);
+			    GameObject theEffect = Instantiate(completeEffect, v, Quaternion.identity);
 				sound_Complete.SetActive(true); 
 				theEffect.SetActive( true );  
 				Destroy(theEffect, 1);		

@@ -270,7 +270,7 @@ public class GameController_210C3 : MonoBehaviour
 				perfumeFeedback[target.gameObject.GetComponent<ItemController_210C3>().Get_Id()].SetActive(true);
 
 				target.SendMessage("Goto_DressPosition", cameraCenterPosition.position);
-				perfume = target.gameObject as GameObject;
+				perfume = target.gameObject;
 				iTween.ScaleTo(perfume, new Vector3(0.5f, 0.5f, 0.5f), 0.5f);
 				Out();
 

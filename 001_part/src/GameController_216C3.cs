@@ -314,7 +314,7 @@ public class GameController_216C3 : MonoBehaviour
 
                     objPrefabs = myPrefabs[i];
 
-                    objTemp = (GameObject)Instantiate(objPrefabs, new Vector3(0, 0, 0), objPrefabs.gameObject.transform.rotation);
+                    objTemp = Instantiate(objPrefabs, new Vector3(0, 0, 0), objPrefabs.gameObject.transform.rotation);
                     // The prefab root sits at the origin and only its first child is moved. That
                     // child's name is what HitObject and the fugu check match against.
                     temp = objTemp.transform.GetChild(0).gameObject;
@@ -327,7 +327,7 @@ public class GameController_216C3 : MonoBehaviour
 
                     objPrefabs = myPrefabs[i];
 
-                    objTemp = (GameObject)Instantiate(objPrefabs, new Vector3(0, 0, 0), objPrefabs.gameObject.transform.rotation);
+                    objTemp = Instantiate(objPrefabs, new Vector3(0, 0, 0), objPrefabs.gameObject.transform.rotation);
                     temp = objTemp.transform.GetChild(0).gameObject;
                     temp.transform.position = leadingRunners;
 

@@ -58,7 +58,7 @@ public class GameController_222C2 : MonoBehaviour
 	public virtual void HitObject(Transform t)
 	{
 		waitingMessageObject.WaitingRestart();
-		if ((UnityEngine.Object)t != (UnityEngine.Object)null)
+		if (t != null)
 		{
 			string hitName = t.transform.gameObject.name.ToString();
 			if (hitName == "CircleUI")
@@ -222,11 +222,11 @@ public class GameController_222C2 : MonoBehaviour
 
 	public virtual void nextGameScene()
 	{
-		Debug.Log((object)"nextGameScene()");
+		Debug.Log("nextGameScene()");
 		game2.SetActive(true);
-		Debug.Log((object)"game2.SetActive(true)");
+		Debug.Log("game2.SetActive(true)");
 		game1.SetActive(false);
-		Debug.Log((object)"game1.SetActive(true)");
+		Debug.Log("game1.SetActive(true)");
 	}
 
 	public virtual void End()

@@ -80,7 +80,7 @@ public class GameController_222C3 : MonoBehaviour
 	{
 		// When the stretch time has passed, the next stretch begins and the combo takes over the
 		// loop instead of rescheduling itself.
-		if (!(Time.time - startPlayTime < (float)comboTimeArray[comboIter]))
+		if (!(Time.time - startPlayTime < comboTimeArray[comboIter]))
 		{
 			comboIter++;
 			startPlayTime = Time.time;
@@ -107,7 +107,7 @@ public class GameController_222C3 : MonoBehaviour
 			right = false;
 			left = true;
 		}
-		GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(touchStarButton, vector, touchStarButton.transform.rotation);
+		GameObject gameObject = UnityEngine.Object.Instantiate(touchStarButton, vector, touchStarButton.transform.rotation);
 		gameObject.SetActive(true);
 	}
 
@@ -123,7 +123,7 @@ public class GameController_222C3 : MonoBehaviour
 			// star.
 			int num = (index = comboPointIndex);
 			comboPointIndex = index + 1;
-			GameObject gameObject2 = (GameObject)UnityEngine.Object.Instantiate(gameObject, array[num].position, touchStarButton.transform.rotation);
+			GameObject gameObject2 = UnityEngine.Object.Instantiate(gameObject, array[num].position, touchStarButton.transform.rotation);
 			gameObject2.SetActive(true);
 		}
 		else
@@ -133,7 +133,7 @@ public class GameController_222C3 : MonoBehaviour
 			int index2;
 			int num2 = (index2 = comboPointIndex);
 			comboPointIndex = index2 + 1;
-			GameObject gameObject4 = (GameObject)UnityEngine.Object.Instantiate(gameObject3, array2[num2].position, touchStarButton.transform.rotation);
+			GameObject gameObject4 = UnityEngine.Object.Instantiate(gameObject3, array2[num2].position, touchStarButton.transform.rotation);
 			gameObject4.SetActive(true);
 		}
 		// Four stars 0.5 s apart, so each point array needs at least four entries; then the index

@@ -144,7 +144,7 @@ public class GameController_223C1 : MonoBehaviour
 					vector = iceCream_223C.GetPosition(num);
 					// A copy is left at the base position so the item can be used again while the
 					// original joins the build.
-					GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(hitObject.gameObject, new Vector3(0, 0, 0), Quaternion.identity);
+					GameObject gameObject = UnityEngine.Object.Instantiate(hitObject.gameObject, new Vector3(0, 0, 0), Quaternion.identity);
 					gameObject.transform.position = hitObject.gameObject.GetComponent<Item_223C1>().GetBasePosition();
 					gameObject.transform.localScale = hitObject.gameObject.GetComponent<Item_223C1>().GetBaseScale();
 					gameObject.transform.localRotation = hitObject.gameObject.GetComponent<Item_223C1>().GetBaseRotation();
@@ -168,7 +168,7 @@ public class GameController_223C1 : MonoBehaviour
 				int num2 = (index = stageStep);
 				stageStep = index + 1;
 				vector = sandwich_223C.GetPosition(num2);
-				GameObject gameObject2 = (GameObject)UnityEngine.Object.Instantiate(hitObject.gameObject, new Vector3(0, 0, 0), Quaternion.identity);
+				GameObject gameObject2 = UnityEngine.Object.Instantiate(hitObject.gameObject, new Vector3(0, 0, 0), Quaternion.identity);
 				gameObject2.transform.position = hitObject.gameObject.GetComponent<Item_223C1>().GetBasePosition();
 				gameObject2.transform.localScale = hitObject.gameObject.GetComponent<Item_223C1>().GetBaseScale();
 				gameObject2.transform.localRotation = hitObject.gameObject.GetComponent<Item_223C1>().GetBaseRotation();
@@ -264,7 +264,7 @@ public class GameController_223C1 : MonoBehaviour
 				// The top bread slice is dropped onto the finished stack at the position after the
 				// last item.
 				Transform transform = makeObject[completeCount].transform.Find("BreadUP");
-				if ((UnityEngine.Object)transform != (UnityEngine.Object)null)
+				if (transform != null)
 				{
 					Vector3 vector = sandwithObject.GetPosition(stageStep);
 					iTween.MoveTo(transform.gameObject, iTween.Hash("position", vector, "time", 0.25f, "easeType", iTween.EaseType.linear));

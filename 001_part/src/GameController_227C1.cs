@@ -132,7 +132,7 @@ public class GameController_227C1 : MonoBehaviour
 				{
 					if (UnityScript.Lang.UnityBuiltins.parseInt(ui.name) == STARTSTEPNUMBER)
 					{
-						instanceStep = Instantiate(step, ui.transform.position, ui.transform.rotation) as GameObject;
+						instanceStep = Instantiate(step, ui.transform.position, ui.transform.rotation);
 						instanceStep.GetComponent<Step_227C1>().SetID(STARTSTEPNUMBER);
 						instanceStepCollection.Push(instanceStep);
 						// The carpet ends up facing the last step created.

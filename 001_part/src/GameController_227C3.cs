@@ -176,17 +176,17 @@ public class GameController_227C3 : MonoBehaviour
 				}
 			}
 			
-			tempObject1 = Instantiate(dragonFoot[temp2] as GameObject, 
+			tempObject1 = Instantiate(dragonFoot[temp2], 
 									new Vector3(dragonFoot[temp2].transform.position.x,dragonFoot[temp2].transform.position.y,dragonFoot[temp2].transform.position.z), 
-									Quaternion.Euler(new Vector3(0,0,0))) as GameObject;
+									Quaternion.Euler(new Vector3(0,0,0)));
 									
 			tempObject1.SetActive(true);	
 			
 			tempObject1.gameObject.SendMessage("StartAction");	
 			
-			tempObject2 = Instantiate(dragonFoot[temp3] as GameObject, 
+			tempObject2 = Instantiate(dragonFoot[temp3], 
 									new Vector3(dragonFoot[temp3].transform.position.x,dragonFoot[temp3].transform.position.y,dragonFoot[temp3].transform.position.z), 
-									Quaternion.Euler(new Vector3(0,0,0))) as GameObject;
+									Quaternion.Euler(new Vector3(0,0,0)));
 									
 			tempObject2.SetActive(true);	
 			

@@ -74,7 +74,7 @@ public class GameController_227C3G2 : MonoBehaviour
 		GameObject tempHand;
 		tempHand = Instantiate(doraHand, 
 									new Vector3(tempPosition.x, tempPosition.y, 1), 
-									Quaternion.Euler(new Vector3(0,0,0))) as GameObject;
+									Quaternion.Euler(new Vector3(0,0,0)));
 		
 		
 		tempHand.SetActive(true);

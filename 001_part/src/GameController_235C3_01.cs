@@ -75,14 +75,14 @@ public class GameController_235C3_01 : MonoBehaviour
     public virtual void HitObject(Transform t)
     {
         waitingMessageObject.WaitingStop();
-        if ((bool)((UnityEngine.Object)((Component)t.transform).gameObject))
+        if ((bool)t.transform.gameObject)
         {
-            string text = ((UnityEngine.Object)((Component)t.transform).gameObject).name.ToString();
+            string text = t.transform.gameObject.name.ToString();
             // Only these four names are draggable; a renamed piece is ignored here, and DropObject
             // below also matches on the same names.
             if (text == "circle" || text == "cube" || text == "cylinder" || text == "fallenCylinder")
             {
-                hitObject = ((Component)t.transform).gameObject;
+                hitObject = t.transform.gameObject;
                 ((Object_235C3_01)hitObject.GetComponent(typeof(Object_235C3_01))).CoreUp();
             }
         }
@@ -99,12 +99,12 @@ public class GameController_235C3_01 : MonoBehaviour
         {
             // setOnGuide makes the guide switch only when the piece crosses the distance boundary,
             // so On and FlickerOn are not re-invoked every drag frame.
-            if (!setOnGuide && !(Vector3.Distance(hitObject.transform.position, ((Component)isSuccessDistancePoint).transform.position) > _successDistance))
+            if (!setOnGuide && !(Vector3.Distance(hitObject.transform.position, isSuccessDistancePoint.transform.position) > _successDistance))
             {
                 ((GuidePlan_235C3_01)guidePlan[_successCount].GetComponent(typeof(GuidePlan_235C3_01))).On();
                 setOnGuide = true;
             }
-            else if (setOnGuide == flag && !(Vector3.Distance(hitObject.transform.position, ((Component)isSuccessDistancePoint).transform.position) <= _successDistance))
+            else if (setOnGuide == flag && !(Vector3.Distance(hitObject.transform.position, isSuccessDistancePoint.transform.position) <= _successDistance))
             {
                 ((GuidePlan_235C3_01)guidePlan[_successCount].GetComponent(typeof(GuidePlan_235C3_01))).FlickerOn();
                 setOnGuide = false;
@@ -118,11 +118,11 @@ public class GameController_235C3_01 : MonoBehaviour
         {
             // Distance exactly equal to _successDistance counts as a hit, the same boundary
             // DragObject uses.
-            if (!(Vector3.Distance(hitObject.transform.position, ((Component)isSuccessDistancePoint).transform.position) > _successDistance))
+            if (!(Vector3.Distance(hitObject.transform.position, isSuccessDistancePoint.transform.position) > _successDistance))
             {
                 successObject[_successCount] = hitObject.gameObject;
-                ((Object_235C3_01)hitObject.GetComponent(typeof(Object_235C3_01))).GotoTargetPosition(((Component)stagePoint[_successCount]).transform.position);
-                successObjectName[_successCount] = ((Component)hitObject.transform).name.ToString();
+                ((Object_235C3_01)hitObject.GetComponent(typeof(Object_235C3_01))).GotoTargetPosition(stagePoint[_successCount].transform.position);
+                successObjectName[_successCount] = hitObject.transform.name.ToString();
                 // The stacking check waits 0.5 s; _successCount does not advance until isSuccess
                 // runs.
                 Invoke("isSuccess", 0.5f);
@@ -237,17 +237,17 @@ public class GameController_235C3_01 : MonoBehaviour
         switch (text)
         {
             case "circle":
-                gameObject = (GameObject)UnityEngine.Object.Instantiate(dropCircle[i].gameObject, dropCircle[i].transform.position, Quaternion.Euler(new Vector3(0f, 13f, 0f)));
+                gameObject = UnityEngine.Object.Instantiate(dropCircle[i].gameObject, dropCircle[i].transform.position, Quaternion.Euler(new Vector3(0f, 13f, 0f)));
                 break;
             case "fallenCylinder":
-                gameObject = (GameObject)UnityEngine.Object.Instantiate(dropFallenCylinder[i].gameObject, dropFallenCylinder[i].transform.position, Quaternion.Euler(new Vector3(0f, 13f, 0f)));
+                gameObject = UnityEngine.Object.Instantiate(dropFallenCylinder[i].gameObject, dropFallenCylinder[i].transform.position, Quaternion.Euler(new Vector3(0f, 13f, 0f)));
                 break;
             case "cube":
-                gameObject = (GameObject)UnityEngine.Object.Instantiate(dropCube.gameObject, dropCube.transform.position, Quaternion.Euler(new Vector3(0f, 13f, 0f)));
+                gameObject = UnityEngine.Object.Instantiate(dropCube.gameObject, dropCube.transform.position, Quaternion.Euler(new Vector3(0f, 13f, 0f)));
                 break;
             case "cylinder":
                 // The cylinder copy gets an extra 270° about x, unlike the other shapes.
-                gameObject = (GameObject)UnityEngine.Object.Instantiate(dropCylinder.gameObject, dropCylinder.transform.position, Quaternion.Euler(new Vector3(270f, 13f, 0f)));
+                gameObject = UnityEngine.Object.Instantiate(dropCylinder.gameObject, dropCylinder.transform.position, Quaternion.Euler(new Vector3(270f, 13f, 0f)));
                 break;
         }
         // A name outside the four cases leaves gameObject null and this throws.

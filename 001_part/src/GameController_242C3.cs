@@ -85,8 +85,8 @@ public class GameController_242C3 : MonoBehaviour {
 		
 		// Instantiate copies the dragged brick's current pose, so position, rotation and scale are
 		// reset from baseTransform.
-		GameObject _newObject = 
-		(GameObject)Instantiate(go.gameObject, new Vector3( 0,0,0 ), Quaternion.identity);
+		GameObject _newObject =
+        Instantiate(go.gameObject, new Vector3(0, 0, 0), Quaternion.identity);
 
 		Transform _baseTransform = _newObject.gameObject.GetComponent<Object_242C3>().GetBaseTransform();
 		

@@ -106,15 +106,15 @@ public class GameController_e109W2G1 : MonoBehaviour {
 		switch(s.ToString()) {
 			case "user":
 				for(i = 0; i < _SLOTTOTALCOUNT; i++) {
-					((ItemBase_e109W2G1)((CellItem_e109W2G1)userItem[userQuestionArray[i]].GetComponent(typeof(CellItem_e109W2G1)))).SetBasePosition(userPosition[i]);
+					((CellItem_e109W2G1)userItem[userQuestionArray[i]].GetComponent(typeof(CellItem_e109W2G1))).SetBasePosition(userPosition[i]);
 					((CellItem_e109W2G1)userItem[userQuestionArray[i]].GetComponent(typeof(CellItem_e109W2G1))).SetGuideHand(guideHand[i]);
-					userPosition[i].gameObject.SendMessage("SetID", ((ItemBase_e109W2G1)((CellItem_e109W2G1)userItem[userQuestionArray[i]].GetComponent(typeof(CellItem_e109W2G1)))).GetID());
+					userPosition[i].gameObject.SendMessage("SetID", ((CellItem_e109W2G1)userItem[userQuestionArray[i]].GetComponent(typeof(CellItem_e109W2G1))).GetID());
 				}
 				break;
 			case "rooster":
 				for(i = 0; i < _SLOTTOTALCOUNT; i++) {
-					((ItemBase_e109W2G1)((CellItem_e109W2G1)roosterItem[roosterQuestionArray[i]].GetComponent(typeof(CellItem_e109W2G1)))).SetBasePosition(roosterPosition[i]);
-					roosterPosition[i].gameObject.SendMessage("SetID", ((ItemBase_e109W2G1)((CellItem_e109W2G1)roosterItem[roosterQuestionArray[i]].GetComponent(typeof(CellItem_e109W2G1)))).GetID());
+					((CellItem_e109W2G1)roosterItem[roosterQuestionArray[i]].GetComponent(typeof(CellItem_e109W2G1))).SetBasePosition(roosterPosition[i]);
+					roosterPosition[i].gameObject.SendMessage("SetID", ((CellItem_e109W2G1)roosterItem[roosterQuestionArray[i]].GetComponent(typeof(CellItem_e109W2G1))).GetID());
 				}
 				break;
 		}
@@ -131,11 +131,11 @@ public class GameController_e109W2G1 : MonoBehaviour {
 			for(j = i; j < i + 3; j++) {
 				switch(target.ToString()) {
 					case "user":
-						if(((SlotPoint_e109W2G1)((SlotPoint_e109W2G1)userPosition[((int)checkArray[j])].GetComponent(typeof(SlotPoint_e109W2G1)))).GetID() >= 0)
+						if(((SlotPoint_e109W2G1)userPosition[((int)checkArray[j])].GetComponent(typeof(SlotPoint_e109W2G1))).GetID() >= 0)
 							c ++;
 						break;
 					case "rooster":
-						if(((SlotPoint_e109W2G1)((SlotPoint_e109W2G1)roosterPosition[((int)checkArray[j])].GetComponent(typeof(SlotPoint_e109W2G1)))).GetID() >= 0)
+						if(((SlotPoint_e109W2G1)roosterPosition[((int)checkArray[j])].GetComponent(typeof(SlotPoint_e109W2G1))).GetID() >= 0)
 							c ++;
 						break;
 				}
@@ -153,11 +153,11 @@ public class GameController_e109W2G1 : MonoBehaviour {
 			for(j = i; j < i + 3; j++) {
 				switch(target.ToString()) {
 					case "user":
-						if(((SlotPoint_e109W2G1)((SlotPoint_e109W2G1)userPosition[((int)checkBadArray[j])].GetComponent(typeof(SlotPoint_e109W2G1)))).GetID() >= 0)
+						if(((SlotPoint_e109W2G1)userPosition[((int)checkBadArray[j])].GetComponent(typeof(SlotPoint_e109W2G1))).GetID() >= 0)
 							c ++;
 						break;
 					case "rooster":
-						if(((SlotPoint_e109W2G1)((SlotPoint_e109W2G1)roosterPosition[((int)checkBadArray[j])].GetComponent(typeof(SlotPoint_e109W2G1)))).GetID() >= 0)
+						if(((SlotPoint_e109W2G1)roosterPosition[((int)checkBadArray[j])].GetComponent(typeof(SlotPoint_e109W2G1))).GetID() >= 0)
 							c ++;
 						break;
 				}
@@ -182,7 +182,7 @@ public class GameController_e109W2G1 : MonoBehaviour {
 			for(j = i; j < i + 3; j++) {
 				tmpUI = null;
 				foreach(GameObject ui in userItem) {
-					if(((ItemBase_e109W2G1)((CellItem_e109W2G1)ui.gameObject.GetComponent(typeof(CellItem_e109W2G1)))).GetID() == ((SlotPoint_e109W2G1)((SlotPoint_e109W2G1)userPosition[((int)checkArray[j])].GetComponent(typeof(SlotPoint_e109W2G1)))).GetID())
+					if(((CellItem_e109W2G1)ui.gameObject.GetComponent(typeof(CellItem_e109W2G1))).GetID() == ((SlotPoint_e109W2G1)userPosition[((int)checkArray[j])].GetComponent(typeof(SlotPoint_e109W2G1))).GetID())
 						tmpUI = ui.gameObject;
 				}
 				if(((CellItem_e109W2G1)tmpUI.GetComponent(typeof(CellItem_e109W2G1))).GetSuccessBoolean() == correct) {
@@ -219,7 +219,7 @@ public class GameController_e109W2G1 : MonoBehaviour {
 		int i = 0, j = 0;
 		for(i = 0; i < 3; i++) {
 			foreach(GameObject ui in userItem) {
-				if(((ItemBase_e109W2G1)((CellItem_e109W2G1)ui.GetComponent(typeof(CellItem_e109W2G1)))).GetID() == questionManager.ReturnQuestion(i))
+				if(((CellItem_e109W2G1)ui.GetComponent(typeof(CellItem_e109W2G1))).GetID() == questionManager.ReturnQuestion(i))
 					((CellItem_e109W2G1)ui.GetComponent(typeof(CellItem_e109W2G1))).SetCheckBoolean(true);
 			}
 		}
@@ -275,7 +275,7 @@ public class GameController_e109W2G1 : MonoBehaviour {
 	public virtual void ActionObject (Transform t) {
 		if(t.gameObject.name == "BlackPlane")
 			return;
-		if(t.gameObject.tag == "UFO" && ((CellItem_e109W2G1)t.gameObject.GetComponent(typeof(CellItem_e109W2G1))).GetOwner() == "user" && ((ItemBase_e109W2G1)((CellItem_e109W2G1)t.gameObject.GetComponent(typeof(CellItem_e109W2G1)))).GetID() == questionManager.nowCorrectAnswer()) {
+		if(t.gameObject.tag == "UFO" && ((CellItem_e109W2G1)t.gameObject.GetComponent(typeof(CellItem_e109W2G1))).GetOwner() == "user" && ((CellItem_e109W2G1)t.gameObject.GetComponent(typeof(CellItem_e109W2G1))).GetID() == questionManager.nowCorrectAnswer()) {
 			backPlane.SetActive(false);
 			dialogSuccess.SetActive(true);
 			touchController.Disable_Touch();
@@ -287,8 +287,8 @@ public class GameController_e109W2G1 : MonoBehaviour {
 			pos.z = 2.8f;
 			vec.transform.position = pos;
 			stamp[0].SendMessage("GotoTargetPositionRotation", vec);
-			SetRoosterStarMark(((ItemBase_e109W2G1)((CellItem_e109W2G1)t.gameObject.GetComponent(typeof(CellItem_e109W2G1)))).GetID());
-			SetRoosterStamp(((ItemBase_e109W2G1)((CellItem_e109W2G1)t.gameObject.GetComponent(typeof(CellItem_e109W2G1)))).GetID());
+			SetRoosterStarMark(((CellItem_e109W2G1)t.gameObject.GetComponent(typeof(CellItem_e109W2G1))).GetID());
+			SetRoosterStamp(((CellItem_e109W2G1)t.gameObject.GetComponent(typeof(CellItem_e109W2G1))).GetID());
 			// When no line is complete, the next spin starts after 2 seconds. Otherwise the end
 			// dialog is shown.
 			if(!CheckSuccess())
@@ -307,7 +307,7 @@ public class GameController_e109W2G1 : MonoBehaviour {
 	
 	public virtual void SetRoosterStarMark (System.Int32  i) {
 		foreach(GameObject up in roosterItem) {
-			if(((ItemBase_e109W2G1)((CellItem_e109W2G1)up.gameObject.GetComponent(typeof(CellItem_e109W2G1)))).GetID() == i)
+			if(((CellItem_e109W2G1)up.gameObject.GetComponent(typeof(CellItem_e109W2G1))).GetID() == i)
 				up.SendMessage("SuccessAction");
 		}
 	}
@@ -319,8 +319,8 @@ public class GameController_e109W2G1 : MonoBehaviour {
 	public virtual void SetRoosterStamp (System.Int32  i) {
 		Transform vec;
 		foreach(GameObject up in roosterItem) {
-			if(((ItemBase_e109W2G1)((CellItem_e109W2G1)up.gameObject.GetComponent(typeof(CellItem_e109W2G1)))).GetID() == i) {
-				vec = ((ItemBase_e109W2G1)((CellItem_e109W2G1)up.gameObject.GetComponent(typeof(CellItem_e109W2G1)))).GetBasePosition();
+			if(((CellItem_e109W2G1)up.gameObject.GetComponent(typeof(CellItem_e109W2G1))).GetID() == i) {
+				vec = ((CellItem_e109W2G1)up.gameObject.GetComponent(typeof(CellItem_e109W2G1))).GetBasePosition();
 				Vector3 pos = vec.transform.position;
 				pos.z = 2.8f;
 				vec.transform.position = pos;

@@ -67,7 +67,7 @@ public class GameItem_Main_101c1 : CbGameItemBase {
                 GameObject item = null;
                 foreach (GameObject obj in checkItems)
                 {
-                    item = (GameObject)obj;
+                    item = obj;
 
                     // Every slot in checkItems must be non-null here; hidden items are counted as
                     // solved.
@@ -139,7 +139,7 @@ public class GameItem_Main_101c1 : CbGameItemBase {
         // Check items are reactivated and renumbered from zero over non-null slots only.
         foreach (GameObject obj in checkItems)
         {
-            item = (GameObject)obj;
+            item = obj;
             if (item != null)
             {
                 item.SetActive(true);
@@ -152,7 +152,7 @@ public class GameItem_Main_101c1 : CbGameItemBase {
 
         foreach (GameObject obj in dragItems)
         {
-            item = (GameObject)obj;
+            item = obj;
             if (item != null)
             {
                 item.SendMessage("DynamicSetGameItem", this.gameObject, SendMessageOptions.DontRequireReceiver);
@@ -161,7 +161,7 @@ public class GameItem_Main_101c1 : CbGameItemBase {
         }
 
         foreach (GameObject obj in success_InteractionItems) {
-            item = (GameObject)obj;
+            item = obj;
 
             if (item != null)
             {

@@ -158,7 +158,7 @@ public class Game_Contreller_208C2 : MonoBehaviour
 	{
 		if (Input.GetMouseButtonDown(0))
 		{
-			this.ray = (object)this.targetCamera.ScreenPointToRay(Input.mousePosition);
+			this.ray = this.targetCamera.ScreenPointToRay(Input.mousePosition);
 			if (Physics.Raycast((Ray)this.ray, out this.hit, 100f))
 			{
 				UnityEngine.Object @object = this.hit.transform.gameObject;
@@ -200,7 +200,7 @@ public class Game_Contreller_208C2 : MonoBehaviour
 	/// </summary>
 	public virtual void Random_Process()
 	{
-		int min = UnityEngine.Random.Range(0, ((Array)this.slot_position).Length);
+		int min = UnityEngine.Random.Range(0, slot_position.Length);
 		int num = UnityEngine.Random.Range(0, 2);
 		if (num == 0)
 		{
@@ -392,7 +392,7 @@ public class Game_Contreller_208C2 : MonoBehaviour
 	public virtual IEnumerator Update_UI()
 	{
 		int ui_len = 0;
-		for (GameObject[] ui = this.item_UI; ui_len < ((Array)ui).Length; ui_len++)
+		for (GameObject[] ui = this.item_UI; ui_len < ui.Length; ui_len++)
 		{
 			GameObject j = ui[ui_len];
 			if (this.now_item.name == j.name)
@@ -455,7 +455,7 @@ public class Game_Contreller_208C2 : MonoBehaviour
 				"easeType",
 				iTween.EaseType.linear
 			}));
-			this.swiper_fail_dialog[UnityEngine.Random.Range(0, ((Array)this.swiper_fail_dialog).Length)].SetActive(true);
+			this.swiper_fail_dialog[UnityEngine.Random.Range(0, swiper_fail_dialog.Length)].SetActive(true);
 			this.swiper_tease_animation();
 			iTween.MoveTo(this.swiper, iTween.Hash(new object[]
 			{
@@ -478,14 +478,14 @@ public class Game_Contreller_208C2 : MonoBehaviour
 			// No sink tween here, because case 2 is reached from ReSet_Item after the swiper has
 			// already sunk.
 			iTween.Stop(this.swiper);
-			this.swiper_fail2_dialog[UnityEngine.Random.Range(0, ((Array)this.swiper_fail2_dialog).Length)].SetActive(true);
+			this.swiper_fail2_dialog[UnityEngine.Random.Range(0, swiper_fail2_dialog.Length)].SetActive(true);
 		}
 	}
 
 	public virtual void Fill_RandomArray()
 	{
 		int i = 0;
-		for (i = 0; i < ((Array)this.item).Length; i++)
+		for (i = 0; i < item.Length; i++)
 		{
 			this.random_item.Push(this.item[i].gameObject);
 		}

@@ -60,7 +60,7 @@ public class Gimmick_lv1_Review_4th_C4 : MonoBehaviour {
 			if(touchNumber>=2) {
 			// Index 2 spawns a new sound object per tap, so overlapping taps each play to the end.
 			// Indices 0 and 1 reuse the scene object.
-			sclass = (GameObject) Instantiate(sound[touchNumber], sound[touchNumber].transform.position, sound[touchNumber].transform.rotation);
+			sclass = Instantiate(sound[touchNumber], sound[touchNumber].transform.position, sound[touchNumber].transform.rotation);
 			sclass.SetActive(true);
 			} else {
 			// 클래식(어쿠스틱 드럼)과 서스펜티드(심벌즈)는 화면 비중이 크므로 Play 버튼 클릭시에만 틀어주고 나머지 시간에는 소리가 나지 않도록 Instantiate 하지 않고도 틀 수 있음
@@ -70,7 +70,7 @@ public class Gimmick_lv1_Review_4th_C4 : MonoBehaviour {
 			
 			// Particle 출력
 			
-			sclass	= (GameObject) Instantiate(effect[touchNumber], effect[touchNumber].transform.position, effect[touchNumber].transform.rotation);
+			sclass	= Instantiate(effect[touchNumber], effect[touchNumber].transform.position, effect[touchNumber].transform.rotation);
 			// A new effect copy is created on every tap. Nothing here destroys it.
 			sclass.SetActive(true);
 		}

@@ -24,7 +24,7 @@ public class IceCream_223C1 : MonoBehaviour
 		for (int i = 0; i < count; i++)
 		{
 			question[i] = Random.Range(0, demoItem.Length);
-			demo[i] = (GameObject)Instantiate(demoItem[question[i]], demoPoint[i].position, demoPoint[i].rotation);
+			demo[i] = Instantiate(demoItem[question[i]], demoPoint[i].position, demoPoint[i].rotation);
 			demo[i].transform.parent = demoPoint[i];
 			demo[i].SetActive(true);
 		}

@@ -187,7 +187,7 @@ public class S108C2_Touch : MonoBehaviour
 	{
 		// After WAITTIMESPACE seconds (5 by default) without a pick, the visible cutters pulse.
 		// Resetting oldTime repeats the pulse every 5 s.
-		if (!(oldTime + (long)WAITTIMESPACE > Time.time))
+		if (!(oldTime + WAITTIMESPACE > Time.time))
 		{
 			if (CutterShapes.active)
 			{

@@ -109,7 +109,7 @@ public class s203C3_creator_sunlight : MonoBehaviour {
 			
 			// Create success effect
 			Quaternion rotation = new Quaternion (0,0,0,0);
-			particleCloneEff = Instantiate(eff_success, eff_success.transform.position, rotation) as GameObject;
+			particleCloneEff = Instantiate(eff_success, eff_success.transform.position, rotation);
 			particleCloneEff.SetActive(true);
 			
 			particleCloneCloud.SetActive(false);
@@ -141,7 +141,7 @@ public class s203C3_creator_sunlight : MonoBehaviour {
 		// The same index picks both the cloud slot and the sunlight step, so transform_cloud and
 		// sunlight_step must be the same length and in matching order.
 		randomIndex = Random.Range(0, transform_cloud.Length);
-		particleCloneCloud = Instantiate(prefab_cloud, transform_cloud[randomIndex].position, rotation) as GameObject;
+		particleCloneCloud = Instantiate(prefab_cloud, transform_cloud[randomIndex].position, rotation);
 		particleCloneCloud.SetActive(true);
 		particleCloneCloud.transform.eulerAngles = new Vector3(270, 180, 0);
 		
@@ -149,7 +149,7 @@ public class s203C3_creator_sunlight : MonoBehaviour {
                 particleCloneCloud.renderer.material.color.g, particleCloneCloud.renderer.material.color.b, 0);
 		particleCloneCloud.collider.enabled = false;
 		
-		particleClonePang = Instantiate(prefab_cloud_eff, transform_cloud[randomIndex].position, rotation) as GameObject;
+		particleClonePang = Instantiate(prefab_cloud_eff, transform_cloud[randomIndex].position, rotation);
 		
 		// The sunlight's position is saved before the move so CheckProcess and GameEnd can send it
 		// back.

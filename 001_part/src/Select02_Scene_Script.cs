@@ -73,7 +73,7 @@ public class Select02_Scene_Script : MonoBehaviour
 	
 	private void Update()
 	{
-		if (Input.GetMouseButtonDown(0) && Time.timeScale != (float)0)
+		if (Input.GetMouseButtonDown(0) && Time.timeScale != 0)
 		{
 			mouseDownPending=true;
 		}
@@ -93,7 +93,7 @@ public class Select02_Scene_Script : MonoBehaviour
 		{
 			// A paused game (timeScale 0) ignores taps here, so the choice is not saved and the
 			// coroutine is not started while paused.
-			if (Time.timeScale == (float)0)
+			if (Time.timeScale == 0)
 			{
 				return;
 			}
@@ -118,7 +118,7 @@ public class Select02_Scene_Script : MonoBehaviour
 				// The saved cream name and step 2 are written together so later steps can read
 				// which cream was chosen and that this step finished its selection.
 				PlayerPrefs.SetString("ep107DATA_Cream", "cream01");
-				PlayerPrefs.SetInt("ep107DATA_MadeCakeStep", (int)2);
+				PlayerPrefs.SetInt("ep107DATA_MadeCakeStep", 2);
 				// Touch is disabled before the coroutine starts so a second tap during the
 				// 4-second sequence cannot start another pick-up; nothing in this class turns it
 				// back on.
@@ -137,7 +137,7 @@ public class Select02_Scene_Script : MonoBehaviour
 				DoraHand0302[1].SetActive(true);
 				DoraHand0302[2].SetActive(true);
 				PlayerPrefs.SetString("ep107DATA_Cream", "cream02");
-				PlayerPrefs.SetInt("ep107DATA_MadeCakeStep", (int)2);
+				PlayerPrefs.SetInt("ep107DATA_MadeCakeStep", 2);
 				DisableTouch();
 				StartCoroutine(PickUpCream02(cream02));
 			}
@@ -153,7 +153,7 @@ public class Select02_Scene_Script : MonoBehaviour
 				DoraHand0303[1].SetActive(true);
 				DoraHand0303[2].SetActive(true);
 				PlayerPrefs.SetString("ep107DATA_Cream", "cream03");
-				PlayerPrefs.SetInt("ep107DATA_MadeCakeStep", (int)2);
+				PlayerPrefs.SetInt("ep107DATA_MadeCakeStep", 2);
 				DisableTouch();
 				StartCoroutine(PickUpCream03(cream03));
 			}
@@ -165,18 +165,18 @@ public class Select02_Scene_Script : MonoBehaviour
 		selectPink.SetActive(true);
 		// The tweens are relative to the current scale: 1.35 up, then 0.7 of the already enlarged
 		// size, so a scale of 1 ends near 0.945, not back at 1.
-		iTween.ScaleTo(targetObject, iTween.Hash("x", targetObject.transform.localScale.x * (float)1.35F, "y", targetObject.transform.localScale.y * (float)1.35F, "z", targetObject.transform.localScale.z * (float)1.35F, "time", (float)0.5F));
-		yield return new WaitForSeconds((float)4);
-		iTween.ScaleTo(targetObject, iTween.Hash("x", targetObject.transform.localScale.x * (float)0.7F, "y", targetObject.transform.localScale.y * (float)0.7F, "z", targetObject.transform.localScale.z * (float)0.7F, "time", (float)0.5F));
+		iTween.ScaleTo(targetObject, iTween.Hash("x", targetObject.transform.localScale.x * (float)1.35F, "y", targetObject.transform.localScale.y * (float)1.35F, "z", targetObject.transform.localScale.z * (float)1.35F, "time", 0.5F));
+		yield return new WaitForSeconds(4);
+		iTween.ScaleTo(targetObject, iTween.Hash("x", targetObject.transform.localScale.x * (float)0.7F, "y", targetObject.transform.localScale.y * (float)0.7F, "z", targetObject.transform.localScale.z * (float)0.7F, "time", 0.5F));
 		spray.SetActive(true);
 		// The selection camera is switched off and the main camera on before the arm animation, so
 		// the arm is seen from the main view.
 		targetCamera.active=false;
 		mainCamera.active=true;
 		robotArm.gameObject.GetComponent<AnimationMgr>().playAni_Cream0();
-		yield return new WaitForSeconds((float)1);
-		iTween.MoveTo(targetObject, iTween.Hash("x", targetObject.transform.position.x + (float)0.12F, "y", targetObject.transform.position.y + (float)0.095F, "time", (float)0.4F));
-		iTween.RotateTo(targetObject, new Vector3((float)0, (float)0, (float)0), (float)0.4F);
+		yield return new WaitForSeconds(1);
+		iTween.MoveTo(targetObject, iTween.Hash("x", targetObject.transform.position.x + (float)0.12F, "y", targetObject.transform.position.y + (float)0.095F, "time", 0.4F));
+		iTween.RotateTo(targetObject, new Vector3(0, 0, 0), (float)0.4F);
 		yield return new WaitForSeconds((float)0.4F);
 		// Parenting to the robot hand waits for the 0.4-second move and rotate to finish, so the
 		// cream follows the hand from its final pose.
@@ -199,16 +199,16 @@ public class Select02_Scene_Script : MonoBehaviour
 	public virtual IEnumerator PickUpCream02(GameObject targetObject)
 	{
 		selectWhite.SetActive(true);
-		iTween.ScaleTo(targetObject, iTween.Hash("x", targetObject.transform.localScale.x * (float)1.35F, "y", targetObject.transform.localScale.y * (float)1.35F, "z", targetObject.transform.localScale.z * (float)1.35F, "time", (float)0.5F));
-		yield return new WaitForSeconds((float)4);
-		iTween.ScaleTo(targetObject, iTween.Hash("x", targetObject.transform.localScale.x * (float)0.7F, "y", targetObject.transform.localScale.y * (float)0.7F, "z", targetObject.transform.localScale.z * (float)0.7F, "time", (float)0.5F));
+		iTween.ScaleTo(targetObject, iTween.Hash("x", targetObject.transform.localScale.x * (float)1.35F, "y", targetObject.transform.localScale.y * (float)1.35F, "z", targetObject.transform.localScale.z * (float)1.35F, "time", 0.5F));
+		yield return new WaitForSeconds(4);
+		iTween.ScaleTo(targetObject, iTween.Hash("x", targetObject.transform.localScale.x * (float)0.7F, "y", targetObject.transform.localScale.y * (float)0.7F, "z", targetObject.transform.localScale.z * (float)0.7F, "time", 0.5F));
 		spray.SetActive(true);
 		targetCamera.active=false;
 		mainCamera.active=true;
 		robotArm.gameObject.GetComponent<AnimationMgr>().playAni_Cream1();
-		yield return new WaitForSeconds((float)1);
-		iTween.MoveTo(targetObject, iTween.Hash("x", targetObject.transform.position.x + (float)0.13F, "y", targetObject.transform.position.y + (float)0.08F, "time", (float)0.4F));
-		iTween.RotateTo(targetObject, new Vector3((float)0, (float)0, (float)0), (float)0.4F);
+		yield return new WaitForSeconds(1);
+		iTween.MoveTo(targetObject, iTween.Hash("x", targetObject.transform.position.x + (float)0.13F, "y", targetObject.transform.position.y + (float)0.08F, "time", 0.4F));
+		iTween.RotateTo(targetObject, new Vector3(0, 0, 0), (float)0.4F);
 		yield return new WaitForSeconds((float)0.4F);
 		targetObject.gameObject.transform.parent=robotHand.gameObject.transform;
 		yield return new WaitForSeconds((float)1.5F);
@@ -220,7 +220,7 @@ public class Select02_Scene_Script : MonoBehaviour
 		targetObject.gameObject.transform.parent=baseParents.gameObject.transform;
 		// The cream is moved back by roughly the offset it was moved in with; this tween runs on
 		// the cream, so deactivating this object does not stop it.
-		iTween.MoveTo(targetObject, iTween.Hash("x", targetObject.transform.position.x - (float)0.1F, "y", targetObject.transform.position.y - (float)0.08F, "time", (float)0.4F));
+		iTween.MoveTo(targetObject, iTween.Hash("x", targetObject.transform.position.x - (float)0.1F, "y", targetObject.transform.position.y - (float)0.08F, "time", 0.4F));
 		nextScene.SetActive(true);
 		gameObject.active=false;
 	}
@@ -228,18 +228,18 @@ public class Select02_Scene_Script : MonoBehaviour
 	public virtual IEnumerator PickUpCream03(GameObject targetObject)
 	{
 		selectBlack.SetActive(true);
-		iTween.ScaleTo(targetObject, iTween.Hash("x", targetObject.transform.localScale.x * (float)1.35F, "y", targetObject.transform.localScale.y * (float)1.35F, "z", targetObject.transform.localScale.z * (float)1.35F, "time", (float)0.5F));
-		yield return new WaitForSeconds((float)4);
-		iTween.ScaleTo(targetObject, iTween.Hash("x", targetObject.transform.localScale.x * (float)0.7F, "y", targetObject.transform.localScale.y * (float)0.7F, "z", targetObject.transform.localScale.z * (float)0.7F, "time", (float)0.5F));
+		iTween.ScaleTo(targetObject, iTween.Hash("x", targetObject.transform.localScale.x * (float)1.35F, "y", targetObject.transform.localScale.y * (float)1.35F, "z", targetObject.transform.localScale.z * (float)1.35F, "time", 0.5F));
+		yield return new WaitForSeconds(4);
+		iTween.ScaleTo(targetObject, iTween.Hash("x", targetObject.transform.localScale.x * (float)0.7F, "y", targetObject.transform.localScale.y * (float)0.7F, "z", targetObject.transform.localScale.z * (float)0.7F, "time", 0.5F));
 		spray.SetActive(true);
 		targetCamera.active=false;
 		mainCamera.active=true;
 		robotArm.gameObject.GetComponent<AnimationMgr>().playAni_Cream2();
 		yield return new WaitForSeconds(1.2F);
-		iTween.MoveTo(targetObject, iTween.Hash("x", targetObject.transform.position.x + (float)0.135F, "y", targetObject.transform.position.y + (float)0.08F, "time", (float)0.4F));
+		iTween.MoveTo(targetObject, iTween.Hash("x", targetObject.transform.position.x + (float)0.135F, "y", targetObject.transform.position.y + (float)0.08F, "time", 0.4F));
 		// Unlike the other two creams, this one turns to 340 degrees on y instead of 0 to match
 		// its arm animation.
-		iTween.RotateTo(targetObject, new Vector3((float)0, (float)340, (float)0), (float)0.4F);
+		iTween.RotateTo(targetObject, new Vector3(0, 340, 0), (float)0.4F);
 		yield return new WaitForSeconds((float)0.4F);
 		targetObject.gameObject.transform.parent=robotHand.gameObject.transform;
 		yield return new WaitForSeconds((float)1.5F);
@@ -249,7 +249,7 @@ public class Select02_Scene_Script : MonoBehaviour
 		setCakeBread();
 		yield return new WaitForSeconds((float)2.1F);
 		targetObject.gameObject.transform.parent=baseParents.gameObject.transform;
-		iTween.MoveTo(targetObject, iTween.Hash("x", targetObject.transform.position.x - (float)0.135F, "y", targetObject.transform.position.y - (float)0.08F, "time", (float)0.4F));
+		iTween.MoveTo(targetObject, iTween.Hash("x", targetObject.transform.position.x - (float)0.135F, "y", targetObject.transform.position.y - (float)0.08F, "time", 0.4F));
 		nextScene.SetActive(true);
 		gameObject.active=false;
 	}
@@ -317,11 +317,11 @@ public class Select02_Scene_Script : MonoBehaviour
 	public virtual void SetEffectCake()
 	{
 		GameObject target=((miniGameMgr)gameMgr.GetComponent(typeof(miniGameMgr))).GetSelectedCakeObject();
-		GameObject inst=(GameObject)UnityEngine.Object.Instantiate(effect_Cake,target.gameObject.transform.position,Quaternion.identity);
+		GameObject inst= UnityEngine.Object.Instantiate(effect_Cake, target.gameObject.transform.position, Quaternion.identity);
 		Vector3 position=inst.gameObject.transform.position;
 		position.z=position.z - (float)0.1F;
 		inst.gameObject.transform.position=position;
 		inst.SetActive(true);
-		UnityEngine.Object.Destroy(inst,(float)2);
+		UnityEngine.Object.Destroy(inst, 2);
 	}
 }

@@ -419,7 +419,7 @@ public class Select04_Scene_Script : MonoBehaviour
 		// cake would throw here.
 		var tmpCake = ((miniGameMgr)gameMgr.GetComponent(typeof(miniGameMgr))).GetSelectedCakeObject();
 		
-		GameObject tmpCake_InstantiateEffect = (GameObject)Instantiate(effect_Cake, tmpCake.gameObject.transform.position, Quaternion.identity);
+		GameObject tmpCake_InstantiateEffect = Instantiate(effect_Cake, tmpCake.gameObject.transform.position, Quaternion.identity);
 		float z;
 		Vector3 effectPosition = tmpCake_InstantiateEffect.gameObject.transform.position;
 	        // The effect is moved 0.1 toward negative z from the cake, so a cake at z 0.5 gets the

@@ -35,7 +35,7 @@ public class SlotManager_242C1 : MonoBehaviour
 	
 	GameObject MakePaper (int i)
 	{
-		GameObject paper = (GameObject)Instantiate(paperPrefab[i], slot[i].position, slot[i].rotation);
+		GameObject paper = Instantiate(paperPrefab[i], slot[i].position, slot[i].rotation);
 		paper.SetActive(true);
 		Stage3Paper_242C1 p = paper.GetComponent<Stage3Paper_242C1>();
 		p.SetmySlotNumber(i);

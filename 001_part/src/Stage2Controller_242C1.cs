@@ -123,7 +123,7 @@ public class Stage2Controller_242C1 : MonoBehaviour
 			if (iter.GetComponent<GuideStarItem_242C1>().GetIndex() == successSubStageCount)
 			{
 				iter.gameObject.SetActive(false);
-				UnityRuntimeServices.Update(enumerator, (System.Object)iter);
+				UnityRuntimeServices.Update(enumerator, iter);
 				// Each traced star nudges the paper by _MoveXaxis * 0.1 = -0.005 in x and
 				// _RotZaxis * 0.1 = -0.5 degrees in z over 0.1 s.
 				iTween.MoveAdd(pieceOfPaper[successStageCount - 1].gameObject, iTween.Hash("x", _MoveXaxis * 0.1f, "time", 0.1f, "easeType", iTween.EaseType.linear));
@@ -133,7 +133,7 @@ public class Stage2Controller_242C1 : MonoBehaviour
 			if (iter.GetComponent<GuideStarItem_242C1>().GetIndex() == successSubStageCount + 1)
 			{
 				iter.GetComponent<GuideStarItem_242C1>().StartZoomInOutEffect();
-				UnityRuntimeServices.Update(enumerator, (System.Object)iter);
+				UnityRuntimeServices.Update(enumerator, iter);
 			}
 		}
 	}
@@ -163,7 +163,7 @@ public class Stage2Controller_242C1 : MonoBehaviour
 			if (iter.GetComponent<GuideStarItem_242C1>().GetIndex() == 1)
 			{
 				iter.GetComponent<GuideStarItem_242C1>().StartZoomInOutEffect();
-				UnityRuntimeServices.Update(enumerator, (System.Object)iter);
+				UnityRuntimeServices.Update(enumerator, iter);
 			}
 		}
 	}

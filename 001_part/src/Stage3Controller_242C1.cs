@@ -79,12 +79,12 @@ public class Stage3Controller_242C1 : MonoBehaviour
 	{
 		if (t != null)
 		{
-			string a = ((Transform)t.transform).gameObject.name.ToString();
+			string a = t.transform.gameObject.name.ToString();
 			// This relies on the "(Clone)" suffix that Unity adds to instantiated objects.
 			if (a == "colorPaper(Clone)")
 			{
 				soundSelect.SetActive(true);
-				hitObject = ((Transform)t.transform).gameObject;
+				hitObject = t.transform.gameObject;
 				slotManager.CreateSlotObject(((Stage3Paper_242C1)hitObject.GetComponent(typeof(Stage3Paper_242C1))).GetmySlotNumber());
 			}
 			else if (a == "check_Button")
@@ -92,7 +92,7 @@ public class Stage3Controller_242C1 : MonoBehaviour
 				if (decoCount > 10)
 				{
 					soundButton.SetActive(false);
-					((Transform)t.transform).gameObject.SetActive(false);
+                    t.transform.gameObject.SetActive(false);
 					End();
 				}
 			}
@@ -269,11 +269,11 @@ public class Stage3Controller_242C1 : MonoBehaviour
 		// The roof half is chosen by comparing against roofLeftPoint[1]'s x.
 		if (go.transform.position.x < roofLeftPoint[1].position.x)
 		{
-			target = new Vector2(go.transform.position.x, ((Vector3)go.transform.position).y);
-			source = new Vector2(roofLeftCenter.position.x, ((Vector3)roofLeftCenter.position).y);
-			inter = new Vector2(roofLeftPoint[0].position.x, ((Vector3)roofLeftPoint[0].position).y);
-			BP = new Vector2(roofLeftPoint[1].position.x, ((Vector3)roofLeftPoint[1].position).y);
-			BP2 = new Vector2(roofLeftPoint[2].position.x, ((Vector3)roofLeftPoint[2].position).y);
+			target = new Vector2(go.transform.position.x, go.transform.position.y);
+			source = new Vector2(roofLeftCenter.position.x, roofLeftCenter.position.y);
+			inter = new Vector2(roofLeftPoint[0].position.x, roofLeftPoint[0].position.y);
+			BP = new Vector2(roofLeftPoint[1].position.x, roofLeftPoint[1].position.y);
+			BP2 = new Vector2(roofLeftPoint[2].position.x, roofLeftPoint[2].position.y);
 			// GetIntersectPoint returns true when the segments do not cross. The piece is accepted
 			// only if its segment to the roof centre crosses none of the three triangle edges,
 			// meaning it lies in the same region as the centre.
@@ -287,12 +287,12 @@ public class Stage3Controller_242C1 : MonoBehaviour
 			else
 			{
 				num = 6.23f;
-				AP = new Vector2(go.transform.position.x, ((Vector3)go.transform.position).y);
+				AP = new Vector2(go.transform.position.x, go.transform.position.y);
 				// Depth = 6.23 + up to 0.22 over 0.68 horizontal distance + up to 0.45 over 0.525
 				// height above BP. Lerp clamps, so the maximum is 6.90. For example, dx 0.34 and
 				// dy 0.2625 give 6.23 + 0.11 + 0.225 = 6.565.
 				num += Mathf.Lerp(0, 0.22f, Mathf.Abs(AP.x - inter.x) / 0.68f);
-				num += Mathf.Lerp(0, 0.45f, ((float)AP.y - BP.y) / 0.525f);
+				num += Mathf.Lerp(0, 0.45f, (AP.y - BP.y) / 0.525f);
 				go.transform.parent = makeRoofObject.transform;
 				// Look target 0 tilts the piece to y -25 after placement, and 1 tilts it to y +25.
 				go.SendMessage("SetLookTargetNumber", 0);
@@ -303,11 +303,11 @@ public class Stage3Controller_242C1 : MonoBehaviour
 		}
 		else
 		{
-			target = new Vector2(go.transform.position.x, ((Vector3)go.transform.position).y);
-			source = new Vector2(roofRightCenter.position.x, ((Vector3)roofRightCenter.position).y);
-			inter = new Vector2(roofRightPoint[0].position.x, ((Vector3)roofRightPoint[0].position).y);
-			BP = new Vector2(roofRightPoint[1].position.x, ((Vector3)roofRightPoint[1].position).y);
-			BP2 = new Vector2(roofRightPoint[2].position.x, ((Vector3)roofRightPoint[2].position).y);
+			target = new Vector2(go.transform.position.x, go.transform.position.y);
+			source = new Vector2(roofRightCenter.position.x, roofRightCenter.position.y);
+			inter = new Vector2(roofRightPoint[0].position.x, roofRightPoint[0].position.y);
+			BP = new Vector2(roofRightPoint[1].position.x, roofRightPoint[1].position.y);
+			BP2 = new Vector2(roofRightPoint[2].position.x, roofRightPoint[2].position.y);
 			bool d = GetIntersectPoint(target, source, inter, BP2);
 			bool e = GetIntersectPoint(target, source, inter, BP);
 			bool f = GetIntersectPoint(target, source, BP2, BP);
@@ -318,10 +318,10 @@ public class Stage3Controller_242C1 : MonoBehaviour
 			else
 			{
 				num = 6.23f;
-				AP = new Vector2(go.transform.position.x, ((Vector3)go.transform.position).y);
+				AP = new Vector2(go.transform.position.x, go.transform.position.y);
 				// On the right half the x term falls from 0.22 at BP.x to 0 at 0.68 beyond it.
 				num += Mathf.Lerp(0.22f, 0, (AP.x - BP.x) / 0.68f);
-				num += Mathf.Lerp(0, 0.45f, ((float)AP.y - BP.y) / 0.525f);
+				num += Mathf.Lerp(0, 0.45f, (AP.y - BP.y) / 0.525f);
 				go.transform.parent = makeRoofObject.transform;
 				go.SendMessage("SetLookTargetNumber", 1);
 				go.SendMessage("Decoration", num);
@@ -341,11 +341,11 @@ public class Stage3Controller_242C1 : MonoBehaviour
 		int result;
 		if (go.transform.position.x < roofLeftPoint[1].position.x)
 		{
-			target = new Vector2(go.transform.position.x, ((Vector3)go.transform.position).y);
-			source = new Vector2(roofLeftCenter.position.x, ((Vector3)roofLeftCenter.position).y);
-			inter = new Vector2(roofLeftPoint[0].position.x, ((Vector3)roofLeftPoint[0].position).y);
-			BP = new Vector2(roofLeftPoint[1].position.x, ((Vector3)roofLeftPoint[1].position).y);
-			BP2 = new Vector2(roofLeftPoint[2].position.x, ((Vector3)roofLeftPoint[2].position).y);
+			target = new Vector2(go.transform.position.x, go.transform.position.y);
+			source = new Vector2(roofLeftCenter.position.x, roofLeftCenter.position.y);
+			inter = new Vector2(roofLeftPoint[0].position.x, roofLeftPoint[0].position.y);
+			BP = new Vector2(roofLeftPoint[1].position.x, roofLeftPoint[1].position.y);
+			BP2 = new Vector2(roofLeftPoint[2].position.x, roofLeftPoint[2].position.y);
 			bool a = GetIntersectPoint(target, source, inter, BP2);
 			bool b = GetIntersectPoint(target, source, inter, BP);
 			bool c = GetIntersectPoint(target, source, BP2, BP);
@@ -360,11 +360,11 @@ public class Stage3Controller_242C1 : MonoBehaviour
 		}
 		else
 		{
-			target = new Vector2(go.transform.position.x, ((Vector3)go.transform.position).y);
-			source = new Vector2(roofRightCenter.position.x, ((Vector3)roofRightCenter.position).y);
-			inter = new Vector2(roofRightPoint[0].position.x, ((Vector3)roofRightPoint[0].position).y);
-			BP = new Vector2(roofRightPoint[1].position.x, ((Vector3)roofRightPoint[1].position).y);
-			BP2 = new Vector2(roofRightPoint[2].position.x, ((Vector3)roofRightPoint[2].position).y);
+			target = new Vector2(go.transform.position.x, go.transform.position.y);
+			source = new Vector2(roofRightCenter.position.x, roofRightCenter.position.y);
+			inter = new Vector2(roofRightPoint[0].position.x, roofRightPoint[0].position.y);
+			BP = new Vector2(roofRightPoint[1].position.x, roofRightPoint[1].position.y);
+			BP2 = new Vector2(roofRightPoint[2].position.x, roofRightPoint[2].position.y);
 			bool d = GetIntersectPoint(target, source, inter, BP2);
 			bool e = GetIntersectPoint(target, source, inter, BP);
 			bool f = GetIntersectPoint(target, source, BP2, BP);
@@ -389,7 +389,7 @@ public class Stage3Controller_242C1 : MonoBehaviour
 	{
 		double num = default(double);
 		double num2 = default(double);
-		double num3 = ((float)BP2.y - BP1.y) * (AP2.x - AP1.x) - (BP2.x - BP1.x) * ((float)AP2.y - AP1.y);
+		double num3 = (BP2.y - BP1.y) * (AP2.x - AP1.x) - (BP2.x - BP1.x) * (AP2.y - AP1.y);
 		int result;
 		if (num3 == 0)
 		{
@@ -397,8 +397,8 @@ public class Stage3Controller_242C1 : MonoBehaviour
 		}
 		else
 		{
-			double num4 = (BP2.x - BP1.x) * ((float)AP1.y - BP1.y) - ((float)BP2.y - BP1.y) * (AP1.x - BP1.x);
-			double num5 = (AP2.x - AP1.x) * ((float)AP1.y - BP1.y) - ((float)AP2.y - AP1.y) * (AP1.x - BP1.x);
+			double num4 = (BP2.x - BP1.x) * (AP1.y - BP1.y) - (BP2.y - BP1.y) * (AP1.x - BP1.x);
+			double num5 = (AP2.x - AP1.x) * (AP1.y - BP1.y) - (AP2.y - AP1.y) * (AP1.x - BP1.x);
 			num = num4 / num3;
 			num2 = num5 / num3;
 			bool flag = num < 0 || (float)num > 1 || num2 < 0 || (float)num2 > 1;

@@ -29,7 +29,7 @@ public class Stage3Paper_242C1 : MonoBehaviour
 	public virtual void Start()
 	{
 		// Create grows the piece from zero to this scale unless SetBaseScale replaced it.
-		baseScale = ((Transform)gameObject.transform).localScale;
+		baseScale = gameObject.transform.localScale;
 	}
 
 	public virtual void Update()
@@ -48,7 +48,7 @@ public class Stage3Paper_242C1 : MonoBehaviour
 
 	public virtual void Create()
 	{
-		((Transform)gameObject.transform).localScale = Vector3.zero;
+        gameObject.transform.localScale = Vector3.zero;
 		iTween.ScaleTo(gameObject, iTween.Hash("x", baseScale.x, "y", baseScale.y, "z", baseScale.z, "time", scaleSpeed, "delay", 0, "easetype", "linear"));
 	}
 
@@ -104,11 +104,11 @@ public class Stage3Paper_242C1 : MonoBehaviour
 		// If both collider types are present, only the SphereCollider is toggled.
 		if (!!(SphereCollider)gameObject.GetComponent(typeof(SphereCollider)))
 		{
-			((Collider)((SphereCollider)gameObject.GetComponent(typeof(SphereCollider)))).enabled = b;
+			((SphereCollider)gameObject.GetComponent(typeof(SphereCollider))).enabled = b;
 		}
 		else if (!!(BoxCollider)gameObject.GetComponent(typeof(BoxCollider)))
 		{
-			((Collider)((BoxCollider)gameObject.GetComponent(typeof(BoxCollider)))).enabled = b;
+			((BoxCollider)gameObject.GetComponent(typeof(BoxCollider))).enabled = b;
 		}
 	}
 

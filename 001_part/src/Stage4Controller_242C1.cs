@@ -44,8 +44,8 @@ public class Stage4Controller_242C1 : MonoBehaviour
 	{
 		if (t != null)
 		{
-			hitObject = ((Transform)t.transform).gameObject;
-			string text = ((Transform)t.transform).gameObject.name.ToString();
+			hitObject = t.transform.gameObject;
+			string text = t.transform.gameObject.name.ToString();
 			if (text == "paper_door_center_L")
 			{
 				OpenDoor("left");
@@ -80,13 +80,13 @@ public class Stage4Controller_242C1 : MonoBehaviour
 		string text = s.ToString();
 		if (text == "left")
 		{
-			((Collider)((BoxCollider)leftDoor.GetComponent(typeof(BoxCollider)))).enabled = false;
+			((BoxCollider)leftDoor.GetComponent(typeof(BoxCollider))).enabled = false;
 			// The collider is disabled first so the same door cannot be opened twice.
 			iTween.RotateTo(leftDoor.gameObject, iTween.Hash("z", -175, "delay", 0.1f, "time", 1f, "easeType", iTween.EaseType.linear, "oncomplete", "OpenFinish", "oncompletetarget", gameObject));
 		}
 		else if (text == "right")
 		{
-			((Collider)((BoxCollider)rightDoor.GetComponent(typeof(BoxCollider)))).enabled = false;
+			((BoxCollider)rightDoor.GetComponent(typeof(BoxCollider))).enabled = false;
 			iTween.RotateTo(rightDoor.gameObject, iTween.Hash("z", 175, "delay", 0.1f, "time", 1f, "easeType", iTween.EaseType.linear, "oncomplete", "OpenFinish", "oncompletetarget", gameObject));
 		}
 	}

@@ -87,7 +87,7 @@ public class StarButton_222C3 : MonoBehaviour
 		{
 			num = 2;
 		}
-		GameObject text = (GameObject)UnityEngine.Object.Instantiate(successText[num].gameObject, textPoint, successText[num].transform.rotation);
+		GameObject text = UnityEngine.Object.Instantiate(successText[num].gameObject, textPoint, successText[num].transform.rotation);
 		text.SetActive(true);
 	}
 

@@ -23,7 +23,7 @@ public class StepCount_e202w1 : MonoBehaviour {
         cnt++;
         // Counts up in whole steps from 0, so the float equality reaches exactly 4.
         if (cnt == 4.0f) {
-            if (nextScene != (GameObject)null)
+            if (nextScene != null)
                 nextScene.SetActive(true);
 
             yield return new WaitForSeconds(0.05f);

@@ -106,30 +106,30 @@ public class Touch2_106C2 : MonoBehaviour
 		oldTime = Time.time;
 		iTween.CameraFadeAdd();
 		iTween.CameraFadeFrom(iTween.Hash(new object[] { "amount", 1f, "time", 2 }));
-		arrPosition.Push((object)new Vector3(-0.7f, 5.25f, -17.25f));
-		arrPosition.Push((object)new Vector3(0.65f, 5.25f, -17.25f));
-		arrPosition.Push((object)new Vector3(-0.7f, 5.25f, -18.4f));
-		arrPosition.Push((object)new Vector3(0.65f, 5.25f, -18.4f));
-		arrPosition.Push((object)new Vector3(-0.7f, 5.25f, -17.25f));
-		arrPosition.Push((object)new Vector3(0.65f, 5.25f, -17.25f));
-		arrPosition.Push((object)new Vector3(-0.7f, 5.25f, -18.4f));
-		arrPosition.Push((object)new Vector3(0.65f, 5.25f, -18.4f));
-		arrOvenpanPosition.Push((object)new Vector3(-1.4f, 5.05f, -17.3f));
-		arrOvenpanPosition.Push((object)new Vector3(-0.4f, 5.05f, -17.3f));
-		arrOvenpanPosition.Push((object)new Vector3(0.6f, 5.05f, -17.3f));
-		arrOvenpanPosition.Push((object)new Vector3(1.6f, 5.05f, -17.3f));
-		arrOvenpanPosition.Push((object)new Vector3(-1.4f, 5.05f, -18.3f));
-		arrOvenpanPosition.Push((object)new Vector3(-0.4f, 5.05f, -18.3f));
-		arrOvenpanPosition.Push((object)new Vector3(0.6f, 5.05f, -18.3f));
-		arrOvenpanPosition.Push((object)new Vector3(1.6f, 5.05f, -18.3f));
-		arrEndOvenpanPosition.Push((object)new Vector3(-6.3f, 0.48f, -12.31f));
-		arrEndOvenpanPosition.Push((object)new Vector3(-6.22f, 0.48f, -12.31f));
-		arrEndOvenpanPosition.Push((object)new Vector3(-6.14f, 0.48f, -12.31f));
-		arrEndOvenpanPosition.Push((object)new Vector3(-6.06f, 0.48f, -12.31f));
-		arrEndOvenpanPosition.Push((object)new Vector3(-6.3f, 0.48f, -12.39f));
-		arrEndOvenpanPosition.Push((object)new Vector3(-6.22f, 0.48f, -12.39f));
-		arrEndOvenpanPosition.Push((object)new Vector3(-6.14f, 0.48f, -12.39f));
-		arrEndOvenpanPosition.Push((object)new Vector3(-6.06f, 0.48f, -12.39f));
+		arrPosition.Push(new Vector3(-0.7f, 5.25f, -17.25f));
+		arrPosition.Push(new Vector3(0.65f, 5.25f, -17.25f));
+		arrPosition.Push(new Vector3(-0.7f, 5.25f, -18.4f));
+		arrPosition.Push(new Vector3(0.65f, 5.25f, -18.4f));
+		arrPosition.Push(new Vector3(-0.7f, 5.25f, -17.25f));
+		arrPosition.Push(new Vector3(0.65f, 5.25f, -17.25f));
+		arrPosition.Push(new Vector3(-0.7f, 5.25f, -18.4f));
+		arrPosition.Push(new Vector3(0.65f, 5.25f, -18.4f));
+		arrOvenpanPosition.Push(new Vector3(-1.4f, 5.05f, -17.3f));
+		arrOvenpanPosition.Push(new Vector3(-0.4f, 5.05f, -17.3f));
+		arrOvenpanPosition.Push(new Vector3(0.6f, 5.05f, -17.3f));
+		arrOvenpanPosition.Push(new Vector3(1.6f, 5.05f, -17.3f));
+		arrOvenpanPosition.Push(new Vector3(-1.4f, 5.05f, -18.3f));
+		arrOvenpanPosition.Push(new Vector3(-0.4f, 5.05f, -18.3f));
+		arrOvenpanPosition.Push(new Vector3(0.6f, 5.05f, -18.3f));
+		arrOvenpanPosition.Push(new Vector3(1.6f, 5.05f, -18.3f));
+		arrEndOvenpanPosition.Push(new Vector3(-6.3f, 0.48f, -12.31f));
+		arrEndOvenpanPosition.Push(new Vector3(-6.22f, 0.48f, -12.31f));
+		arrEndOvenpanPosition.Push(new Vector3(-6.14f, 0.48f, -12.31f));
+		arrEndOvenpanPosition.Push(new Vector3(-6.06f, 0.48f, -12.31f));
+		arrEndOvenpanPosition.Push(new Vector3(-6.3f, 0.48f, -12.39f));
+		arrEndOvenpanPosition.Push(new Vector3(-6.22f, 0.48f, -12.39f));
+		arrEndOvenpanPosition.Push(new Vector3(-6.14f, 0.48f, -12.39f));
+		arrEndOvenpanPosition.Push(new Vector3(-6.06f, 0.48f, -12.39f));
 	}
 
 	public virtual void Update()
@@ -148,8 +148,8 @@ public class Touch2_106C2 : MonoBehaviour
 				return;
 			}
 			oldTime = Time.time;
-			hitObject = ((Component)hit.transform).gameObject;
-			string name = ((UnityEngine.Object)hitObject).name;
+			hitObject = hit.transform.gameObject;
+			string name = hitObject.name;
 			uint index;
 			if (name == "Circle")
 			{
@@ -157,7 +157,7 @@ public class Touch2_106C2 : MonoBehaviour
 				ResetWaitingTimer();
 				setActiveCircle.active = true;
 				rmdTouchReaction();
-				arrSelectedItems.Push((object)enumSelectedItems.Circle);
+				arrSelectedItems.Push(enumSelectedItems.Circle);
 				Array positions = arrPosition;
 				// Takes the current count as the slot index, then advances it; the first tap uses
 				// slot 0 and leaves the count at 1. A ninth tap would index past the eight slots,
@@ -166,7 +166,7 @@ public class Touch2_106C2 : MonoBehaviour
 				targetPos = (Vector3)positions[(int)index];
 				nowActiveGameObject = hitObject;
 				nowActivePosition = targetPos;
-				nowActiveName = ((UnityEngine.Object)hitObject).name;
+				nowActiveName = hitObject.name;
 				// Touch stays disabled until isNextScence runs at the end of this tween chain.
 				setImprint(hitObject, targetPos);
 			}
@@ -176,13 +176,13 @@ public class Touch2_106C2 : MonoBehaviour
 				ResetWaitingTimer();
 				setActiveHeart.active = true;
 				rmdTouchReaction();
-				arrSelectedItems.Push((object)enumSelectedItems.Heart);
+				arrSelectedItems.Push(enumSelectedItems.Heart);
 				Array positions = arrPosition;
 				endSelectCounter = (uint)((int)(index = endSelectCounter) + 1);
 				targetPos = (Vector3)positions[(int)index];
 				nowActiveGameObject = hitObject;
 				nowActivePosition = targetPos;
-				nowActiveName = ((UnityEngine.Object)hitObject).name;
+				nowActiveName = hitObject.name;
 				setImprint(hitObject, targetPos);
 			}
 			else if (name == "Square")
@@ -191,13 +191,13 @@ public class Touch2_106C2 : MonoBehaviour
 				ResetWaitingTimer();
 				setActiveSquare.active = true;
 				rmdTouchReaction();
-				arrSelectedItems.Push((object)enumSelectedItems.Square);
+				arrSelectedItems.Push(enumSelectedItems.Square);
 				Array positions = arrPosition;
 				endSelectCounter = (uint)((int)(index = endSelectCounter) + 1);
 				targetPos = (Vector3)positions[(int)index];
 				nowActiveGameObject = hitObject;
 				nowActivePosition = targetPos;
-				nowActiveName = ((UnityEngine.Object)hitObject).name;
+				nowActiveName = hitObject.name;
 				setImprint(hitObject, targetPos);
 			}
 			else if (name == "Star")
@@ -206,13 +206,13 @@ public class Touch2_106C2 : MonoBehaviour
 				ResetWaitingTimer();
 				setActiveStar.active = true;
 				rmdTouchReaction();
-				arrSelectedItems.Push((object)enumSelectedItems.Star);
+				arrSelectedItems.Push(enumSelectedItems.Star);
 				Array positions = arrPosition;
 				endSelectCounter = (uint)((int)(index = endSelectCounter) + 1);
 				targetPos = (Vector3)positions[(int)index];
 				nowActiveGameObject = hitObject;
 				nowActivePosition = targetPos;
-				nowActiveName = ((UnityEngine.Object)hitObject).name;
+				nowActiveName = hitObject.name;
 				setImprint(hitObject, targetPos);
 			}
 			else if (name == "Triangle")
@@ -221,13 +221,13 @@ public class Touch2_106C2 : MonoBehaviour
 				ResetWaitingTimer();
 				setActiveTriangle.active = true;
 				rmdTouchReaction();
-				arrSelectedItems.Push((object)enumSelectedItems.Triangle);
+				arrSelectedItems.Push(enumSelectedItems.Triangle);
 				Array positions = arrPosition;
 				endSelectCounter = (uint)((int)(index = endSelectCounter) + 1);
 				targetPos = (Vector3)positions[(int)index];
 				nowActiveGameObject = hitObject;
 				nowActivePosition = targetPos;
-				nowActiveName = ((UnityEngine.Object)hitObject).name;
+				nowActiveName = hitObject.name;
 				setImprint(hitObject, targetPos);
 			}
 			else if (name == "Bear")
@@ -236,13 +236,13 @@ public class Touch2_106C2 : MonoBehaviour
 				ResetWaitingTimer();
 				setActiveBear.active = true;
 				rmdTouchReaction();
-				arrSelectedItems.Push((object)enumSelectedItems.Bear);
+				arrSelectedItems.Push(enumSelectedItems.Bear);
 				Array positions = arrPosition;
 				endSelectCounter = (uint)((int)(index = endSelectCounter) + 1);
 				targetPos = (Vector3)positions[(int)index];
 				nowActiveGameObject = hitObject;
 				nowActivePosition = targetPos;
-				nowActiveName = ((UnityEngine.Object)hitObject).name;
+				nowActiveName = hitObject.name;
 				setImprint(hitObject, targetPos);
 			}
 			else if (name == "Duck")
@@ -251,13 +251,13 @@ public class Touch2_106C2 : MonoBehaviour
 				ResetWaitingTimer();
 				setActiveDuck.active = true;
 				rmdTouchReaction();
-				arrSelectedItems.Push((object)enumSelectedItems.Duck);
+				arrSelectedItems.Push(enumSelectedItems.Duck);
 				Array positions = arrPosition;
 				endSelectCounter = (uint)((int)(index = endSelectCounter) + 1);
 				targetPos = (Vector3)positions[(int)index];
 				nowActiveGameObject = hitObject;
 				nowActivePosition = targetPos;
-				nowActiveName = ((UnityEngine.Object)hitObject).name;
+				nowActiveName = hitObject.name;
 				setImprint(hitObject, targetPos);
 			}
 			else if (name == "Elephant")
@@ -266,13 +266,13 @@ public class Touch2_106C2 : MonoBehaviour
 				ResetWaitingTimer();
 				setActiveElephant.active = true;
 				rmdTouchReaction();
-				arrSelectedItems.Push((object)enumSelectedItems.Elephant);
+				arrSelectedItems.Push(enumSelectedItems.Elephant);
 				Array positions = arrPosition;
 				endSelectCounter = (uint)((int)(index = endSelectCounter) + 1);
 				targetPos = (Vector3)positions[(int)index];
 				nowActiveGameObject = hitObject;
 				nowActivePosition = targetPos;
-				nowActiveName = ((UnityEngine.Object)hitObject).name;
+				nowActiveName = hitObject.name;
 				setImprint(hitObject, targetPos);
 			}
 			else if (name == "Rabbit")
@@ -281,13 +281,13 @@ public class Touch2_106C2 : MonoBehaviour
 				ResetWaitingTimer();
 				setActiveRabbit.active = true;
 				rmdTouchReaction();
-				arrSelectedItems.Push((object)enumSelectedItems.Rabbit);
+				arrSelectedItems.Push(enumSelectedItems.Rabbit);
 				Array positions = arrPosition;
 				endSelectCounter = (uint)((int)(index = endSelectCounter) + 1);
 				targetPos = (Vector3)positions[(int)index];
 				nowActiveGameObject = hitObject;
 				nowActivePosition = targetPos;
-				nowActiveName = ((UnityEngine.Object)hitObject).name;
+				nowActiveName = hitObject.name;
 				setImprint(hitObject, targetPos);
 			}
 			else if (name == "Fish")
@@ -296,13 +296,13 @@ public class Touch2_106C2 : MonoBehaviour
 				ResetWaitingTimer();
 				setActiveFish.active = true;
 				rmdTouchReaction();
-				arrSelectedItems.Push((object)enumSelectedItems.Fish);
+				arrSelectedItems.Push(enumSelectedItems.Fish);
 				Array positions = arrPosition;
 				endSelectCounter = (uint)((int)(index = endSelectCounter) + 1);
 				targetPos = (Vector3)positions[(int)index];
 				nowActiveGameObject = hitObject;
 				nowActivePosition = targetPos;
-				nowActiveName = ((UnityEngine.Object)hitObject).name;
+				nowActiveName = hitObject.name;
 				setImprint(hitObject, targetPos);
 			}
 		}
@@ -316,7 +316,7 @@ public class Touch2_106C2 : MonoBehaviour
 	{
 		// Fires once the idle time reaches WAITTIMESPACE seconds; resetting oldTime afterwards
 		// makes the hint repeat every five seconds while idle.
-		if (!(oldTime + (float)WAITTIMESPACE > Time.time))
+		if (!(oldTime + WAITTIMESPACE > Time.time))
 		{
 			if (CutterShapes.active)
 			{
@@ -406,15 +406,15 @@ public class Touch2_106C2 : MonoBehaviour
 				current = RuntimeServices.Coerce(current, typeof(Transform));
 			}
 			child = (Transform)current;
-			if (nowActiveName == ((UnityEngine.Object)((Component)child).gameObject).name)
+			if (nowActiveName == child.gameObject.name)
 			{
-				((Component)child).gameObject.transform.position = nowActivePosition;
-				UnityRuntimeServices.Update(enumerator, (object)child);
-				((Component)child).gameObject.active = true;
-				UnityRuntimeServices.Update(enumerator, (object)child);
+                child.gameObject.transform.position = nowActivePosition;
+				UnityRuntimeServices.Update(enumerator, child);
+                child.gameObject.active = true;
+				UnityRuntimeServices.Update(enumerator, child);
 			}
 		}
-		((Component)this).audio.PlayOneShot(soundEffect01);
+        this.audio.PlayOneShot(soundEffect01);
 	}
 
 	/// <summary>
@@ -441,9 +441,9 @@ public class Touch2_106C2 : MonoBehaviour
 				if (selectedItem.ToString() == child.gameObject.name)
 				{
 					child.gameObject.active = true;
-					UnityRuntimeServices.Update(children, (object)child);
+					UnityRuntimeServices.Update(children, child);
 					child.gameObject.transform.position = (Vector3)arrEndOvenpanPosition[(int)(index++)];
-					UnityRuntimeServices.Update(children, (object)child);
+					UnityRuntimeServices.Update(children, child);
 				}
 			}
 		}
@@ -486,14 +486,14 @@ public class Touch2_106C2 : MonoBehaviour
 				current = RuntimeServices.Coerce(current, typeof(Transform));
 			}
 			child = (Transform)current;
-			if (((Component)child).gameObject.active)
+			if (child.gameObject.active)
 			{
-				iTween.MoveTo(((Component)child).gameObject, iTween.Hash(new object[]
+				iTween.MoveTo(child.gameObject, iTween.Hash(new object[]
 				{
-					"x", ((Component)child).gameObject.transform.position.x - 50f, "delay", 1f, "easeType", "linear", "time",
+					"x", child.gameObject.transform.position.x - 50f, "delay", 1f, "easeType", "linear", "time",
 					2
 				}));
-				UnityRuntimeServices.Update(enumerator, (object)child);
+				UnityRuntimeServices.Update(enumerator, child);
 			}
 		}
 	}
@@ -515,10 +515,10 @@ public class Touch2_106C2 : MonoBehaviour
 				current = RuntimeServices.Coerce(current, typeof(Transform));
 			}
 			child = (Transform)current;
-			if (((Component)child).gameObject.active)
+			if (child.gameObject.active)
 			{
-				((Component)child).gameObject.transform.position = (Vector3)arrOvenpanPosition[(int)(index++)];
-				UnityRuntimeServices.Update(enumerator, (object)child);
+                child.gameObject.transform.position = (Vector3)arrOvenpanPosition[(int)(index++)];
+				UnityRuntimeServices.Update(enumerator, child);
 			}
 		}
 	}
@@ -549,26 +549,26 @@ public class Touch2_106C2 : MonoBehaviour
 				current = RuntimeServices.Coerce(current, typeof(Transform));
 			}
 			child = (Transform)current;
-			if (((Component)child).gameObject.active)
+			if (child.gameObject.active)
 			{
-				iTween.ScaleTo(((Component)child).gameObject, iTween.Hash(new object[]
+				iTween.ScaleTo(child.gameObject, iTween.Hash(new object[]
 				{
 					"x", 1.3f, "y", 1.3f, "z", 1.3f, "delay", 0.5f, "easeType", "linear", "time",
 					0.5f
 				}));
-				UnityRuntimeServices.Update(enumerator, (object)child);
+				UnityRuntimeServices.Update(enumerator, child);
 				// Targets a fixed scale of 1, so cutters must rest at unit scale or they will end
 				// the pulse at a new size.
-				iTween.ScaleTo(((Component)child).gameObject, iTween.Hash(new object[]
+				iTween.ScaleTo(child.gameObject, iTween.Hash(new object[]
 				{
 					"x", 1, "y", 1, "z", 1, "delay", 1.2f, "easeType", "linear", "time",
 					0.5f
 				}));
-				UnityRuntimeServices.Update(enumerator, (object)child);
+				UnityRuntimeServices.Update(enumerator, child);
 			}
 		}
-		yield return (object)new WaitForSeconds(1f);
-		((Component)this).audio.PlayOneShot(soundEffect02);
+		yield return new WaitForSeconds(1f);
+        this.audio.PlayOneShot(soundEffect02);
 	}
 
 	public virtual IEnumerator AnimalCutterScaleUpDown()
@@ -583,24 +583,24 @@ public class Touch2_106C2 : MonoBehaviour
 				current = RuntimeServices.Coerce(current, typeof(Transform));
 			}
 			child = (Transform)current;
-			if (((Component)child).gameObject.active)
+			if (child.gameObject.active)
 			{
-				iTween.ScaleTo(((Component)child).gameObject, iTween.Hash(new object[]
+				iTween.ScaleTo(child.gameObject, iTween.Hash(new object[]
 				{
 					"x", 1.3f, "y", 1.3f, "z", 1.3f, "delay", 0.5f, "easeType", "linear", "time",
 					0.5f
 				}));
-				UnityRuntimeServices.Update(enumerator, (object)child);
-				iTween.ScaleTo(((Component)child).gameObject, iTween.Hash(new object[]
+				UnityRuntimeServices.Update(enumerator, child);
+				iTween.ScaleTo(child.gameObject, iTween.Hash(new object[]
 				{
 					"x", 1, "y", 1, "z", 1, "delay", 1.2f, "easeType", "linear", "time",
 					0.5f
 				}));
-				UnityRuntimeServices.Update(enumerator, (object)child);
+				UnityRuntimeServices.Update(enumerator, child);
 			}
 		}
-		yield return (object)new WaitForSeconds(1f);
-		((Component)this).audio.PlayOneShot(soundEffect02);
+		yield return new WaitForSeconds(1f);
+        this.audio.PlayOneShot(soundEffect02);
 	}
 
 	/// <summary>

@@ -70,11 +70,11 @@ public class Touch_106C2 : MonoBehaviour
 				return;
 			}
 			oldTime = Time.time;
-			hitObject = ((Component)hit.transform).gameObject;
-			string name = ((UnityEngine.Object)hitObject).name;
+			hitObject = hit.transform.gameObject;
+			string name = hitObject.name;
 			if (name == "Item01_Butter" && !setActiveButter.active)
 			{
-				((Component)this).audio.PlayOneShot(dropButterSE);
+                this.audio.PlayOneShot(dropButterSE);
 				setActiveButter.active = true;
 				isTouch = true;
 				endSelectCounter = (uint)((int)endSelectCounter + 1);
@@ -82,7 +82,7 @@ public class Touch_106C2 : MonoBehaviour
 			}
 			else if (name == "Item02_Sugar" && !setActiveSugar.active)
 			{
-				((Component)this).audio.PlayOneShot(dropSugarSE);
+                this.audio.PlayOneShot(dropSugarSE);
 				setActiveSugar.active = true;
 				isTouch = true;
 				endSelectCounter = (uint)((int)endSelectCounter + 1);
@@ -90,7 +90,7 @@ public class Touch_106C2 : MonoBehaviour
 			}
 			else if (name == "Item03_Egg" && !setActiveEgg.active)
 			{
-				((Component)this).audio.PlayOneShot(dropEggSE);
+                this.audio.PlayOneShot(dropEggSE);
 				setActiveEgg.active = true;
 				isTouch = true;
 				endSelectCounter = (uint)((int)endSelectCounter + 1);
@@ -108,7 +108,7 @@ public class Touch_106C2 : MonoBehaviour
 			}
 			else if (name == "Item05_Flour" && !setActiveFlour.active)
 			{
-				((Component)this).audio.PlayOneShot(dropSugarSE);
+                this.audio.PlayOneShot(dropSugarSE);
 				setActiveFlour.active = true;
 				isTouch = true;
 				endSelectCounter = (uint)((int)endSelectCounter + 1);
@@ -116,7 +116,7 @@ public class Touch_106C2 : MonoBehaviour
 			}
 			else if (name == "Item06_BakingSoda" && !setActiveBakingSoda.active)
 			{
-				((Component)this).audio.PlayOneShot(dropSugarSE);
+                this.audio.PlayOneShot(dropSugarSE);
 				setActiveBakingSoda.active = true;
 				isTouch = true;
 				endSelectCounter = (uint)((int)endSelectCounter + 1);
@@ -131,13 +131,13 @@ public class Touch_106C2 : MonoBehaviour
 
 	public virtual IEnumerator playDropMilkSE()
 	{
-		yield return (object)new WaitForSeconds(1f);
-		((Component)this).audio.PlayOneShot(dropMilkSE);
+		yield return new WaitForSeconds(1f);
+        this.audio.PlayOneShot(dropMilkSE);
 	}
 
 	public virtual void timeCHK()
 	{
-		if (!(oldTime + (float)WAITTIMESPACE > Time.time))
+		if (!(oldTime + WAITTIMESPACE > Time.time))
 		{
 			StartCoroutine_Auto(IngredientScaleUpDown());
 			oldTime = Time.time;
@@ -161,24 +161,24 @@ public class Touch_106C2 : MonoBehaviour
 				current = RuntimeServices.Coerce(current, typeof(Transform));
 			}
 			child = (Transform)current;
-			if (((Component)child).gameObject.active)
+			if (child.gameObject.active)
 			{
-				iTween.ScaleTo(((Component)child).gameObject, iTween.Hash(new object[]
+				iTween.ScaleTo(child.gameObject, iTween.Hash(new object[]
 				{
-					"x", ((Component)child).gameObject.transform.localScale.x * 1.3f, "y", ((Component)child).gameObject.transform.localScale.y * 1.3f, "z", ((Component)child).gameObject.transform.localScale.z * 1.3f, "delay", 0.5f, "easeType",
+					"x", child.gameObject.transform.localScale.x * 1.3f, "y", child.gameObject.transform.localScale.y * 1.3f, "z", child.gameObject.transform.localScale.z * 1.3f, "delay", 0.5f, "easeType",
 					"linear", "time", 0.5f
 				}));
-				UnityRuntimeServices.Update(enumerator, (object)child);
-				iTween.ScaleTo(((Component)child).gameObject, iTween.Hash(new object[]
+				UnityRuntimeServices.Update(enumerator, child);
+				iTween.ScaleTo(child.gameObject, iTween.Hash(new object[]
 				{
-					"x", ((Component)child).gameObject.transform.localScale.x, "y", ((Component)child).gameObject.transform.localScale.y, "z", ((Component)child).gameObject.transform.localScale.z, "delay", 1.2f, "easeType", "linear",
+					"x", child.gameObject.transform.localScale.x, "y", child.gameObject.transform.localScale.y, "z", child.gameObject.transform.localScale.z, "delay", 1.2f, "easeType", "linear",
 					"time", 0.5f
 				}));
-				UnityRuntimeServices.Update(enumerator, (object)child);
+				UnityRuntimeServices.Update(enumerator, child);
 			}
 		}
-		yield return (object)new WaitForSeconds(1f);
-		((Component)this).audio.PlayOneShot(waitingEffect);
+		yield return new WaitForSeconds(1f);
+        this.audio.PlayOneShot(waitingEffect);
 	}
 
 	public virtual void EnableTouch()

@@ -30,7 +30,7 @@ public class Trigger_242C1 : MonoBehaviour
 		{
 			print("collCount--");
 			collCount--;
-			((Collider)((SphereCollider)other.gameObject.GetComponent(typeof(SphereCollider)))).enabled = false;
+			((SphereCollider)other.gameObject.GetComponent(typeof(SphereCollider))).enabled = false;
 			other.gameObject.SetActive(false);
 			if (collCount <= 0)
 			{

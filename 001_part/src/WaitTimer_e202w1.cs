@@ -39,7 +39,7 @@ public class WaitTimer_e202w1 : MonoBehaviour {
         } else {
             if (oldTime + 10 <= Time.time) {
                 yield return new WaitForSeconds(0.1f);
-                if (dialog != (GameObject)null)
+                if (dialog != null)
                     dialog.SetActive(true);
 
                 oldTime = Time.time;

@@ -54,7 +54,7 @@ public class WaitingManager_242C1 : MonoBehaviour
 				guideHand.SetActive(true);
 				guideHand.transform.position = iter.transform.position;
 				// moveIndex now points at the next star to move to.
-				UnityRuntimeServices.Update(enumerator, (System.Object)iter);
+				UnityRuntimeServices.Update(enumerator, iter);
 				moveIndex++;
 				flag = true;
 				break;
@@ -80,7 +80,7 @@ public class WaitingManager_242C1 : MonoBehaviour
 				{
 					moveIndex++;
 					iTween.MoveTo(guideHand.gameObject, iTween.Hash("position", iter.transform.position, "time", moveTime, "easeType", iTween.EaseType.linear));
-					UnityRuntimeServices.Update(enumerator, (System.Object)iter);
+					UnityRuntimeServices.Update(enumerator, iter);
 					Invoke("MoveComplete", moveTime);
 					break;
 				}

@@ -15,7 +15,7 @@ public class doraWorld_Data_Manager : MonoBehaviour {
 	}
 
 	public virtual void  CreateItem ( int id ){
-		GameObject items = (GameObject)Instantiate(location_items[id]);
+		GameObject items = Instantiate(location_items[id]);
 		items.transform.parent = doraWorld_controller.popup_windows.GetComponent<doraWorld_Popup_Window>().itemPerant.transform;
 		// The popup opens from the tapped icon, the one with this id.
 		foreach (doraWorld_Icon icon in FindObjectsOfType(typeof(doraWorld_Icon)))

@@ -152,7 +152,7 @@ public class e106_w2_game1_painter : MonoBehaviour
     {
         // Painting goes to a copy of baseTex. Every plane linked here shares that one copy, so a
         // stroke on one shows on all.
-        clone_PaintTexture = (Texture2D)Instantiate(baseTex, new Vector3(0, 0, 0), Quaternion.identity);
+        clone_PaintTexture = Instantiate(baseTex, new Vector3(0, 0, 0), Quaternion.identity);
         if (obj_PaintPlane != null)
             obj_PaintPlane.renderer.material.mainTexture = clone_PaintTexture;
         if (obj_LinkPaintPlane != null)
@@ -170,7 +170,7 @@ public class e106_w2_game1_painter : MonoBehaviour
         // SetClearTexture.
         if (clearTex != null)
         {
-            clone_ClearTexture = (Texture2D)Instantiate(clearTex, new Vector3(0, 0, 0), Quaternion.identity);
+            clone_ClearTexture = Instantiate(clearTex, new Vector3(0, 0, 0), Quaternion.identity);
             obj_ClearPlane.renderer.material.mainTexture = clone_ClearTexture;
             i = 0;
             for (; i < obj_ClearPlanes.Length; i++)
@@ -393,7 +393,7 @@ public class e106_w2_game1_painter : MonoBehaviour
             // them fresh.
             if (clone_ClearTexture != null)
                 Destroy(clone_ClearTexture);
-            clone_ClearTexture = (Texture2D)Instantiate(clearTex, new Vector3(0, 0, 0), Quaternion.identity);
+            clone_ClearTexture = Instantiate(clearTex, new Vector3(0, 0, 0), Quaternion.identity);
             if (obj_ClearPlane != null)
                 obj_ClearPlane.renderer.material.mainTexture = clone_ClearTexture;
             for (int i = 0; i < obj_ClearPlanes.Length; i++)

@@ -208,7 +208,7 @@ public class e201w4_match_Game_Manager : MonoBehaviour
 							"position",
 							this.camera_Positions[num].gameObject.transform.position,
 							"time",
-							(object)1,
+                            1,
 							"easeType",
 							iTween.EaseType.easeInOutExpo,
 							"oncomplete",
@@ -223,8 +223,8 @@ public class e201w4_match_Game_Manager : MonoBehaviour
 							"easeType",
 							iTween.EaseType.easeInOutExpo,
 							"time",
-							(object)1
-						}));
+                            1
+                        }));
 						this.good_Dialog.SetActive(true);
 						this.hitGameObject.SendMessage("Set_Success");
 						this.CompleteCount--;
@@ -244,7 +244,7 @@ public class e201w4_match_Game_Manager : MonoBehaviour
 							"position",
 							this.camera_Positions[num].gameObject.transform.position,
 							"time",
-							(object)1,
+                            1,
 							"easeType",
 							iTween.EaseType.easeInOutExpo,
 							"oncomplete",
@@ -259,8 +259,8 @@ public class e201w4_match_Game_Manager : MonoBehaviour
 							"easeType",
 							iTween.EaseType.easeInOutExpo,
 							"time",
-							(object)1
-						}));
+                            1
+                        }));
 						this.good_Dialog.SetActive(true);
 						this.hitGameObject.SendMessage("Set_Success");
 						this.CompleteCount--;
@@ -280,7 +280,7 @@ public class e201w4_match_Game_Manager : MonoBehaviour
 							"position",
 							this.camera_Positions[num].gameObject.transform.position,
 							"time",
-							(object)1,
+                            1,
 							"easeType",
 							iTween.EaseType.easeInOutExpo,
 							"oncomplete",
@@ -295,8 +295,8 @@ public class e201w4_match_Game_Manager : MonoBehaviour
 							"easeType",
 							iTween.EaseType.easeInOutExpo,
 							"time",
-							(object)1
-						}));
+                            1
+                        }));
 						this.good_Dialog.SetActive(true);
 						this.hitGameObject.SendMessage("Set_Success");
 						this.CompleteCount--;
@@ -316,7 +316,7 @@ public class e201w4_match_Game_Manager : MonoBehaviour
 							"position",
 							this.camera_Positions[num].gameObject.transform.position,
 							"time",
-							(object)1,
+                            1,
 							"easeType",
 							iTween.EaseType.easeInOutExpo,
 							"oncomplete",
@@ -331,8 +331,8 @@ public class e201w4_match_Game_Manager : MonoBehaviour
 							"easeType",
 							iTween.EaseType.easeInOutExpo,
 							"time",
-							(object)1
-						}));
+                            1
+                        }));
 						this.good_Dialog.SetActive(true);
 						this.hitGameObject.SendMessage("Set_Success");
 						this.CompleteCount--;

@@ -151,7 +151,7 @@ public class e201w4_match_SubGame01_Manager
 								success_Alphabet_Dialog[3].SetActive( true );
 								break;
 								}							}
-						}						GameObject effect = ( (GameObject)( GameObject.Instantiate( success_Effect.gameObject, success_Effect.gameObject.transform.position, success_Effect.gameObject.transform.rotation ) ) );
+						}						GameObject effect = GameObject.Instantiate(success_Effect.gameObject, success_Effect.gameObject.transform.position, success_Effect.gameObject.transform.rotation);
 						effect.SetActive( true );
 						UnityEngine.Object.Destroy( effect, 1f );
 						// Moves the matched key out to local x 100 before the 2-second handoff to

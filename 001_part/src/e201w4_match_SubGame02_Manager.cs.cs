@@ -207,7 +207,7 @@ public class e201w4_match_SubGame02_Manager
 		}
 	 public virtual void Create_Drag_Effect()
 		{
-		tmp_Drag_Effect = ( (GameObject)( GameObject.Instantiate( drag_Effect.gameObject, drag_Effect.gameObject.transform.position, drag_Effect.gameObject.transform.rotation ) ) );
+		tmp_Drag_Effect = GameObject.Instantiate(drag_Effect.gameObject, drag_Effect.gameObject.transform.position, drag_Effect.gameObject.transform.rotation);
 		tmp_Drag_Effect.SetActive( true );
 		return;
 		}

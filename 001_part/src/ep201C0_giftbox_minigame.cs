@@ -91,7 +91,7 @@ public class ep201C0_Giftbox_minigame : UnityEngine.MonoBehaviour
 				// cutSceneIter indexes both cutScenes and giftBox, so both arrays must have an
 				// entry for every gift that can succeed.
 				cutSceneIter++;
-				UnityEngine.GameObject tmpEffect = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(effect01, new UnityEngine.Vector3(0, 0.2f, 3), UnityEngine.Quaternion.identity);
+				UnityEngine.GameObject tmpEffect = UnityEngine.Object.Instantiate(effect01, new UnityEngine.Vector3(0, 0.2f, 3), UnityEngine.Quaternion.identity);
 				tmpEffect.SetActive(true);
 				UnityEngine.Object.Destroy(tmpEffect, 2);
 				yield return new UnityEngine.WaitForSeconds(0.3f);

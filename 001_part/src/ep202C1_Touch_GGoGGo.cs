@@ -77,7 +77,7 @@ public class ep202C1_Touch_GGoGGo : MonoBehaviour
         
 	public void Make_Effect()	// 같은 좌표에 프리팹을 사용해서 생성한뒤에 없앰
 	{
-		GameObject g = (GameObject)Instantiate(touch_Effect_Heart, new Vector3(-2.5f, -33.3f, 0.0f), Quaternion.identity);
+		GameObject g = Instantiate(touch_Effect_Heart, new Vector3(-2.5f, -33.3f, 0.0f), Quaternion.identity);
 		g.SetActive(true);
 		// Lifetime matches the 2 second repeat, so about one heart exists at a time.
 		GameObject.Destroy(g, 2.0f);

@@ -234,7 +234,7 @@ public class ep202C2_Game_Controller : MonoBehaviour
 		// 사운드 추가	
 		successSound.SetActive(true);
 		
-		GameObject g = (GameObject)Instantiate(effect01, new Vector3(0.0f, -50.0f, 5.0f), Quaternion.identity);
+		GameObject g = Instantiate(effect01, new Vector3(0.0f, -50.0f, 5.0f), Quaternion.identity);
 		g.SetActive(true);
 		GameObject.Destroy(g, 2.0f);
 	}

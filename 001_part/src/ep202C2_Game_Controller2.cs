@@ -156,7 +156,7 @@ public class ep202C2_Game_Controller2 : MonoBehaviour
 				}
 				hitGameObject = (hit.transform).gameObject;
 				
-				String __switch17 = ((UnityEngine.Object)hitGameObject).name;
+				String __switch17 = hitGameObject.name;
 				switch (__switch17) {
 				case "grass_Big":
 					return;		
@@ -172,7 +172,7 @@ public class ep202C2_Game_Controller2 : MonoBehaviour
 	{
 		// A new pick is taken only when nothing is held, so a second press cannot steal the
 		// selection.
-		if (Input.GetMouseButtonDown(0) && (UnityEngine.Object)nowSelectObject == (UnityEngine.Object)null) {
+		if (Input.GetMouseButtonDown(0) && nowSelectObject == null) {
 			ray = 	targetCamera.ScreenPointToRay(Input.mousePosition);
 			onMouseDrag = true;
 		
@@ -200,7 +200,7 @@ public class ep202C2_Game_Controller2 : MonoBehaviour
 			// and has the expected name. Position alone is not enough.
 			if (nowSelectObject.gameObject.transform.position.x >= -0.20f &&  nowSelectObject.gameObject.transform.position.x <= 0.2f &&
 				nowSelectObject.gameObject.transform.position.y >= -100.10f &&  nowSelectObject.gameObject.transform.position.y <= -99.80f &&
-				((UnityEngine.Object)nowSelectObject.gameObject).name.ToString() == goodAnsure[questionNumber].ToString() ) {
+                nowSelectObject.gameObject.name.ToString() == goodAnsure[questionNumber].ToString() ) {
 				gameSTATE = ep202C1GameSTATE2.eNothing;
 				Success_Effect();
 				yield return new WaitForSeconds(0.3f);
@@ -280,7 +280,7 @@ public class ep202C2_Game_Controller2 : MonoBehaviour
 		GameObject Firework;
 		// Each success spawns its own firework, which is destroyed 2 s later so copies do not pile
 		// up.
-		Firework = ((GameObject)(UnityEngine.Object.Instantiate(effect01, new Vector3(0.0f, -50f, 5.0f), Quaternion.identity)));
+		Firework = UnityEngine.Object.Instantiate(effect01, new Vector3(0.0f, -50f, 5.0f), Quaternion.identity);
 		
 		Firework.SetActive(true);
 		//  Destroy(object, time : float)

@@ -98,7 +98,7 @@ public class ep202C2_Object_Behavior : MonoBehaviour
 	public virtual void  OnTriggerEnter(Collider other)
 	{
 		// Only the three platform names count, but leaving any collider clears the flag.
-		if(((UnityEngine.Object)other.gameObject).name == "platform_001_202_b"||((UnityEngine.Object)other.gameObject).name == "platform_001_202_m"||((UnityEngine.Object)other.gameObject).name == "platform_001_202_s")	success_On_Stage = true;
+		if(other.gameObject.name == "platform_001_202_b"|| other.gameObject.name == "platform_001_202_m"|| other.gameObject.name == "platform_001_202_s")	success_On_Stage = true;
 	}
 	public virtual void  OnTriggerExit(Collider other)
 	{

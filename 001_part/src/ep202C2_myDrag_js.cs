@@ -28,7 +28,7 @@ public class ep202C2_myDrag_js : MonoBehaviour
 		ray = 	targetCamera.ScreenPointToRay(Input.mousePosition);
 		// A pick happens only when nothing is held. onMouseDrag is set even when the ray hits
 		// nothing, but without a target no dragging occurs.
-		if (null == (UnityEngine.Object) target && Input.GetMouseButtonDown(0)) {
+		if (null == target && Input.GetMouseButtonDown(0)) {
 			onMouseDrag = true;
 					
 			if (Physics.Raycast(ray, out hit, 50.0f))

@@ -28,42 +28,42 @@ public class ep202C3_Colleder_Listenter : MonoBehaviour
 	{
 		// 캐릭터에 충돌 했을때 메시지 보냄... 
 		
-			if(((UnityEngine.Object)other.gameObject).name == "Log" || ((UnityEngine.Object)other.gameObject).name == "Log1" ){		// 로그 ... 
+			if(other.gameObject.name == "Log" || other.gameObject.name == "Log1" ){		// 로그 ... 
 			this.GameManager.SendMessage("Log_Colleder");
 		}
-		else if(((UnityEngine.Object)other.gameObject).name == "npc_baby_jaguar_02"){
+		else if(other.gameObject.name == "npc_baby_jaguar_02"){
 			other.gameObject.collider.enabled =false;
 			// The jaguar sends 10, after the other animals' 0 to 9, so the indices do not follow
 			// the order of these checks.
 			this.GameManager.SendMessage("Animal_Colleder", 10);			
-		}else if(((UnityEngine.Object)other.gameObject).name == "npc_bear"){
+		}else if(other.gameObject.name == "npc_bear"){
 			other.gameObject.collider.enabled =false;
 			this.GameManager.SendMessage("Animal_Colleder", 0);							
-		}else if(((UnityEngine.Object)other.gameObject).name == "npc_cat_02"){
+		}else if(other.gameObject.name == "npc_cat_02"){
 			other.gameObject.collider.enabled =false;
 			this.GameManager.SendMessage("Animal_Colleder", 1);							
-		}else if(((UnityEngine.Object)other.gameObject).name == "npc_deer_02"){
+		}else if(other.gameObject.name == "npc_deer_02"){
 			other.gameObject.collider.enabled =false;
 			this.GameManager.SendMessage("Animal_Colleder", 2);							
-		}else if(((UnityEngine.Object)other.gameObject).name == "npc_horse_02"){
+		}else if(other.gameObject.name == "npc_horse_02"){
 			other.gameObject.collider.enabled =false;
 			this.GameManager.SendMessage("Animal_Colleder", 3);			
-		}else if(((UnityEngine.Object)other.gameObject).name == "npc_pig_02"){
+		}else if(other.gameObject.name == "npc_pig_02"){
 			other.gameObject.collider.enabled =false;
 			this.GameManager.SendMessage("Animal_Colleder", 4);			
-		}else if(((UnityEngine.Object)other.gameObject).name == "npc_rabbit_02"){
+		}else if(other.gameObject.name == "npc_rabbit_02"){
 			other.gameObject.collider.enabled =false;
 			this.GameManager.SendMessage("Animal_Colleder", 5);			
-		}else if(((UnityEngine.Object)other.gameObject).name == "npc_racoon"){
+		}else if(other.gameObject.name == "npc_racoon"){
 			other.gameObject.collider.enabled =false;
 			this.GameManager.SendMessage("Animal_Colleder", 6);			
-		}else if(((UnityEngine.Object)other.gameObject).name == "sheep_mommy_02"){
+		}else if(other.gameObject.name == "sheep_mommy_02"){
 			other.gameObject.collider.enabled =false;
 			this.GameManager.SendMessage("Animal_Colleder", 7);			
-		}else if(((UnityEngine.Object)other.gameObject).name == "npc_sleddog_father_02"){
+		}else if(other.gameObject.name == "npc_sleddog_father_02"){
 			other.gameObject.collider.enabled =false;
 			this.GameManager.SendMessage("Animal_Colleder", 8);
-		}else if(((UnityEngine.Object)other.gameObject).name == "npc_zebra_02"){
+		}else if(other.gameObject.name == "npc_zebra_02"){
 			other.gameObject.collider.enabled =false;
 				this.GameManager.SendMessage("Animal_Colleder", 9);
 		}
@@ -71,7 +71,7 @@ public class ep202C3_Colleder_Listenter : MonoBehaviour
 	
 	public virtual void  OnTriggerExit(Collider other)
 	{
-		if(((UnityEngine.Object)other.gameObject).name == "Log" || ((UnityEngine.Object)other.gameObject).name == "Log1" ){
+		if(other.gameObject.name == "Log" || other.gameObject.name == "Log1" ){
 			this.GameManager.SendMessage("Exit_Colleder");
 		}
 		

@@ -97,14 +97,14 @@ public class ep202C3_Game_Manager : MonoBehaviour
 			break;
 			// First spawn after 4 seconds, then every 9 seconds.
 			case ep202C3GameManagerState.eStartInvokeRepeating:
-			InvokeRepeating("Random_Start_Object", (float)4, (float)9);
+			InvokeRepeating("Random_Start_Object", 4, 9);
 			gameState = ep202C3GameManagerState.eStandBy;
 			break;
 			// Cancel first so a restart never leaves two repeating spawners running; the 6 second
 			// delay gives the rescue effect time to play.
 			case ep202C3GameManagerState.eReStartInvokeRepeating:
 			CancelInvoke("Random_Start_Object");
-			InvokeRepeating("Random_Start_Object", (float)6, (float)9);
+			InvokeRepeating("Random_Start_Object", 6, 9);
 			gameState = ep202C3GameManagerState.eStandBy;
 			break;
 			case ep202C3GameManagerState.eStandBy:
@@ -131,7 +131,7 @@ public class ep202C3_Game_Manager : MonoBehaviour
 	{
 		// Range with ints excludes the top value, so 0..2: a log one time in three, an animal two
 		// times in three.
-		int ran_Type = UnityEngine.Random.Range((int)0, (int)3);
+		int ran_Type = UnityEngine.Random.Range(0, 3);
 		if (ran_Type == 0)
 		{
 			Set_Start_Log();
@@ -152,7 +152,7 @@ public class ep202C3_Game_Manager : MonoBehaviour
 		else
 		{
 			object_Log.gameObject.transform.position = start_Position[0].gameObject.transform.position;
-			object_Log.SendMessage("Set_isMovingObject", (object)false);
+			object_Log.SendMessage("Set_isMovingObject", false);
 		}
 		if (object_Log1.gameObject.transform.position.z < 1f)
 		{
@@ -160,7 +160,7 @@ public class ep202C3_Game_Manager : MonoBehaviour
 		else
 		{
 			object_Log1.gameObject.transform.position = start_Position[0].gameObject.transform.position;
-			object_Log1.SendMessage("Set_isMovingObject", (object)false);
+			object_Log1.SendMessage("Set_isMovingObject", false);
 		}
 	}
 	
@@ -170,9 +170,9 @@ public class ep202C3_Game_Manager : MonoBehaviour
 	
 	public virtual void Set_Start_Log()
 	{
-		int ranindex = UnityEngine.Random.Range((int)0, (int)start_Position.Length);
+		int ranindex = UnityEngine.Random.Range(0, start_Position.Length);
 		object_Log.gameObject.transform.position = start_Position[ranindex].gameObject.transform.position;
-		object_Log.SendMessage("Set_isMovingObject", (object)true);
+		object_Log.SendMessage("Set_isMovingObject", true);
 	}
 	
 	public virtual void Set_Start_Animal()
@@ -183,8 +183,8 @@ public class ep202C3_Game_Manager : MonoBehaviour
 			// The same index is removed from both lists, so random_Animal and random_Rock must be
 			// filled in matching order and the rock array must be at least as long as
 			// other_Animal.
-			int ranType = UnityEngine.Random.Range((int)0, (int)random_Animal.length);
-			int i = UnityEngine.Random.Range((int)0, start_Position.Length);
+			int ranType = UnityEngine.Random.Range(0, random_Animal.length);
+			int i = UnityEngine.Random.Range(0, start_Position.Length);
 			GameObject tmpObject = (GameObject)random_Animal[ranType];
 			GameObject tmpObjectRock = (GameObject)random_Rock[ranType];
 			now_Animal = tmpObject;
@@ -208,8 +208,8 @@ public class ep202C3_Game_Manager : MonoBehaviour
 			Vector3 endPosition = end_Position[i].gameObject.transform.position;
 			endPosition.y = endPosition.y + 0.15f;
 			Debug.Log("tmpObjectRock : " + ranType);
-			tmpObject.SendMessage("Set_isMovingObject", (object)true);
-			tmpObjectRock.SendMessage("Set_isMovingObject", (object)true);
+			tmpObject.SendMessage("Set_isMovingObject", true);
+			tmpObjectRock.SendMessage("Set_isMovingObject", true);
 		}
 		else
 		{
@@ -226,8 +226,8 @@ public class ep202C3_Game_Manager : MonoBehaviour
 			xPos2 = start_Position[1].gameObject.transform.position.x;
 			v4.x = xPos2;
 			jaguar.gameObject.transform.position = v4;
-			jaguar.SendMessage("Set_isMovingObject", (object)true);
-			jaguar_Rock.SendMessage("Set_isMovingObject", (object)true);
+			jaguar.SendMessage("Set_isMovingObject", true);
+			jaguar_Rock.SendMessage("Set_isMovingObject", true);
 			// Both logs are placed in the outer lanes, 0.5 further along z than their start
 			// points, so they come level with the jaguar's rock.
 			object_Log.gameObject.transform.position = start_Position[0].gameObject.transform.position;
@@ -242,8 +242,8 @@ public class ep202C3_Game_Manager : MonoBehaviour
 			float z4;
 			v6.z = z4 = z3;
 			object_Log1.gameObject.transform.position = v6;
-			object_Log.SendMessage("Set_isMovingObject", (object)true);
-			object_Log1.SendMessage("Set_isMovingObject", (object)true);
+			object_Log.SendMessage("Set_isMovingObject", true);
+			object_Log1.SendMessage("Set_isMovingObject", true);
 			// Stops every Invoke on this component, ending the spawn cycle for the final round.
 			CancelInvoke();
 		}
@@ -255,7 +255,7 @@ public class ep202C3_Game_Manager : MonoBehaviour
 		Global_Stop();
 		touch_Mng.SendMessage("Set_Touch_Disable");
 		// The player is nudged out of the log's lane after one second.
-		Invoke("Aboid_Log", (float)1);
+		Invoke("Aboid_Log", 1);
 	}
 	
 	public virtual void Animal_Colleder(int animalType)
@@ -314,7 +314,7 @@ public class ep202C3_Game_Manager : MonoBehaviour
 		Vector3 pos = now_Animal.gameObject.transform.position;
 		// Pulled 0.25 toward the camera side so the effect draws in front of the animal.
 		pos.z -= 0.25f;
-		clone = (GameObject)UnityEngine.Object.Instantiate(successEffect, pos, Quaternion.identity);
+		clone = UnityEngine.Object.Instantiate(successEffect, pos, Quaternion.identity);
 		clone.SetActive(true);
 		// The rock is destroyed for good, so each rock is used only once.
 		Destroy(now_Rock);

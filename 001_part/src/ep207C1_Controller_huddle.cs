@@ -15,7 +15,7 @@ public class ep207C1_Controller_huddle : MonoBehaviour
     public void AttachHuddle(Vector3 pos)
     {
         pos.x += distance;
-        GameObject obj = (GameObject)Instantiate(huddle[Random.Range(0, huddle.Length)], pos, Quaternion.identity);
+        GameObject obj = Instantiate(huddle[Random.Range(0, huddle.Length)], pos, Quaternion.identity);
         obj.SetActive(true);
     }
 }

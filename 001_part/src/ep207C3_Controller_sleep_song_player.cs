@@ -130,7 +130,7 @@ public class ep207C3_Controller_sleep_song_player : MonoBehaviour {
 	// attach touch effect
 	public void AttachTouchEffect(Ray ray)
 	{
-		GameObject eff_clone = (GameObject)Instantiate(eff_touch, ray.origin, Quaternion.identity);
+		GameObject eff_clone = Instantiate(eff_touch, ray.origin, Quaternion.identity);
 		eff_clone.SetActive(true);
 	}
 	

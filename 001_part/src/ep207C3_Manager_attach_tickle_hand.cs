@@ -33,7 +33,7 @@ public class ep207C3_Manager_attach_tickle_hand : MonoBehaviour {
 	{
 		ray = cam.ScreenPointToRay (Input.mousePosition);
 		// ray.origin is the point on the camera's near plane under the pointer.
-		eff_clone = (GameObject)Instantiate(eff_tickle, ray.origin, Quaternion.identity);
+		eff_clone = Instantiate(eff_tickle, ray.origin, Quaternion.identity);
 		eff_clone.SetActive(true);
 
 		manager = (ep207C3_Tickle_hand_motion)eff_clone.GetComponent("ep207C3_Tickle_hand_motion");

@@ -96,7 +96,7 @@ public class epS204C1_Collider_Listener : MonoBehaviour {
 			effect_Snow_Break.gameObject,
 			tempPos,
 			effect_Snow_Break.gameObject.transform.rotation
-		) as GameObject;
+		);
 		
 		darkTemp.gameObject.SetActive(true);
 		
@@ -113,7 +113,7 @@ public class epS204C1_Collider_Listener : MonoBehaviour {
 			effect_Star.gameObject,
 			effect_Star.gameObject.transform.position,
 			effect_Star.gameObject.transform.rotation
-		) as GameObject;
+		);
 		
 		darkTemp.SetActive(true);
 		

@@ -76,13 +76,13 @@ public class gameManager_110c3 : MonoBehaviour
 	            		// degrees about y.
 	            		if(hitObj.name == "_stamp_star")
 	            		{
-	            			clone = Instantiate(setObj[SetNum[turn]], setPos[turn].transform.position , Quaternion.Euler(270, 0, 0)) as GameObject;
-	            			clone2 = Instantiate(setObj[SetNum[turn]], setPos2[turn].transform.position , Quaternion.Euler(270, 0, 0)) as GameObject;
+	            			clone = Instantiate(setObj[SetNum[turn]], setPos[turn].transform.position , Quaternion.Euler(270, 0, 0));
+	            			clone2 = Instantiate(setObj[SetNum[turn]], setPos2[turn].transform.position , Quaternion.Euler(270, 0, 0));
 	            		}
 	            		else
 	            		{
-	            			clone = Instantiate(setObj[SetNum[turn]], setPos[turn].transform.position , Quaternion.Euler(270, 180, 0)) as GameObject;
-	            			clone2 = Instantiate(setObj[SetNum[turn]], setPos2[turn].transform.position , Quaternion.Euler(270, 180, 0)) as GameObject;
+	            			clone = Instantiate(setObj[SetNum[turn]], setPos[turn].transform.position , Quaternion.Euler(270, 180, 0));
+	            			clone2 = Instantiate(setObj[SetNum[turn]], setPos2[turn].transform.position , Quaternion.Euler(270, 180, 0));
 	            		}
 	            		
 	            		if(clone != null && clone2 != null)

@@ -296,7 +296,7 @@ public class game_controller_206C3 : MonoBehaviour
 	public void CreateStarEffect (Vector3 v)
 	{
         // Each call makes a new effect object next to the prefab, with the prefab's rotation.
-        GameObject tempObj = (GameObject) UnityEngine.Object.Instantiate(good_effect, v, good_effect.gameObject.transform.rotation);
+        GameObject tempObj = UnityEngine.Object.Instantiate(good_effect, v, good_effect.gameObject.transform.rotation);
         tempObj.SetActive(true);
 	}
 	

@@ -156,7 +156,7 @@ public class game_controller_208C1 : MonoBehaviour
 	/// </summary>
 	public virtual void azzle_TouchListener()
 	{
-		this.ray = (object)this.targetCamera.ScreenPointToRay(Input.mousePosition);
+		this.ray = this.targetCamera.ScreenPointToRay(Input.mousePosition);
 		if (null == this.target && Input.GetMouseButtonDown(0) && this.isTouch)
 		{
 			this.Waiting_Stop();
@@ -253,7 +253,7 @@ public class game_controller_208C1 : MonoBehaviour
 	/// </summary>
 	public virtual void train_TouchListener()
 	{
-		this.ray = (object)this.targetCamera.ScreenPointToRay(Input.mousePosition);
+		this.ray = this.targetCamera.ScreenPointToRay(Input.mousePosition);
 		if (null == this.target && Input.GetMouseButtonDown(0) && this.isTouch)
 		{
 			this.Waiting_Stop();

@@ -52,7 +52,7 @@ public class level2HomeManager : MonoBehaviour {
 	}
 	
 	public virtual void  GetHomeManager (){
-		GameObject managerObject = GameObject.Find ("L2HomeManager") as GameObject;
+		GameObject managerObject = GameObject.Find ("L2HomeManager");
 		// The scene must contain an object named "L2HomeManager" carrying this component.
 		homeManager = (level2HomeManager)managerObject.GetComponent ("level2HomeManager");
 	}

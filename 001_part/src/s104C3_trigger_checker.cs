@@ -130,7 +130,7 @@ public class s104C3_trigger_checker : MonoBehaviour {
 		else if ( other.gameObject.name == iceCheckItemName )
 		{
 			limitTime = delayWait;
-			particleClone = Instantiate(eff_touch, other.transform.position, euler) as GameObject;
+			particleClone = Instantiate(eff_touch, other.transform.position, euler);
 			// The effect is raised 0.5 and tilted to 90 on x so it lies over the cleared spot.
 			particleClone.transform.position = new Vector3( particleClone.transform.position.x, particleClone.transform.position.y + 0.5f, particleClone.transform.position.z );
 			particleClone.transform.eulerAngles = new Vector3 ( 90, particleClone.transform.eulerAngles.y, particleClone.transform.eulerAngles.z );

@@ -197,7 +197,7 @@ public class s208C1_Game2_Manager : MonoBehaviour {
 				iTween.MoveTo(nowSelectObject.gameObject, shell_Outline_Position[complateCount].gameObject.transform.position, 0.2f);
 				
 				//移動した先にエフェクトを表示
-				GameObject clone = (GameObject) Instantiate( success_Effect, shell_Outline_Position[complateCount].gameObject.transform.position, success_Effect.gameObject.transform.rotation );
+				GameObject clone = Instantiate(success_Effect, shell_Outline_Position[complateCount].gameObject.transform.position, success_Effect.gameObject.transform.rotation);
 				clone.SetActive ( true );
 				
 				//成功時音を鳴らす

@@ -196,7 +196,7 @@ public class s208C3_Object : MonoBehaviour {
 		
 		// Each call spawns a new copy of myEffect at the current position. Nothing here removes
 		// the copies.
-		GameObject effect_Drag =  Instantiate(myEffect, gameObject.transform.position, myEffect.gameObject.transform.rotation) as GameObject;
+		GameObject effect_Drag =  Instantiate(myEffect, gameObject.transform.position, myEffect.gameObject.transform.rotation);
 		effect_Drag.SetActive(true);
 	}
 

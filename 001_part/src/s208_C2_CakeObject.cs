@@ -237,7 +237,7 @@ public class s208_C2_CakeObject : MonoBehaviour {
 		
 		// The effect is placed at the current position before the object is deactivated. It is a
 		// separate object, so it stays visible afterwards.
-		GameObject clone = (GameObject) Instantiate( myEffect, gameObject.transform.position, myEffect.gameObject.transform.rotation );
+		GameObject clone = Instantiate(myEffect, gameObject.transform.position, myEffect.gameObject.transform.rotation);
 		clone.SetActive ( true );
 		
 		// Once the object is inactive, Update stops, so no further states are handled.

@@ -307,7 +307,7 @@ public class s208_C2_GameManager : MonoBehaviour {
 	
 	public virtual void Create_Cake_Effect(){
 		// Spawns a copy of success_Effect at its own placement; one copy per object in a layer.
-		GameObject effect = (GameObject)Instantiate(success_Effect, success_Effect.gameObject.transform.position, success_Effect.gameObject.transform.rotation);
+		GameObject effect = Instantiate(success_Effect, success_Effect.gameObject.transform.position, success_Effect.gameObject.transform.rotation);
 		effect.SetActive(true);
 	}
 	

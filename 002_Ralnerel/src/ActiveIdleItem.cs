@@ -98,7 +98,7 @@ public class ActiveIdleItem : MonoBehaviour {
 					
 					if(effItem != null)
 					{
-						GameObject eff = Instantiate(effItem, effItem.transform.position, effItem.transform.rotation) as GameObject;
+						GameObject eff = Instantiate(effItem, effItem.transform.position, effItem.transform.rotation);
 							
 						eff.SetActive(true);
 					}

@@ -35,7 +35,7 @@ public class AnswerAction_QuizS104_01_03 : MonoBehaviour
 			{
 				if(effAnswerItem != null)
 				{
-					GameObject tmpEffObj = Instantiate(effAnswerItem, effAnswerItem.transform.position, effAnswerItem.transform.rotation) as GameObject;
+					GameObject tmpEffObj = Instantiate(effAnswerItem, effAnswerItem.transform.position, effAnswerItem.transform.rotation);
 					tmpEffObj.SetActive(true);
 				}
 				

@@ -64,7 +64,7 @@ public class AnswerAction_QuizS104_01_04 : MonoBehaviour
 			{
 				if(effAnswerItem[answerIndex] != null)
 				{
-					GameObject tmpEffObj = Instantiate(effAnswerItem[answerIndex], effAnswerItem[answerIndex].transform.position, effAnswerItem[answerIndex].transform.rotation) as GameObject;
+					GameObject tmpEffObj = Instantiate(effAnswerItem[answerIndex], effAnswerItem[answerIndex].transform.position, effAnswerItem[answerIndex].transform.rotation);
 					tmpEffObj.SetActive(true);
 				}
 				

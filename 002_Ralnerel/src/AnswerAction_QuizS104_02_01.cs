@@ -87,7 +87,7 @@ public class AnswerAction_QuizS104_02_01 : MonoBehaviour
 			{
 				// A new trail object is made on every frame the item moves, and nothing here
 				// destroys them.
-				GameObject tmpTrailObj = Instantiate(effTrail, answerItem_movePosition, effTrail.transform.rotation) as GameObject;
+				GameObject tmpTrailObj = Instantiate(effTrail, answerItem_movePosition, effTrail.transform.rotation);
 				tmpTrailObj.SetActive(true);
 			}
 			

@@ -76,7 +76,7 @@ public class AutoPainter : MonoBehaviour
 		baseTexture_Tex_Used = null;
 		
 		//원본 텍스쳐 copy 생성....
-		baseTexture_Tex_Used = Instantiate(baseTexture_Tex[panelIndex], Vector3.zero, Quaternion.identity) as Texture2D;
+		baseTexture_Tex_Used = Instantiate(baseTexture_Tex[panelIndex], Vector3.zero, Quaternion.identity);
 		
 		// BrushInit reads baseTexture_Tex_Used and brushTexture[panelIndex], so panelIndex and the
 		// copy must be set before this call.

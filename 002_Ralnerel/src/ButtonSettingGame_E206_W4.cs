@@ -289,7 +289,7 @@ public class ButtonSettingGame_E206_W4 : MonoBehaviour
                             correctButtonDragCnt++;
 
                             GameObject dragSuccessEffClone = Instantiate(dragSuccessEff, buttonDestPositions[buttonDestPositionsIndex].position,
-                                                                             dragSuccessEff.transform.rotation) as GameObject;
+                                                                             dragSuccessEff.transform.rotation);
                             dragSuccessEffClone.SetActive(true);
 
                             // The count at this moment is passed along so
@@ -660,7 +660,7 @@ public class ButtonSettingGame_E206_W4 : MonoBehaviour
         if(isBoxSelectMode == false && dragInduceEffClone == null)
         {
             dragInduceEffClone = Instantiate(dragInduceEff, dragInduceEff.transform.position,
-                                                                                 dragInduceEff.transform.rotation) as GameObject;
+                                                                                 dragInduceEff.transform.rotation);
 
             dragInduceEffClone.SetActive(true);
         }

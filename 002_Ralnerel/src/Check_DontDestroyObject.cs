@@ -85,7 +85,7 @@ public class Check_DontDestroyObject : MonoBehaviour
 	//--------------------------------------------------------------------------------
 	public void CreateDonDestroyObject(GameObject donObj)
   	{
-    	DonDestroyObject = Instantiate(donObj) as GameObject;
+    	DonDestroyObject = Instantiate(donObj);
     	// The given name is applied first; an empty name is replaced so the clone still has a
     	// usable name.
     	DonDestroyObject.name = DontDestroyObjectName;

@@ -266,7 +266,7 @@ public static class DoraPlatform
         internal static GameObject Make(string popupName)
         {
             GameObject prefab = Resources.Load("Popup/" + popupName) as GameObject;
-            GameObject popup = UnityEngine.Object.Instantiate(prefab) as GameObject;
+            GameObject popup = UnityEngine.Object.Instantiate(prefab);
             popup.name = popupName;
             popup.transform.parent = GetHost().transform;
             return popup;

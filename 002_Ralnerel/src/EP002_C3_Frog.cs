@@ -71,7 +71,7 @@ public class EP002_C3_Frog : MonoBehaviour
 				if(GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("Base Layer.Idle"))
 				{
 					isJump = true;
-					GetComponent<Animator>().SetFloat("ActionType", (float)nJumpUpActionType);
+					GetComponent<Animator>().SetFloat("ActionType", nJumpUpActionType);
 					// Zero or negative keeps the Animator's current speed.
 					if (fJumpUpActionSpeed > 0)
 					{
@@ -189,7 +189,7 @@ public class EP002_C3_Frog : MonoBehaviour
 			audio.Stop();
 		}
 		
-		GetComponent<Animator>().SetFloat("ActionType", (float)nJumpDownActionType);
+		GetComponent<Animator>().SetFloat("ActionType", nJumpDownActionType);
 		if (fJumpDownActionSpeed > 0)
 		{
 			GetComponent<Animator>().speed = fJumpDownActionSpeed;
@@ -210,7 +210,7 @@ public class EP002_C3_Frog : MonoBehaviour
 		}
 	
 		// Needs Eff_Water and JumpDownPosition assigned; the splash is placed at the landing spot.
-		GameObject obj = Instantiate(Eff_Water) as GameObject;
+		GameObject obj = Instantiate(Eff_Water);
 		obj.transform.position = JumpDownPosition.position;
 		obj.SetActive(true);
 	}

@@ -115,7 +115,7 @@ public class EP213_C2_Bird : MonoBehaviour {
 
 		if(Eff_Success != null)
 		{
-			GameObject Eff = (GameObject) Instantiate(Eff_Success);
+			GameObject Eff = Instantiate(Eff_Success);
 			Eff.transform.position = PeckPosition[CurrentFoodIndex].transform.position;
 			Eff.SetActive(true);
 		}

@@ -13,14 +13,14 @@ public class EP221_C3_1_CutScenes : MonoBehaviour
 
     public GameObject EffectCure(Vector3 pos)
     {
-        GameObject _clone = Instantiate(effectCure, pos, effectCure.transform.rotation) as GameObject;
+        GameObject _clone = Instantiate(effectCure, pos, effectCure.transform.rotation);
         _clone.SetActive(true);
         return _clone;
     }
 
     public void EffectSyringe(Vector3 pos)
     {
-        GameObject _clone = Instantiate(effectSyringe, pos, effectSyringe.transform.rotation) as GameObject;
+        GameObject _clone = Instantiate(effectSyringe, pos, effectSyringe.transform.rotation);
         _clone.SetActive(true);
     }
 

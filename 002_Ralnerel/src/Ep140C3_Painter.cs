@@ -44,7 +44,7 @@ public class Ep140C3_Painter : MonoBehaviour {
 	}
 	
 	private void Init() {
-		targetTexture = Instantiate(baseTexture_Tex, Vector3.zero, Quaternion.identity) as Texture2D;		// Instantiate a copy of the texture as to not override the original (because Unity is dumb like that).
+		targetTexture = Instantiate(baseTexture_Tex, Vector3.zero, Quaternion.identity);		// Instantiate a copy of the texture as to not override the original (because Unity is dumb like that).
 		
 		// Reads brushTexture's size, so brushTexture must be assigned before Start even if
 		// painting never proceeds.

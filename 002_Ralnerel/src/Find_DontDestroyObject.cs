@@ -72,7 +72,7 @@ public class Find_DontDestroyObject : MonoBehaviour
 	//--------------------------------------------------------------------------------
 	public void CreateDonDestroyObject(GameObject donObj)
   	{
-    	DonDestroyObject = Instantiate(donObj) as GameObject;
+    	DonDestroyObject = Instantiate(donObj);
     	DonDestroyObject.name = DontDestroyObjectName;
     	
     	if(DonDestroyObject.name == string.Empty)

@@ -127,7 +127,7 @@ public class GameController_Quiz118 : MonoBehaviour {
         for(int i=0; i<usedQuiz.Length; i++) {
 
             for(int j = 0 ; j < usedQuiz[i].no.Length; j++) {
-                usedQuiz[i].no[j] = (int)PlayerPrefs.GetInt("Used Quiz S109_" + i + "_" + j);
+                usedQuiz[i].no[j] = PlayerPrefs.GetInt("Used Quiz S109_" + i + "_" + j);
             }
         }
     }
@@ -193,7 +193,7 @@ public class GameController_Quiz118 : MonoBehaviour {
         for(int i = 0; i < touchItems.Length; i++) {
             touchItems[i].tag = "TargetPoint";
             if(!isCharacterController) {
-                ((BoxCollider) touchItems[i].GetComponent<BoxCollider> ()).enabled = true;
+                touchItems[i].GetComponent<BoxCollider>().enabled = true;
             }
         }
         
@@ -616,11 +616,11 @@ Debug.Log("ActiveSelected :: "+ "selectedDialog[" + quizIndex + "][" + quizTypeI
         if(answerQuiz[quizIndex].no[successCount] == selectIndex ) {
         
             if(isItemPosition_EffetSelected) {
-                (Instantiate(effectSelected[selectIndex], touchItems[selectIndex].transform.position, effectSelected[selectIndex].transform.rotation) as GameObject).SetActive(true); 
+                Instantiate(effectSelected[selectIndex], touchItems[selectIndex].transform.position, effectSelected[selectIndex].transform.rotation).SetActive(true); 
 Debug.Log("Game End :: effectSelected....Position is Item-Position");
             }
             else {
-                (Instantiate(effectSelected[selectIndex], effectSelected[selectIndex].transform.position, effectSelected[selectIndex].transform.rotation) as GameObject).SetActive(true); 
+                Instantiate(effectSelected[selectIndex], effectSelected[selectIndex].transform.position, effectSelected[selectIndex].transform.rotation).SetActive(true); 
 Debug.Log("Game End :: effectSelected....Position is effectSelected-Position");
 
             }

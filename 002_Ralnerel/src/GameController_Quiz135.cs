@@ -653,12 +653,12 @@ public class GameController_Quiz135 : MonoBehaviour
                 {
                     if (isItemPosition_EffetSelected)
                     {
-                        (Instantiate(effectSelected[selectIndex], touchItems[selectIndex].transform.position, effectSelected[selectIndex].transform.rotation) as GameObject).SetActive(true);
+                        Instantiate(effectSelected[selectIndex], touchItems[selectIndex].transform.position, effectSelected[selectIndex].transform.rotation).SetActive(true);
                         UnityEngine.Debug.Log("Game End :: effectSelected....Position is Item-Position");
                     }
                     else
                     {
-                        (Instantiate(effectSelected[selectIndex], effectSelected[selectIndex].transform.position, effectSelected[selectIndex].transform.rotation) as GameObject).SetActive(true);
+                        Instantiate(effectSelected[selectIndex], effectSelected[selectIndex].transform.position, effectSelected[selectIndex].transform.rotation).SetActive(true);
                         UnityEngine.Debug.Log("Game End :: effectSelected....Position is effectSelected-Position");
                     }
                     sceneType = SCENE_TYPE.Successed;
@@ -682,12 +682,12 @@ public class GameController_Quiz135 : MonoBehaviour
                 {
                     if (isItemPosition_EffetSelected)
                     {
-                        (Instantiate(effectSelected[selectIndex], touchItems[selectIndex].transform.position, effectSelected[selectIndex].transform.rotation) as GameObject).SetActive(true);
+                        Instantiate(effectSelected[selectIndex], touchItems[selectIndex].transform.position, effectSelected[selectIndex].transform.rotation).SetActive(true);
                         UnityEngine.Debug.Log("Game End :: effectSelected....Position is Item-Position");
                     }
                     else
                     {
-                        (Instantiate(effectSelected[selectIndex], effectSelected[selectIndex].transform.position, effectSelected[selectIndex].transform.rotation) as GameObject).SetActive(true);
+                        Instantiate(effectSelected[selectIndex], effectSelected[selectIndex].transform.position, effectSelected[selectIndex].transform.rotation).SetActive(true);
                         UnityEngine.Debug.Log("Game End :: effectSelected....Position is effectSelected-Position");
                     }
                     sceneType = SCENE_TYPE.Successed;
@@ -709,12 +709,12 @@ public class GameController_Quiz135 : MonoBehaviour
                 {
                     if (isItemPosition_EffetSelected)
                     {
-                        (Instantiate(effectSelected[selectIndex], touchItems[selectIndex].transform.position, effectSelected[selectIndex].transform.rotation) as GameObject).SetActive(true);
+                        Instantiate(effectSelected[selectIndex], touchItems[selectIndex].transform.position, effectSelected[selectIndex].transform.rotation).SetActive(true);
                         UnityEngine.Debug.Log("Game End :: effectSelected....Position is Item-Position");
                     }
                     else
                     {
-                        (Instantiate(effectSelected[selectIndex], effectSelected[selectIndex].transform.position, effectSelected[selectIndex].transform.rotation) as GameObject).SetActive(true);
+                        Instantiate(effectSelected[selectIndex], effectSelected[selectIndex].transform.position, effectSelected[selectIndex].transform.rotation).SetActive(true);
                         UnityEngine.Debug.Log("Game End :: effectSelected....Position is effectSelected-Position");
                     }
                     sceneType = SCENE_TYPE.Successed;
@@ -738,7 +738,7 @@ public class GameController_Quiz135 : MonoBehaviour
     {
         yield return new WaitForSeconds(delay);
         touchItems[rightIdx].SendMessage("ActionStartBig", SendMessageOptions.DontRequireReceiver);
-        (Instantiate(effectSelected[rightIdx], effectSelected[rightIdx].transform.position, effectSelected[rightIdx].transform.rotation) as GameObject).SetActive(true);
+        Instantiate(effectSelected[rightIdx], effectSelected[rightIdx].transform.position, effectSelected[rightIdx].transform.rotation).SetActive(true);
         yield return new WaitForSeconds(delay);
         StartCoroutine(ChangeAnswer(0.01f));
     }

@@ -553,12 +553,12 @@ public class GameController_QuizS104 : MonoBehaviour
 		{
 			if(isItemPosition_EffetSelected)
 			{
-				(Instantiate(effectSelected[selectIndex], touchItems[selectIndex].transform.position, effectSelected[selectIndex].transform.rotation)as GameObject).SetActive(true);
+				Instantiate(effectSelected[selectIndex], touchItems[selectIndex].transform.position, effectSelected[selectIndex].transform.rotation).SetActive(true);
 				Debug.Log("Game End :: effectSelected....Position is Item-Position");
 			}
 			else
 			{
-				(Instantiate(effectSelected[selectIndex], effectSelected[selectIndex].transform.position, effectSelected[selectIndex].transform.rotation)as GameObject).SetActive(true);
+				Instantiate(effectSelected[selectIndex], effectSelected[selectIndex].transform.position, effectSelected[selectIndex].transform.rotation).SetActive(true);
 				Debug.Log("Game End :: effectSelected....Position is effectSelected-Position");
 			}			
 			

@@ -17,7 +17,7 @@ public class GoodAnswerGetHeart_with111 : MonoBehaviour {
 		{
 			// Each entry in eff is a template: a copy is spawned at its pose and switched on, so
 			// the templates can stay inactive and reusable.
-			GameObject effect = Instantiate(go.gameObject, go.transform.position, go.transform.rotation) as GameObject;
+			GameObject effect = Instantiate(go.gameObject, go.transform.position, go.transform.rotation);
 			effect.SetActive(true);
 		}
 		transform.position = new Vector3(10f, transform.position.y, transform.position.z);

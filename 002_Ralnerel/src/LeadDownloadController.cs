@@ -34,8 +34,8 @@ public class LeadDownloadController : MonoBehaviour
         GameObject popupLeadDownloadPrefab = Resources.Load(prefabPath + "/Popup_LeadDownload") as GameObject;
         GameObject popupLeadDownloadNoticePrefab = Resources.Load(prefabPath + "/Popup_LeadDownloadNotice") as GameObject;
 
-        popupLeadDownloadPrefab = Instantiate(popupLeadDownloadPrefab) as GameObject;
-        popupLeadDownloadNoticePrefab = Instantiate(popupLeadDownloadNoticePrefab) as GameObject;
+        popupLeadDownloadPrefab = Instantiate(popupLeadDownloadPrefab);
+        popupLeadDownloadNoticePrefab = Instantiate(popupLeadDownloadNoticePrefab);
 
         // Instances start hidden; they are shown only through Open().
         if (popupLeadDownloadPrefab.activeSelf)

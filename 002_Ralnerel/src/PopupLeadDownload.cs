@@ -173,7 +173,7 @@ public class PopupLeadDownload : MonoBehaviour, RALNERELLeadDownload
         appTexture.mainTexture = ImageObjectPool.Get(leadDownloadData.imgId);
         if (appTexture.mainTexture == null)
         {
-            GameObject indicator = Instantiate(progressIndicator) as GameObject;
+            GameObject indicator = Instantiate(progressIndicator);
             indicator.transform.parent = progressIndicatorRootParent.transform;
             indicator.transform.localScale = Vector3.one;
             indicator.transform.localPosition = Vector3.zero;

@@ -227,7 +227,7 @@ public class QuestionManager_quiz106 : MonoBehaviour {
 	}
 
 	public void SuccessEffect(){
-		GameObject go = Instantiate (successEffect [good].gameObject,successEffect[good].transform.position,successEffect[good].transform.rotation) as GameObject;
+		GameObject go = Instantiate (successEffect [good].gameObject,successEffect[good].transform.position,successEffect[good].transform.rotation);
 		go.SetActive (true);
 	}
 

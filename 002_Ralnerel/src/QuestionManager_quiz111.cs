@@ -201,7 +201,7 @@ public class QuestionManager_quiz111 : MonoBehaviour
 	public void SuccessEffect ()
 	{
 		// Clones the effect at the correct card's side; the template stays inactive and reusable.
-		GameObject effObj = Instantiate (successEffect [good].gameObject, successEffect [good].transform.position, successEffect [good].transform.rotation) as GameObject;
+		GameObject effObj = Instantiate (successEffect [good].gameObject, successEffect [good].transform.position, successEffect [good].transform.rotation);
 		effObj.SetActive (true);
 	}
 

@@ -168,7 +168,7 @@ public class QuestionManager_with111 : MonoBehaviour {
 	public void SuccessEffect()
 	{
 		// Spawned at the effect for slot good, the side where the right card sits.
-		GameObject effect = Instantiate(successEffect[good].gameObject, successEffect[good].transform.position, successEffect[good].transform.rotation) as GameObject;
+		GameObject effect = Instantiate(successEffect[good].gameObject, successEffect[good].transform.position, successEffect[good].transform.rotation);
 		effect.SetActive(true);
 	}
 	public void TimeOverFail()
@@ -421,7 +421,7 @@ public class QuestionManager_with111 : MonoBehaviour {
 	{
 		foreach(GameObject go in eff)
 		{
-			GameObject effect = Instantiate(go.gameObject, go.transform.position, go.transform.rotation) as GameObject;
+			GameObject effect = Instantiate(go.gameObject, go.transform.position, go.transform.rotation);
 			effect.SetActive(true);
 		}
 	}

@@ -58,7 +58,7 @@ public class SanPainter_005 : MonoBehaviour {
 	{
 		baseTexture_Tex_Used = null;
 		// A clone is made so strokes never alter the asset, and each panel starts unpainted.
-		baseTexture_Tex_Used = Instantiate( baseTexture_Tex, Vector3.zero, Quaternion.identity ) as Texture2D;
+		baseTexture_Tex_Used = Instantiate( baseTexture_Tex, Vector3.zero, Quaternion.identity );
 		BrushInit ();
 		// First We Need To Check If It Has A Texture So That It Can Grab It And Make Our Base Texture.
 		if( baseTexture_Tex_Used != null )

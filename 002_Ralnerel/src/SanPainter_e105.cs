@@ -43,7 +43,7 @@ public class SanPainter_e105 : MonoBehaviour {
 		baseTexture_Tex_Used = null; 
 		// Each call starts from a fresh copy, so the source asset is never painted. The copy goes
 		// on sharedMaterial, so every renderer using that material shows it.
-		baseTexture_Tex_Used = Instantiate(baseTexture_Tex, Vector3.zero, Quaternion.identity) as Texture2D; 
+		baseTexture_Tex_Used = Instantiate(baseTexture_Tex, Vector3.zero, Quaternion.identity); 
 		
 		BrushInit(); 
 

@@ -40,7 +40,7 @@ public class ShootingMachine : MonoBehaviour
 			index = Random.Range(0, shootObject.Length);
 		}
 		
-		GameObject item = Instantiate(shootObject[index]) as GameObject;
+		GameObject item = Instantiate(shootObject[index]);
 		
 		item.SetActive(true);
 		

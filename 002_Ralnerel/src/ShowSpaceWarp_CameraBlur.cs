@@ -292,7 +292,7 @@ public class ShowSpaceWarp_CameraBlur : MonoBehaviour {
 			}
 
 			//Warp Final 효과 온
-			(Instantiate (effMotionBlurEnd, effMotionBlurEnd.transform.position, effMotionBlurEnd.transform.rotation) as GameObject).SetActive(true);
+			Instantiate (effMotionBlurEnd, effMotionBlurEnd.transform.position, effMotionBlurEnd.transform.rotation).SetActive(true);
 		}else{
 			EndRemindScene();
 		}

@@ -319,13 +319,13 @@ public class WitchOneTouchController : MonoBehaviour {
             {
                 // Spawns at the target's position. The else branch uses the template's own
                 // placement.
-                GameObject effects = Instantiate(effectSelected, item.transform.position, effectSelected.transform.rotation) as GameObject;
+                GameObject effects = Instantiate(effectSelected, item.transform.position, effectSelected.transform.rotation);
                 effects.SetActive(true);
                 Debug.Log("Game End :: effectSelected....Position is Item-Position");
             }
             else
             {
-                GameObject effects = Instantiate(effectSelected, effectSelected.transform.position, effectSelected.transform.rotation) as GameObject;
+                GameObject effects = Instantiate(effectSelected, effectSelected.transform.position, effectSelected.transform.rotation);
                 effects.SetActive(true);
                 Debug.Log("Game End :: effectSelected....Position is effectSelected-Position");
             }

@@ -290,13 +290,13 @@ public class WitchTouchController : MonoBehaviour {
         {
             if (isItemPosition_EffetSelected)
             {
-                GameObject effects = Instantiate(effectSelected, item.transform.position, effectSelected.transform.rotation) as GameObject;
+                GameObject effects = Instantiate(effectSelected, item.transform.position, effectSelected.transform.rotation);
                 effects.SetActive(true);
                 Debug.Log("Game End :: effectSelected....Position is Item-Position");
             }
             else
             {
-                GameObject effects = Instantiate(effectSelected, effectSelected.transform.position, effectSelected.transform.rotation) as GameObject;
+                GameObject effects = Instantiate(effectSelected, effectSelected.transform.position, effectSelected.transform.rotation);
                 effects.SetActive(true);
                 Debug.Log("Game End :: effectSelected....Position is effectSelected-Position");
             }

@@ -53,7 +53,7 @@ public class ep205C3_Controller_running_game : MonoBehaviour
 			Ray ray = camUI.ScreenPointToRay(Input.mousePosition);
 			if(Physics.Raycast(ray, out hit, 100.0f))
 			{
-				GameObject touchEffect = Instantiate(effectTouch, hit.point, new Quaternion(0,0,0,0)) as GameObject;
+				GameObject touchEffect = Instantiate(effectTouch, hit.point, new Quaternion(0,0,0,0));
 				touchEffect.SetActive(true);
 			}
 			
