@@ -6,7 +6,7 @@ using Xunit;
 using static Scene;
 
 // A scene object whose own class is not in the tree: it notes the messages it gets.
-public class Heard4b : MonoBehaviour
+public class Ep207Messages : MonoBehaviour
 {
 	public List<string> got = new List<string>();
 	public int Count(string m) { return got.Count(x => x == m); }
@@ -18,9 +18,9 @@ public class Heard4b : MonoBehaviour
 
 public class MiniGames4bTests
 {
-	static Heard4b Ear(string name) { return new GameObject(name).AddComponent<Heard4b>(); }
+	static Ep207Messages Ear(string name) { return new GameObject(name).AddComponent<Ep207Messages>(); }
 	static GameObject[] Ears(string name, int n) { return Enumerable.Range(0, n).Select(i => Ear(name + i).gameObject).ToArray(); }
-	static Heard4b H(GameObject g) { return g.GetComponent<Heard4b>(); }
+	static Ep207Messages H(GameObject g) { return g.GetComponent<Ep207Messages>(); }
 
 	static AudioSource Sound(string name, float seconds)
 	{

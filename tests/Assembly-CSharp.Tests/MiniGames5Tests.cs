@@ -8,7 +8,7 @@ using static Scene;
 
 // Stands in for the scene's objects whose scripts are not in the tree (action items and the like):
 // records each message it gets.
-public class MG5Log : MonoBehaviour
+public class ActionItemMessages : MonoBehaviour
 {
 	public List<string> got = new List<string>();
 	public void ActionStart() { got.Add("ActionStart"); }
@@ -17,7 +17,7 @@ public class MG5Log : MonoBehaviour
 
 public class MiniGames5Tests
 {
-	static MG5Log Log(string name) { return new GameObject(name).AddComponent<MG5Log>(); }
+	static ActionItemMessages Log(string name) { return new GameObject(name).AddComponent<ActionItemMessages>(); }
 
 	// A component added to an inactive object gets its fields before Awake, as a scene's do.
 
@@ -383,7 +383,7 @@ public class MiniGames5Tests
 
 	// ---------------------------------------------------------------- s101_c0
 
-	class Check { public CbGameItem_Main_S101_C0 game; public CbCheckItem02_S101_C0 item; public CbMiniGameMgr mgr; public MG5Log start, end, waiting, mgrEnd, mgrFail; public GameObject icon; }
+	class Check { public CbGameItem_Main_S101_C0 game; public CbCheckItem02_S101_C0 item; public CbMiniGameMgr mgr; public ActionItemMessages start, end, waiting, mgrEnd, mgrFail; public GameObject icon; }
 
 	static Check CheckScene()
 	{
@@ -462,10 +462,10 @@ public class MiniGames5Tests
 
 	// ---------------------------------------------------------------- s104c2
 
-	static s104C2_controller_iceberg_break Iceberg(int items, out CbActionItem_MoveObject[] found, out MG5Log start, out MG5Log end, out MG5Log touch)
+	static s104C2_controller_iceberg_break Iceberg(int items, out CbActionItem_MoveObject[] found, out ActionItemMessages start, out ActionItemMessages end, out ActionItemMessages touch)
 	{
 		found = Enumerable.Range(0, items).Select(i => Obj(i < 3 ? "Key" + i : i == 3 ? "Box" : "Other" + i).AddComponent<CbActionItem_MoveObject>()).ToArray();
-		MG5Log s = start = Log("Start"), e = end = Log("End"), t = touch = Log("Touch");
+		ActionItemMessages s = start = Log("Start"), e = end = Log("End"), t = touch = Log("Touch");
 		CbActionItem_MoveObject[] f = found;
 		return Wired<s104C2_controller_iceberg_break>(new GameObject("Controller"), c =>
 		{
@@ -479,7 +479,7 @@ public class MiniGames5Tests
 	public void job_s104c2()
 	{
 		Scene.Fresh();
-		var game = Iceberg(4, out CbActionItem_MoveObject[] found, out MG5Log start, out MG5Log end, out MG5Log touch);
+		var game = Iceberg(4, out CbActionItem_MoveObject[] found, out ActionItemMessages start, out ActionItemMessages end, out ActionItemMessages touch);
 		Engine.Step();
 		Assert.Equal(new[] { "ActionStart" }, start.got);
 		// Four finds reveal the three keys and the box, each once, at the spot of its find.
@@ -503,7 +503,7 @@ public class MiniGames5Tests
 	public void s104c2_ends_only_with_three_keys_and_the_box()
 	{
 		Scene.Fresh();
-		var game = Iceberg(6, out CbActionItem_MoveObject[] found, out MG5Log start, out MG5Log end, out MG5Log touch);
+		var game = Iceberg(6, out CbActionItem_MoveObject[] found, out ActionItemMessages start, out ActionItemMessages end, out ActionItemMessages touch);
 		Engine.Step();
 		for (int i = 0; i < 6 && end.got.Count == 0; i++)
 		{
@@ -518,7 +518,7 @@ public class MiniGames5Tests
 
 	// ---------------------------------------------------------------- s104c3
 
-	class Ride { public s104C3_trigger_checker checker; public s104C3_background_manager road; public s104C3_game_manager manager; public s104C3_tunnel_select_game tunnels; public GameObject parent, cube, stop, effects; public MG5Log wait, tunnelStart, tunnelOk, tunnelFail; }
+	class Ride { public s104C3_trigger_checker checker; public s104C3_background_manager road; public s104C3_game_manager manager; public s104C3_tunnel_select_game tunnels; public GameObject parent, cube, stop, effects; public ActionItemMessages wait, tunnelStart, tunnelOk, tunnelFail; }
 
 	static Ride RideScene()
 	{
@@ -635,13 +635,13 @@ public class MiniGames5Tests
 
 	// ---------------------------------------------------------------- s105c0
 
-	class Pick { public touchManager_s105c0 game; public MG5Log start, ok, fail, choice1, choice2, wait; public GameObject right, wrong, ufo, app, rock; }
+	class Pick { public touchManager_s105c0 game; public ActionItemMessages start, ok, fail, choice1, choice2, wait; public GameObject right, wrong, ufo, app, rock; }
 
 	static GameObject Tagged(string name, string tag, float x)
 	{
 		GameObject go = Scene.Box(name, new Vector3(x, 0f, 0f));
 		go.tag = tag;
-		go.AddComponent<MG5Log>(); go.AddComponent<TwinkleAction>();
+		go.AddComponent<ActionItemMessages>(); go.AddComponent<TwinkleAction>();
 		return go;
 	}
 
@@ -663,7 +663,7 @@ public class MiniGames5Tests
 		return p;
 	}
 
-	static List<string> Got(GameObject go) { return go.GetComponent<MG5Log>().got; }
+	static List<string> Got(GameObject go) { return go.GetComponent<ActionItemMessages>().got; }
 
 	[Fact]
 	public void job_s105c0()
@@ -797,7 +797,7 @@ public class MiniGames5Tests
 		return names.Select((n, row) => Enumerable.Range(0, 3).Select(i =>
 		{
 			GameObject go = Scene.Box(n + i, new Vector3(-3f + 3f * i, 2f - 2f * row, 0f));
-			go.AddComponent<MG5Log>();
+			go.AddComponent<ActionItemMessages>();
 			return go;
 		}).ToArray()).ToArray();
 	}
@@ -808,7 +808,7 @@ public class MiniGames5Tests
 		Scene.Fresh();
 		Camera cam = Scene.MainCamera();
 		GameObject[][] g = Groups("fire", "police", "ambulance");
-		MG5Log success = Log("SuccessAction");
+		ActionItemMessages success = Log("SuccessAction");
 		var game = Wired<touchManager_s105c2_direct_boots>(new GameObject("TouchManager"), t =>
 		{
 			t.cam = cam; t.CheckCollider_fire = g[0]; t.CheckCollider_police = g[1]; t.CheckCollider_ambulance = g[2];
@@ -827,7 +827,7 @@ public class MiniGames5Tests
 		Assert.All(g.SelectMany(x => x), c => Assert.False(c.GetComponent<Collider>().enabled));
 		Assert.False(game.toucheff.activeSelf);
 		Assert.True(game.camCutScene.activeSelf);
-		Assert.Equal(new[] { "ActionStart" }, g[1][2].GetComponent<MG5Log>().got);
+		Assert.Equal(new[] { "ActionStart" }, g[1][2].GetComponent<ActionItemMessages>().got);
 		Assert.Equal(new[] { "ActionStart" }, success.got);
 		// The idle prompt is over.
 		Engine.Run(1.5f);
@@ -842,7 +842,7 @@ public class MiniGames5Tests
 		Camera cam = Scene.MainCamera();
 		GameObject[][] g = Groups("bear", "rabbit", "dinosaur");
 		GameObject tree = Scene.Box("Tree", new Vector3(0f, 4f, 0f));
-		MG5Log success = Log("SuccessAction");
+		ActionItemMessages success = Log("SuccessAction");
 		var game = Wired<touchManager_s105c2_direct_dora>(new GameObject("TouchManager"), t =>
 		{
 			t.cam = cam; t.CheckCollider_bear = g[0]; t.CheckCollider_rabbit = g[1]; t.CheckCollider_dinosaur = g[2];
@@ -867,7 +867,7 @@ public class MiniGames5Tests
 
 	// ---------------------------------------------------------------- s105c3
 
-	class Eggs { public gameManager_s105c3 game; public GameObject right, wrong1, wrong2; public MG5Log start, fail, fail2; }
+	class Eggs { public gameManager_s105c3 game; public GameObject right, wrong1, wrong2; public ActionItemMessages start, fail, fail2; }
 
 	static GameObject Egg(string name, string tag, float x)
 	{

@@ -7,7 +7,7 @@ using Xunit;
 using static Scene;
 
 // A scene object that the games send messages to: records each one it gets.
-public class Got6 : MonoBehaviour
+public class ActionTimerAndLightMessages : MonoBehaviour
 {
 	public List<string> got = new List<string>();
 	public void ActionStart() { got.Add("ActionStart"); }
@@ -21,7 +21,7 @@ public class Got6 : MonoBehaviour
 
 public class MiniGames6Tests
 {
-	static Got6 Rec(string name) { return Obj(name).AddComponent<Got6>(); }
+	static ActionTimerAndLightMessages Rec(string name) { return Obj(name).AddComponent<ActionTimerAndLightMessages>(); }
 
 	// A component added to an inactive object gets its fields before Awake, as a scene's do.
 
@@ -57,7 +57,7 @@ public class MiniGames6Tests
 			s.UImenu = ui; s.eff = eff; s.dialog = dialog; s.UpUISound = Sound("up");
 		});
 		GameObject[] items = Objs("item", 3, true);
-		Got6 success = Rec("success");
+		ActionTimerAndLightMessages success = Rec("success");
 		GameManager_S107C1 gm = Wired<GameManager_S107C1>(Obj("GameManager"), g =>
 		{
 			g.miniGameItems = items.ToList(); g.successInteractionItem = success.gameObject; g.stepManager = stepGo;
@@ -97,7 +97,7 @@ public class MiniGames6Tests
 		GameObject stepGo = Obj("StepManager");
 		StepController_S107C1 step = Wired<StepController_S107C1>(stepGo, s => { s.startHorse = Objs("h", 4); s.merryGoRoundCenter = Obj("c"); s.merryGoRoundpillar = Obj("p"); s.UImenu = Obj("u"); s.eff = Obj("e"); s.dialog = Obj("d"); s.UpUISound = Sound("up"); });
 		GameObject[] items = Objs("item", 3, true);
-		Got6 success = Rec("success");
+		ActionTimerAndLightMessages success = Rec("success");
 		GameManager_S107C1 gm = Wired<GameManager_S107C1>(Obj("GameManager"), g => { g.miniGameItems = items.ToList(); g.successInteractionItem = success.gameObject; g.stepManager = stepGo; });
 		Engine.Run(0.3f);
 		step.rand = 9;
@@ -113,7 +113,7 @@ public class MiniGames6Tests
 	{
 		GameObject item = Scene.Box("dragItem", new Vector3(-2f, 0f, 0f));
 		item.AddComponent<Rigidbody>().useGravity = false;
-		Got6 timer = Rec("timer");
+		ActionTimerAndLightMessages timer = Rec("timer");
 		Wired<DragItem_S107C1>(item, d => { d.cam = cam; d.indexDragItem = dragIndex; d.pressSound = Obj("pressSound", false); d.TimerChecker = timer.gameObject; });
 		GameObject checkGo = Scene.Box("checkItem", new Vector3(2f, 0f, 0f));
 		checkGo.GetComponent<BoxCollider>().isTrigger = true;
@@ -203,7 +203,7 @@ public class MiniGames6Tests
 		}
 		Assert.Equal(7f, toy.speed);
 		Assert.True(toy.dialogstart.activeSelf);
-		Assert.Equal(new[] { "TimerStop", "ActionStart" }, toy.timer.GetComponent<Got6>().got);
+		Assert.Equal(new[] { "TimerStop", "ActionStart" }, toy.timer.GetComponent<ActionTimerAndLightMessages>().got);
 		Drag(cam, center, new Vector3(3f, 0f, 0f)); Engine.MouseUp(); Engine.Step(2);
 		Assert.Equal(9f, toy.speed);
 		Assert.True(toy.bulbOn[3].activeSelf && !toy.bulbOff[3].activeSelf);
@@ -264,7 +264,7 @@ public class MiniGames6Tests
 		Camera cam = Scene.MainCamera();
 		CookieDecoratingCon_S108_C2 con = Cookies(cam);
 		Engine.Step();
-		Assert.Equal(new[] { "ActionStart" }, con.startActionItems[0].GetComponent<Got6>().got);
+		Assert.Equal(new[] { "ActionStart" }, con.startActionItems[0].GetComponent<ActionTimerAndLightMessages>().got);
 		con.SendMessage("SetIsTouchEnable");
 		Stroke(cam, con.decoCookieCandidates[0], 0.5f);
 		Assert.Equal(1, con.reactionCutScenes.Count(r => r.activeSelf));
@@ -273,17 +273,17 @@ public class MiniGames6Tests
 		Stroke(cam, con.decoCookieCandidates[0], 6f);
 		Assert.InRange(Count("deco(Clone)") - dropped, 20, 31);   // for up to 3 s
 		Assert.Equal(1, con.reactionCutScenes.Count(r => r.activeSelf));
-		Got6 action = con.actionItem.GetComponent<Got6>();
+		ActionTimerAndLightMessages action = con.actionItem.GetComponent<ActionTimerAndLightMessages>();
 		Assert.Equal(new[] { "SetIndex 0", "ActionStart" }, action.got);
 		Assert.False(con.isTouchEnable || con.decoGuides[0].activeSelf);
 
 		con.SendMessage("GameSetting");
-		Assert.Equal(new[] { "ActionStart" }, con.startActionItems[1].GetComponent<Got6>().got);
+		Assert.Equal(new[] { "ActionStart" }, con.startActionItems[1].GetComponent<ActionTimerAndLightMessages>().got);
 		con.SendMessage("SetIsTouchEnable");
 		Stroke(cam, con.decoCookieCandidates[1], 0.2f);
 		Assert.Equal(new[] { "SetIndex 0", "ActionStart", "SetIndex 1", "ActionStart" }, action.got);
 		con.SendMessage("GameSetting");
-		Assert.Equal(new[] { "ActionStart" }, con.endActionItem.GetComponent<Got6>().got);
+		Assert.Equal(new[] { "ActionStart" }, con.endActionItem.GetComponent<ActionTimerAndLightMessages>().got);
 		Scene.NoErrors();
 	}
 
@@ -558,15 +558,15 @@ public class MiniGames6Tests
 		Assert.False(first.activeSelf);
 		Engine.Run(1.1f);   // the sunlight went back: SetSuccess(true)
 		Assert.Equal(4f, tree.prefab_lights[0].GetComponent<s203C3_creator_sunlight>().sunlight_success.transform.position.y, 2);
-		Assert.Equal(new[] { "ActionStart" }, tree.successActionItem[0].GetComponent<Got6>().got);
+		Assert.Equal(new[] { "ActionStart" }, tree.successActionItem[0].GetComponent<ActionTimerAndLightMessages>().got);
 		// After the guide, 2 to 4 lights at once.
 		Engine.Run(3f);
 		GameObject[] clouds = Clouds();
 		Assert.InRange(clouds.Length, 1, 4);
 		Scene.Tap(clouds.First(c => c.GetComponent<Collider>().enabled));
 		Engine.Run(2.2f);
-		Assert.Equal(new[] { "ActionStart" }, tree.successActionItem[1].GetComponent<Got6>().got);
-		Assert.Equal(new[] { "ActionStart" }, tree.endActionItem.GetComponent<Got6>().got);
+		Assert.Equal(new[] { "ActionStart" }, tree.successActionItem[1].GetComponent<ActionTimerAndLightMessages>().got);
+		Assert.Equal(new[] { "ActionStart" }, tree.endActionItem.GetComponent<ActionTimerAndLightMessages>().got);
 		// GameEnd sends the lights still showing a cloud back up.
 		var busy = tree.prefab_lights.Select(l => l.GetComponent<s203C3_creator_sunlight>()).Where(l => l.bAnimationStart).ToArray();
 		Engine.Run(1.5f);
@@ -579,7 +579,7 @@ public class MiniGames6Tests
 	public void s203c3_second_guide_light()
 	{
 		Scene.Fresh();
-		Got6 light = Rec("light");
+		ActionTimerAndLightMessages light = Rec("light");
 		s203C3_controller_grow_tree tree = Wired<s203C3_controller_grow_tree>(Obj("tree"), t => { t.guideCount = 2; t.guideFellDownIndex = new[] { 0, 0 }; t.prefab_lights = new[] { light.gameObject }; t.successStepCount = new[] { 3 }; t.successActionItem = new[] { Rec("s").gameObject }; t.endActionItem = Rec("end").gameObject; });
 		tree.SendMessage("ActionStart");
 		Engine.Run(1.5f);
@@ -593,7 +593,7 @@ public class MiniGames6Tests
 	public void s203c3_second_action_start_does_not_spin()
 	{
 		Scene.Fresh();
-		Got6 light = Rec("light");
+		ActionTimerAndLightMessages light = Rec("light");
 		s203C3_controller_grow_tree tree = Wired<s203C3_controller_grow_tree>(Obj("tree"), t => { t.guideFellDownIndex = new[] { 0 }; t.prefab_lights = new[] { light.gameObject }; t.successStepCount = new[] { 1 }; t.successActionItem = new[] { Rec("s").gameObject }; t.endActionItem = Rec("end").gameObject; });
 		tree.SendMessage("ActionStart");
 		Engine.Step(5);
@@ -605,7 +605,7 @@ public class MiniGames6Tests
 		Assert.Equal(new[] { "Create", "GameEnd" }, light.got);
 		tree.SendMessage("ActionStart");
 		Engine.Run(2f);
-		Assert.Equal(new[] { "ActionStart" }, tree.endActionItem.GetComponent<Got6>().got);
+		Assert.Equal(new[] { "ActionStart" }, tree.endActionItem.GetComponent<ActionTimerAndLightMessages>().got);
 	}
 
 	[Fact]
@@ -615,12 +615,12 @@ public class MiniGames6Tests
 		Scene.MainCamera();
 		GameObject[] answers = Enumerable.Range(0, 2).Select(i => { GameObject a = Scene.Box("answer" + i, new Vector3(-2f + 4f * i, 0f, 0f)); a.tag = "CollisionBox"; return a; }).ToArray();
 		GameObject other = Scene.Box("tree", new Vector3(0f, 3f, 0f));
-		Got6 moveCam = Rec("moveCam");
+		ActionTimerAndLightMessages moveCam = Rec("moveCam");
 		s203C3_controller_ispy_move spy = Wired<s203C3_controller_ispy_move>(Obj("spy"), s =>
 		{
 			s.actionItem_MoveCam = moveCam.gameObject; s.answerItems = answers; s.interactionItems = new GameObject[0]; s.temp_CamPos = Obj("camPos");
 			s.actionItem_FindItem = new[] { Rec("find0").gameObject, Rec("find1").gameObject }; s.actionItem_FindEndItem = new[] { Rec("end0").gameObject, Rec("end1").gameObject };
-			s.actionItem_Ending = Obj("ending", false); s.actionItem_Ending.AddComponent<Got6>();
+			s.actionItem_Ending = Obj("ending", false); s.actionItem_Ending.AddComponent<ActionTimerAndLightMessages>();
 		});
 		Scene.Tap(other);   // anything else clears the target
 		spy.SendMessage("SetTargetCamera");
@@ -628,13 +628,13 @@ public class MiniGames6Tests
 		Scene.Tap(answers[1]);
 		Scene.Tap(answers[0]);   // one find at a time, until ActionStart
 		spy.SendMessage("SetTargetCamera");
-		Assert.Equal(new[] { "SetIndex 1", "ActionStart" }, spy.actionItem_FindItem[1].GetComponent<Got6>().got);
+		Assert.Equal(new[] { "SetIndex 1", "ActionStart" }, spy.actionItem_FindItem[1].GetComponent<ActionTimerAndLightMessages>().got);
 		Assert.False(answers[1].GetComponent<Collider>().enabled);
 		Assert.Equal(new Vector3(2f, 1.5f, -5f), spy.temp_CamPos.transform.position);
 		spy.SendMessage("ActionStart");
 		Scene.Tap(answers[0]);
 		spy.SendMessage("SetTargetCamera");
-		Assert.Equal(new[] { "SetIndex 0", "ActionStart" }, spy.actionItem_FindEndItem[0].GetComponent<Got6>().got);
+		Assert.Equal(new[] { "SetIndex 0", "ActionStart" }, spy.actionItem_FindEndItem[0].GetComponent<ActionTimerAndLightMessages>().got);
 		Assert.True(spy.actionItem_Ending.activeSelf);
 		Assert.Equal(new[] { "ActionStart", "ActionStart" }, moveCam.got);
 
@@ -647,11 +647,11 @@ public class MiniGames6Tests
 		});
 		Engine.Step();
 		Scene.Tap(items[2]);
-		Assert.Equal(new[] { "ActionStart" }, quiz.failActionItem[2].GetComponent<Got6>().got);
-		Assert.Empty(quiz.successActionItem.GetComponent<Got6>().got);
+		Assert.Equal(new[] { "ActionStart" }, quiz.failActionItem[2].GetComponent<ActionTimerAndLightMessages>().got);
+		Assert.Empty(quiz.successActionItem.GetComponent<ActionTimerAndLightMessages>().got);
 		Scene.Tap(items[1]);
-		Assert.Equal(new[] { "ActionStart" }, quiz.successActionItem.GetComponent<Got6>().got);
-		Assert.Empty(quiz.failActionItem[1].GetComponent<Got6>().got);
+		Assert.Equal(new[] { "ActionStart" }, quiz.successActionItem.GetComponent<ActionTimerAndLightMessages>().got);
+		Assert.Empty(quiz.failActionItem[1].GetComponent<ActionTimerAndLightMessages>().got);
 		Scene.NoErrors();
 	}
 
@@ -695,12 +695,12 @@ public class MiniGames6Tests
 
 		Drag(cam, sweep.gameObject, new Vector3(6f, 0.5f, 0f), 20);              // into the pile: one of two
 		Assert.True(leaf == null);
-		Assert.Empty(sweep.endActionItem.GetComponent<Got6>().got);
+		Assert.Empty(sweep.endActionItem.GetComponent<ActionTimerAndLightMessages>().got);
 		Engine.MouseUp(); Engine.Step();
 		Engine.MouseDown(ScreenOf(cam, new Vector3(1.5f, -3f, 0f))); Engine.Step();
 		Drag(cam, sweep.gameObject, new Vector3(6f, -3f, 0f), 20);
 		Assert.True(leaf2 == null);
-		Assert.Equal(new[] { "ActionStart" }, sweep.endActionItem.GetComponent<Got6>().got);
+		Assert.Equal(new[] { "ActionStart" }, sweep.endActionItem.GetComponent<ActionTimerAndLightMessages>().got);
 		Engine.MouseUp(); Engine.Step();
 		Drag(cam, sweep.gameObject, new Vector3(-3f, 0f, 0f));
 		Assert.True(sweep.transform.position.x > 2f);   // drag off
@@ -938,7 +938,7 @@ public class MiniGames6Tests
 		Scene.Fresh();
 		Scene.MainCamera();
 		GameObject[] answers = Enumerable.Range(0, 2).Select(i => { GameObject a = Scene.Box("answer" + i, new Vector3(-2f + 4f * i, 0f, 0f)); a.tag = "CollisionBox"; return a; }).ToArray();
-		Got6 moveCam = Rec("moveCam");
+		ActionTimerAndLightMessages moveCam = Rec("moveCam");
 		s208C1_controller_ispy_move spy = Wired<s208C1_controller_ispy_move>(Obj("spy"), s =>
 		{
 			s.actionItem_MoveCam = moveCam.gameObject; s.answerItems = answers; s.interactionItems = new GameObject[0]; s.temp_CamPos = Obj("camPos");
@@ -951,11 +951,11 @@ public class MiniGames6Tests
 		Assert.Empty(moveCam.got);
 		Scene.Tap(answers[0]);
 		spy.SendMessage("SetTargetCamera");
-		Assert.Equal(new[] { "SetIndex 0", "ActionStart" }, spy.actionItem_FindItem[0].GetComponent<Got6>().got);
+		Assert.Equal(new[] { "SetIndex 0", "ActionStart" }, spy.actionItem_FindItem[0].GetComponent<ActionTimerAndLightMessages>().got);
 		Assert.Equal(new Vector3(-2f, 0.7f, -2.5f), spy.temp_CamPos.transform.position);
 		Scene.Tap(answers[1]);
 		spy.SendMessage("SetTargetCamera");
-		Assert.Equal(new[] { "SetIndex 1", "ActionStart" }, spy.actionItem_FindEndItem[1].GetComponent<Got6>().got);
+		Assert.Equal(new[] { "SetIndex 1", "ActionStart" }, spy.actionItem_FindEndItem[1].GetComponent<ActionTimerAndLightMessages>().got);
 		Assert.False(answers[0].GetComponent<Collider>().enabled || answers[1].GetComponent<Collider>().enabled);
 		Assert.True(spy.actionItem_Ending.activeSelf);
 		Assert.Equal(new[] { "ActionStart", "ActionStart" }, moveCam.got);

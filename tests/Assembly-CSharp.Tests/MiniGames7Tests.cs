@@ -8,7 +8,7 @@ using static Scene;
 
 // The scene's action items (cutscenes) that take these messages: no class of the tree is joined to
 // them, so this one notes what each is sent.
-public class MiniGames7Receiver : MonoBehaviour
+public class CutsceneMessages : MonoBehaviour
 {
 	public List<string> got = new List<string>();
 	void SetIndex(int i) { got.Add("SetIndex " + i); }
@@ -854,7 +854,7 @@ public class MiniGames7Tests
 	}
 
 	// ---- e205w2 ----
-	static MiniGames7Receiver Receiver(string name) { return new GameObject(name).AddComponent<MiniGames7Receiver>(); }
+	static CutsceneMessages Receiver(string name) { return new GameObject(name).AddComponent<CutsceneMessages>(); }
 
 	[Fact]
 	public void job_e205w2()
@@ -866,7 +866,7 @@ public class MiniGames7Tests
 		sel.cam = cam;
 		sel.checkItem = Enumerable.Range(0, 4).Select(i => Tagged("char" + i, new Vector3(-3f + 2f * i, 0f, 0f), "Player")).ToArray();
 		var start = Receiver("start"); sel.startActionItem = start.gameObject;
-		MiniGames7Receiver[] success = Enumerable.Range(0, 4).Select(i => Receiver("success" + i)).ToArray();
+		CutsceneMessages[] success = Enumerable.Range(0, 4).Select(i => Receiver("success" + i)).ToArray();
 		sel.successActionItem = success.Select(r => r.gameObject).ToArray();
 		sel.waitActionItem = Receiver("wait").gameObject; sel.waitDelayTime = 100f;
 		sel.touchWaitEffect = Hiddens("guide", 4); sel.touchSound = Sound("touch");
@@ -924,7 +924,7 @@ public class MiniGames7Tests
 		sel.cam = cam;
 		sel.checkItem = Enumerable.Range(0, 4).Select(i => Tagged("char" + i, new Vector3(-3f + 2f * i, 0f, 0f), "Player")).ToArray();
 		var start = Receiver("start"); sel.startActionItem = start.gameObject;
-		MiniGames7Receiver[] success = Enumerable.Range(0, 4).Select(i => Receiver("success" + i)).ToArray();
+		CutsceneMessages[] success = Enumerable.Range(0, 4).Select(i => Receiver("success" + i)).ToArray();
 		sel.successActionItem = success.Select(r => r.gameObject).ToArray();
 		var wait = Receiver("wait"); sel.waitActionItem = wait.gameObject; sel.waitDelayTime = 1f;
 		sel.touchWaitEffect = Hiddens("guide", 4); sel.touchSound = Sound("touch");

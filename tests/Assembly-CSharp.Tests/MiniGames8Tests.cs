@@ -6,7 +6,7 @@ using Xunit;
 using static Scene;
 
 // A scene object whose own class is not in the tree: it notes the messages it gets.
-public class Heard8 : MonoBehaviour
+public class ActionCleaningNumberAndSpeedMessages : MonoBehaviour
 {
 	public List<string> got = new List<string>();
 	void ActionStart() { got.Add("ActionStart"); }
@@ -36,7 +36,7 @@ public class Remind8 : MonoBehaviour
 
 public class MiniGames8Tests
 {
-	static Heard8 Heard(string name) { return new GameObject(name).AddComponent<Heard8>(); }
+	static ActionCleaningNumberAndSpeedMessages Heard(string name) { return new GameObject(name).AddComponent<ActionCleaningNumberAndSpeedMessages>(); }
 	static Texture2D Tex(int w, int h, Color c)
 	{
 		var t = new Texture2D(w, h);
@@ -73,7 +73,7 @@ public class MiniGames8Tests
 		Ep140C3_Painter painter = Painter(cam, new[] { Color.red, Color.blue });
 		var game = new GameObject("select").AddComponent<Ep140C3_SimpleSelectGame>();
 		game.cam = cam; game.checkItem = items; game.waitDelayTime = 1f;
-		Heard8 sel = Heard("selectAction"), wait = Heard("waitAction");
+		ActionCleaningNumberAndSpeedMessages sel = Heard("selectAction"), wait = Heard("waitAction");
 		game.selectActionItem = sel.gameObject; game.waitActionItem = wait.gameObject; game.drawingController = cam.gameObject;
 		Engine.Step();
 		game.SendMessage("ActionStart");
@@ -104,7 +104,7 @@ public class MiniGames8Tests
 		Camera cam = Scene.MainCamera();
 		var other = Scene.Box("other", new Vector3(0, 3, 0)); other.tag = "CollisionBox";
 		var game = new GameObject("select").AddComponent<Ep140C3_SimpleSelectGame>();
-		Heard8 sel = Heard("selectAction");
+		ActionCleaningNumberAndSpeedMessages sel = Heard("selectAction");
 		game.cam = cam; game.checkItem = new GameObject[0]; game.waitDelayTime = 10f;
 		game.selectActionItem = sel.gameObject; game.waitActionItem = sel.gameObject; game.drawingController = sel.gameObject;
 		Ep140C3_Painter painter = Painter(cam, new[] { Color.red });
@@ -155,7 +155,7 @@ public class MiniGames8Tests
 		ep205C2_ButtonManager buttons = Fishing(cam, out ep205C2_FishingRod rod, out ep205C2_ControllerGame ctl);
 		var box = Scene.Box("box", new Vector3(-1.5f, -6, 0)); box.tag = "Finish";
 		Engine.Step();
-		Assert.Equal(new[] { "ActionStart" }, ctl.startActionItem.GetComponent<Heard8>().got);
+		Assert.Equal(new[] { "ActionStart" }, ctl.startActionItem.GetComponent<ActionCleaningNumberAndSpeedMessages>().got);
 		Engine.MouseDown(Engine.ScreenPointOf(buttons.leftButton)); Engine.Run(0.5f); Engine.MouseUp(); Engine.Step();
 		Assert.InRange(rod.transform.position.x, -1.6f, -1.4f);         // 3 units/s for 0.5 s
 		Assert.Contains("click", Engine.SoundsPlayed);
@@ -165,11 +165,11 @@ public class MiniGames8Tests
 		Assert.Same(rod.finishBoxPos, box.transform.parent);
 		Assert.Equal(rod.finishBoxPos.position, box.transform.position);
 		Assert.False(box.collider.enabled);
-		Assert.Equal(new[] { "ActionStart" }, ctl.successActionItem.GetComponent<Heard8>().got);
+		Assert.Equal(new[] { "ActionStart" }, ctl.successActionItem.GetComponent<ActionCleaningNumberAndSpeedMessages>().got);
 		Engine.Run(2f);
 		Assert.Equal(3f, rod.transform.position.y, 2);                 // raised home
 		Assert.Contains("rodUp", Engine.SoundsPlayed);
-		Assert.Empty(ctl.waitActionItem.GetComponent<Heard8>().got);
+		Assert.Empty(ctl.waitActionItem.GetComponent<ActionCleaningNumberAndSpeedMessages>().got);
 		Scene.NoErrors();
 	}
 
@@ -188,14 +188,14 @@ public class MiniGames8Tests
 		Assert.InRange(fish.transform.position.x, -0.06f, 0.06f);      // wanders inside its pond
 		Engine.Click(new Vector2(512, 700));
 		Engine.Run(1f);
-		Assert.Equal(new[] { "ActionStart" }, ctl.failActionItem[0].GetComponent<Heard8>().got);
+		Assert.Equal(new[] { "ActionStart" }, ctl.failActionItem[0].GetComponent<ActionCleaningNumberAndSpeedMessages>().got);
 		Assert.Equal(2f, fish.GetComponent<Animator>().GetFloat("ActionType"));
 		Assert.True(fish.GetComponent<Animator>().GetBool("Action"));
 		Engine.Run(2.5f);
 		Assert.True((fish.transform.position - new Vector3(0, -2, 0)).magnitude > 0.1f); // swam out
 		Assert.Equal(3f, rod.transform.position.y, 2);
-		Assert.Equal(3, ctl.waitActionItem.GetComponent<Heard8>().got.Count); // every second after the fail
-		Assert.Empty(ctl.successActionItem.GetComponent<Heard8>().got);
+		Assert.Equal(3, ctl.waitActionItem.GetComponent<ActionCleaningNumberAndSpeedMessages>().got.Count); // every second after the fail
+		Assert.Empty(ctl.successActionItem.GetComponent<ActionCleaningNumberAndSpeedMessages>().got);
 		Scene.NoErrors();
 	}
 
@@ -220,7 +220,7 @@ public class MiniGames8Tests
 		play.waitDelayTime = 10f; play.buttonAppearCount = 1;
 		Engine.Step();
 		Scene.Tap(pet);
-		Assert.Single(play.successActionItem.GetComponent<Heard8>().got);
+		Assert.Single(play.successActionItem.GetComponent<ActionCleaningNumberAndSpeedMessages>().got);
 		Assert.True(anim.GetBool("Action"));
 		Assert.InRange(anim.GetFloat("ActionType"), 3f, 6f);
 		Assert.Single(Engine.SoundsPlayed, c => c.StartsWith("bark"));
@@ -231,15 +231,15 @@ public class MiniGames8Tests
 		Assert.False(anim.GetBool("Action"));
 		Scene.Tap(pet);
 		Assert.Equal(2, Engine.SoundsPlayed.Count(c => c.StartsWith("bark")));
-		Assert.Single(play.buttonGuideActionItem.GetComponent<Heard8>().got); // more than 1 action
+		Assert.Single(play.buttonGuideActionItem.GetComponent<ActionCleaningNumberAndSpeedMessages>().got); // more than 1 action
 		anim.Play("Action"); Engine.Run(1f);                            // action over
 		Engine.MouseDown(new Vector2(200, 100)); Engine.Step(2); Engine.MouseUp(); Engine.Step();
 		Assert.Equal(-9.3f, play.dummy.transform.position.z, 3);
 		Assert.NotEqual(Quaternion.identity, pet.transform.rotation);   // looks at the pointer
 		Scene.Tap(play.exitButton);
-		Assert.Single(play.endActionItem.GetComponent<Heard8>().got);
+		Assert.Single(play.endActionItem.GetComponent<ActionCleaningNumberAndSpeedMessages>().got);
 		Engine.Run(10f);
-		Assert.Single(play.waitActionItem.GetComponent<Heard8>().got);
+		Assert.Single(play.waitActionItem.GetComponent<ActionCleaningNumberAndSpeedMessages>().got);
 		Scene.NoErrors();
 	}
 
@@ -251,7 +251,7 @@ public class MiniGames8Tests
 		Scene.Box("ground", Vector3.zero).transform.localScale = new Vector3(20, 20, 1);
 		AudioSource record = Source(new GameObject("RecordObjectTarget"), "voice");
 		record.gameObject.AddComponent<ep205C3_RecordObjectTarget>();
-		Heard8 bg = Heard("background");
+		ActionCleaningNumberAndSpeedMessages bg = Heard("background");
 		var run = new GameObject("running").AddComponent<ep205C3_Controller_running_game>();
 		var chars = new GameObject("chars").AddComponent<ep205C3_Controller_charactor>();
 		chars.actors = new[] { new GameObject("trey").AddComponent<Animator>(), new GameObject("dog").AddComponent<Animator>() };
@@ -268,7 +268,7 @@ public class MiniGames8Tests
 		Assert.Equal(60f, chars.actors[1].GetFloat("LoopActionType"));
 		Assert.Equal(6, Engine.SoundsPlayed.Count(c => c == "voice"));
 		Assert.Equal(6, Object.FindObjectsOfType(typeof(GameObject)).Cast<GameObject>().Count(g => g.name == "touchFx(Clone)" && g.activeSelf));
-		Assert.Equal(6, run.successActionItem.GetComponent<Heard8>().got.Count);
+		Assert.Equal(6, run.successActionItem.GetComponent<ActionCleaningNumberAndSpeedMessages>().got.Count);
 		Engine.Run(1.5f);
 		Assert.True(swiper.swiper.transform.position.x < 0f);
 		Assert.InRange(bg.speed, 1.01f, 2.19f);                             // decaying
@@ -276,7 +276,7 @@ public class MiniGames8Tests
 		Assert.Equal(1f, bg.speed);                                         // back to the minimum
 		Assert.Equal(59f, chars.actors[1].GetFloat("LoopActionType"));
 		Engine.Run(2.5f);
-		Assert.Single(run.endActionItem.GetComponent<Heard8>().got);
+		Assert.Single(run.endActionItem.GetComponent<ActionCleaningNumberAndSpeedMessages>().got);
 		Assert.Null(record.clip);                                           // the recording is dropped
 		Scene.Tap(GameObject.Find("ground"));                               // after the end: ignored
 		Assert.Equal(6, Engine.SoundsPlayed.Count(c => c == "voice"));
@@ -400,7 +400,7 @@ public class MiniGames8Tests
 		Engine.Run(0.6f);
 		Assert.Equal(new Vector3(3, 2, 1), f.count.BerryPositionObj[1].transform.position);
 		Assert.Equal(new Vector3(2, 2, 2), f.count.BerryPositionObj[1].transform.localScale);
-		Assert.Equal(new[] { "ShowNumber" }, f.count.NumberObjs[1].GetComponent<Heard8>().got);
+		Assert.Equal(new[] { "ShowNumber" }, f.count.NumberObjs[1].GetComponent<ActionCleaningNumberAndSpeedMessages>().got);
 		Assert.True(f.tree.GetComponent<EP213_C1_Game02_Tree>().isClear);
 		Assert.True(f.gm.isClear && f.dialogs.CS_ReadyCount.activeSelf);
 		Assert.False(f.gm.TouchHand.activeSelf);
@@ -459,7 +459,7 @@ public class MiniGames8Tests
 		bird.SE_Fly = new GameObject("fly"); Source(bird.SE_Fly, "fly");
 		bird.SE_Peak = new GameObject("peck"); Source(bird.SE_Peak, "peck");
 		bird.Eff_Success = new GameObject("flap");
-		Heard8 cb = Heard("cleaning"); bird.CallBackObj = cb.gameObject; bird.MoveSpeed = 10f;
+		ActionCleaningNumberAndSpeedMessages cb = Heard("cleaning"); bird.CallBackObj = cb.gameObject; bird.MoveSpeed = 10f;
 		Engine.Step();
 		bird.SendMessage("PlayCleanningAction", "0");
 		Assert.True(anim.GetBool("LoopAction") && bird.SE_Fly.audio.loop);
