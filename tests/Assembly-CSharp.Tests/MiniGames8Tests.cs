@@ -19,7 +19,7 @@ public class ActionCleaningNumberAndSpeedMessages : MonoBehaviour
 }
 
 // A dialog asset of the quiz scenes: it shows, speaks for `life` seconds and hides itself.
-public class Dialog8 : MonoBehaviour
+public class SelfHidingDialog : MonoBehaviour
 {
 	public float life = 0.2f;
 	float t;
@@ -28,7 +28,7 @@ public class Dialog8 : MonoBehaviour
 }
 
 // The remind scene of the space warp: its animation ends by showing the warp's end-check object.
-public class Remind8 : MonoBehaviour
+public class WarpRemindScene : MonoBehaviour
 {
 	public GameObject endCheck;
 	void Update() { endCheck.SetActive(true); }
@@ -879,7 +879,7 @@ public class MiniGames8Tests
 		for (int i = 0; i < seconds * 30 && !done(); i++) Engine.Step();
 		return done();
 	}
-	static GameObject Said(string name) { var g = Hidden(name); g.AddComponent<Dialog8>(); return g; }
+	static GameObject Said(string name) { var g = Hidden(name); g.AddComponent<SelfHidingDialog>(); return g; }
 	static SecondStepArray Row(string name, int n) { return new SecondStepArray { Obj = Enumerable.Range(0, n).Select(i => Said(name + i)).ToArray() }; }
 	static SecondStepArray_Int Ints(params int[] no) { return new SecondStepArray_Int { no = no }; }
 	static ShowSpaceWarp_CameraBlur Warp(GameObject gc)
@@ -890,7 +890,7 @@ public class MiniGames8Tests
 		w.zoomInPoint = At("zoomIn", new Vector3(0, 0, -10)).transform; w.zoomOutPoint = At("zoomOut", new Vector3(0, 3, -15)).transform;
 		w.effMotionBlurStart = new[] { Hidden("stars") }; w.effMotionBlurEnd = Hidden("starEnd");
 		w.remindScene = Hidden("remind"); w.remindScene_endCheck = Hidden("remindEnd");
-		w.remindScene.AddComponent<Remind8>().endCheck = w.remindScene_endCheck;
+		w.remindScene.AddComponent<WarpRemindScene>().endCheck = w.remindScene_endCheck;
 		w.Ufo = new GameObject("ufo"); w.ufoQuizPoint = At("ufoQuiz", Vector3.zero).transform; w.ufoBlurPoint = At("ufoBlur", Vector3.up).transform;
 		w.moveTime = 0.2f; w.Blur_MoveTime = 0.2f; w.effMotionBlurEnd_DelayTime = 0.1f;
 		fly.SetActive(true);

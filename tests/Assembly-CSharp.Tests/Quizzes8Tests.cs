@@ -6,7 +6,7 @@ using Xunit;
 using static Scene;
 
 // The quiz controller's side, where a test drives an answer step alone: it notes the replies it gets.
-public class Replies17 : MonoBehaviour
+public class QuizMessages : MonoBehaviour
 {
 	public List<string> got = new List<string>();
 	void EndAnswer() { got.Add("EndAnswer"); }
@@ -21,7 +21,7 @@ public class Replies17 : MonoBehaviour
 }
 
 // A scene dialog or animation: it plays for a while, then turns itself off (and may switch on the next object).
-public class Timed17 : MonoBehaviour
+public class TimedSceneObject : MonoBehaviour
 {
 	public float life = 0.2f;
 	public GameObject then;
@@ -38,7 +38,7 @@ public class Timed17 : MonoBehaviour
 
 public class Quizzes8Tests
 {
-	static Replies17 Replies() { return new GameObject("GameController").AddComponent<Replies17>(); }
+	static QuizMessages Replies() { return new GameObject("GameController").AddComponent<QuizMessages>(); }
 	static bool Until(System.Func<bool> done, float seconds = 8f)
 	{
 		for (int i = 0; i < seconds * 30; i++) { if (done()) return true; Engine.Step(); }
@@ -46,7 +46,7 @@ public class Quizzes8Tests
 	}
 	static GameObject[] Dialogs(string name, int n, float life = 0.2f)
 	{
-		return Enumerable.Range(0, n).Select(i => { var g = Hidden(name + i); g.AddComponent<Timed17>().life = life; return g; }).ToArray();
+		return Enumerable.Range(0, n).Select(i => { var g = Hidden(name + i); g.AddComponent<TimedSceneObject>().life = life; return g; }).ToArray();
 	}
 	static SecondStepArray Row(GameObject[] o) { return new SecondStepArray { Obj = o }; }
 	static SecondStepArray_Int Nums(params int[] n) { return new SecondStepArray_Int { no = n }; }
@@ -62,7 +62,7 @@ public class Quizzes8Tests
 		cam.transform.position = new Vector3(0, 1, -5);
 		var remindEnd = Hidden("remindEnd");
 		var remind = Hidden("remindScene");
-		remind.AddComponent<Timed17>().then = remindEnd;
+		remind.AddComponent<TimedSceneObject>().then = remindEnd;
 		var end = Hidden("effMotionBlurEnd");
 		return Wired<ShowSpaceWarp_CameraBlur>(new GameObject("SpaceWarp"), b => {
 			b.GameContoller = controller; b.moveCamera = cam; b.motionBlur = cam;
@@ -87,18 +87,18 @@ public class Quizzes8Tests
 		c.mainScene = new GameObject("mainScene");
 		c.quizScene = new[] { Row(scenes[0]), Row(scenes[1]) };
 		c.GameCamera = cam; c.EffHandTouch = Hidden("hand"); c.EffTouchWait = new GameObject[0];
-		c.shakeCamera = new GameObject("shake").AddComponent<Replies17>().gameObject;
+		c.shakeCamera = new GameObject("shake").AddComponent<QuizMessages>().gameObject;
 		c.effectSelected = new[] { Hidden("effSelected0"), Hidden("effSelected1") };
 		var panel = Hidden("uiPanel"); panel.transform.position = new Vector3(0, -2, 0);
 		c.uiPanel = panel;
 		c.touchItems = Enumerable.Range(0, items).Select(i => {
 			var b = Scene.Box("item" + i, new Vector3(i % 2 == 0 ? -2 : 2, -2, 0), panel.transform);
-			b.AddComponent<Replies17>(); b.SetActive(false); return b; }).ToArray();
+			b.AddComponent<QuizMessages>(); b.SetActive(false); return b; }).ToArray();
 		c.DialogData = new GameObject[18];
 		c.spaceWarp = Warp(((Component)c).gameObject).gameObject;
 	}
 	static GameObject[] Scenes(string name, int n) { return Enumerable.Range(0, n).Select(i => Hidden(name + i)).ToArray(); }
-	static List<string> Got(GameObject go) { return go.GetComponent<Replies17>().got; }
+	static List<string> Got(GameObject go) { return go.GetComponent<QuizMessages>().got; }
 
 	// ---- quizs109 ----
 	static AnswerAction_QuizS109_01_04 DragStep(Camera cam, GameObject ctl)
@@ -121,7 +121,7 @@ public class Quizzes8Tests
 	{
 		var s = Hidden(name).AddComponent<AnswerAction_QuizS109_01_01>();
 		s.GameContoller = ctl; s.quizItem = Hidden(name + "quiz"); s.answerItem = Hidden(name + "answer");
-		s.answerItem.AddComponent<Timed17>();                         // the answer animation ends by itself
+		s.answerItem.AddComponent<TimedSceneObject>();                // the answer animation ends by itself
 		return s;
 	}
 
@@ -138,7 +138,7 @@ public class Quizzes8Tests
 		s2.moveCamera = new GameObject("sceneCam"); s2.moveTime = 1f; s2.answerItemWaitTime = 1f;
 		s2.moveCameraPoint = Point("camPoint", new Vector3(4, 1, -10)); s2.moveCameraPoint.eulerAngles = new Vector3(0, 30, 0);
 		AnswerAction_QuizS109_01_04 s4 = DragStep(cam, go);
-		s4.gameObject.SetActive(false); s4.answerItem.AddComponent<Timed17>();
+		s4.gameObject.SetActive(false); s4.answerItem.AddComponent<TimedSceneObject>();
 		GameObject[] rounds = { s1.gameObject, s2.gameObject, ShowStep(go, "round2").gameObject, s4.gameObject };
 		for (int i = 0; i < 4; i++) PlayerPrefs.SetInt("Used Quiz S109_1_" + i, 1);
 		int[] answers = { 1, 0, 1, 0 };
@@ -174,7 +174,7 @@ public class Quizzes8Tests
 	{
 		Scene.Fresh();
 		Camera cam = Scene.MainCamera();
-		Replies17 ctl = Replies();
+		QuizMessages ctl = Replies();
 		AnswerAction_QuizS109_01_04 s4 = DragStep(cam, ctl.gameObject);
 		Engine.Step();
 		s4.SendMessage("TouchAndDragStart");
@@ -211,7 +211,7 @@ public class Quizzes8Tests
 	public void quizs109_right_answer_without_an_answer_item()
 	{
 		Scene.Fresh();
-		Replies17 ctl = Replies();
+		QuizMessages ctl = Replies();
 		AnswerAction_QuizS109_01_04 s4 = DragStep(Scene.MainCamera(), ctl.gameObject);
 		AnswerAction_QuizS109_01_01 s1 = ShowStep(ctl.gameObject, "round0");
 		s4.answerItem = null; s1.answerItem = null; s1.gameObject.SetActive(true);
@@ -274,7 +274,7 @@ public class Quizzes8Tests
 		Assert.Equal(4, ctl.rightAnswerCount);
 		Assert.True(ctl.mainScene.activeSelf);
 		Assert.False(scenes[0][3].activeSelf);
-		Assert.Empty(ctl.shakeCamera.GetComponent<Replies17>().got);
+		Assert.Empty(ctl.shakeCamera.GetComponent<QuizMessages>().got);
 		Scene.NoErrors();
 	}
 
@@ -295,7 +295,7 @@ public class Quizzes8Tests
 		ctl.SendMessage("GameStart");
 		Assert.True(Until(() => ctl.isInputUser));
 		Assert.Equal(1, ctl.quizIndex);
-		ctl.failDialog[1].Obj[0].GetComponent<Timed17>().life = 0.1f;  // a Failed line shorter than the panel's drop
+		ctl.failDialog[1].Obj[0].GetComponent<TimedSceneObject>().life = 0.1f;  // a Failed line shorter than the panel's drop
 		Scene.Tap(ctl.touchItems[0]);                                   // wrong
 		Assert.True(Until(() => ctl.failDialog[1].Obj[0].activeSelf));
 		Assert.Contains("ActionStartSmall", Got(ctl.touchItems[0]));
@@ -350,7 +350,7 @@ public class Quizzes8Tests
 	{
 		var parent = new GameObject(name);
 		var a = Hidden(name + "_answer", parent.transform);
-		a.AddComponent<Timed17>().life = 0.3f;                         // the answer animation ends by itself
+		a.AddComponent<TimedSceneObject>().life = 0.3f;                // the answer animation ends by itself
 		return a;
 	}
 
@@ -375,7 +375,7 @@ public class Quizzes8Tests
 			for (int i = 0; i < 6; i++)
 			{
 				var b = Scene.Box("item" + i, new Vector3(i % 2 == 0 ? -3 : 3, i < 2 ? 0 : -2, 0), i < 2 ? null : c.uiPanel.transform);
-				b.AddComponent<Replies17>(); b.SetActive(i < 2); items.Add(b);
+				b.AddComponent<QuizMessages>(); b.SetActive(i < 2); items.Add(b);
 			}
 			c.touchItems = items.ToArray();
 			var shaker = c.shakeCamera.AddComponent<Smooth_Shaker>();
@@ -481,7 +481,7 @@ public class Quizzes8Tests
 		Camera cam = Scene.MainCamera();
 		var ctl = Q135(cam, out AnswerAction_Quiz135_04 drag, out GameObject[] scenes);
 		ctl.enabled = false;
-		Replies17 replies = ctl.gameObject.AddComponent<Replies17>();
+		QuizMessages replies = ctl.gameObject.AddComponent<QuizMessages>();
 		scenes[4].SetActive(true);
 		ctl.uiPanel.SetActive(true); drag.touchItems[0].SetActive(true); drag.touchItems[1].SetActive(true);
 		foreach (var t in drag.touchItems) t.tag = "TargetPoint";
