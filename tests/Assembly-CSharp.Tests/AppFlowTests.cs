@@ -1,4 +1,4 @@
-// App flow screens and saved data (issue 8): the boot, the web data, the episode choice with its bundle, the
+// App flow screens and saved data: the boot, the web data, the episode choice with its bundle, the
 // intro, the chapter map, play time, the record UI, the level-2 home, the world map, the sticker data and the
 // debug tools; the web calls go to the stand-in of the game's server (stubs/Server), started by each test.
 using System;

@@ -1,4 +1,4 @@
-// Engine rules the scripts rest on (issue 3) and the iTween replacement (issue 4), through project classes.
+// Engine rules the scripts rest on and the iTween replacement, through project classes.
 using UnityEngine;
 using Xunit;
 

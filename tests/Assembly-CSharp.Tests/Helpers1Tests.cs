@@ -1,4 +1,4 @@
-// Tests of issue 6: the jobs of JOBS.md "Reusable input and effect helpers (1)", each run from its entry
+// Reusable input, action, effect and layout helpers, each run from its entry
 // class as a scene joins it, then the rules and error paths they rest on.
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,4 @@
-// Issue 7: reusable input, hint and effect helpers (2), each run from its entry class as a scene would.
+// Reusable input, hint and effect helpers, each run from its entry class as a scene would.
 using System;
 using System.Linq;
 using UnityEngine;

@@ -1,4 +1,5 @@
-// Jobs of JOBS.md "Mini-games (1)", each played from its entry class as a scene joins it.
+// Mini-games ep107 (cake), 235c3, 236c1, 239c1 and s201c1, and the troll painting, bee, dot-line, sticker,
+// I-spy and scrolling-background games, each played from its entry class as a scene joins it.
 using System.Linq;
 using UnityEngine;
 using Xunit;

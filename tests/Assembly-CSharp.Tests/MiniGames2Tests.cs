@@ -1,4 +1,5 @@
-// Jobs of the "Mini-games (2)" section of JOBS.md (issue 11), each played from its entry class.
+// Mini-games 101c1, 104c1, 104c3, 106c2, 106c3, 107, 110c2, 110c3, 114c2, 114c3, 140, 206c1 to 206c3,
+// 207, 208c0 to 208c2 and 304, each played from its entry class.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;

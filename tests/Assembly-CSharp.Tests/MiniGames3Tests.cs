@@ -1,4 +1,5 @@
-// Mini-games (3): one test per job of JOBS.md, then the rules and mistakes they rest on.
+// Mini-games 210c0 to 210c3, 216c3, 222c2, 222c3, 223c1, 223c3, 227c1 to 227c3, 242c1 to 242c3, 304c2,
+// e102w2, e106w2, e109w1g3 and e109w2g1: one test per job, then the rules and mistakes they rest on.
 using System.Linq;
 using UnityEngine;
 using Xunit;

@@ -3,7 +3,8 @@ using UnityEngine;
 using Xunit;
 using static Scene;
 
-// Mini-games (4): jobs of JOBS.md section "Mini-games (4)", each played from its entry class.
+// Mini-games e109w2g2, e109w2g3, e201w3, e201w3g2, e201w3g3, e201w4, e202w1, e202w2, ep107c1, ep201c0,
+// ep202c1 to ep202c3, ep203c2 and ep204c1, each played from its entry class.
 public class MiniGames4Tests
 {
 	static void Path(string name, params Vector3[] nodes)

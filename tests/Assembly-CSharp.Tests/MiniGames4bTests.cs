@@ -1,4 +1,4 @@
-// Mini-games (4), second half: the jobs of JOBS.md section "Mini-games (4)" taken from the end of the list.
+// Mini-games ep207c1 (boat race), ep207c2 (items into boxes) and ep207c3 (sleep song and toys).
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;

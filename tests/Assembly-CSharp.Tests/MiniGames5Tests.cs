@@ -1,5 +1,5 @@
-// Tests of issue 14: the jobs of JOBS.md "Mini-games (5)", each run from its entry class as a scene
-// joins it, then the rules and error paths they rest on.
+// Mini-games lv1 review (3rd C2, 4th C2 to C4), S101_C0, s104c2, s104c3, s105c0 to s105c3 and epS204C1 (run
+// and jump), each run from its entry class as a scene joins it, then the rules and error paths they rest on.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;

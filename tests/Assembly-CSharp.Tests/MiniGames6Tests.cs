@@ -1,5 +1,5 @@
-// Tests of issue 15: the jobs of JOBS.md "Mini-games (6)", each run from its entry class as a scene joins
-// it, then the rules and error paths they rest on.
+// Mini-games s107c1, s108c2, s201c1, s203c3, s204c2, s208c1, s208c2 and s210c0, each run from its entry
+// class as a scene joins it, then the rules and error paths they rest on.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;

@@ -1,5 +1,5 @@
-// Tests of issue 15 (second file): the jobs of JOBS.md "Mini-games (6)" from the end of its list, each
-// run from its entry class as a scene joins it, then the rules and error paths they rest on.
+// Mini-games with111, s210c1 and s208c3, each run from its entry class as a scene joins it, then the rules
+// and error paths they rest on.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;

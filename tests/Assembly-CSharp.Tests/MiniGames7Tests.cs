@@ -1,4 +1,5 @@
-// Jobs of JOBS.md "Mini-games (7)", each played from its entry class as a scene joins it.
+// Mini-games 005, 105, 141c1, 141c2, 000_c1, 005_c3, 006_c1, e000_w1, e105_w1, e105_w2, e108_w1, e205w2,
+// e206_w4 and ep002_c3, each played from its entry class as a scene joins it.
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;

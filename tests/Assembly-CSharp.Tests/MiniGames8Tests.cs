@@ -1,4 +1,5 @@
-// Jobs of JOBS.md "Mini-games and quizzes (8)", each played from its entry class as a scene joins it.
+// Mini-games ep140c3, ep205c2, ep205c3, ep207c0, ep213_c1, ep213_c2 and ep221_c3, and the quizzes 106,
+// 111 (with its medal) and 118, each played from its entry class as a scene joins it.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;

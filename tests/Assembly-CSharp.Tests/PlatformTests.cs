@@ -1,4 +1,4 @@
-// Issue 9: the platform layer (app context, DoraPlatform and its popups) and the popups built on it.
+// The platform layer (app context, DoraPlatform and its popups) and the popups built on it.
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -1,4 +1,4 @@
-// Quiz jobs of JOBS.md "Mini-games and quizzes (8)", each played from its entry class as a scene joins it.
+// Quizzes S104, S109 and 135, each played from its entry class as a scene joins it.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
