@@ -16,7 +16,7 @@ public class Ep207Messages : MonoBehaviour
 	void Move(int lane) { got.Add("Move" + lane); }
 }
 
-public class MiniGames4bTests
+public class Ep207Tests
 {
 	static Ep207Messages Ear(string name) { return new GameObject(name).AddComponent<Ep207Messages>(); }
 	static GameObject[] Ears(string name, int n) { return Enumerable.Range(0, n).Select(i => Ear(name + i).gameObject).ToArray(); }
