@@ -36,7 +36,7 @@ public class TimedSceneObject : MonoBehaviour
 	}
 }
 
-public class Quizzes8Tests
+public class QuizS104S109And135Tests
 {
 	static QuizMessages Replies() { return new GameObject("GameController").AddComponent<QuizMessages>(); }
 	static bool Until(System.Func<bool> done, float seconds = 8f)
