@@ -46,11 +46,10 @@ public class ep203C2_GetIconAction : MonoBehaviour {
 		iTween.MoveTo(items[0].gameObject, downPos.gameObject.transform.position, 0.5f);
 		yield return new WaitForSeconds(0.5f);
 		items[0].gameObject.SetActive(false);
-		float alpha = 1.0f;
-		// Despite the names, this sets the slot icon's z position to 1, not a color alpha.
-		Vector3 tmpColor = items_UI[0].gameObject.transform.position;
-		tmpColor.z = alpha;
-		items_UI[0].gameObject.transform.position = tmpColor;
+		float iconZ = 1.0f;
+		Vector3 iconPos = items_UI[0].gameObject.transform.position;
+		iconPos.z = iconZ;
+		items_UI[0].gameObject.transform.position = iconPos;
 		
 		effect_UI[0].SetActive(true);
 		success_Count--;
@@ -69,10 +68,10 @@ public class ep203C2_GetIconAction : MonoBehaviour {
 		iTween.MoveTo(items[1].gameObject, downPos.gameObject.transform.position, 0.5f);
 		yield return new WaitForSeconds(0.5f);
 		items[1].gameObject.SetActive(false);
-		float alpha = 1.0f;
-		Vector3 tmpColor = items_UI[1].gameObject.transform.position;
-		tmpColor.z = alpha;
-		items_UI[1].gameObject.transform.position = tmpColor;
+		float iconZ = 1.0f;
+		Vector3 iconPos = items_UI[1].gameObject.transform.position;
+		iconPos.z = iconZ;
+		items_UI[1].gameObject.transform.position = iconPos;
 		
 		effect_UI[1].SetActive(true);
 		success_Count--;
@@ -89,10 +88,10 @@ public class ep203C2_GetIconAction : MonoBehaviour {
 		iTween.MoveTo(items[2].gameObject, downPos.gameObject.transform.position, 0.5f);
 		yield return new WaitForSeconds(0.5f);
 		items[2].gameObject.SetActive(false);
-		float alpha = 1.0f;
-		Vector3 tmpColor = items_UI[2].gameObject.transform.position;
-		tmpColor.z = alpha;
-		items_UI[2].gameObject.transform.position = tmpColor;
+		float iconZ = 1.0f;
+		Vector3 iconPos = items_UI[2].gameObject.transform.position;
+		iconPos.z = iconZ;
+		items_UI[2].gameObject.transform.position = iconPos;
 		
 		effect_UI[2].SetActive(true);
 		success_Count--;
@@ -109,10 +108,10 @@ public class ep203C2_GetIconAction : MonoBehaviour {
 		iTween.MoveTo(items[3].gameObject, downPos.gameObject.transform.position, 0.5f);
 		yield return new WaitForSeconds(0.5f);
 		items[3].gameObject.SetActive(false);
-		float alpha = 1.0f;
-		Vector3 tmpColor = items_UI[3].gameObject.transform.position;
-		tmpColor.z = alpha;
-		items_UI[3].gameObject.transform.position = tmpColor;
+		float iconZ = 1.0f;
+		Vector3 iconPos = items_UI[3].gameObject.transform.position;
+		iconPos.z = iconZ;
+		items_UI[3].gameObject.transform.position = iconPos;
 		
 		effect_UI[3].SetActive(true);
 		success_Count--;
@@ -129,10 +128,10 @@ public class ep203C2_GetIconAction : MonoBehaviour {
 		iTween.MoveTo(items[4].gameObject, downPos.gameObject.transform.position, 0.5f);
 		yield return new WaitForSeconds(0.5f);
 		items[4].gameObject.SetActive(false);
-		float alpha = 1.0f;
-		Vector3 tmpColor = items_UI[4].gameObject.transform.position;
-		tmpColor.z = alpha;
-		items_UI[4].gameObject.transform.position = tmpColor;
+		float iconZ = 1.0f;
+		Vector3 iconPos = items_UI[4].gameObject.transform.position;
+		iconPos.z = iconZ;
+		items_UI[4].gameObject.transform.position = iconPos;
 		
 		effect_UI[4].SetActive(true);
 		success_Count--;
@@ -159,10 +158,10 @@ public class ep203C2_GetIconAction : MonoBehaviour {
 		iTween.MoveTo(items[5].gameObject, downPos.gameObject.transform.position, 0.5f);
 		yield return new WaitForSeconds(0.5f);
 		items[5].gameObject.SetActive(false);
-		float alpha = 1.0f;
-		Vector3 tmpColor = items_UI[5].gameObject.transform.position;
-		tmpColor.z = alpha;
-		items_UI[5].gameObject.transform.position = tmpColor;
+		float iconZ = 1.0f;
+		Vector3 iconPos = items_UI[5].gameObject.transform.position;
+		iconPos.z = iconZ;
+		items_UI[5].gameObject.transform.position = iconPos;
 		
 		effect_UI[5].SetActive(true);
 		success_Count--;
@@ -179,10 +178,10 @@ public class ep203C2_GetIconAction : MonoBehaviour {
 		iTween.MoveTo(items[6].gameObject, downPos.gameObject.transform.position, 0.5f);
 		yield return new WaitForSeconds(0.5f);
 		items[6].gameObject.SetActive(false);
-		float alpha = 1.0f;
-		Vector3 tmpColor = items_UI[6].gameObject.transform.position;
-		tmpColor.z = alpha;
-		items_UI[6].gameObject.transform.position = tmpColor;
+		float iconZ = 1.0f;
+		Vector3 iconPos = items_UI[6].gameObject.transform.position;
+		iconPos.z = iconZ;
+		items_UI[6].gameObject.transform.position = iconPos;
 		
 		effect_UI[6].SetActive(true);
 		success_Count--;
