@@ -42,9 +42,8 @@ public class QuestionManager_e109W2G2 : MonoBehaviour
 
 	public virtual void CreateQuestion()
 	{
-		// Despite its name, this returns true only when three or more tables are blank, so no new
-		// request starts while more than one table is in use.
-		if(!isBlankTable())
+		// No new request starts while more than one table is in use.
+		if(!HasThreeBlankTables())
 			return;
 
 		if(isComplete())
@@ -82,7 +81,7 @@ public class QuestionManager_e109W2G2 : MonoBehaviour
 		}
 	}
 
-	public virtual bool isBlankTable()
+	public virtual bool HasThreeBlankTables()
 	{
 		int count = 0;
 
