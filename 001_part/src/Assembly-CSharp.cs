@@ -43,12 +43,8 @@ public class Penguin_235C3_01 : MonoBehaviour
 
     public virtual void Start()
     {
-        Penguin_235C3_01 penguin_235C3_ = (Penguin_235C3_01)(object)this;
-        Transform[] array = movePoint;
-        int num = moveCount;
         // moveCount is post-incremented, so only movePoint[0] is ever used.
-        int num2 = (moveCount = num + 1);
-        penguin_235C3_.GotoWalk(array[num].position);
+        GotoWalk(movePoint[moveCount++].position);
     }
 
     public virtual void Update()
@@ -74,12 +70,7 @@ public class Penguin_235C3_01 : MonoBehaviour
         yield return new WaitForSeconds(0.3f);
         if (jumpCount <= 2)
         {
-            Penguin_235C3_01 penguin_235C3_ = (Penguin_235C3_01)(object)this;
-            Transform[] array = jumpPoint;
-            Penguin_235C3_01 penguin_235C3_2 = (Penguin_235C3_01)(object)this;
-            int num = jumpCount;
-            int num2 = (penguin_235C3_2.jumpCount = num + 1);
-            penguin_235C3_.Jump(array[num].position);
+            Jump(jumpPoint[jumpCount++].position);
         }
         else
         {
@@ -98,11 +89,7 @@ public class Penguin_235C3_01 : MonoBehaviour
     {
         if (jumpCount <= 2)
         {
-            Penguin_235C3_01 penguin_235C3_ = (Penguin_235C3_01)(object)this;
-            Transform[] array = jumpPoint;
-            int num = jumpCount;
-            int num2 = (jumpCount = num + 1);
-            penguin_235C3_.Jump(array[num].position);
+            Jump(jumpPoint[jumpCount++].position);
         }
     }
 
