@@ -102,14 +102,14 @@ public class Controller_WebData : MonoBehaviour
 			Debug.Log(www.text);
 			string jsonString = www.text;
 			Dictionary<string, object> dict = new Dictionary<string, object>();
-			object obj1 = MiniJSON.Json.Deserialize(jsonString);
-			if (!(obj1 is Dictionary<string, object>))
+			object parsed = MiniJSON.Json.Deserialize(jsonString);
+			if (!(parsed is Dictionary<string, object>))
 			{
-				obj1 = (Dictionary<string, object>) RuntimeServices.Coerce(
-					obj1,
+				parsed = (Dictionary<string, object>) RuntimeServices.Coerce(
+					parsed,
 					typeof(Dictionary<string, object>));
 			}
-			dict = (Dictionary<string, object>)obj1;
+			dict = (Dictionary<string, object>)parsed;
 			object status = dict["status"];
 			Debug.Log(RuntimeServices.op_Addition("status = ", status));
 		}
@@ -162,48 +162,48 @@ public class Controller_WebData : MonoBehaviour
 			World.bDataRecieve = true;
 			string jsonString = www.text;
 			Dictionary<string, object> dict = new Dictionary<string, object>();
-			object obj1 = MiniJSON.Json.Deserialize(jsonString);
-			if (!(obj1 is Dictionary<string, object>))
+			object parsed = MiniJSON.Json.Deserialize(jsonString);
+			if (!(parsed is Dictionary<string, object>))
 			{
-				obj1 = (Dictionary<string, object>) RuntimeServices.Coerce(
-					obj1,
+				parsed = (Dictionary<string, object>) RuntimeServices.Coerce(
+					parsed,
 					typeof(Dictionary<string, object>));
 			}
-			dict = (Dictionary<string, object>)obj1;
+			dict = (Dictionary<string, object>)parsed;
 			string gameData = null;
 			Dictionary<string, object> dict_GameData = new Dictionary<string, object>();
-			object obj2 = dict["result"];
-			if (!(obj2 is Dictionary<string, object>))
+			object result = dict["result"];
+			if (!(result is Dictionary<string, object>))
 			{
-				obj2 = (Dictionary<string, object>)RuntimeServices.Coerce(
-					obj2,
+				result = (Dictionary<string, object>)RuntimeServices.Coerce(
+					result,
 					typeof(Dictionary<string, object>));
 			}
-			dict_GameData = ((Dictionary<string, object>) obj2);
-			object obj3 = dict_GameData["ret"];
-			if (!(obj3 is string))
+			dict_GameData = ((Dictionary<string, object>) result);
+			object ret = dict_GameData["ret"];
+			if (!(ret is string))
 			{
-				obj3 = (string) RuntimeServices.Coerce(obj3, typeof(string));
+				ret = (string) RuntimeServices.Coerce(ret, typeof(string));
 			}
-			gameData = (string)obj3;
+			gameData = (string)ret;
 			if (gameData == "success")
 			{
 				Dictionary<string, object> dict_GameData2 = new Dictionary<string, object>();
-				object obj4 = dict["data"];
-				if (!(obj4 is Dictionary<string, object>))
+				object data = dict["data"];
+				if (!(data is Dictionary<string, object>))
 				{
-					obj4 = (Dictionary<string, object>)RuntimeServices.Coerce(
-						obj4,
+					data = (Dictionary<string, object>)RuntimeServices.Coerce(
+						data,
 						typeof(Dictionary<string, object>));
 				}
-				dict_GameData2 = ((Dictionary<string, object>) obj4);
+				dict_GameData2 = ((Dictionary<string, object>) data);
 				World.bundleVersion_Server = ((string)dict_GameData2["lastest_ver"]);
-				object obj5 = dict_GameData2["forced_update_fl"];
-				if (!(obj5 is string))
+				object forcedUpdateFl = dict_GameData2["forced_update_fl"];
+				if (!(forcedUpdateFl is string))
 				{
-					obj5 = (string) RuntimeServices.Coerce(obj5, typeof(string));
+					forcedUpdateFl = (string) RuntimeServices.Coerce(forcedUpdateFl, typeof(string));
 				}
-				gameData = (string)obj5;
+				gameData = (string)forcedUpdateFl;
 				if (gameData == "y")
 				{	
 					World.bForceUpdate = true;
@@ -211,12 +211,12 @@ public class Controller_WebData : MonoBehaviour
 			}
 			else if (gameData == "failure")
 			{
-				object obj6 = dict_GameData["code"];
-				if (!(obj6 is string))
+				object code = dict_GameData["code"];
+				if (!(code is string))
 				{
-					obj6 = (string) RuntimeServices.Coerce(obj6, typeof(string));
+					code = (string) RuntimeServices.Coerce(code, typeof(string));
 				}
-				gameData = (string)obj6;
+				gameData = (string)code;
 				gameObject.SendMessage("NetworkMessagePopUp", gameData, SendMessageOptions.DontRequireReceiver);
 			}
 		}
@@ -265,49 +265,49 @@ public class Controller_WebData : MonoBehaviour
 			Debug.Log(www.text);
 			string jsonString = www.text;
 			Dictionary<string, object> dict = new Dictionary<string, object>();
-			object obj1 = MiniJSON.Json.Deserialize(jsonString);
-			if (!(obj1 is Dictionary<string, object>))
+			object parsed = MiniJSON.Json.Deserialize(jsonString);
+			if (!(parsed is Dictionary<string, object>))
 			{
-				obj1 = (Dictionary<string, object>) RuntimeServices.Coerce(
-					obj1,
+				parsed = (Dictionary<string, object>) RuntimeServices.Coerce(
+					parsed,
 					typeof(Dictionary<string, object>));
 			}
-			dict = (Dictionary<string, object>)obj1;
+			dict = (Dictionary<string, object>)parsed;
 			string gameData = null;
 			Dictionary<string, object> dict_GameData = new Dictionary<string, object>();
-			object obj2 = dict["result"];
-			if (!(obj2 is Dictionary<string, object>))
+			object result = dict["result"];
+			if (!(result is Dictionary<string, object>))
 			{
-				obj2 = (Dictionary<string, object>)RuntimeServices.Coerce(
-					obj2,
+				result = (Dictionary<string, object>)RuntimeServices.Coerce(
+					result,
 					typeof(Dictionary<string, object>));
 			}
-			dict_GameData = (Dictionary<string, object>)obj2;
-			object obj3 = dict_GameData["ret"];
-			if (!(obj3 is string))
+			dict_GameData = (Dictionary<string, object>)result;
+			object ret = dict_GameData["ret"];
+			if (!(ret is string))
 			{
-				obj3 = (string) RuntimeServices.Coerce(obj3, typeof(string));
+				ret = (string) RuntimeServices.Coerce(ret, typeof(string));
 			}
-			gameData = (string)obj3;
+			gameData = (string)ret;
 			if (gameData == "success")
 			{
 				Dictionary<string, object> dict_GameData2 = new Dictionary<string, object>();
-				object obj4 = dict["data"];
-				if (!(obj4 is Dictionary<string, object>))
+				object data = dict["data"];
+				if (!(data is Dictionary<string, object>))
 				{
-					obj4 = (Dictionary<string, object>)RuntimeServices.Coerce(
-						obj4,
+					data = (Dictionary<string, object>)RuntimeServices.Coerce(
+						data,
 						typeof(Dictionary<string, object>));
 				}
-				dict_GameData2 = ((Dictionary<string, object>) obj4);
+				dict_GameData2 = ((Dictionary<string, object>) data);
 				World.userID = dict_GameData2["user_id"].ToString();
 				PlayerPrefs.SetString("userID", World.userID);
-				object obj5 = dict_GameData2["english_level"];
-				if (!(obj5 is string))
+				object englishLevel = dict_GameData2["english_level"];
+				if (!(englishLevel is string))
 				{
-					obj5 = (string) RuntimeServices.Coerce(obj5, typeof(string));
+					englishLevel = (string) RuntimeServices.Coerce(englishLevel, typeof(string));
 				}
-				gameData = (string)obj5;
+				gameData = (string)englishLevel;
 				if (gameData == "lvl1")
 				{
 					World.englishLevel = 1;
@@ -321,12 +321,12 @@ public class Controller_WebData : MonoBehaviour
 					World.englishLevel = (int.Parse(gameData));
 				}
 				PlayerPrefs.SetInt("englishLevel", World.englishLevel);
-				object obj6 = dict_GameData2["access_token"];
-				if (!(obj6 is string))
+				object accessToken = dict_GameData2["access_token"];
+				if (!(accessToken is string))
 				{
-					obj6 = (string) RuntimeServices.Coerce(obj6, typeof(string));
+					accessToken = (string) RuntimeServices.Coerce(accessToken, typeof(string));
 				}
-				gameData = (string)obj6;
+				gameData = (string)accessToken;
 				World.login_accesstoken = gameData;
 				PlayerPrefs.SetString("login_accesstoken", World.login_accesstoken);
 				GetEpisodeListData(false);
@@ -388,42 +388,42 @@ public class Controller_WebData : MonoBehaviour
 			Debug.Log(www.text);
 			string jsonString = www.text;
 			Dictionary<string, object> dict = new Dictionary<string, object>();
-			object obj1 = MiniJSON.Json.Deserialize(jsonString);
-			if (!(obj1 is Dictionary<string, object>))
+			object parsed = MiniJSON.Json.Deserialize(jsonString);
+			if (!(parsed is Dictionary<string, object>))
 			{
-				obj1 = (Dictionary<string, object>) RuntimeServices.Coerce(
-					obj1,
+				parsed = (Dictionary<string, object>) RuntimeServices.Coerce(
+					parsed,
 					typeof(Dictionary<string, object>));
 			}
-			dict = (Dictionary<string, object>)obj1;
+			dict = (Dictionary<string, object>)parsed;
 			string gameData = null;
 			Dictionary<string, object> dict_GameData = new Dictionary<string, object>();
-			object obj2 = dict["result"];
-			if (!(obj2 is Dictionary<string, object>))
+			object result = dict["result"];
+			if (!(result is Dictionary<string, object>))
 			{
-				obj2 = (Dictionary<string, object>)RuntimeServices.Coerce(
-					obj2,
+				result = (Dictionary<string, object>)RuntimeServices.Coerce(
+					result,
 					typeof(Dictionary<string, object>));
 			}
-			dict_GameData = (Dictionary<string, object>)obj2;
-			object obj3 = dict_GameData["ret"];
-			if (!(obj3 is string))
+			dict_GameData = (Dictionary<string, object>)result;
+			object ret = dict_GameData["ret"];
+			if (!(ret is string))
 			{
-				obj3 = (string) RuntimeServices.Coerce(obj3, typeof(string));
+				ret = (string) RuntimeServices.Coerce(ret, typeof(string));
 			}
-			gameData = (string)obj3;
+			gameData = (string)ret;
 			if (gameData == "success")
 			{
 				World.DoraXmlInfos.Clear();
 				Dictionary<string, object> dict_GameData2 = new Dictionary<string, object>();
-				object obj4 = dict["data"];
-				if (!(obj4 is Dictionary<string, object>))
+				object data = dict["data"];
+				if (!(data is Dictionary<string, object>))
 				{
-					obj4 = (Dictionary<string, object>)RuntimeServices.Coerce(
-						obj4,
+					data = (Dictionary<string, object>)RuntimeServices.Coerce(
+						data,
 						typeof(Dictionary<string, object>));
 				}
-				dict_GameData2 = ((Dictionary<string, object>) obj4);
+				dict_GameData2 = ((Dictionary<string, object>) data);
 				PlayerPrefs.SetInt("infoCount", int.Parse((string)dict_GameData2["episode_list_count"]));
 				Debug.Log(RuntimeServices.op_Addition("infoCount: ", int.Parse((string)dict_GameData2["episode_list_count"])));
 				count = (int.Parse((string)dict_GameData2["episode_list_count"]));
@@ -432,14 +432,14 @@ public class Controller_WebData : MonoBehaviour
 				for (index = 0; index < count; index++)
 				{
 					Dictionary<string, object> dict_GameData3 = new Dictionary<string, object>();
-					object obj5 = tempList[index];
-					if (!(obj5 is Dictionary<string, object>))
+					object episodeItem = tempList[index];
+					if (!(episodeItem is Dictionary<string, object>))
 					{
-						obj5 = (Dictionary<string, object>)RuntimeServices.Coerce(
-							obj5,
+						episodeItem = (Dictionary<string, object>)RuntimeServices.Coerce(
+							episodeItem,
 							typeof(Dictionary<string, object>));
 					}
-					dict_GameData3 = ((Dictionary<string, object>) obj5);
+					dict_GameData3 = ((Dictionary<string, object>) episodeItem);
 					World.DoraXmlData info = new World.DoraXmlData();
 					info.id = (int.Parse((string)dict_GameData3["episode_schedule_id"])) - 1;
 					info.name = ((string)dict_GameData3["unity_path"]);
@@ -473,14 +473,14 @@ public class Controller_WebData : MonoBehaviour
 					{
 						object category = enumerator.Current;
 						Dictionary<string, object> dict_GameData4 = new Dictionary<string, object>();
-						object obj6 = category;
-						if (!(obj6 is Dictionary<string, object>))
+						object userDataItem = category;
+						if (!(userDataItem is Dictionary<string, object>))
 						{
-							obj6 = (Dictionary<string, object>)RuntimeServices.Coerce(
-								obj6,
+							userDataItem = (Dictionary<string, object>)RuntimeServices.Coerce(
+								userDataItem,
 								typeof(Dictionary<string, object>));
 						}
-						dict_GameData4 = ((Dictionary<string, object>)obj6);
+						dict_GameData4 = ((Dictionary<string, object>)userDataItem);
 						UnityRuntimeServices.Update(enumerator, category);
 						if (RuntimeServices.EqualityOperator(dict_GameData4["category_gb"], "lvl1") || RuntimeServices.EqualityOperator(dict_GameData4["category_gb"], "lvl2"))
 						{
@@ -511,60 +511,60 @@ public class Controller_WebData : MonoBehaviour
 					for (index = 0; index < tempList2.Count; index++)
 					{
 						Dictionary<string, object> dict_GameData5 = new Dictionary<string, object>();
-						object obj7 = tempList2[index];
-						if (!(obj7 is Dictionary<string, object>))
+						object nextEpisodeItem = tempList2[index];
+						if (!(nextEpisodeItem is Dictionary<string, object>))
 						{
-							obj7 = (Dictionary<string, object>)RuntimeServices.Coerce(
-								obj7,
+							nextEpisodeItem = (Dictionary<string, object>)RuntimeServices.Coerce(
+								nextEpisodeItem,
 								typeof(Dictionary<string, object>));
 						}
-						dict_GameData5 = ((Dictionary<string, object>) obj7);
+						dict_GameData5 = ((Dictionary<string, object>) nextEpisodeItem);
 						if (RuntimeServices.EqualityOperator(dict_GameData5["category_gb"], "lvl1"))
 						{
-							object obj8 = dict_GameData5["unity_path"];
-							if (!(obj8 is string))
+							object unityPath = dict_GameData5["unity_path"];
+							if (!(unityPath is string))
 							{
-								obj8 = (string) RuntimeServices.Coerce(
-									obj8,
+								unityPath = (string) RuntimeServices.Coerce(
+									unityPath,
 									typeof(string));
 							}
-							World.nextEnglishEpisodeName_01 = ((string)obj8);
+							World.nextEnglishEpisodeName_01 = ((string)unityPath);
 							PlayerPrefs.SetString("nextEnglishEpisodeName_01", World.nextEnglishEpisodeName_01);
 							Debug.Log(RuntimeServices.op_Addition(
 								"nextEnglishEpisodeName_01 ",
 								World.nextEnglishEpisodeName_01));
-							object obj9 = dict_GameData5["level_order_no"];
-							if (!(obj9 is string))
+							object levelOrderNo = dict_GameData5["level_order_no"];
+							if (!(levelOrderNo is string))
 							{
-								obj9 = (string) RuntimeServices.Coerce(
-									obj9,
+								levelOrderNo = (string) RuntimeServices.Coerce(
+									levelOrderNo,
 									typeof(string));
 							}
-							World.currentEnglishIndex = (int.Parse((string)obj9) - 2);
+							World.currentEnglishIndex = (int.Parse((string)levelOrderNo) - 2);
 							PlayerPrefs.SetInt("currentEnglishIndex", World.currentEnglishIndex);
 						}
 						else if (RuntimeServices.EqualityOperator(dict_GameData5["category_gb"], "lvl2"))
 						{
-							object obj10 = dict_GameData5["unity_path"];
-							if (!(obj10 is string))
+							object unityPath = dict_GameData5["unity_path"];
+							if (!(unityPath is string))
 							{
-								obj10 = (string) RuntimeServices.Coerce(
-									obj10,
+								unityPath = (string) RuntimeServices.Coerce(
+									unityPath,
 									typeof(string));
 							}
-							World.nextEnglishEpisodeName_02 = ((string)obj10);
+							World.nextEnglishEpisodeName_02 = ((string)unityPath);
 							PlayerPrefs.SetString("nextEnglishEpisodeName_02", World.nextEnglishEpisodeName_02);
 							Debug.Log(RuntimeServices.op_Addition(
 								"nextEnglishEpisodeName_02 ",
 								World.nextEnglishEpisodeName_02));
-							object obj11 = dict_GameData5["level_order_no"];
-							if (!(obj11 is string))
+							object levelOrderNo = dict_GameData5["level_order_no"];
+							if (!(levelOrderNo is string))
 							{
-								obj11 = (string) RuntimeServices.Coerce(
-									obj11,
+								levelOrderNo = (string) RuntimeServices.Coerce(
+									levelOrderNo,
 									typeof(string));
 							}
-							World.currentEnglishIndex = (int.Parse((string)obj11) - 2);
+							World.currentEnglishIndex = (int.Parse((string)levelOrderNo) - 2);
 							PlayerPrefs.SetInt("currentEnglishIndex", World.currentEnglishIndex);
 						}
 					}
@@ -582,12 +582,12 @@ public class Controller_WebData : MonoBehaviour
 			}
 			else if (gameData == "failure")
 			{
-				object obj12 = dict_GameData["code"];
-				if (!(obj12 is string))
+				object code = dict_GameData["code"];
+				if (!(code is string))
 				{
-					obj12 = (string) RuntimeServices.Coerce(obj12, typeof(string));
+					code = (string) RuntimeServices.Coerce(code, typeof(string));
 				}
-				gameData = (string)obj12;
+				gameData = (string)code;
 				gameObject.SendMessage("NetworkMessagePopUp", gameData, SendMessageOptions.DontRequireReceiver);
 			}
 		}
@@ -673,30 +673,30 @@ public class Controller_WebData : MonoBehaviour
 			Debug.Log(www.text);
 			string jsonString = www.text;
 			Dictionary<string, object> dict = new Dictionary<string, object>();
-			object obj1 = MiniJSON.Json.Deserialize(jsonString);
-			if (!(obj1 is Dictionary<string, object>))
+			object parsed = MiniJSON.Json.Deserialize(jsonString);
+			if (!(parsed is Dictionary<string, object>))
 			{
-				obj1 = (Dictionary<string, object>) RuntimeServices.Coerce(
-					obj1,
+				parsed = (Dictionary<string, object>) RuntimeServices.Coerce(
+					parsed,
 					typeof(Dictionary<string, object>));
 			}
-			dict = (Dictionary<string, object>)obj1;
+			dict = (Dictionary<string, object>)parsed;
 			string gameData = null;
 			Dictionary<string, object> dict_GameData = new Dictionary<string, object>();
-			object obj2 = dict["result"];
-			if (!(obj2 is Dictionary<string, object>))
+			object result = dict["result"];
+			if (!(result is Dictionary<string, object>))
 			{
-				obj2 = (Dictionary<string, object>) RuntimeServices.Coerce(
-					obj2,
+				result = (Dictionary<string, object>) RuntimeServices.Coerce(
+					result,
 					typeof(Dictionary<string, object>));
 			}
-			dict_GameData = (Dictionary<string, object>)obj2;
-			object obj3 = dict_GameData["ret"];
-			if (!(obj3 is string))
+			dict_GameData = (Dictionary<string, object>)result;
+			object ret = dict_GameData["ret"];
+			if (!(ret is string))
 			{
-				obj3 = (string) RuntimeServices.Coerce(obj3, typeof(string));
+				ret = (string) RuntimeServices.Coerce(ret, typeof(string));
 			}
-			gameData = (string)obj3;
+			gameData = (string)ret;
 			if (gameData == "success")
 			{
 				Debug.Log("Process_BuyEpisode ");
@@ -704,12 +704,12 @@ public class Controller_WebData : MonoBehaviour
 			}
 			else if (gameData == "failure")
 			{
-				object obj4 = dict_GameData["code"];
-				if (!(obj4 is string))
+				object code = dict_GameData["code"];
+				if (!(code is string))
 				{
-					obj4 = (string) RuntimeServices.Coerce(obj4, typeof(string));
+					code = (string) RuntimeServices.Coerce(code, typeof(string));
 				}
-				gameData = (string)obj4;
+				gameData = (string)code;
 				gameObject.SendMessage("NetworkMessagePopUp", gameData, SendMessageOptions.DontRequireReceiver);
 			}
 		}
@@ -778,30 +778,30 @@ public class Controller_WebData : MonoBehaviour
 			Debug.Log(www.text);
 			string jsonString = www.text;
 			Dictionary<string, object> dict = new Dictionary<string, object>();
-			object obj1 = MiniJSON.Json.Deserialize(jsonString);
-			if (!(obj1 is Dictionary<string, object>))
+			object parsed = MiniJSON.Json.Deserialize(jsonString);
+			if (!(parsed is Dictionary<string, object>))
 			{
-				obj1 = (Dictionary<string, object>) RuntimeServices.Coerce(
-					obj1,
+				parsed = (Dictionary<string, object>) RuntimeServices.Coerce(
+					parsed,
 					typeof(Dictionary<string, object>));
 			}
-			dict = (Dictionary<string, object>)obj1;
+			dict = (Dictionary<string, object>)parsed;
 			string gameData = null;
 			Dictionary<string, object> dict_GameData = new Dictionary<string, object>();
-			object obj2 = dict["result"];
-			if (!(obj2 is Dictionary<string, object>))
+			object result = dict["result"];
+			if (!(result is Dictionary<string, object>))
 			{
-				obj2 = (Dictionary<string, object>)RuntimeServices.Coerce(
-					obj2,
+				result = (Dictionary<string, object>)RuntimeServices.Coerce(
+					result,
 					typeof(Dictionary<string, object>));
 			}
-			dict_GameData = (Dictionary<string, object>)obj2;
-			object obj3 = dict_GameData["ret"];
-			if (!(obj3 is string))
+			dict_GameData = (Dictionary<string, object>)result;
+			object ret = dict_GameData["ret"];
+			if (!(ret is string))
 			{
-				obj3 = (string) RuntimeServices.Coerce(obj3, typeof(string));
+				ret = (string) RuntimeServices.Coerce(ret, typeof(string));
 			}
-			gameData = (string)obj3;
+			gameData = (string)ret;
 			if (gameData == "success")
 			{
 				Debug.Log("Process_DownloadComplete ");
@@ -809,12 +809,12 @@ public class Controller_WebData : MonoBehaviour
 			}
 			else if (gameData == "failure")
 			{
-				object obj4 = dict_GameData["code"];
-				if (!(obj4 is string))
+				object code = dict_GameData["code"];
+				if (!(code is string))
 				{
-					obj4 = (string) RuntimeServices.Coerce(obj4, typeof(string));
+					code = (string) RuntimeServices.Coerce(code, typeof(string));
 				}
-				gameData = (string)obj4;
+				gameData = (string)code;
 				gameObject.SendMessage("NetworkMessagePopUp", gameData, SendMessageOptions.DontRequireReceiver);
 			}
 		}
@@ -875,30 +875,30 @@ public class Controller_WebData : MonoBehaviour
 			Debug.Log(www.text);
 			string jsonString = www.text;
 			Dictionary<string, object> dict = new Dictionary<string, object>();
-			object obj1 = MiniJSON.Json.Deserialize(jsonString);
-			if (!(obj1 is Dictionary<string, object>))
+			object parsed = MiniJSON.Json.Deserialize(jsonString);
+			if (!(parsed is Dictionary<string, object>))
 			{
-				obj1 = (Dictionary<string, object>) RuntimeServices.Coerce(
-					obj1,
+				parsed = (Dictionary<string, object>) RuntimeServices.Coerce(
+					parsed,
 					typeof(Dictionary<string, object>));
 			}
-			dict = (Dictionary<string, object>)obj1;
+			dict = (Dictionary<string, object>)parsed;
 			string gameData = null;
 			Dictionary<string, object> dict_GameData = new Dictionary<string, object>();
-			object obj2 = dict["result"];
-			if (!(obj2 is Dictionary<string, object>))
+			object result = dict["result"];
+			if (!(result is Dictionary<string, object>))
 			{
-				obj2 = (Dictionary<string, object>) RuntimeServices.Coerce(
-					obj2,
+				result = (Dictionary<string, object>) RuntimeServices.Coerce(
+					result,
 					typeof(Dictionary<string, object>));
 			}
-			dict_GameData = (Dictionary<string, object>)obj2;
-			object obj3 = dict_GameData["ret"];
-			if (!(obj3 is string))
+			dict_GameData = (Dictionary<string, object>)result;
+			object ret = dict_GameData["ret"];
+			if (!(ret is string))
 			{
-				obj3 = (string) RuntimeServices.Coerce(obj3, typeof(string));
+				ret = (string) RuntimeServices.Coerce(ret, typeof(string));
 			}
-			gameData = (string)obj3;
+			gameData = (string)ret;
 			if (gameData == "success")
 			{
 				Debug.Log("Process_EnglishLevel ");
@@ -906,12 +906,12 @@ public class Controller_WebData : MonoBehaviour
 			}
 			else if (gameData == "failure")
 			{
-				object obj4 = dict_GameData["code"];
-				if (!(obj4 is string))
+				object code = dict_GameData["code"];
+				if (!(code is string))
 				{
-					obj4 = (string) RuntimeServices.Coerce(obj4, typeof(string));
+					code = (string) RuntimeServices.Coerce(code, typeof(string));
 				}
-				gameData = (string)obj4;
+				gameData = (string)code;
 				gameObject.SendMessage("NetworkMessagePopUp", gameData, SendMessageOptions.DontRequireReceiver);
 			}
 		}
@@ -960,30 +960,30 @@ public class Controller_WebData : MonoBehaviour
 			Debug.Log(www.text);
 			string jsonString = www.text;
 			Dictionary<string, object> dict = new Dictionary<string, object>();
-			object obj1 = MiniJSON.Json.Deserialize(jsonString);
-			if (!(obj1 is Dictionary<string, object>))
+			object parsed = MiniJSON.Json.Deserialize(jsonString);
+			if (!(parsed is Dictionary<string, object>))
 			{
-				obj1 = (Dictionary<string, object>) RuntimeServices.Coerce(
-					obj1,
+				parsed = (Dictionary<string, object>) RuntimeServices.Coerce(
+					parsed,
 					typeof(Dictionary<string, object>));
 			}
-			dict = (Dictionary<string, object>)obj1;
+			dict = (Dictionary<string, object>)parsed;
 			string gameData = null;
 			Dictionary<string, object> dict_GameData = new Dictionary<string, object>();
-			object obj2 = dict["result"];
-			if (!(obj2 is Dictionary<string, object>))
+			object result = dict["result"];
+			if (!(result is Dictionary<string, object>))
 			{
-				obj2 = (Dictionary<string, object>) RuntimeServices.Coerce(
-					obj2,
+				result = (Dictionary<string, object>) RuntimeServices.Coerce(
+					result,
 					typeof(Dictionary<string, object>));
 			}
-			dict_GameData = (Dictionary<string, object>)obj2;
-			object obj3 = dict_GameData["ret"];
-			if (!(obj3 is string))
+			dict_GameData = (Dictionary<string, object>)result;
+			object ret = dict_GameData["ret"];
+			if (!(ret is string))
 			{
-				obj3 = (string) RuntimeServices.Coerce(obj3, typeof(string));
+				ret = (string) RuntimeServices.Coerce(ret, typeof(string));
 			}
-			gameData = (string)obj3;
+			gameData = (string)ret;
 			if (gameData == "success")
 			{	
 				Debug.Log("Process_ModifyPassword ");
@@ -994,12 +994,12 @@ public class Controller_WebData : MonoBehaviour
 			}
 			else if (gameData == "failure")
 			{
-				object obj4 = dict_GameData["code"];
-				if (!(obj4 is string))
+				object code = dict_GameData["code"];
+				if (!(code is string))
 				{
-					obj4 = (string) RuntimeServices.Coerce(obj4, typeof(string));
+					code = (string) RuntimeServices.Coerce(code, typeof(string));
 				}
-				gameData = (string)obj4;
+				gameData = (string)code;
 				gameObject.SendMessage("NetworkMessagePopUp", gameData, SendMessageOptions.DontRequireReceiver);
 			}
 		}
@@ -1045,30 +1045,30 @@ public class Controller_WebData : MonoBehaviour
 			Debug.Log(www.text);
 			string jsonString = www.text;
 			Dictionary<string, object> dict = new Dictionary<string, object>();
-			object obj1 = MiniJSON.Json.Deserialize(jsonString);
-			if (!(obj1 is Dictionary<string, object>))
+			object parsed = MiniJSON.Json.Deserialize(jsonString);
+			if (!(parsed is Dictionary<string, object>))
 			{
-				obj1 = (Dictionary<string, object>) RuntimeServices.Coerce(
-					obj1,
+				parsed = (Dictionary<string, object>) RuntimeServices.Coerce(
+					parsed,
 					typeof(Dictionary<string, object>));
 			}
-			dict = (Dictionary<string, object>)obj1;
+			dict = (Dictionary<string, object>)parsed;
 			string gameData = null;
 			Dictionary<string, object> dict_GameData = new Dictionary<string, object>();
-			object obj2 = dict["result"];
-			if (!(obj2 is Dictionary<string, object>))
+			object result = dict["result"];
+			if (!(result is Dictionary<string, object>))
 			{
-				obj2 = (Dictionary<string, object>) RuntimeServices.Coerce(
-					obj2,
+				result = (Dictionary<string, object>) RuntimeServices.Coerce(
+					result,
 					typeof(Dictionary<string, object>));
 			}
-			dict_GameData = (Dictionary<string, object>)obj2;
-			object obj3 = dict_GameData["ret"];
-			if (!(obj3 is string))
+			dict_GameData = (Dictionary<string, object>)result;
+			object ret = dict_GameData["ret"];
+			if (!(ret is string))
 			{
-				obj3 = (string) RuntimeServices.Coerce(obj3, typeof(string));
+				ret = (string) RuntimeServices.Coerce(ret, typeof(string));
 			}
-			gameData = (string)obj3;
+			gameData = (string)ret;
 			if (gameData == "success")
 			{	
 				Debug.Log("Process_SendEmail ");
@@ -1077,12 +1077,12 @@ public class Controller_WebData : MonoBehaviour
 			}
 			else if (gameData == "failure")
 			{
-				object obj4 = dict_GameData["code"];
-				if (!(obj4 is string))
+				object code = dict_GameData["code"];
+				if (!(code is string))
 				{
-					obj4 = (string) RuntimeServices.Coerce(obj4, typeof(string));
+					code = (string) RuntimeServices.Coerce(code, typeof(string));
 				}
-				gameData = (string)obj4;
+				gameData = (string)code;
 				gameObject.SendMessage("NetworkMessagePopUp", gameData, SendMessageOptions.DontRequireReceiver);
 			}
 		}
