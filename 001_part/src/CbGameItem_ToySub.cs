@@ -54,34 +54,34 @@ public class CbGameItem_ToySub : CbGameItemBase {
 	/// </summary>
 	public override void ResetDataToy (){
 		CurrentCount = 0;
-		GameObject _cobj1 = null;
-		System.Collections.IEnumerator _cit1 = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(checkItems);
-		while (_cit1.MoveNext()) {
-			object ___a1 = _cit1.Current;
+		GameObject go = null;
+		System.Collections.IEnumerator checkItemsEnumerator = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(checkItems);
+		while (checkItemsEnumerator.MoveNext()) {
+			object current = checkItemsEnumerator.Current;
 			// Entries that are not GameObjects are coerced, and null entries are skipped.
-			if (!(___a1 is GameObject)) ___a1 = Boo.Lang.Runtime.RuntimeServices.Coerce(___a1, typeof(GameObject));
-			_cobj1 = (GameObject)___a1;
-			if (_cobj1!=null){
-				_cobj1.SetActive (true);
-				UnityScript.Lang.UnityRuntimeServices.Update(_cit1, _cobj1);
-				_cobj1.SendMessage ("DynamicSetGameItem", gameObject, SendMessageOptions.DontRequireReceiver);
-				UnityScript.Lang.UnityRuntimeServices.Update(_cit1, _cobj1);
-				_cobj1.SendMessage ("ResetData", SendMessageOptions.DontRequireReceiver);
-				UnityScript.Lang.UnityRuntimeServices.Update(_cit1, _cobj1);
+			if (!(current is GameObject)) current = Boo.Lang.Runtime.RuntimeServices.Coerce(current, typeof(GameObject));
+			go = (GameObject)current;
+			if (go!=null){
+				go.SetActive (true);
+				UnityScript.Lang.UnityRuntimeServices.Update(checkItemsEnumerator, go);
+				go.SendMessage ("DynamicSetGameItem", gameObject, SendMessageOptions.DontRequireReceiver);
+				UnityScript.Lang.UnityRuntimeServices.Update(checkItemsEnumerator, go);
+				go.SendMessage ("ResetData", SendMessageOptions.DontRequireReceiver);
+				UnityScript.Lang.UnityRuntimeServices.Update(checkItemsEnumerator, go);
 			}
 		}
-		System.Collections.IEnumerator _cit2 = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(wrongCheckItems);
-		while (_cit2.MoveNext()) {
-			object ___b1 = _cit2.Current;
-			if (!(___b1 is GameObject)) ___b1 = Boo.Lang.Runtime.RuntimeServices.Coerce(___b1, typeof(GameObject));
-			_cobj1 = (GameObject)___b1;
-			if (_cobj1!=null){
-				_cobj1.SendMessage ("DynamicClearGameItem", SendMessageOptions.DontRequireReceiver);
-				UnityScript.Lang.UnityRuntimeServices.Update(_cit2, _cobj1);
-				_cobj1.SendMessage ("ResetData", SendMessageOptions.DontRequireReceiver);
-				UnityScript.Lang.UnityRuntimeServices.Update(_cit2, _cobj1);
-				_cobj1.SetActive (false);
-				UnityScript.Lang.UnityRuntimeServices.Update(_cit2, _cobj1);
+		System.Collections.IEnumerator wrongItemsEnumerator = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(wrongCheckItems);
+		while (wrongItemsEnumerator.MoveNext()) {
+			object current = wrongItemsEnumerator.Current;
+			if (!(current is GameObject)) current = Boo.Lang.Runtime.RuntimeServices.Coerce(current, typeof(GameObject));
+			go = (GameObject)current;
+			if (go!=null){
+				go.SendMessage ("DynamicClearGameItem", SendMessageOptions.DontRequireReceiver);
+				UnityScript.Lang.UnityRuntimeServices.Update(wrongItemsEnumerator, go);
+				go.SendMessage ("ResetData", SendMessageOptions.DontRequireReceiver);
+				UnityScript.Lang.UnityRuntimeServices.Update(wrongItemsEnumerator, go);
+				go.SetActive (false);
+				UnityScript.Lang.UnityRuntimeServices.Update(wrongItemsEnumerator, go);
 			}
 		}
 	}
