@@ -22,13 +22,9 @@ public class AlphaManager : MonoBehaviour {
 	/// opaque.
 	/// </summary>
 	public virtual void ActionPlay (){
-		float _rf1 = value_Alpha;
-		Color _rc1 = obj_Target.renderer.material.color;
-		float _lf1;
-		float _rf2;
-		_rc1.a = _lf1 = (_rf2 = _rf1);
-		Color _lc1;
-		obj_Target.renderer.material.color = (_lc1 = _rc1);
+		Color color = obj_Target.renderer.material.color;
+		color.a = value_Alpha;
+		obj_Target.renderer.material.color = color;
 	}
 
 	public virtual void Main (){
