@@ -39,23 +39,15 @@ public class MoveGameController : MonoBehaviour {
 		if (bBackgroundChange){
 			timer -= Time.deltaTime;
 			if (!(timer > 0)){
-				float _rx1 = backgroundParent.transform.localPosition.x-0.05f;
-				Vector3 _rv1 = backgroundParent.transform.localPosition;
-				float _lx1;
-				float _rx2;
-				_rv1.x = _lx1 = (_rx2 = _rx1);
-				Vector3 _lv1;
-				backgroundParent.transform.localPosition = (_lv1 = _rv1);
+				Vector3 parentPos = backgroundParent.transform.localPosition;
+				parentPos.x -= 0.05f;
+				backgroundParent.transform.localPosition = parentPos;
 				if (!(backgroundParent.transform.localPosition.x>=limitPosition)){
 					// (changeCount+1)%2 alternates the child that jumps: index 1 first, then 0,
 					// then 1. Only two entries are used.
-					float _rx3 = backgroundChild[(changeCount+1)%2].transform.localPosition.x+60.7f;
-					Vector3 _rv2 = backgroundChild[(changeCount+1)%2].transform.localPosition;
-					float _lx2;
-					float _rx4;
-					_rv2.x = _lx2 = (_rx4 = _rx3);
-					Vector3 _lv2;
-					backgroundChild[(changeCount+1)%2].transform.localPosition = (_lv2 = _rv2);
+					Vector3 childPos = backgroundChild[(changeCount+1)%2].transform.localPosition;
+					childPos.x += 60.7f;
+					backgroundChild[(changeCount+1)%2].transform.localPosition = childPos;
 					changeCount++;
 					limitPosition -= 30;
 				}
