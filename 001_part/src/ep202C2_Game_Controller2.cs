@@ -63,8 +63,7 @@ public class ep202C2_Game_Controller2 : MonoBehaviour
 	/// </summary>
 	public virtual System.Collections.IEnumerator  GameState()
 	{
-		ep202C1GameSTATE2 __switch16 = gameSTATE;
-		switch (__switch16) {
+		switch (gameSTATE) {
 		case ep202C1GameSTATE2.eNothing:
 			break;
 		// One-time setup. The three answers are indexed by questionNumber, so questions 0, 1 and 2
@@ -156,8 +155,7 @@ public class ep202C2_Game_Controller2 : MonoBehaviour
 				}
 				hitGameObject = (hit.transform).gameObject;
 				
-				String __switch17 = hitGameObject.name;
-				switch (__switch17) {
+				switch (hitGameObject.name) {
 				case "grass_Big":
 					return;		
 				case "grass_Medium":

@@ -32,8 +32,7 @@ public class ep202C2_Object_Behavior : MonoBehaviour
 	/// </summary>
 	public virtual void  GameState()
 	{
-		ep202C2ObjectSTATE __switch15 = gameSTATE;
-		switch (__switch15) {
+		switch (gameSTATE) {
 		case ep202C2ObjectSTATE.eNothing:
 			return;
 		// Base position and scale are captured on the first frame. Random_Grass_Position later

@@ -29,8 +29,7 @@ public class ep202C2_Stage : MonoBehaviour
 	/// </summary>
 	public virtual void  GameState()
 	{
-		ep202C2StageSTATE __switch18 = gameSTATE;
-		switch (__switch18) {
+		switch (gameSTATE) {
 		case ep202C2StageSTATE.eNothing:
 			return;
 		case ep202C2StageSTATE.eStart:
