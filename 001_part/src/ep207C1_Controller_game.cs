@@ -128,7 +128,7 @@ public class ep207C1_Controller_game : MonoBehaviour
     {
         // State 1 is a failure; 0 and 3 are successes, and state%2 gives SetIndex 0 or 1. Other
         // values do nothing.
-        if (state == 1)
+        if (state == ep207C1_huddle_info.FAIL)
         {
             for (int i = 0; i < controller_croc.Length; i++)
             {
@@ -136,7 +136,7 @@ public class ep207C1_Controller_game : MonoBehaviour
             }
 			failActionItem.SendMessage("ActionStart", SendMessageOptions.DontRequireReceiver);
         }
-        else if (state == 0 || state == 3)
+        else if (state == ep207C1_huddle_info.SUCCESS || state == ep207C1_huddle_info.JUMP)
         {
             successActionItem.SendMessage("SetIndex", state%2, SendMessageOptions.DontRequireReceiver);  
             successActionItem.BroadcastMessage("ActionStart", SendMessageOptions.DontRequireReceiver);  

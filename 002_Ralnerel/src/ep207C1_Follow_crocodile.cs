@@ -56,7 +56,7 @@ public class ep207C1_Follow_crocodile : MonoBehaviour {
 	}
 
 	public void ChangePosition (int state) {
-		if (state == 0) {
+		if (state == ep207C1_huddle_info.SUCCESS) {
 		}
 	}
 }
