@@ -491,9 +491,8 @@ public class ep239_C1_ButtonAlpha : MonoBehaviour
     /// </summary>
     public virtual void Alpha100()
     {
-        float num = 1f;
         Color color = this.renderer.material.color;
-        color.a = num;
+        color.a = 1f;
         this.renderer.material.color = color;
         if (IsInvoking("Alpha64"))
         {
@@ -504,9 +503,8 @@ public class ep239_C1_ButtonAlpha : MonoBehaviour
 
     public virtual void Alpha64()
     {
-        float num = 0.25f;
         Color color = this.renderer.material.color;
-        color.a = num;
+        color.a = 0.25f;
         this.renderer.material.color = color;
     }
 
