@@ -116,24 +116,14 @@ public class GameController_222C3 : MonoBehaviour
 		bool x = true;
 		if (right == x)
 		{
-			GameObject gameObject = touchStarButton;
-			Transform[] array = leftPoint;
-			int index;
 			// Post-increment: uses the current index and then advances it, one point per combo
 			// star.
-			int num = (index = comboPointIndex);
-			comboPointIndex = index + 1;
-			GameObject gameObject2 = UnityEngine.Object.Instantiate(gameObject, array[num].position, touchStarButton.transform.rotation);
+			GameObject gameObject2 = UnityEngine.Object.Instantiate(touchStarButton, leftPoint[comboPointIndex++].position, touchStarButton.transform.rotation);
 			gameObject2.SetActive(true);
 		}
 		else
 		{
-			GameObject gameObject3 = touchStarButton;
-			Transform[] array2 = rightPoint;
-			int index2;
-			int num2 = (index2 = comboPointIndex);
-			comboPointIndex = index2 + 1;
-			GameObject gameObject4 = UnityEngine.Object.Instantiate(gameObject3, array2[num2].position, touchStarButton.transform.rotation);
+			GameObject gameObject4 = UnityEngine.Object.Instantiate(touchStarButton, rightPoint[comboPointIndex++].position, touchStarButton.transform.rotation);
 			gameObject4.SetActive(true);
 		}
 		// Four stars 0.5 s apart, so each point array needs at least four entries; then the index

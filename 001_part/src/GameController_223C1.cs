@@ -129,7 +129,6 @@ public class GameController_223C1 : MonoBehaviour
 		lettuceShadow.SetActive(false);
 		if (myDistance(hitObject.transform.position, successPoint.transform.position, 0.15f))
 		{
-			int index;
 			Vector3 vector;
 			if (completeCount % 2 == 0)
 			{
@@ -137,11 +136,8 @@ public class GameController_223C1 : MonoBehaviour
 				// position.
 				if (hitObject.gameObject.GetComponent<Item_223C1>().GetNumber() == iceCreamObject.GetGoodQuestion(stageStep))
 				{
-					IceCream_223C1 iceCream_223C = iceCreamObject;
 					// Reads the landing spot for the current step, then advances the step.
-					int num = (index = stageStep);
-					stageStep = index + 1;
-					vector = iceCream_223C.GetPosition(num);
+					vector = iceCreamObject.GetPosition(stageStep++);
 					// A copy is left at the base position so the item can be used again while the
 					// original joins the build.
 					GameObject gameObject = UnityEngine.Object.Instantiate(hitObject.gameObject, new Vector3(0, 0, 0), Quaternion.identity);
@@ -164,10 +160,7 @@ public class GameController_223C1 : MonoBehaviour
 			}
 			else if (hitObject.gameObject.GetComponent<Item_223C1>().GetNumber() == sandwithObject.GetGoodQuestion(stageStep))
 			{
-				Sandwich_223C1 sandwich_223C = sandwithObject;
-				int num2 = (index = stageStep);
-				stageStep = index + 1;
-				vector = sandwich_223C.GetPosition(num2);
+				vector = sandwithObject.GetPosition(stageStep++);
 				GameObject gameObject2 = UnityEngine.Object.Instantiate(hitObject.gameObject, new Vector3(0, 0, 0), Quaternion.identity);
 				gameObject2.transform.position = hitObject.gameObject.GetComponent<Item_223C1>().GetBasePosition();
 				gameObject2.transform.localScale = hitObject.gameObject.GetComponent<Item_223C1>().GetBaseScale();

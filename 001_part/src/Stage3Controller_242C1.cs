@@ -131,8 +131,8 @@ public class Stage3Controller_242C1 : MonoBehaviour
 		// on all axes.
 		float num = paperHouseWallBaseScale.x * 1.02f;
 		Vector3 localScale = paperHouseWall.transform.localScale;
-		float num2 = (localScale.x = num);
-		Vector3 vector3 = (paperHouseWall.transform.localScale = localScale);
+		localScale.x = num;
+		paperHouseWall.transform.localScale = localScale;
 		paperHouseRoof.transform.localScale = paperHouseRoofBaseScale * 1.02f;
 	}
 
