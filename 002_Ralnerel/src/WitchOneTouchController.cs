@@ -199,7 +199,6 @@ public class WitchOneTouchController : MonoBehaviour {
                 {
                     isActiveStart = true;
                     Debug.Log("AutoHint Start..............This Scene is Null....");
-                    SwiperHintStart();
                 }
                 else if (isActiveStart == false && !DialogData[(int)sceneType].activeSelf)
                 {
@@ -536,7 +535,7 @@ public class WitchOneTouchController : MonoBehaviour {
                     MoveHand();
                 }
 
-                isActiveStart = this.DialogData[(int)type] == null;
+                isActiveStart = false;
                 sceneType = type;
 
                 break;

@@ -176,7 +176,6 @@ public class WitchTouchController : MonoBehaviour {
                 {
                     isActiveStart = true;
                     Debug.Log("AutoHint Start..............This Scene is Null....");
-                    SwiperHintStart();
                 }
                 else if (isActiveStart == false && !DialogData[(int)sceneType].activeSelf)
                 {
@@ -483,7 +482,7 @@ public class WitchTouchController : MonoBehaviour {
                     MoveHand();
                 }
 
-                isActiveStart = (this.DialogData[(int)type] == null);
+                isActiveStart = false;
                 sceneType = type;
 
                 break;
