@@ -37,7 +37,7 @@ public class ep205C2_ButtonManager : MonoBehaviour
         if(bMouseDown && Time.timeScale != 0.0f)
         {
             // CheckProcess returns -1 for the left button, 1 for the right button and 0 for
-            // anything else, including paused frames.
+            // anything else. Paused frames (time scale 0) do not get here.
             int inputValue = CheckProcess();
 
             // Signed step along x. With speed 5 and a 0.02 s frame, holding right moves the rod
