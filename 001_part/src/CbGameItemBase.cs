@@ -577,9 +577,11 @@ public class CbGameItemBase : MonoBehaviour {
 		}
 
 		// EnableItems(false) also puts CurrentCount back to 0, so progress in ordered or
-		// multi-answer play is lost on failure.
+		// multi-answer play is lost on failure. The recheck stops too, or it would count the
+		// items this hides as answered.
 		bFailStep = true;				
 		EnableItems(false);	
+		StopCoroutine("TimeCheck_MultiAnswerReCheck");
 	}
 	#endregion
 	
@@ -655,6 +657,8 @@ public class CbGameItemBase : MonoBehaviour {
 							
 							EnableItems(false);
 							CheckEndAction();
+							// The items stay hidden, so the check ends here, as SuccessStep stops it.
+							yield break;
 						}	
 					}		
 				}

@@ -245,4 +245,38 @@ public class StepEngineTests
 		Assert.Equal(2, parent.countSuccess);
 		Scene.NoErrors();
 	}
+
+	[Fact]
+	public void cb_gameitem_multi_answer_recheck_counts_one_success_and_no_failure()
+	{
+		Scene.Fresh();
+		Scene.MainCamera();
+		CbMiniGameMgr parent = Parent(out GameObject parentObj, out _);
+		GameObject a = Answer("a", -2f), b = Answer("b", 2f), wrong = Answer("wrong", 0f);
+		var subObj = new GameObject("sub");
+		subObj.SetActive(false);
+		var sub = subObj.AddComponent<CbGameItem_Sub>();
+		Wire(sub, a, wrong);
+		sub.checkItems.Add(b);
+		sub.bMultiAnswerMode = true;
+		sub.bReplayModeOnFailure = false;
+		sub.parentActionItem = parentObj;
+		subObj.SetActive(true);
+		subObj.SendMessage("StartAction");
+		Engine.Step();
+		Scene.Tap(a);                              // a right answer, then a wrong one
+		Scene.Tap(wrong);
+		Engine.Run(3f);
+		Assert.Equal(1, parent.countFail);
+		Assert.Equal(0, parent.countSuccess);
+
+		// b hides without its success reaching the item: the recheck ends the step, once.
+		subObj.SendMessage("StartAction");
+		Engine.Step();
+		Scene.Tap(a);
+		b.SetActive(false);
+		Engine.Run(5f);
+		Assert.Equal(1, parent.countSuccess);
+		Scene.NoErrors();
+	}
 }
