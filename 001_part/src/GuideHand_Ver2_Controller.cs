@@ -96,8 +96,9 @@ public class GuideHand_Ver2_Controller : MonoBehaviour {
 			gameSTATE = guideHandVer2GameSTATE.eNothing;
 			break;
 		case guideHandVer2GameSTATE.eEnd :
-			End();
+			// End sets eStart for the next enable, so it comes after eNothing.
 			gameSTATE = guideHandVer2GameSTATE.eNothing;
+			End();
 			break;
 		}
 	}

@@ -943,6 +943,10 @@ public class Helpers1Tests
 		Assert.True(v2.onComplete.activeSelf);
 		Assert.False(root.activeSelf);
 		Assert.Equal(1, v2.repeatCount);
+		v2.moveHandObject.transform.position = Vector3.zero;
+		root.SetActive(true);                      // enabled again: it plays from the start once more
+		Engine.Step(2);
+		Assert.Equal(new Vector3(-2f, 0f, 0f), v2.moveHandObject.transform.position);
 		Scene.NoErrors();
 	}
 
