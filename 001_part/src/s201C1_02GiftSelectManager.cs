@@ -121,6 +121,9 @@ public class s201C1_02GiftSelectManager : MonoBehaviour {
                     if(Time.timeScale == 0)
                         yield break;
 					audio.PlayOneShot(touch_feedback);
+                    // Only a gift box is picked up; its release is checked as a box.
+                    if(hit.transform.gameObject.GetComponent<s201C1_02GiftBox>() == null)
+                        yield break;
 	                nowSelectObject = hit.transform.gameObject;
 					isSelectedObject = true;
                     targetScreenPos = targetCamera.WorldToScreenPoint(nowSelectObject.transform.position);
@@ -245,7 +248,7 @@ public class s201C1_02GiftSelectManager : MonoBehaviour {
 		}
 		
 		if(isSelectedObject) {
-			// Only the three named boxes move; any other hit collider is selected but stays put.
+			// Only the three named boxes move; any other gift box is selected but stays put.
 			if (nowSelectObject.name == "box_small" || nowSelectObject.name == "box_medium" || nowSelectObject.name == "box_big")
 	        {
 	            // Reuses the box's original screen depth so it stays in the same plane while

@@ -477,6 +477,8 @@ public class MiniGames6Tests
 		Camera cam = GiftCamera();
 		s201C1_02GiftSelectManager select = Gifts(cam, Houses(cam));
 		Engine.Step();
+		Scene.Tap(Scene.Box("snow", new Vector3(99f, -99.5f, 5f)));   // no gift box: nothing is picked up
+		Assert.False(select.failerDialog.activeSelf);
 		// The medium box in the small box's rectangle; then the small box above it (y -99).
 		foreach (var (box, to) in new[] { (select.giftBox[1], new Vector3(99.8f, -99.6f, 5f)), (select.giftBox[0], new Vector3(99.8f, -99f, 5f)) })
 		{
