@@ -487,8 +487,8 @@ public class Controller_MapScene : MonoBehaviour
     void Update()
     {
         // Every frame in map-out mode starts one more ProcessMapOut; only the first one that finds
-        // bMapOutBGStart set after its 1.3 s delay starts the fade, and the rest see the flag set
-        // or cleared as timing allows.
+        // bMapOutBGStart set after its 1.3 s delay starts the fade, and clears the flag, so the
+        // rest find it cleared.
         if (bMapOutMode)
         {
             StartCoroutine_Auto(ProcessMapOut());
@@ -611,8 +611,8 @@ public class Controller_MapScene : MonoBehaviour
 
         if (bMapOutBGStart)
         {
-            yield return StartCoroutine("ProcessMapImageFadeOut");
             bMapOutBGStart = false;
+            yield return StartCoroutine("ProcessMapImageFadeOut");
         }
     }
 
