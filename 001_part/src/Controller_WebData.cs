@@ -143,7 +143,7 @@ public class Controller_WebData : MonoBehaviour
 	
 	public virtual IEnumerator Process_CheckVersion()
 	{
-		WWW www = new WWW(RuntimeServices.op_Addition(RuntimeServices.op_Addition(World.url_ApiBase, "solverel.app.getInfo"), "?os=android&language=kor&access_token="));
+		WWW www = new WWW(RuntimeServices.op_Addition(RuntimeServices.op_Addition(World.url_ApiBase, "solverel.app.getInfo"), "?os=" + (Application.platform == RuntimePlatform.IPhonePlayer ? "ios" : "android") + "&language=kor&access_token="));
 		yield return www;
 		if (!string.IsNullOrEmpty(www.error))
 		{
@@ -259,6 +259,17 @@ public class Controller_WebData : MonoBehaviour
 		if (!string.IsNullOrEmpty(www.error))
 		{
 			print(RuntimeServices.op_Addition("Error www: ", www.error));
+			// After a version check that answered, offline as after one that failed: the saved
+			// progress and list, then the landing scene.
+			if (World.bDataRecieve)
+			{
+				World.currentEpisodeIndex = PlayerPrefs.GetInt("currentEpisodeIndex", 0);
+				World.currentEpisodeIndex_Server = PlayerPrefs.GetInt("currentEpisodeIndex_Server", 0);
+				World.currentEnglishIndex = PlayerPrefs.GetInt("currentEnglishIndex", 0);
+				World.englishLevel = PlayerPrefs.GetInt("englishLevel", 0);
+				Load_LocalInfos();
+				Application.LoadLevel("SOLVEREL_Landing_Korea");
+			}
 		}
 		else
 		{
@@ -382,6 +393,14 @@ public class Controller_WebData : MonoBehaviour
 		if (!string.IsNullOrEmpty(www.error))
 		{
 			print(RuntimeServices.op_Addition("Error www: ", www.error));
+			// At startup, offline as after a failed login: the saved progress and list, then the landing scene.
+			if (!bFromEpisodeList)
+			{
+				World.currentEpisodeIndex_Server = PlayerPrefs.GetInt("currentEpisodeIndex_Server", 0);
+				World.currentEnglishIndex = PlayerPrefs.GetInt("currentEnglishIndex", 0);
+				Load_LocalInfos();
+				Application.LoadLevel("SOLVEREL_Landing_Korea");
+			}
 		}
 		else
 		{

@@ -28,9 +28,13 @@ public class AppFlowTests
 		return server;
 	}
 
+	// Runs until the level loads (a fresh engine may already name it as the loaded one).
 	static void RunUntilLevel(string level, int frames = 600)
 	{
-		for (int i = 0; i < frames && Application.loadedLevelName != level; i++) Engine.Step();
+		bool loaded = false;
+		Engine.LevelLoaded += (i, n) => loaded |= n == level;
+		for (int i = 0; i < frames && !loaded; i++) Engine.Step();
+		Assert.True(loaded);
 		Assert.Equal(level, Application.loadedLevelName);
 	}
 
@@ -124,8 +128,12 @@ public class AppFlowTests
 		PlayerPrefs.SetString("0_name", "episode001");
 		PlayerPrefs.SetInt("0_version", 3);
 		PlayerPrefs.SetInt("currentEpisodeIndex_Server", 5);
-		new GameObject("WebData").AddComponent<Controller_WebData>();
+		UnityEngine.Object.DontDestroyOnLoad(new GameObject("WebData").AddComponent<Controller_WebData>().gameObject);
+		int loads = 0;
+		Engine.LevelLoaded += (i, n) => loads++;
 		RunUntilLevel("SOLVEREL_Landing_Korea");
+		Engine.Step(3);                            // the login that follows fails too: no second load
+		Assert.Equal(1, loads);
 		Assert.Equal("episode001", World.DoraXmlInfos.Single().name);
 		Assert.Equal(3, World.DoraXmlInfos.Single().version);
 		Assert.Equal(5, World.currentEpisodeIndex_Server);
@@ -139,6 +147,43 @@ public class AppFlowTests
 			new GameObject("WebData").AddComponent<Controller_WebData>();
 			RunUntilLevel("SOLVEREL_Account_Korea");
 			Assert.False(PlayerPrefs.HasKey("login_accesstoken"));
+		}
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void webdata_on_ios_and_a_network_error_after_the_version_check()
+	{
+		// On an iOS device the version check asks for the iOS build's version.
+		using (GameServer server = Fresh())
+		{
+			Application.platform = RuntimePlatform.IPhonePlayer;
+			PlayerPrefs.SetString("login_AccountID", "kid@example.com");
+			PlayerPrefs.SetString("login_Password", "1234");
+			new GameObject("WebData").AddComponent<Controller_WebData>();
+			RunUntilLevel("SOLVEREL_Landing_Korea");
+			Assert.Equal(1, server.RequestCount("getInfo?os=ios&"));
+		}
+
+		// The version check answers, then the login call or the list call fails: the saved list, and the landing scene.
+		foreach (bool listFails in new[] { false, true })
+		{
+			using GameServer server = Fresh();
+			GameServer gone = GameServer.Start();
+			gone.Dispose();
+			PlayerPrefs.SetString("login_AccountID", "kid@example.com");
+			PlayerPrefs.SetString("login_Password", "1234");
+			PlayerPrefs.SetInt("infoCount", 1);
+			PlayerPrefs.SetString("0_name", "episode001");
+			PlayerPrefs.SetInt("currentEpisodeIndex_Server", 5);
+			if (listFails) server.Episodes.Add(null);   // the list call answers with a server error
+			new GameObject("WebData").AddComponent<Controller_WebData>();
+			Engine.Step();                              // the version check is on its way
+			if (!listFails) World.url_ApiBase = gone.ApiBase;
+			RunUntilLevel("SOLVEREL_Landing_Korea");
+			Assert.Equal("1.0.1", World.bundleVersion_Server);
+			Assert.Equal("episode001", World.DoraXmlInfos.Single().name);
+			Assert.Equal(5, World.currentEpisodeIndex_Server);
 		}
 		Scene.NoErrors();
 	}
@@ -402,7 +447,9 @@ public class AppFlowTests
 		Assert.Equal(2, mgr.index_CurrentChapter);
 		Assert.True(map.cutscenes_SelectChapter[2].activeSelf);
 		Assert.Contains("click", Engine.SoundsPlayed);
-		Engine.Run(8f);
+		Engine.Run(3.8f);                          // 2 s, then 1.3 s, then one fade of 0.02 a step
+		Assert.InRange(map.obj_MapImage.renderer.material.color.a, 0.5f, 0.9f);
+		Engine.Run(4.2f);
 		Assert.False(map.obj_Map.activeSelf);
 		Scene.NoErrors();
 	}
