@@ -259,17 +259,9 @@ public class Controller_WebData : MonoBehaviour
 		if (!string.IsNullOrEmpty(www.error))
 		{
 			print(RuntimeServices.op_Addition("Error www: ", www.error));
-			// After a version check that answered, offline as after one that failed: the saved
-			// progress and list, then the landing scene.
+			// After a version check that answered (a failed one has gone offline already).
 			if (World.bDataRecieve)
-			{
-				World.currentEpisodeIndex = PlayerPrefs.GetInt("currentEpisodeIndex", 0);
-				World.currentEpisodeIndex_Server = PlayerPrefs.GetInt("currentEpisodeIndex_Server", 0);
-				World.currentEnglishIndex = PlayerPrefs.GetInt("currentEnglishIndex", 0);
-				World.englishLevel = PlayerPrefs.GetInt("englishLevel", 0);
-				Load_LocalInfos();
-				Application.LoadLevel("SOLVEREL_Landing_Korea");
-			}
+				GoToLandingOffline();
 		}
 		else
 		{
@@ -393,14 +385,9 @@ public class Controller_WebData : MonoBehaviour
 		if (!string.IsNullOrEmpty(www.error))
 		{
 			print(RuntimeServices.op_Addition("Error www: ", www.error));
-			// At startup, offline as after a failed login: the saved progress and list, then the landing scene.
+			// At startup; called from the episode list, the list scene stays.
 			if (!bFromEpisodeList)
-			{
-				World.currentEpisodeIndex_Server = PlayerPrefs.GetInt("currentEpisodeIndex_Server", 0);
-				World.currentEnglishIndex = PlayerPrefs.GetInt("currentEnglishIndex", 0);
-				Load_LocalInfos();
-				Application.LoadLevel("SOLVEREL_Landing_Korea");
-			}
+				GoToLandingOffline();
 		}
 		else
 		{
@@ -1145,6 +1132,17 @@ public class Controller_WebData : MonoBehaviour
 			info.buyEpisode = PlayerPrefs.GetInt(info.id.ToString() + "_buyEpisode", 0);			
 			World.DoraXmlInfos.Add(info);
 		}
+	}
+	
+	// Offline, as after a failed version check: the saved progress and list, then the landing scene.
+	private void GoToLandingOffline()
+	{
+		World.currentEpisodeIndex = PlayerPrefs.GetInt("currentEpisodeIndex", 0);
+		World.currentEpisodeIndex_Server = PlayerPrefs.GetInt("currentEpisodeIndex_Server", 0);
+		World.currentEnglishIndex = PlayerPrefs.GetInt("currentEnglishIndex", 0);
+		World.englishLevel = PlayerPrefs.GetInt("englishLevel", 0);
+		Load_LocalInfos();
+		Application.LoadLevel("SOLVEREL_Landing_Korea");
 	}
 	
 	private void Load_LocalEnglishPackageInfos()

@@ -247,7 +247,7 @@ public class StepEngineTests
 	}
 
 	[Fact]
-	public void cb_gameitem_multi_answer_recheck_counts_one_success_and_no_failure()
+	public void cb_gameitem_multi_answer_recheck_keeps_a_failure_and_ends_its_own_success_once()
 	{
 		Scene.Fresh();
 		Scene.MainCamera();
